@@ -1,0 +1,160 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Shared;
+using Shared.DataClass;
+
+/// <summary>
+/// Speech lines whose Number / 1000 maps above BattlePlayerSpeakEnum.User are grouped by that
+/// category; all other lines are kept by Number.
+/// </summary>
+public class BattleSpeakDataManager : TableManager, IEnumerable<BattleSpeakData>
+{
+    private readonly Dictionary<int, BattleSpeakData> _dataStorage =
+        new Dictionary<int, BattleSpeakData>();
+
+    private readonly Dictionary<BattlePlayerSpeakEnum, Dictionary<int, BattleSpeakData>> _battleUserSpeakIdDic =
+        new Dictionary<BattlePlayerSpeakEnum, Dictionary<int, BattleSpeakData>>();
+
+    System.Collections.IEnumerator IEnumerable.GetEnumerator()
+    {
+        return GetEnumerator();
+    }
+
+    public IEnumerator<BattleSpeakData> GetEnumerator()
+    {
+        return _dataStorage.Values.GetEnumerator();
+    }
+
+    public void LoadDataFromFile(string fileName)
+    {
+        AddTask(new TableTask
+        {
+            FileName = PersistentScene.Static.GetTableFullPath(fileName, PersistentScene.TableLocalizeType.None),
+            Unicode = true,
+            OnStart = () =>
+            {
+                lock (_dataStorage)
+                {
+                    _dataStorage.Clear();
+                }
+				lock(_battleUserSpeakIdDic)
+				{
+					_battleUserSpeakIdDic.Clear();
+				}
+            },
+            OnLoadListData = AddData,
+        });
+
+        AddTask(new TableTask
+        {
+            FileName = PersistentScene.Static.GetTableFullPath(fileName, PersistentScene.TableLocalizeType.LocalizeNormal),
+            Unicode = true,
+            OnLoadListData = ApplyLocalizeData,
+        });
+    }
+
+    public void AddData(IDictionary cardInfo)
+    {
+        if (cardInfo != null)
+        {
+            BattleSpeakData data;
+            if (!JsonDeserializer.ParseJsonObject(cardInfo, out data, false))
+            {
+                return;
+            }
+
+			// Integer division gives the category. Example: Number 3017 gives category 3.
+			BattlePlayerSpeakEnum speakEnum = (BattlePlayerSpeakEnum)((data.Number) / 1000);
+			if(speakEnum > BattlePlayerSpeakEnum.User)
+			{
+				lock (_battleUserSpeakIdDic)
+				{
+					Dictionary<int, BattleSpeakData> dic;
+					if(_battleUserSpeakIdDic.TryGetValue(speakEnum, out dic) == false)
+					{
+						dic = new Dictionary<int, BattleSpeakData>();
+						_battleUserSpeakIdDic.Add(speakEnum, dic);
+					}
+					// Keyed by the full Number within its category.
+					dic[data.Number] = data;
+				}
+			}
+			else
+			{
+				lock (_dataStorage)
+				{
+					_dataStorage[data.Number] = data;
+				}
+			}
+        }
+    }
+
+    public void ApplyLocalizeData(IDictionary dataDic)
+    {
+        if (dataDic != null)
+        {
+            BattleSpeakData data;
+            if (!JsonDeserializer.ParseJsonObject(dataDic, out data, false))
+            {
+                return;
+            }
+
+			BattlePlayerSpeakEnum speakEnum = (BattlePlayerSpeakEnum)((data.Number) / 1000);
+			if(speakEnum > BattlePlayerSpeakEnum.User)
+			{
+				// This uses the lookup by modulo position, so a localized row matches its raw row
+				// only when that position lands on the same entry.
+				BattleSpeakData rawData = GetBattleUserSpeakId((BattlePlayerSpeakEnum)((data.Number) / 1000), data.Number);
+				if(rawData != null)
+				{
+					rawData.ApplyLocalizationData(data);
+				}
+			}
+			else
+			{
+				BattleSpeakData rawData = GetData(data.Number);
+				if(rawData != null)
+				{
+					rawData.ApplyLocalizationData(data);
+				}
+			}
+        }
+    }
+
+    public BattleSpeakData GetData(int index)
+    {
+        BattleSpeakData data;
+        lock (_dataStorage)
+        {
+            _dataStorage.TryGetValue(index, out data);
+        }
+        return data;
+    }
+
+	public BattleSpeakData GetBattleUserSpeakId(BattlePlayerSpeakEnum type, int index)
+	{
+		lock (_battleUserSpeakIdDic)
+		{
+			Dictionary<int, BattleSpeakData> userSpeakDataDic;
+			if (_battleUserSpeakIdDic.TryGetValue(type, out userSpeakDataDic))
+			{
+				if(userSpeakDataDic.Count <= 0)
+				{
+					return null;
+				}
+
+				// The position follows the dictionary's enumeration order, and the list is rebuilt
+				// on every call.
+				List<BattleSpeakData> list = userSpeakDataDic.Values.ToList();
+				// Wraps the index into range. Example: index 7 with 3 lines gives position 1. A
+				// negative index gives a negative position and throws.
+				int arrIndex = index % list.Count;
+				return list[arrIndex];
+			}
+		}
+
+		return null;
+	}
+}

@@ -1,0 +1,14 @@
+using MiniJSON;
+using Shared.DataManager;
+
+public class LoadClientDataFactory : CustomSpeakDataFactory
+{
+    public LoadClientDataFactory()
+    {
+    }
+
+    public override CustomSpeakData CreateCustomSpeakData(SpeakDataContext context)
+    {
+        return new LoadClientData { };
+    }
+}

@@ -1,0 +1,91 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using Shared;
+using Shared.DataClass;
+#pragma warning disable 1591
+
+/// <summary>
+/// Holds popups by popup id. A duplicate id keeps the last row read.
+/// </summary>
+public class PopupDataManager : TableManager, IEnumerable<PopupData>
+{
+    private readonly Dictionary<int, PopupData> _dataStorage = new Dictionary<int, PopupData>();
+    
+    #region IEnumerable
+    System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+    {
+        return GetEnumerator();
+    }
+
+    public IEnumerator<PopupData> GetEnumerator()
+    {
+        return _dataStorage.Values.GetEnumerator();
+    }
+    #endregion IEnumerable
+
+    public void LoadDataFromFile(string fileName)
+    {
+        AddTask(new TableTask
+        {
+            FileName = PersistentScene.Static.GetTableFullPath(fileName),
+            Unicode = true,
+            OnStart = delegate
+                      {
+                          lock (_dataStorage)
+                          {_dataStorage.Clear();}
+                      },
+            OnLoadListData = AddData,
+        });
+
+        AddTask(new TableTask
+        {
+            FileName = PersistentScene.Static.GetTableFullPath(fileName, PersistentScene.TableLocalizeType.LocalizeNormal),
+            Unicode = true,
+            OnLoadListData = ApplyLocalizeData,
+        });
+    }
+
+    public void AddData(IDictionary popupInfo)
+    {
+        if (popupInfo != null)
+        {
+            PopupData data;
+            if (!JsonDeserializer.ParseJsonObject(popupInfo, out data))
+            {return;}
+
+            lock (_dataStorage)
+            {_dataStorage[data.PopupId] = data;}
+        }
+    }
+
+    public void ApplyLocalizeData(IDictionary dataDic)
+    {
+        if (dataDic != null)
+        {
+            PopupData data;
+            if (!JsonDeserializer.ParseJsonObject(dataDic, out data))
+            {return;}
+
+            // Localized rows whose popup id is missing from the base table are ignored.
+            var origin = GetPopupData(data.PopupId);
+            if (origin != null)
+            {
+                origin.ApplyLocalizationData(data);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Returns null for an unknown id.
+    /// </summary>
+    public PopupData GetPopupData(int index)
+    {
+        lock (_dataStorage)
+        {
+            if (_dataStorage.ContainsKey(index))
+            {return _dataStorage[index];}
+        }
+        return null;
+    }
+}

@@ -1,0 +1,12 @@
+namespace Shared.BattleChangeOpenBattle
+{
+    /// <summary>
+    /// AlreadyOpen is reported when the battle is already open.
+    /// </summary>
+    [JsonSerializable]
+    public enum ErrorCode
+    {
+        None,
+        AlreadyOpen
+    }
+}

@@ -1,0 +1,11 @@
+namespace Shared.CardRefresh
+{
+    [JsonSerializable]
+    public enum ErrorCode
+    {
+        /// <summary>
+        /// This enum has only None, so no failure is defined here.
+        /// </summary>
+        None
+    }
+}

@@ -1,0 +1,14 @@
+namespace Shared.EndlessArea
+{
+    /// <summary>
+    /// Members number from 0 in order, so reordering changes the values both sides read.
+    /// </summary>
+    [Jsonizer.JsonSerializable]
+    public enum ErrorCode
+    {
+        None,
+        Reload,
+        Already,
+        NotEnoughSp
+    }
+}

@@ -1,0 +1,13 @@
+namespace Shared.GachaRoom.Create
+{
+    /// <summary>
+    /// None is first so it is 0 and default(ErrorCode); add new codes at the end.
+    /// </summary>
+    [Jsonizer.JsonSerializable]
+    public enum ErrorCode
+    {
+        None,
+        LeaveRoom,
+        UpdateGacha,
+    }
+}

@@ -1,0 +1,12 @@
+namespace Shared.GetBattleCount
+{
+    /// <summary>
+    /// None is first so it is 0 and default(ErrorCode); add new codes at the end.
+    /// </summary>
+    [Jsonizer.JsonSerializable]
+    public enum ErrorCode
+    {
+        None,
+        CoolTime,
+    }
+}

@@ -1,0 +1,111 @@
+#region USING
+
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using MiniJSON;
+
+using Shared;
+using Shared.DataEnum;
+using Shared.DataClass;
+#endregion USING
+
+namespace Shared
+{
+/// <summary>
+/// Static converter between UserItemData (Number and Stack) and the MiniJSON dictionary form.
+/// </summary>
+public static class JsonDeserializer_Shared_DataClass_UserItemData
+{
+	public static string GetServiceName()
+	{
+		return string.Empty;
+	}//end GetServiceName()
+
+	
+	#region Dictionary_with_ShortProperty
+	/// <summary>
+	/// The flag has no effect, and the result is always empty.
+	/// </summary>
+	public static Dictionary<string, string> GetConvertDictionary(bool isPropertyToShorten = true)
+	{
+	Dictionary<string, string> dictionary = new Dictionary<string, string>();
+	return dictionary;
+	}//End GetConvertDictionary()
+	#endregion Dictionary_with_ShortProperty
+
+	#region PARSE
+	/// <summary>
+	/// A null, non-object or empty JSON string gives a default record and false.
+	/// </summary>
+	public static bool ParseJsonObject(string jsonString, out Shared.DataClass.UserItemData deserializedObject, bool isShorten = true)
+	{
+		IDictionary objectDictionary = Json.Deserialize(jsonString) as IDictionary;
+		if(objectDictionary == null || objectDictionary.Count == 0)
+		{
+			deserializedObject = new Shared.DataClass.UserItemData();
+			return false;
+		}
+		return ParseJsonObject(objectDictionary, out deserializedObject, isShorten);
+	}// End ParseJsonObject
+
+	/// <summary>
+	/// Both branches read Number and Stack the same way. This overload always returns true.
+	/// </summary>
+	public static bool ParseJsonObject(IDictionary d, out Shared.DataClass.UserItemData deserializedObject, bool isShorten = true)
+	{
+		deserializedObject = new Shared.DataClass.UserItemData();
+		if(isShorten)
+		{//short
+			deserializedObject.Number =  BaseJsonDeserializer.ParseValue<int>(d, "Number");
+			deserializedObject.Stack =  BaseJsonDeserializer.ParseValue<int>(d, "Stack");
+		}//end if
+		else
+		{//general
+			deserializedObject.Number =  BaseJsonDeserializer.ParseValue<int>(d, "Number");
+			deserializedObject.Stack =  BaseJsonDeserializer.ParseValue<int>(d, "Stack");
+		}//end else
+
+		return true;
+	}//End ParseJsonObject()
+	#endregion PARSE
+
+	#region ENCODE
+	public static string EncodeJsonString(Shared.DataClass.UserItemData deserializedObject, bool isShorten = true)
+	{
+		return Json.Serialize(EncodeJsonObject(deserializedObject, isShorten));
+	}//End EncodeJsonString()
+
+	/// <summary>
+	/// A null record yields an empty dictionary.
+	/// </summary>
+	public static Dictionary<string, object> EncodeJsonObject(Shared.DataClass.UserItemData deserializedObject, bool isShorten = true)
+	{
+		// null check
+		Dictionary<string, object> dictionary = new Dictionary<string, object>();
+		if(deserializedObject == null)
+		{
+			return dictionary;
+		}//end if
+
+		if(isShorten)
+		{// For short property(only for network)
+			//Basic Types
+			dictionary.Add("Number", deserializedObject.Number.ToString(CultureInfo.InvariantCulture));
+			// Stack is written as an invariant-culture string, like Number, so a value such as -5
+			// always appears as "-5".
+			dictionary.Add("Stack", deserializedObject.Stack.ToString(CultureInfo.InvariantCulture));
+
+		}//End if
+		else
+		{
+			//Basic Types
+			dictionary.Add("Number", deserializedObject.Number.ToString(CultureInfo.InvariantCulture));
+			dictionary.Add("Stack", deserializedObject.Stack.ToString(CultureInfo.InvariantCulture));
+		}//End else
+
+		return dictionary;
+	}//End EncodeJsonObject()
+	#endregion ENCODE
+}//End JsonDeserializer_Shared_DataClass_UserItemData
+}

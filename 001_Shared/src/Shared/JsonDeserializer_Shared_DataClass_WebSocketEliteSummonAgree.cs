@@ -1,0 +1,117 @@
+using System.Globalization;
+using System.Collections;
+using System.Collections.Generic;
+using System;
+
+namespace Shared
+{
+    // class JsonDeserializer_Shared_DataClass_WebSocketEliteSummonAgree
+    public static class JsonDeserializer_Shared_DataClass_WebSocketEliteSummonAgree{
+        /// <summary>
+        /// Returns an empty string, so no service name is tied to this message type.
+        /// </summary>
+        public static string GetServiceName()
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// The map is always empty. The long and short keys are identical here.
+        /// </summary>
+        public static Dictionary<string, string> GetConvertDictionary(bool isPropertyToShorten = true)
+        {
+            Dictionary<string, string> dict = new Dictionary<string, string>();
+
+            return dict;
+        }
+
+        public static bool ParseJsonObject(string jsonString, out global::Shared.DataClass.WebSocketEliteSummonAgree deserializedObject, bool isShorten = true)
+        {
+            // Anything that does not parse to a JSON object, such as a JSON array, a bare value or
+            // broken text, gives a null dictionary here.
+            IDictionary d = global::MiniJSON.Json.Deserialize(jsonString) as IDictionary;
+            // Null and empty input return false with a default instance, so callers must check the
+            // result rather than test the object for null.
+            if (d == null || d.Count == 0) {
+                deserializedObject = new global::Shared.DataClass.WebSocketEliteSummonAgree();
+                return false;
+            }
+
+            return ParseJsonObject(d, out deserializedObject, isShorten);
+        }
+
+        /// <summary>
+        /// Both branches read the same keys. Missing keys are handled by ParseValue.
+        /// </summary>
+        public static bool ParseJsonObject(IDictionary d, out global::Shared.DataClass.WebSocketEliteSummonAgree deserializedObject, bool isShorten = true)
+        {
+            deserializedObject = new global::Shared.DataClass.WebSocketEliteSummonAgree();
+            if(isShorten) {
+                // EndTimeMs
+                deserializedObject.EndTimeMs = BaseJsonDeserializer.ParseValue<System.Int64>(d, "EndTimeMs");
+                // LoginId
+                deserializedObject.LoginId = BaseJsonDeserializer.ParseValue<System.String>(d, "LoginId");
+                // TargetLoginId
+                deserializedObject.TargetLoginId = BaseJsonDeserializer.ParseValue<System.String>(d, "TargetLoginId");
+            }
+            else {
+                // EndTimeMs
+                deserializedObject.EndTimeMs = BaseJsonDeserializer.ParseValue<System.Int64>(d, "EndTimeMs");
+                // LoginId
+                deserializedObject.LoginId = BaseJsonDeserializer.ParseValue<System.String>(d, "LoginId");
+                // TargetLoginId
+                deserializedObject.TargetLoginId = BaseJsonDeserializer.ParseValue<System.String>(d, "TargetLoginId");
+            }
+            // Returns true whenever a dictionary was given, even if no keys matched.
+            return true;
+        }
+
+        public static string EncodeJsonString(global::Shared.DataClass.WebSocketEliteSummonAgree deserializedObject, bool isShorten = true)
+        {
+            // A null message encodes to "{}".
+            return global::MiniJSON.Json.Serialize(JsonDeserializer_Shared_DataClass_WebSocketEliteSummonAgree.EncodeJsonObject(deserializedObject, isShorten));
+        }
+
+        /// <summary>
+        /// EndTimeMs is written as an invariant-culture string, for example "1500". Null login ids
+        /// are left out.
+        /// </summary>
+        public static Dictionary<string, object> EncodeJsonObject(global::Shared.DataClass.WebSocketEliteSummonAgree deserializedObject, bool isShorten = true)
+        {
+            Dictionary<string, object> dict = new Dictionary<string, object>();
+            if(deserializedObject == null) {
+                return dict;
+            }
+            if(isShorten) {
+                // EndTimeMs
+                dict.Add("EndTimeMs", deserializedObject.EndTimeMs.ToString(CultureInfo.InvariantCulture));
+                // LoginId
+                if(deserializedObject.LoginId != null)
+                {
+                    dict.Add("LoginId", deserializedObject.LoginId);
+                }
+                // TargetLoginId
+                if(deserializedObject.TargetLoginId != null)
+                {
+                    dict.Add("TargetLoginId", deserializedObject.TargetLoginId);
+                }
+            }
+            else {
+                // EndTimeMs
+                dict.Add("EndTimeMs", deserializedObject.EndTimeMs.ToString(CultureInfo.InvariantCulture));
+                // LoginId
+                if(deserializedObject.LoginId != null)
+                {
+                    dict.Add("LoginId", deserializedObject.LoginId);
+                }
+                // TargetLoginId
+                if(deserializedObject.TargetLoginId != null)
+                {
+                    dict.Add("TargetLoginId", deserializedObject.TargetLoginId);
+                }
+            }
+            return dict;
+        }
+
+    }
+}

@@ -1,0 +1,14 @@
+using Shared.BaseSocketItem;
+
+namespace Shared.MailCheckCount
+{
+	[JsonSerializable]
+	public class Request : BaseRequest
+	{
+		public static string ServiceName = @"MailCheckCount";
+
+		public Request()
+		{
+		}
+	}
+}

@@ -1,0 +1,31 @@
+using System;
+using Shared.DataClass;
+
+namespace Shared.RecoverBp
+{
+	/// <summary>
+	/// Refills Bp using currency; the reply holds the new balances and timer.
+	/// </summary>
+	[Serializable, JsonSerializable]
+	public class Request : BaseSocketItem.BaseRequest
+	{
+		public Request() : base()
+		{
+		}
+
+		public static string ServiceName = "recoverbp";
+	}
+
+	[Serializable, JsonSerializable]
+	public class Response : BaseSocketItem.BaseResponse
+	{
+		public Response() : base()
+		{
+		}
+
+		public ErrorCode ErrorCode { get; set; }
+		public long ResultCash { get; set; }
+		public long ResultFreeCash { get; set; }
+		public TimeStatInfo TimeStatInfo { get; set; }
+	}
+}

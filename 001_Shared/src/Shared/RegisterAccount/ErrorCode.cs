@@ -1,0 +1,11 @@
+namespace Shared.RegisterAccount
+{
+    /// <summary>
+    /// The only member is None, so 0 is the only defined value.
+    /// </summary>
+    [Jsonizer.JsonSerializable]
+    public enum ErrorCode
+    {
+        None,
+    }
+}

@@ -1,0 +1,134 @@
+using Shared.ReceiveNewUserCard;
+using MiniJSON;
+using System.Collections;
+using System.Globalization;
+using System.Collections.Generic;
+
+namespace Shared
+{
+    // Shared.ReceiveNewUserCard.Request
+    public static class JsonDeserializer_Shared_ReceiveNewUserCard_Request
+    {
+	    /// <summary>
+	    /// Returns the service name declared on the request type, so callers can route this message
+	    /// without holding an instance.
+	    /// </summary>
+	    public static string GetServiceName()
+	    {
+        	return Shared.ReceiveNewUserCard.Request.ServiceName;
+	    }
+
+        /// <summary>
+        /// With true the map goes from full property names to short keys; with false it goes back.
+        /// CardNumber, ProcessTimeMs and IsUserRegistered have no entry and keep their full names
+        /// in both forms.
+        /// </summary>
+        public static Dictionary<string, string> GetConvertDictionary( bool isPropertyToShorten = true )
+        {
+			Dictionary<string, string> convertDictionary = new Dictionary<string, string>();
+			if ( isPropertyToShorten ) {
+				convertDictionary.Add( "RequestTimeMs", "R" );
+				convertDictionary.Add( "VersionTimeMs", "V" );
+				convertDictionary.Add( "LoginId", "L" );
+				convertDictionary.Add( "SessionId", "S" );
+			} else {
+				convertDictionary.Add( "R", "RequestTimeMs" );
+				convertDictionary.Add( "V", "VersionTimeMs" );
+				convertDictionary.Add( "L", "LoginId" );
+				convertDictionary.Add( "S", "SessionId" );
+			}
+			return convertDictionary;
+        }
+
+        /// <summary>
+        /// Returns false, with a default-constructed request, when the text is not a JSON object or
+        /// the object is empty. The out value is never null.
+        /// </summary>
+        public static bool ParseJsonObject( string jsonString, out Shared.ReceiveNewUserCard.Request deserializedObject, bool isShorten = true )
+        {
+			IDictionary dictionary = Json.Deserialize( jsonString ) as IDictionary;
+			if ( dictionary == null || dictionary.Count == 0 ) {
+				deserializedObject = new Shared.ReceiveNewUserCard.Request();
+				return false;
+			}
+			return ParseJsonObject( dictionary, out deserializedObject, isShorten );
+        }
+
+        /// <summary>
+        /// Reads fields by the key for the chosen form; the flag must match the sender's encoding.
+        /// The method returns true even when keys are absent.
+        /// </summary>
+        public static bool ParseJsonObject( IDictionary d, out Shared.ReceiveNewUserCard.Request deserializedObject, bool isShorten = true )
+        {
+            deserializedObject = new Shared.ReceiveNewUserCard.Request();
+
+			if ( isShorten ) {
+				// CardNumber is read as Int32 under its full name in both forms.
+				deserializedObject.CardNumber = BaseJsonDeserializer.ParseValue< System.Int32 >( d, "CardNumber" );
+				deserializedObject.RequestTimeMs = BaseJsonDeserializer.ParseValue< System.Int64 >( d, "R" );
+				deserializedObject.ProcessTimeMs = BaseJsonDeserializer.ParseValue< System.Int64 >( d, "ProcessTimeMs" );
+				deserializedObject.VersionTimeMs = BaseJsonDeserializer.ParseValue< System.Int64 >( d, "V" );
+				deserializedObject.LoginId = BaseJsonDeserializer.ParseValue< System.String >( d, "L" );
+				deserializedObject.SessionId = BaseJsonDeserializer.ParseValue< System.String >( d, "S" );
+				deserializedObject.IsUserRegistered = BaseJsonDeserializer.ParseValue< System.Boolean >( d, "IsUserRegistered" );
+			} else {
+				deserializedObject.CardNumber = BaseJsonDeserializer.ParseValue< System.Int32 >( d, "CardNumber" );
+				deserializedObject.RequestTimeMs = BaseJsonDeserializer.ParseValue< System.Int64 >( d, "RequestTimeMs" );
+				deserializedObject.ProcessTimeMs = BaseJsonDeserializer.ParseValue< System.Int64 >( d, "ProcessTimeMs" );
+				deserializedObject.VersionTimeMs = BaseJsonDeserializer.ParseValue< System.Int64 >( d, "VersionTimeMs" );
+				deserializedObject.LoginId = BaseJsonDeserializer.ParseValue< System.String >( d, "LoginId" );
+				deserializedObject.SessionId = BaseJsonDeserializer.ParseValue< System.String >( d, "SessionId" );
+				deserializedObject.IsUserRegistered = BaseJsonDeserializer.ParseValue< System.Boolean >( d, "IsUserRegistered" );
+			}
+
+            return true;
+        }
+
+        public static string EncodeJsonString( Shared.ReceiveNewUserCard.Request deserializedObject, bool isShorten = true )
+        {
+            return Json.Serialize( EncodeJsonObject( deserializedObject, isShorten ) );
+        }
+
+        /// <summary>
+        /// Numbers and booleans are written as invariant-culture strings, for example CardNumber 42
+        /// becomes "42". Null LoginId or SessionId is left out rather than written as null.
+        /// </summary>
+        public static Dictionary< string, object > EncodeJsonObject( Shared.ReceiveNewUserCard.Request deserializedObject, bool isShorten = true )
+        {
+            var dictionary = new Dictionary< string, object >();
+
+            // A null request yields an empty dictionary instead of throwing.
+            if ( deserializedObject == null ) {
+                return dictionary;
+            }
+
+            if ( isShorten ) {
+                dictionary.Add( "CardNumber", deserializedObject.CardNumber.ToString( CultureInfo.InvariantCulture ) );
+                dictionary.Add( "R", deserializedObject.RequestTimeMs.ToString( CultureInfo.InvariantCulture ) );
+                dictionary.Add( "ProcessTimeMs", deserializedObject.ProcessTimeMs.ToString( CultureInfo.InvariantCulture ) );
+                dictionary.Add( "V", deserializedObject.VersionTimeMs.ToString( CultureInfo.InvariantCulture ) );
+                if ( deserializedObject.LoginId != null ) {
+                    dictionary.Add( "L", deserializedObject.LoginId );
+                }
+                if ( deserializedObject.SessionId != null ) {
+                    dictionary.Add( "S", deserializedObject.SessionId );
+                }
+                dictionary.Add( "IsUserRegistered", deserializedObject.IsUserRegistered.ToString( CultureInfo.InvariantCulture ) );
+            } else {
+                dictionary.Add( "CardNumber", deserializedObject.CardNumber.ToString( CultureInfo.InvariantCulture ) );
+                dictionary.Add( "RequestTimeMs", deserializedObject.RequestTimeMs.ToString( CultureInfo.InvariantCulture ) );
+                dictionary.Add( "ProcessTimeMs", deserializedObject.ProcessTimeMs.ToString( CultureInfo.InvariantCulture ) );
+                dictionary.Add( "VersionTimeMs", deserializedObject.VersionTimeMs.ToString( CultureInfo.InvariantCulture ) );
+                if ( deserializedObject.LoginId != null ) {
+                    dictionary.Add( "LoginId", deserializedObject.LoginId );
+                }
+                if ( deserializedObject.SessionId != null ) {
+                    dictionary.Add( "SessionId", deserializedObject.SessionId );
+                }
+                dictionary.Add( "IsUserRegistered", deserializedObject.IsUserRegistered.ToString( CultureInfo.InvariantCulture ) );
+            }
+
+            return dictionary;
+        }
+    }
+}

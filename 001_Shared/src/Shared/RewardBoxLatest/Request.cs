@@ -1,0 +1,14 @@
+using Shared.BaseSocketItem;
+
+namespace Shared.RewardBoxLatest
+{
+	[JsonSerializable]
+	public class Request : BaseRequest
+	{
+		public static string ServiceName = @"maillatest";
+		
+		public Request()
+		{
+		}
+	}
+}

@@ -1,0 +1,14 @@
+using Shared.BaseSocketItem;
+
+namespace Shared.TestLog
+{
+	[JsonSerializable]
+	public class Request : BaseRequest
+	{
+		public static string ServiceName = @"testlog";
+
+		public Request()
+		{
+		}
+	}
+}
