@@ -1,0 +1,2 @@
+// Stands in for the Unity engine: placeholder until the stand-in lands.
+namespace UnityEngine { }
