@@ -1,2 +1,0 @@
-// Stands in for the Unity engine: placeholder until the stand-in lands.
-namespace UnityEngine { }

@@ -1,0 +1,180 @@
+// Stand-in for the Unity engine (UnityEngine): what Unity's serializer does for Instantiate (copying serialized fields, references inside the copy remapped) and, for scenes and prefabs with no file here, blank placeholders in unassigned serialized fields.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace UnityEngine
+{
+    static class Serialized
+    {
+        static readonly Assembly engine = typeof(Object).Assembly;
+        static readonly Dictionary<Type, FieldInfo[]> cache = new Dictionary<Type, FieldInfo[]>();
+
+        // Unity serializes public and [SerializeField] instance fields; the stand-ins (this assembly) keep all their state.
+        internal static FieldInfo[] Fields(Type type)
+        {
+            if (cache.TryGetValue(type, out var r)) return r;
+            var list = new List<FieldInfo>();
+            for (var t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsNotSerialized && !f.IsLiteral && (t.Assembly == engine || ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly)))
+                        list.Add(f);
+            return cache[type] = list.ToArray();
+        }
+
+        internal static bool IsContainer(Type t) => t.IsClass && !typeof(Object).IsAssignableFrom(t) && t != typeof(string) && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly;
+        internal static Type ListElement(Type t) => t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
+    }
+
+    static class Cloner
+    {
+        internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
+        {
+            if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
+            var srcGo = original is Component oc ? oc.gameObject : original as GameObject;
+            if (srcGo == null)
+            {
+                var copy = (Object)RuntimeHelpers.GetUninitializedObject(original.GetType());
+                foreach (var f in original.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.DeclaringType != typeof(Object)))
+                    f.SetValue(copy, f.GetValue(original));
+                copy.name = original.name + "(Clone)";
+                return copy;
+            }
+            var map = new Dictionary<Object, Object>();
+            var root = CopyTree(srcGo, map);
+            root.name = srcGo.name + "(Clone)";
+            if (position.HasValue) root.transform.localPosition = position.Value;
+            if (rotation.HasValue) root.transform.localRotation = rotation.Value;
+            foreach (var pair in map)
+                if (pair.Key is Component sc && !(sc is Transform))
+                    foreach (var f in Serialized.Fields(sc.GetType())) f.SetValue(pair.Value, Copy(f.GetValue(sc), f.FieldType, map, 0));
+            EngineLoop.ActiveChanged(root, false);
+            return map[original];
+        }
+
+        static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map, Transform parent = null)
+        {
+            var g = new GameObject(src.name, false) { layer = src.layer, tag = src.tag, placeholder = src.placeholder, activeSelfFlag = src.activeSelf };
+            map[src] = g;
+            var st = src.transform;
+            var t = new Transform { go = g, localPosition = st.localPosition, localRotation = st.localRotation, localScale = st.localScale, parentT = parent };
+            g.components.Add(t);
+            parent?.children.Add(t);
+            map[st] = t;
+            foreach (var c in src.components.Skip(1))
+            {
+                var n = (Component)Activator.CreateInstance(c.GetType(), true);
+                n.go = g;
+                if (c is Behaviour b) ((Behaviour)n).enabledSelf = b.enabledSelf;
+                g.components.Add(n);
+                if (n is MonoBehaviour mb) EngineLoop.behaviours.Add(mb);
+                map[c] = n;
+            }
+            foreach (var ch in st.children) CopyTree(ch.go, map, t);
+            return g;
+        }
+
+        static object Copy(object v, Type type, Dictionary<Object, Object> map, int depth)
+        {
+            if (v == null || depth > 8) return v;
+            if (v is Object o) return map.TryGetValue(o, out var m) ? m : o;
+            var vt = v.GetType();
+            if (vt.IsArray)
+            {
+                var a = (Array)v; var r = Array.CreateInstance(vt.GetElementType(), a.Length);
+                for (int i = 0; i < a.Length; i++) r.SetValue(Copy(a.GetValue(i), vt.GetElementType(), map, depth + 1), i);
+                return r;
+            }
+            if (v is IList l && vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var r = (IList)Activator.CreateInstance(vt);
+                foreach (var e in l) r.Add(Copy(e, vt.GetGenericArguments()[0], map, depth + 1));
+                return r;
+            }
+            if (Serialized.IsContainer(vt))
+            {
+                var r = Activator.CreateInstance(vt, true);
+                foreach (var f in Serialized.Fields(vt)) f.SetValue(r, Copy(f.GetValue(v), f.FieldType, map, depth + 1));
+                return r;
+            }
+            return v;
+        }
+    }
+
+    static class Placeholders
+    {
+        const int MaxDepth = 3;
+
+        // A blank component on a placeholder GameObject (GetComponent<T>() of missing art), its own fields filled.
+        internal static Component AddBlank(GameObject go, Type type)
+        {
+            var c = go.AddComponent(type, false);
+            Fill(c, 1);
+            if (c is MonoBehaviour mb && go.activeInHierarchy) EngineLoop.Activate(mb);
+            return c;
+        }
+
+        // Fills unassigned serialized fields of a component, as a scene or prefab file would have held them.
+        internal static void Fill(Component c, int depth)
+        {
+            if (c.GetType().Assembly == typeof(Object).Assembly) return;
+            FillFields(c, c.gameObject, depth);
+        }
+
+        static void FillFields(object target, GameObject owner, int depth)
+        {
+            foreach (var f in Serialized.Fields(target.GetType()))
+            {
+                if (f.DeclaringType.Assembly == typeof(Object).Assembly) continue;
+                var cur = f.GetValue(target);
+                var ft = f.FieldType;
+                var elem = Serialized.ListElement(ft);
+                if (elem != null)
+                {
+                    if (cur is IList l && l.Count > 0) continue;
+                    var one = Make(elem, f.Name, owner, depth);
+                    if (one == null) continue;
+                    if (ft.IsArray) { var a = Array.CreateInstance(elem, 1); a.SetValue(one, 0); f.SetValue(target, a); }
+                    else { var nl = (IList)(cur ?? Activator.CreateInstance(ft)); nl.Add(one); f.SetValue(target, nl); }
+                }
+                else if (cur is Object o ? o == null : cur == null)
+                {
+                    var v = Make(ft, f.Name, owner, depth);
+                    if (v != null) f.SetValue(target, v);
+                }
+                else if (Serialized.IsContainer(ft) && depth < MaxDepth) FillFields(cur, owner, depth + 1);
+            }
+        }
+
+        static object Make(Type type, string name, GameObject owner, int depth)
+        {
+            if (depth >= MaxDepth) return null;
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                if (type != typeof(GameObject) && type.IsAbstract) return null;
+                var g = new GameObject(name) { placeholder = true, layer = owner.layer };
+                g.transform.SetParent(owner.transform, false);
+                if (type == typeof(GameObject)) return g;
+                if (type == typeof(Transform)) return g.transform;
+                return AddBlank(g, type);
+            }
+            if (typeof(Object).IsAssignableFrom(type))
+            {
+                if (type.IsAbstract) return null;
+                var a = (Object)Activator.CreateInstance(type, true);
+                a.name = name;
+                return a;
+            }
+            if (Serialized.IsContainer(type) && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+            {
+                var r = Activator.CreateInstance(type, true);
+                FillFields(r, owner, depth + 1);
+                return r;
+            }
+            return null;
+        }
+    }
+}
