@@ -11,7 +11,6 @@ using Shared.NetData;
 using Shared.Contents.WebPage.RCW;
 using Shared.DataClass.RoomCharacter;
 
-using ExitGames.Client.Photon;
 
 public class WorldBossScene : BaseScene
 {

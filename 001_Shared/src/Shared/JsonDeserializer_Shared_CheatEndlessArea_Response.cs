@@ -1,6 +1,4 @@
-using CodeStage.AntiCheat.ObscuredTypes;
 using MiniJSON;
-using CodeStage.AntiCheat.Storage;
 
 using System;
 using System.Collections;

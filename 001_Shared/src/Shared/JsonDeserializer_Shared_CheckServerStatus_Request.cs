@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Shared;
-using CodeStage.AntiCheat.ObscuredTypes;
 using System.Globalization;
 
 namespace Shared

@@ -1,4 +1,3 @@
-using BestHTTP;
 using System.Collections.Generic;
 using Shared.DataClass;
 using Shared.Debug;

@@ -1,5 +1,4 @@
 using System;
-using BestHTTP;
 using System.Collections.Generic;
 using System.Globalization;
 using Shared.DataClass;

@@ -6,7 +6,6 @@ using System.Collections;
 using System.Globalization;
 using MiniJSON;
 using Shared.DataClass;
-using Tapjoy;
 using UnityEngine;
 
 namespace Shared
