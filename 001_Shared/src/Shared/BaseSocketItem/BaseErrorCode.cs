@@ -1,0 +1,13 @@
+namespace Shared.BaseSocketItem
+{
+	/// <summary>
+	/// The outcome of a request, sent by name in the base block's B. Success is 0.
+	/// </summary>
+	[JsonSerializable]
+	public enum BaseErrorCode
+	{
+		Success,
+		Fail,
+		ContentStop,
+	}
+}
