@@ -1,0 +1,8 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class AccelEggData
+    {
+        public int AccelCount { get; set; }
+    }
+}

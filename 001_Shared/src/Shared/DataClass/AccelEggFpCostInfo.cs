@@ -1,0 +1,8 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class AccelEggFpCostInfo
+    {
+        public int[] Costs { get; set; }
+    }
+}

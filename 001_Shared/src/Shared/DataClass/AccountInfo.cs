@@ -1,0 +1,38 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class AccountInfo
+    {
+        public string LoginId { get; set; }
+        public string NickName { get; set; }
+        public long LastPurchaseTimeMs { get; set; }
+        public int Level { get; set; }
+        public long Exp { get; set; }
+        public long Money { get; set; }
+        public long Cash { get; set; }
+        public long FreeCash { get; set; }
+        public TimeStatInfoWithMax Sp { get; set; }
+        public TimeStatInfoWithMax Bp { get; set; }
+        public int MaxCost { get; set; }
+        public int MaxFriendCount { get; set; }
+        public int Fp { get; set; }
+        public int Vp { get; set; }
+        public int AuctionVp { get; set; }
+        public int CurrentDeckNo { get; set; }
+        public int LeaderCardSlotIndex { get; set; }
+        public string LeaderCardBitMap { get; set; }
+        public string GreetMessage { get; set; }
+        public int AvatarIndex { get; set; }
+        public string AccountFlag { get; set; }
+        public string AppStoreName { get; set; }
+        public bool IsGuest { get; set; }
+        public long ReviewRewardTime { get; set; }
+        public int Grade { get; set; }
+        public int[] AvatarSkinIndics { get; set; }
+        public long ElitePoint { get; set; }
+        public int EmblemIndex { get; set; }
+        public int RemainEggAccelCount { get; set; }
+        public int UserCode { get; set; }
+        public bool IsUserRegistered { get; set; }
+    }
+}

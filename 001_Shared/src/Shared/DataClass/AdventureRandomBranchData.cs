@@ -1,0 +1,8 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class AdventureRandomBranchData
+    {
+        public int PopupId { get; set; }
+    }
+}

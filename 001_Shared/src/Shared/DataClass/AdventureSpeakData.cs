@@ -1,0 +1,8 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class AdventureSpeakData
+    {
+        public int EventValue { get; set; }
+    }
+}

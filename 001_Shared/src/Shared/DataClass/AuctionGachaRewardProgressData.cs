@@ -1,0 +1,9 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class AuctionGachaRewardProgressData
+    {
+        public int Index { get; set; }
+        public int Count { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class BattleDataWithLeader
+    {
+        public string NickName { get; set; }
+        public BattleData BattleData { get; set; }
+    }
+}

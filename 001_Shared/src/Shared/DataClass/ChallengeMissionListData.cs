@@ -1,0 +1,9 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class ChallengeMissionListData
+    {
+        public int MiddleZone { get; set; }
+        public ChallengeMissionMiniData[] List { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class CutSceneBaseData
+    {
+        public string FileName { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class EmotionData
+    {
+        public int EmotionId { get; set; }
+        public EmotionLogType EmotionType { get; set; }
+        public EmotionSpeaker EmotionSpeaker { get; set; }
+        public string Text { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class EventComebackBonusData : EventBaseData
+    {
+        public string Desc { get; set; }
+        public EventComebackBonusReward[] RewardInfos { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class EventDailyBonusElement
+    {
+        public EventDailyBonusType Type { get; set; }
+    }
+}

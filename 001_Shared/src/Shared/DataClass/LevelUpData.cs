@@ -1,0 +1,12 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class LevelUpData
+    {
+        public int Level { get; set; }
+        public int NextLevelExp { get; set; }
+        public int StackedExp { get; set; }
+        public string PopupContext { get; set; }
+        public LevelUpPopupType PopupType { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class TimeLimitedBonusRewardData
+    {
+        public int Type { get; set; }
+        public int Number { get; set; }
+        public int Count { get; set; }
+    }
+}

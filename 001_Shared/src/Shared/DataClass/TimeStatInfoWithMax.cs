@@ -1,0 +1,8 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class TimeStatInfoWithMax : TimeStatInfo
+    {
+        public int MaxValue { get; set; }
+    }
+}

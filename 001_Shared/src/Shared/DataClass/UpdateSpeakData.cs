@@ -1,0 +1,9 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class UpdateSpeakData
+    {
+        public int Index { get; set; }
+        public string Dialog { get; set; }
+    }
+}

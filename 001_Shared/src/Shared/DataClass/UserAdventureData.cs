@@ -1,0 +1,8 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class UserAdventureData
+    {
+        public UserAdventureDataSub[] SubDatas { get; set; }
+    }
+}

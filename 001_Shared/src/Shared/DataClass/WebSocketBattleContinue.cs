@@ -1,0 +1,7 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class WebSocketBattleContinue : BattleWebSocketLogSub
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class WebSocketChangeImage : BattleWebSocketLogSub
+    {
+        public int Number { get; set; }
+        public int Evolve { get; set; }
+    }
+}

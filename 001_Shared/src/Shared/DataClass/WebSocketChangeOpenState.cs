@@ -1,0 +1,8 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class WebSocketChangeOpenState : BattleWebSocketLogSub
+    {
+        public bool Opened { get; set; }
+    }
+}

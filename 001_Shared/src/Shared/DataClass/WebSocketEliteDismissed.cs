@@ -1,0 +1,9 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class WebSocketEliteDismissed : BattleWebSocketLogSub
+    {
+        public bool Force { get; set; }
+        public long LimitTime { get; set; }
+    }
+}

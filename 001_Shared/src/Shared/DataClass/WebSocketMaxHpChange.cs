@@ -1,0 +1,8 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class WebSocketMaxHpChange : WebSocketHpChange
+    {
+        public long MaxHp { get; set; }
+    }
+}

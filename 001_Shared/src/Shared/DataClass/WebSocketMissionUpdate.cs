@@ -1,0 +1,8 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class WebSocketMissionUpdate : BattleWebSocketLogSub
+    {
+        public UserChallengeRuleData[] Data { get; set; }
+    }
+}

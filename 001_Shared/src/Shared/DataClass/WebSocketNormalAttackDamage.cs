@@ -1,0 +1,9 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class WebSocketNormalAttackDamage : WebSocketHpChange
+    {
+        public int CoolTimeMs { get; set; }
+        public long EndTimeMs { get; set; }
+    }
+}

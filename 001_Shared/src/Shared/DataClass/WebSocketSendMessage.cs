@@ -1,0 +1,8 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class WebSocketSendMessage : BattleWebSocketLogSub
+    {
+        public string Message { get; set; }
+    }
+}

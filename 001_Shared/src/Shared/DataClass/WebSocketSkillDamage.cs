@@ -1,0 +1,8 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class WebSocketSkillDamage : WebSocketHpChange
+    {
+        public bool Durational { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class WebSocketSkillTargetChange : BattleWebSocketLogSub
+    {
+        public string[] TargetIds { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Shared.DataClass
+{
+    [JsonSerializable]
+    public class ZoneOpenInfo
+    {
+        public int Level { get; set; }
+        public ZoneSubType ZoneType { get; set; }
+        public string DisableMessage { get; set; }
+    }
+}
