@@ -101,7 +101,7 @@ namespace Shared
                 deserializedObject.ErrorCode = BaseJsonDeserializer.ParseEnum<Shared.GachaRoom.Join.ErrorCode>(d, "ErrorCode");
                 // isShorten is passed through so that the nested room info is read with the same
                 // key style as its parent.
-                deserializedObject.GachaRoomInfo = BaseJsonDeserializer.ParseClass<Shared.GachaRoomInfo>(d, "GachaRoomInfo", isShorten, JsonDeserializer_GachaRoomInfo.ParseJsonObject);
+                deserializedObject.GachaRoomInfo = BaseJsonDeserializer.ParseClass<GachaRoomInfo>(d, "GachaRoomInfo", isShorten, JsonDeserializer_GachaRoomInfo.ParseJsonObject);
                 deserializedObject.Fp = BaseJsonDeserializer.ParseValue<int>(d, "Fp");
                 // From here the shortened keys apply, and they must match the encoder's keys
                 // exactly. For example, "L" holds RequestLatency here, while in the poll request
@@ -125,7 +125,7 @@ namespace Shared
                 // The long-name branch reads the same properties in the same order. It differs
                 // only in the keys used for the common response fields.
                 deserializedObject.ErrorCode = BaseJsonDeserializer.ParseEnum<Shared.GachaRoom.Join.ErrorCode>(d, "ErrorCode");
-                deserializedObject.GachaRoomInfo = BaseJsonDeserializer.ParseClass<Shared.GachaRoomInfo>(d, "GachaRoomInfo", isShorten, JsonDeserializer_GachaRoomInfo.ParseJsonObject);
+                deserializedObject.GachaRoomInfo = BaseJsonDeserializer.ParseClass<GachaRoomInfo>(d, "GachaRoomInfo", isShorten, JsonDeserializer_GachaRoomInfo.ParseJsonObject);
                 deserializedObject.Fp = BaseJsonDeserializer.ParseValue<int>(d, "Fp");
                 deserializedObject.ServicePath = BaseJsonDeserializer.ParseValue<string>(d, "ServicePath");
                 deserializedObject.RequestLatency = BaseJsonDeserializer.ParseValue<long>(d, "RequestLatency");

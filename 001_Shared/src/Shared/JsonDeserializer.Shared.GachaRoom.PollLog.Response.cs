@@ -91,7 +91,7 @@ namespace Shared
                 deserializedObject.ErrorCode = BaseJsonDeserializer.ParseEnum<Shared.GachaRoom.PollLog.ErrorCode>(d, "ErrorCode");
                 // Log entries are parsed with the same isShorten flag, so nested entries must use
                 // the same key style as the envelope.
-                deserializedObject.GachaRoomLogs = BaseJsonDeserializer.ParseArray<Shared.GachaRoomLog>(d, "GachaRoomLogs", isShorten, JsonDeserializer_GachaRoomLog.ParseJsonObject);
+                deserializedObject.GachaRoomLogs = BaseJsonDeserializer.ParseArray<GachaRoomLog>(d, "GachaRoomLogs", isShorten, JsonDeserializer_GachaRoomLog.ParseJsonObject);
                 // "R" here is ResponseTimeMs. The request side uses "R" for RequestTimeMs, so a
                 // mix-up would parse silently into the wrong field.
                 deserializedObject.ServicePath = BaseJsonDeserializer.ParseValue<string>(d, "P");
@@ -109,7 +109,7 @@ namespace Shared
             else
             {
                 deserializedObject.ErrorCode = BaseJsonDeserializer.ParseEnum<Shared.GachaRoom.PollLog.ErrorCode>(d, "ErrorCode");
-                deserializedObject.GachaRoomLogs = BaseJsonDeserializer.ParseArray<Shared.GachaRoomLog>(d, "GachaRoomLogs", isShorten, JsonDeserializer_GachaRoomLog.ParseJsonObject);
+                deserializedObject.GachaRoomLogs = BaseJsonDeserializer.ParseArray<GachaRoomLog>(d, "GachaRoomLogs", isShorten, JsonDeserializer_GachaRoomLog.ParseJsonObject);
                 deserializedObject.ServicePath = BaseJsonDeserializer.ParseValue<string>(d, "ServicePath");
                 deserializedObject.RequestLatency = BaseJsonDeserializer.ParseValue<long>(d, "RequestLatency");
                 deserializedObject.ProcessDelayMs = BaseJsonDeserializer.ParseValue<long>(d, "ProcessDelayMs");
@@ -152,7 +152,7 @@ namespace Shared
                 jsonObject.Add("ErrorCode", deserializedObject.ErrorCode.ToString());
                 // The log array is always written, even when it is null. Its null handling rests
                 // with EncodeArray.
-                jsonObject.Add("GachaRoomLogs", BaseJsonDeserializer.EncodeArray<Shared.GachaRoomLog>(deserializedObject.GachaRoomLogs, isShorten, JsonDeserializer_GachaRoomLog.EncodeJsonObject));
+                jsonObject.Add("GachaRoomLogs", BaseJsonDeserializer.EncodeArray<GachaRoomLog>(deserializedObject.GachaRoomLogs, isShorten, JsonDeserializer_GachaRoomLog.EncodeJsonObject));
 
                 // A null string is omitted, so it reads back the same as a missing key.
                 if (deserializedObject.ServicePath != null)
@@ -187,7 +187,7 @@ namespace Shared
                 // Keep this branch in step with the full-name parse branch. Only the common
                 // response fields differ between the two.
                 jsonObject.Add("ErrorCode", deserializedObject.ErrorCode.ToString());
-                jsonObject.Add("GachaRoomLogs", BaseJsonDeserializer.EncodeArray<Shared.GachaRoomLog>(deserializedObject.GachaRoomLogs, isShorten, JsonDeserializer_GachaRoomLog.EncodeJsonObject));
+                jsonObject.Add("GachaRoomLogs", BaseJsonDeserializer.EncodeArray<GachaRoomLog>(deserializedObject.GachaRoomLogs, isShorten, JsonDeserializer_GachaRoomLog.EncodeJsonObject));
 
                 if (deserializedObject.ServicePath != null)
                 {

@@ -2,9 +2,6 @@ using System;
 using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
-using Error = Shared.ErrorInfo.Error;
-using LogInfo = Shared.CoreManager.LogInfo;
-using Prop = Shared.ErrorInfo.Property;
 using Shared;
 using Shared.EquipDeck;
 

@@ -2,8 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using Shared;
-using Status = BaseJsonDeserializer.ParseStatus;
-using BJSD = BaseJsonDeserializer;
+using BJSD = Shared.BaseJsonDeserializer;
 
 namespace Shared
 {

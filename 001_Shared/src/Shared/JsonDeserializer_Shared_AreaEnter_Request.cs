@@ -5,8 +5,6 @@ using System.Globalization;
 using Shared;
 using Shared.DataClass;
 using Shared.AreaEnter;
-using Shared.AreaEnter.MapDataError;
-using Shared.AreaEnter.Top;
 using MiniJSON;
 
 namespace Shared

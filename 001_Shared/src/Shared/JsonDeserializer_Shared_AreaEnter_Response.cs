@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using Shared.AreaEnter;
-using Shared.AreaEnter.MapDataError;
-using Shared.AreaEnter.Top;
 using Shared.DataClass;
 using MiniJSON;
 

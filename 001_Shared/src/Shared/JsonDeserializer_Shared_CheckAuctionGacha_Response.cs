@@ -1,6 +1,5 @@
 namespace Shared
 {
-	using Parser;
 	
 	using System.Collections.Generic;
 	

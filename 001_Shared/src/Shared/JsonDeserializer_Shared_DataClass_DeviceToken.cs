@@ -1,7 +1,6 @@
 using BestHTTP;
 using System.Collections.Generic;
 using Shared.DataClass;
-using Shared.Debug;
 
 
 namespace Shared {

@@ -43,12 +43,12 @@ namespace Shared
 			
 			if (isShorten)
 			{
-				deserializedObject.MapEventType = BaseJsonDeserializer.ParseEnum<Shared.MapEventType>(d, "MapEventType");
+				deserializedObject.MapEventType = BaseJsonDeserializer.ParseEnum<MapEventType>(d, "MapEventType");
 				deserializedObject.EventValueJsonString = BaseJsonDeserializer.ParseValue<System.String>(d, "EventValueJsonString");
 			}
 			else
 			{
-				deserializedObject.MapEventType = BaseJsonDeserializer.ParseEnum<Shared.MapEventType>(d, "MapEventType");
+				deserializedObject.MapEventType = BaseJsonDeserializer.ParseEnum<MapEventType>(d, "MapEventType");
 				deserializedObject.EventValueJsonString = BaseJsonDeserializer.ParseValue<System.String>(d, "EventValueJsonString");
 			}
 	

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using MiniJSON;
 
 using Shared;
-using Shared.DataEnum;
 using Shared.DataClass;
 #endregion USING
 

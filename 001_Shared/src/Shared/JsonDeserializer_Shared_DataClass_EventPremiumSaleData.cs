@@ -7,7 +7,6 @@ using System.Globalization;
 using MiniJSON;
 
 using Shared;
-using Shared.DataEnum;
 using Shared.DataClass;
 #endregion USING
 

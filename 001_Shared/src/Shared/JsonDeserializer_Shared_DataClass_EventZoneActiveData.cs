@@ -3,7 +3,6 @@ using BestHTTP;
 using System.Collections.Generic;
 using System.Globalization;
 using Shared.DataClass;
-using Shared.Debug;
 
 
 namespace Shared {

@@ -2,10 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
-using SystemIntEx;
 using MiniJSON;
 using Shared;
-using Shared.Define;
 using Shared.DataClass;
 
 namespace Shared

@@ -1,10 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using SystemIntEx;
 using MiniJSON;
 using Shared;
-using Shared.Define;
 using Shared.DataClass;
 
 namespace Shared

@@ -6,7 +6,6 @@ using System.ComponentModel;
 
 using MiniJSON;
 using Shared.DataClass;
-using Deserializer;
 using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Zip;
 using UnityEngine;

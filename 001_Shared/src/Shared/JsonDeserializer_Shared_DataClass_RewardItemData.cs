@@ -6,7 +6,6 @@ using System.Globalization;
 using MiniJSON;
 
 using Shared;
-using Shared.DataEnum;
 using Shared.DataClass;
 #endregion USING
 

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 
 using MiniJSON;
 using Shared.DataClass;
-using Deserializer;
 using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Zip;
 using UnityEngine;

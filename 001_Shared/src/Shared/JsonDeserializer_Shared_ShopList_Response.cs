@@ -88,15 +88,15 @@ namespace Shared
 				// ErrorCode and the shop lists keep their full keys even in shortened mode,
 				// because the convert table lists only the common fields.
 				deserializedObject.ErrorCode = BaseJsonDeserializer.ParseEnum<ShopList.ErrorCode>(d, "ErrorCode");
-				deserializedObject.ShopList = BaseJsonDeserializer.ParseArray<Shared.DataClass.ShopCashData>(d, "ShopList", isShorten, DataClass.JsonDeserializer_Shared_DataClass_ShopCashData.ParseJsonObject);
-				deserializedObject.MonthlyList = BaseJsonDeserializer.ParseArray<Shared.DataClass.ShopMonthlyData>(d, "MonthlyList", isShorten, DataClass.JsonDeserializer_Shared_DataClass_ShopMonthlyData.ParseJsonObject);
-				deserializedObject.ShopItemInfoList = BaseJsonDeserializer.ParseArray<Shared.DataClass.ShopItemInfo>(d, "ShopItemInfoList", isShorten, DataClass.JsonDeserializer_Shared_DataClass_ShopItemInfo.ParseJsonObject);
+				deserializedObject.ShopList = BaseJsonDeserializer.ParseArray<Shared.DataClass.ShopCashData>(d, "ShopList", isShorten, JsonDeserializer_Shared_DataClass_ShopCashData.ParseJsonObject);
+				deserializedObject.MonthlyList = BaseJsonDeserializer.ParseArray<Shared.DataClass.ShopMonthlyData>(d, "MonthlyList", isShorten, JsonDeserializer_Shared_DataClass_ShopMonthlyData.ParseJsonObject);
+				deserializedObject.ShopItemInfoList = BaseJsonDeserializer.ParseArray<Shared.DataClass.ShopItemInfo>(d, "ShopItemInfoList", isShorten, JsonDeserializer_Shared_DataClass_ShopItemInfo.ParseJsonObject);
 				// EventShopData is parsed with the same ShopCashData parser as the ShopList
 				// entries.
-				deserializedObject.EventShopData = BaseJsonDeserializer.ParseClass<Shared.DataClass.ShopCashData>(d, "EventShopData", isShorten, DataClass.JsonDeserializer_Shared_DataClass_ShopCashData.ParseJsonObject);
+				deserializedObject.EventShopData = BaseJsonDeserializer.ParseClass<Shared.DataClass.ShopCashData>(d, "EventShopData", isShorten, JsonDeserializer_Shared_DataClass_ShopCashData.ParseJsonObject);
 				deserializedObject.BubbleMessage = BaseJsonDeserializer.ParseValue<string>(d, "BubbleMessage");
-				deserializedObject.TokenItemInfo = BaseJsonDeserializer.ParseClass<Shared.DataClass.UserItemData>(d, "TokenItemInfo", isShorten, DataClass.JsonDeserializer_Shared_DataClass_UserItemData.ParseJsonObject);
-				deserializedObject.UserMonthlyInfo = BaseJsonDeserializer.ParseClass<Shared.DataClass.UserMonthlyInfo>(d, "UserMonthlyInfo", isShorten, DataClass.JsonDeserializer_Shared_DataClass_UserMonthlyInfo.ParseJsonObject);
+				deserializedObject.TokenItemInfo = BaseJsonDeserializer.ParseClass<Shared.DataClass.UserItemData>(d, "TokenItemInfo", isShorten, JsonDeserializer_Shared_DataClass_UserItemData.ParseJsonObject);
+				deserializedObject.UserMonthlyInfo = BaseJsonDeserializer.ParseClass<Shared.DataClass.UserMonthlyInfo>(d, "UserMonthlyInfo", isShorten, JsonDeserializer_Shared_DataClass_UserMonthlyInfo.ParseJsonObject);
 				deserializedObject.IsRefreshCash = BaseJsonDeserializer.ParseValue<bool>(d, "IsRefreshCash");
 				deserializedObject.RefreshCash = BaseJsonDeserializer.ParseValue<long>(d, "RefreshCash");
 				deserializedObject.ServicePath = BaseJsonDeserializer.ParseValue<string>(d, "P");
@@ -112,19 +112,19 @@ namespace Shared
 				deserializedObject.MessageArg = BaseJsonDeserializer.ParseValue<string>(d, "A");
 				// Mission updates sit under "M" when shortened and under "UpdatedMissionInfos"
 				// otherwise. The flag must match the one used to encode, or the list is not found.
-				deserializedObject.UpdatedMissionInfos = BaseJsonDeserializer.ParseArray<Shared.DataClass.UserMissionInfo>(d, "M", isShorten, DataClass.JsonDeserializer_Shared_DataClass_UserMissionInfo.ParseJsonObject);
+				deserializedObject.UpdatedMissionInfos = BaseJsonDeserializer.ParseArray<Shared.DataClass.UserMissionInfo>(d, "M", isShorten, JsonDeserializer_Shared_DataClass_UserMissionInfo.ParseJsonObject);
 				deserializedObject.IsUserRegistered = BaseJsonDeserializer.ParseValue<bool>(d, "IsUserRegistered");
 			}
 			else
 			{
 				deserializedObject.ErrorCode = BaseJsonDeserializer.ParseEnum<ShopList.ErrorCode>(d, "ErrorCode");
-				deserializedObject.ShopList = BaseJsonDeserializer.ParseArray<Shared.DataClass.ShopCashData>(d, "ShopList", isShorten, DataClass.JsonDeserializer_Shared_DataClass_ShopCashData.ParseJsonObject);
-				deserializedObject.MonthlyList = BaseJsonDeserializer.ParseArray<Shared.DataClass.ShopMonthlyData>(d, "MonthlyList", isShorten, DataClass.JsonDeserializer_Shared_DataClass_ShopMonthlyData.ParseJsonObject);
-				deserializedObject.ShopItemInfoList = BaseJsonDeserializer.ParseArray<Shared.DataClass.ShopItemInfo>(d, "ShopItemInfoList", isShorten, DataClass.JsonDeserializer_Shared_DataClass_ShopItemInfo.ParseJsonObject);
-				deserializedObject.EventShopData = BaseJsonDeserializer.ParseClass<Shared.DataClass.ShopCashData>(d, "EventShopData", isShorten, DataClass.JsonDeserializer_Shared_DataClass_ShopCashData.ParseJsonObject);
+				deserializedObject.ShopList = BaseJsonDeserializer.ParseArray<Shared.DataClass.ShopCashData>(d, "ShopList", isShorten, JsonDeserializer_Shared_DataClass_ShopCashData.ParseJsonObject);
+				deserializedObject.MonthlyList = BaseJsonDeserializer.ParseArray<Shared.DataClass.ShopMonthlyData>(d, "MonthlyList", isShorten, JsonDeserializer_Shared_DataClass_ShopMonthlyData.ParseJsonObject);
+				deserializedObject.ShopItemInfoList = BaseJsonDeserializer.ParseArray<Shared.DataClass.ShopItemInfo>(d, "ShopItemInfoList", isShorten, JsonDeserializer_Shared_DataClass_ShopItemInfo.ParseJsonObject);
+				deserializedObject.EventShopData = BaseJsonDeserializer.ParseClass<Shared.DataClass.ShopCashData>(d, "EventShopData", isShorten, JsonDeserializer_Shared_DataClass_ShopCashData.ParseJsonObject);
 				deserializedObject.BubbleMessage = BaseJsonDeserializer.ParseValue<string>(d, "BubbleMessage");
-				deserializedObject.TokenItemInfo = BaseJsonDeserializer.ParseClass<Shared.DataClass.UserItemData>(d, "TokenItemInfo", isShorten, DataClass.JsonDeserializer_Shared_DataClass_UserItemData.ParseJsonObject);
-				deserializedObject.UserMonthlyInfo = BaseJsonDeserializer.ParseClass<Shared.DataClass.UserMonthlyInfo>(d, "UserMonthlyInfo", isShorten, DataClass.JsonDeserializer_Shared_DataClass_UserMonthlyInfo.ParseJsonObject);
+				deserializedObject.TokenItemInfo = BaseJsonDeserializer.ParseClass<Shared.DataClass.UserItemData>(d, "TokenItemInfo", isShorten, JsonDeserializer_Shared_DataClass_UserItemData.ParseJsonObject);
+				deserializedObject.UserMonthlyInfo = BaseJsonDeserializer.ParseClass<Shared.DataClass.UserMonthlyInfo>(d, "UserMonthlyInfo", isShorten, JsonDeserializer_Shared_DataClass_UserMonthlyInfo.ParseJsonObject);
 				deserializedObject.IsRefreshCash = BaseJsonDeserializer.ParseValue<bool>(d, "IsRefreshCash");
 				deserializedObject.RefreshCash = BaseJsonDeserializer.ParseValue<long>(d, "RefreshCash");
 				deserializedObject.ServicePath = BaseJsonDeserializer.ParseValue<string>(d, "ServicePath");
@@ -136,7 +136,7 @@ namespace Shared
 				deserializedObject.BaseErrorCode = BaseJsonDeserializer.ParseEnum<BaseSocketItem.BaseErrorCode>(d, "BaseErrorCode");
 				deserializedObject.MessageKey = BaseJsonDeserializer.ParseValue<string>(d, "MessageKey");
 				deserializedObject.MessageArg = BaseJsonDeserializer.ParseValue<string>(d, "MessageArg");
-				deserializedObject.UpdatedMissionInfos = BaseJsonDeserializer.ParseArray<Shared.DataClass.UserMissionInfo>(d, "UpdatedMissionInfos", isShorten, DataClass.JsonDeserializer_Shared_DataClass_UserMissionInfo.ParseJsonObject);
+				deserializedObject.UpdatedMissionInfos = BaseJsonDeserializer.ParseArray<Shared.DataClass.UserMissionInfo>(d, "UpdatedMissionInfos", isShorten, JsonDeserializer_Shared_DataClass_UserMissionInfo.ParseJsonObject);
 				deserializedObject.IsUserRegistered = BaseJsonDeserializer.ParseValue<bool>(d, "IsUserRegistered");
 			}
 			
@@ -168,14 +168,14 @@ namespace Shared
 				d.Add("ErrorCode", deserializedObject.ErrorCode.ToString());
 				// The three shop lists and the mission list are always added, whatever their
 				// content; only single objects and strings are skipped when null.
-				d.Add("ShopList", BaseJsonDeserializer.EncodeArray(deserializedObject.ShopList, isShorten, DataClass.JsonDeserializer_Shared_DataClass_ShopCashData.EncodeJsonObject));
-				d.Add("MonthlyList", BaseJsonDeserializer.EncodeArray(deserializedObject.MonthlyList, isShorten, DataClass.JsonDeserializer_Shared_DataClass_ShopMonthlyData.EncodeJsonObject));
-				d.Add("ShopItemInfoList", BaseJsonDeserializer.EncodeArray(deserializedObject.ShopItemInfoList, isShorten, DataClass.JsonDeserializer_Shared_DataClass_ShopItemInfo.EncodeJsonObject));
+				d.Add("ShopList", BaseJsonDeserializer.EncodeArray(deserializedObject.ShopList, isShorten, JsonDeserializer_Shared_DataClass_ShopCashData.EncodeJsonObject));
+				d.Add("MonthlyList", BaseJsonDeserializer.EncodeArray(deserializedObject.MonthlyList, isShorten, JsonDeserializer_Shared_DataClass_ShopMonthlyData.EncodeJsonObject));
+				d.Add("ShopItemInfoList", BaseJsonDeserializer.EncodeArray(deserializedObject.ShopItemInfoList, isShorten, JsonDeserializer_Shared_DataClass_ShopItemInfo.EncodeJsonObject));
 				// Null nested objects are left out entirely, so the parser sees the key as absent
 				// for them.
 				if (deserializedObject.EventShopData != null)
 				{
-					d.Add("EventShopData", DataClass.JsonDeserializer_Shared_DataClass_ShopCashData.EncodeJsonObject(deserializedObject.EventShopData, isShorten));
+					d.Add("EventShopData", JsonDeserializer_Shared_DataClass_ShopCashData.EncodeJsonObject(deserializedObject.EventShopData, isShorten));
 				}
 				if (deserializedObject.BubbleMessage != null)
 				{
@@ -183,11 +183,11 @@ namespace Shared
 				}
 				if (deserializedObject.TokenItemInfo != null)
 				{
-					d.Add("TokenItemInfo", DataClass.JsonDeserializer_Shared_DataClass_UserItemData.EncodeJsonObject(deserializedObject.TokenItemInfo, isShorten));
+					d.Add("TokenItemInfo", JsonDeserializer_Shared_DataClass_UserItemData.EncodeJsonObject(deserializedObject.TokenItemInfo, isShorten));
 				}
 				if (deserializedObject.UserMonthlyInfo != null)
 				{
-					d.Add("UserMonthlyInfo", DataClass.JsonDeserializer_Shared_DataClass_UserMonthlyInfo.EncodeJsonObject(deserializedObject.UserMonthlyInfo, isShorten));
+					d.Add("UserMonthlyInfo", JsonDeserializer_Shared_DataClass_UserMonthlyInfo.EncodeJsonObject(deserializedObject.UserMonthlyInfo, isShorten));
 				}
 				// RefreshCash is written even when IsRefreshCash is false; the flag and the amount
 				// are separate fields.
@@ -214,18 +214,18 @@ namespace Shared
 				{
 					d.Add("A", deserializedObject.MessageArg);
 				}
-				d.Add("M", BaseJsonDeserializer.EncodeArray(deserializedObject.UpdatedMissionInfos, isShorten, DataClass.JsonDeserializer_Shared_DataClass_UserMissionInfo.EncodeJsonObject));
+				d.Add("M", BaseJsonDeserializer.EncodeArray(deserializedObject.UpdatedMissionInfos, isShorten, JsonDeserializer_Shared_DataClass_UserMissionInfo.EncodeJsonObject));
 				d.Add("IsUserRegistered", deserializedObject.IsUserRegistered.ToString(CultureInfo.InvariantCulture));
 			}
 			else
 			{
 				d.Add("ErrorCode", deserializedObject.ErrorCode.ToString());
-				d.Add("ShopList", BaseJsonDeserializer.EncodeArray(deserializedObject.ShopList, isShorten, DataClass.JsonDeserializer_Shared_DataClass_ShopCashData.EncodeJsonObject));
-				d.Add("MonthlyList", BaseJsonDeserializer.EncodeArray(deserializedObject.MonthlyList, isShorten, DataClass.JsonDeserializer_Shared_DataClass_ShopMonthlyData.EncodeJsonObject));
-				d.Add("ShopItemInfoList", BaseJsonDeserializer.EncodeArray(deserializedObject.ShopItemInfoList, isShorten, DataClass.JsonDeserializer_Shared_DataClass_ShopItemInfo.EncodeJsonObject));
+				d.Add("ShopList", BaseJsonDeserializer.EncodeArray(deserializedObject.ShopList, isShorten, JsonDeserializer_Shared_DataClass_ShopCashData.EncodeJsonObject));
+				d.Add("MonthlyList", BaseJsonDeserializer.EncodeArray(deserializedObject.MonthlyList, isShorten, JsonDeserializer_Shared_DataClass_ShopMonthlyData.EncodeJsonObject));
+				d.Add("ShopItemInfoList", BaseJsonDeserializer.EncodeArray(deserializedObject.ShopItemInfoList, isShorten, JsonDeserializer_Shared_DataClass_ShopItemInfo.EncodeJsonObject));
 				if (deserializedObject.EventShopData != null)
 				{
-					d.Add("EventShopData", DataClass.JsonDeserializer_Shared_DataClass_ShopCashData.EncodeJsonObject(deserializedObject.EventShopData, isShorten));
+					d.Add("EventShopData", JsonDeserializer_Shared_DataClass_ShopCashData.EncodeJsonObject(deserializedObject.EventShopData, isShorten));
 				}
 				if (deserializedObject.BubbleMessage != null)
 				{
@@ -233,11 +233,11 @@ namespace Shared
 				}
 				if (deserializedObject.TokenItemInfo != null)
 				{
-					d.Add("TokenItemInfo", DataClass.JsonDeserializer_Shared_DataClass_UserItemData.EncodeJsonObject(deserializedObject.TokenItemInfo, isShorten));
+					d.Add("TokenItemInfo", JsonDeserializer_Shared_DataClass_UserItemData.EncodeJsonObject(deserializedObject.TokenItemInfo, isShorten));
 				}
 				if (deserializedObject.UserMonthlyInfo != null)
 				{
-					d.Add("UserMonthlyInfo", DataClass.JsonDeserializer_Shared_DataClass_UserMonthlyInfo.EncodeJsonObject(deserializedObject.UserMonthlyInfo, isShorten));
+					d.Add("UserMonthlyInfo", JsonDeserializer_Shared_DataClass_UserMonthlyInfo.EncodeJsonObject(deserializedObject.UserMonthlyInfo, isShorten));
 				}
 				d.Add("IsRefreshCash", deserializedObject.IsRefreshCash.ToString(CultureInfo.InvariantCulture));
 				d.Add("RefreshCash", deserializedObject.RefreshCash.ToString(CultureInfo.InvariantCulture));
@@ -259,7 +259,7 @@ namespace Shared
 				{
 					d.Add("MessageArg", deserializedObject.MessageArg);
 				}
-				d.Add("UpdatedMissionInfos", BaseJsonDeserializer.EncodeArray(deserializedObject.UpdatedMissionInfos, isShorten, DataClass.JsonDeserializer_Shared_DataClass_UserMissionInfo.EncodeJsonObject));
+				d.Add("UpdatedMissionInfos", BaseJsonDeserializer.EncodeArray(deserializedObject.UpdatedMissionInfos, isShorten, JsonDeserializer_Shared_DataClass_UserMissionInfo.EncodeJsonObject));
 				d.Add("IsUserRegistered", deserializedObject.IsUserRegistered.ToString(CultureInfo.InvariantCulture));
 			}
 			

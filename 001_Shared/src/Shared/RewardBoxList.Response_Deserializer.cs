@@ -6,7 +6,6 @@ namespace Shared {
 
     using Shared.DataClass;
 
-    using LogManager = Neptune.LoggerSpace.LogManager;
 
     /// <summary>
     /// Converts the reward-box list reply between its object form and a JSON dictionary, with keys

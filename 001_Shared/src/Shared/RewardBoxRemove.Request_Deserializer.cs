@@ -4,7 +4,6 @@ namespace Shared {
     using System.Collections.Generic;
     using System.Globalization;
 
-    using LogManager = Neptune.LoggerSpace.LogManager;
 
     /// <summary>
     /// Converts the reward-box remove request between its object form and a JSON dictionary, with

@@ -6,7 +6,6 @@ namespace Shared {
 
     using Shared.DataClass;
 
-    using LogManager = Neptune.LoggerSpace.LogManager;
 
     /// <summary>
     /// Converts the reward-box remove reply. It has the same common fields as the list reply but no

@@ -1,6 +1,4 @@
 using Shared.BaseSocketItem;
-using Shared.Errors;
-using Shared.GameData;
 using System;
 using System.Collections.Generic;
 using Shared;

@@ -1,4 +1,3 @@
-using ServerCommon;
 
 namespace Shared.DailyCheck
 {

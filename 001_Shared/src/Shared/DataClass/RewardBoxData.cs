@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using Shared.ErrorCode;
-using ErrorCodeHelper = Shared.ErrorCode.Helper;
 
 namespace Shared.DataClass
 {

@@ -1,9 +1,8 @@
-using System;
-
 // The project's files name these markers bare ([JsonSerializable], [Convert(ShortenKey = "A")], ...) as
 // well as qualified ([Jsonizer.JsonSerializable]); importing the generator's namespace everywhere lets
 // both forms bind. The names end in Attribute, so Convert.ToInt32(...) still means System.Convert.
 global using Jsonizer;
+using System;
 
 namespace Jsonizer
 {
