@@ -51,6 +51,7 @@ namespace Shared.DataClass
 		/// BattleEnd has no comment of its own. Its position fixes its code at 30.
 		/// </summary>
 		BattleEnd,
+		SummonReady,                    /// the summon phase (EliteStart to EliteAway) runs from here
 		EliteStart,                     /// 당직배틀 소환 요청(첫번째 유저가 게스트 모드로 소환 요청)
 		EliteMemberChange,              /// 당직배틀 소환 멤버 추가 변경에 의한 당직 ui 변경
 		/// <summary>
@@ -63,6 +64,7 @@ namespace Shared.DataClass
 		EliteSummonCancel,              /// 소환 요청 취소
 		EliteDismissed,                 /// 당직 소환 해체
 		EliteAway,                      /// 당직전 나감. 대기자 처리해야 됨.
+		SummonCancel,                   /// to here
 		EliteEnd,                       /// 당직 배틀 종료ㅡ몬스터를 잡아서 종료
 		ChallengeUpdate,				/// 챌린지 미션 상태 갱신
 		/// <summary>

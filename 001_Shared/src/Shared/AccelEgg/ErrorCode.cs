@@ -1,0 +1,9 @@
+namespace Shared.AccelEgg
+{
+    [JsonSerializable]
+    public enum ErrorCode
+    {
+        None,
+        PopupErrorMsg,
+    }
+}

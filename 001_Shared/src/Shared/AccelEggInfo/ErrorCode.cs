@@ -1,0 +1,8 @@
+namespace Shared.AccelEggInfo
+{
+    [JsonSerializable]
+    public enum ErrorCode
+    {
+        None,
+    }
+}

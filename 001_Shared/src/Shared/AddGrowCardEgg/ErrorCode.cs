@@ -1,0 +1,9 @@
+namespace Shared.AddGrowCardEgg
+{
+    [JsonSerializable]
+    public enum ErrorCode
+    {
+        None,
+        Refresh,
+    }
+}

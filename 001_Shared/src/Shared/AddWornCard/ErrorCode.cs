@@ -1,0 +1,8 @@
+namespace Shared.AddWornCard
+{
+    [JsonSerializable]
+    public enum ErrorCode
+    {
+        None,
+    }
+}

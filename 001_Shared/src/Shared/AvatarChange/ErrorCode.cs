@@ -1,0 +1,8 @@
+namespace Shared.AvatarChange
+{
+    [JsonSerializable]
+    public enum ErrorCode
+    {
+        None,
+    }
+}
