@@ -121,7 +121,15 @@ namespace UnityEngine
                 try { moved = top.MoveNext(); }
                 catch (Exception e) { Debug.LogException(e); Stop(); return; }
                 if (done) return;
-                if (!moved) { stack.Pop(); if (stack.Count == 0) { Stop(); return; } continue; }
+                if (!moved)
+                {
+                    stack.Pop();
+                    if (stack.Count > 0) continue;
+                    Stop();
+                    // A coroutine waiting on this one resumes at once, as in Unity.
+                    foreach (var w in EngineLoop.coroutines.ToArray()) if (w.wait == this && !w.done) w.Step();
+                    return;
+                }
                 var y = top.Current;
                 if (y is IEnumerator nested) { stack.Push(nested); continue; }
                 wait = y; frame = Time.frameCount; atEndOfFrame = y is WaitForEndOfFrame && EngineLoop.inFrame;

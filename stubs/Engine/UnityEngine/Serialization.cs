@@ -109,10 +109,10 @@ namespace UnityEngine
         const int MaxDepth = 3;
 
         // A blank component on a placeholder GameObject (GetComponent<T>() of missing art), its own fields filled.
-        internal static Component AddBlank(GameObject go, Type type)
+        internal static Component AddBlank(GameObject go, Type type, int depth = 1)
         {
             var c = go.AddComponent(type, false);
-            Fill(c, 1);
+            Fill(c, depth);
             if (c is MonoBehaviour mb && go.activeInHierarchy) EngineLoop.Activate(mb);
             return c;
         }
@@ -159,7 +159,7 @@ namespace UnityEngine
                 g.transform.SetParent(owner.transform, false);
                 if (type == typeof(GameObject)) return g;
                 if (type == typeof(Transform)) return g.transform;
-                return AddBlank(g, type);
+                return AddBlank(g, type, depth + 1);
             }
             if (typeof(Object).IsAssignableFrom(type))
             {
