@@ -34,5 +34,29 @@ namespace Shared.DataClass
         public int RemainEggAccelCount { get; set; }
         public int UserCode { get; set; }
         public bool IsUserRegistered { get; set; }
+
+        public AccountInfo Clone()
+        {
+            return (AccountInfo)MemberwiseClone();
+        }
+
+        public long GetTotalCash()
+        {
+            return Cash + FreeCash;
+        }
+
+        /// <summary>
+        /// AvatarSkinIndics holds the chosen skin of each character by CharacterId; a character
+        /// without one wears its base skin.
+        /// </summary>
+        public int GetSkinIndex(CharacterData characterData)
+        {
+            if (AvatarSkinIndics != null && characterData.CharacterId >= 0 && characterData.CharacterId < AvatarSkinIndics.Length)
+            {
+                return AvatarSkinIndics[characterData.CharacterId];
+            }
+
+            return characterData.BaseSkinIndex;
+        }
     }
 }

@@ -10,5 +10,10 @@ namespace Shared.DataClass
         public int CubeCount { get; set; }
         public int MaxCubeCount { get; set; }
         public string RewardData { get; set; }
+
+        public bool IsBuyable(int cubeCount)
+        {
+            return CubeCount + cubeCount <= MaxCubeCount;
+        }
     }
 }

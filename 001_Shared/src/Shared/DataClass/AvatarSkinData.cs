@@ -27,5 +27,24 @@ namespace Shared.DataClass
         public int AdventureSpineCenterX { get; set; }
         public int AdventureSpineCenterY { get; set; }
         public string Icon { get; set; }
+
+        /// <summary>
+        /// No spine number is marked as bundled with the client, so every spine is loaded as an
+        /// asset.
+        /// </summary>
+        public static bool IsBaseSpine(int spineNumber)
+        {
+            return false;
+        }
+
+        public static int ConvertBaseSpine(int spineNumber)
+        {
+            return spineNumber;
+        }
+
+        public void ApplyLocalizationData(AvatarSkinData data)
+        {
+            Name = data.Name;
+        }
     }
 }

@@ -19,5 +19,22 @@ namespace Shared.DataClass
         public string BattleImage { get; set; }
         public MonsterBgmType BgmType { get; set; }
         public int BattleLogCount { get; set; }
+
+        /// <summary>
+        /// Battles other users can join.
+        /// </summary>
+        public bool IsPartyBattle()
+        {
+            return Type == BattleType.Summon || Type == BattleType.WorldBoss ||
+                Type == BattleType.Elite || Type == BattleType.EliteWait;
+        }
+
+        /// <summary>
+        /// The ready-room chat is for party battles.
+        /// </summary>
+        public bool IsSpeakAble()
+        {
+            return IsPartyBattle();
+        }
     }
 }

@@ -8,5 +8,10 @@ namespace Shared.DataClass
         public int Position { get; set; }
         public int Duration { get; set; }
         public string Desc { get; set; }
+
+        public void ApplyLocalizationData(BattleSpeakData data)
+        {
+            Desc = data.Desc;
+        }
     }
 }

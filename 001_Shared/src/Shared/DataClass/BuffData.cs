@@ -16,5 +16,16 @@ namespace Shared.DataClass
         public int BuffGroupNumber { get; set; }
         public int StackGroupNumber { get; set; }
         public string DescriptionKor { get; set; }
+
+        public bool CheckIconVisible()
+        {
+            return IconVisible != 0;
+        }
+
+        public void ApplyLocalizationData(BuffData data)
+        {
+            NameKor = data.NameKor;
+            DescriptionKor = data.DescriptionKor;
+        }
     }
 }

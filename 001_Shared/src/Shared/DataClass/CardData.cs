@@ -1,3 +1,5 @@
+using System;
+
 namespace Shared.DataClass
 {
     [JsonSerializable]
@@ -54,6 +56,98 @@ namespace Shared.DataClass
         {
             None = 0,
             Errand = 1,
+        }
+
+        public string GetFullName()
+        {
+            // A missing family name drops the separating space.
+            if (!string.IsNullOrEmpty(FamilyName))
+            {
+                return FamilyName + " " + GivenName;
+            }
+
+            return GivenName;
+        }
+
+        /// <summary>
+        /// Each evolve raises the level cap by EvolveIncLevel.
+        /// </summary>
+        public int GetMaxLevel(int evolveCount)
+        {
+            return BaseMaxLevel + evolveCount * EvolveIncLevel;
+        }
+
+        /// <summary>
+        /// A card enhanced past its cap (EnhanceOver) shows its own count as the maximum.
+        /// </summary>
+        public int GetEnhanceMaxCount(int enhanceCount)
+        {
+            return Math.Max(EnhanceCount, enhanceCount);
+        }
+
+        /// <summary>
+        /// Passive 1 marks a passive card, 0 an active one.
+        /// </summary>
+        public bool IsActive()
+        {
+            return Passive == 0;
+        }
+
+        public bool IsUnique()
+        {
+            return Rarity >= (int)CardRarity.QRare;
+        }
+
+        public bool IsSuperRare()
+        {
+            return Rarity >= (int)CardRarity.SuperRare;
+        }
+
+        /// <summary>
+        /// The enhance binders (FusionType 3 to 5) can only be burned as material.
+        /// </summary>
+        public bool IsBurnOnlyCard()
+        {
+            return FusionType == (int)CardFusionType.EnhanceAdd ||
+                FusionType == (int)CardFusionType.EnhanceOver ||
+                FusionType == (int)CardFusionType.EnhanceEasyOnly;
+        }
+
+        public bool CheckEvolveExpExist()
+        {
+            return FusionType == (int)CardFusionType.EvolveExp;
+        }
+
+        /// <summary>
+        /// Grows linearly from BaseAtk at level 1 to MaxAtk at BaseMaxLevel, then each enhance adds
+        /// EnhanceIncRate parts per ten thousand.
+        /// </summary>
+        public int GetAttack(int level, int enhanceCount)
+        {
+            return (int)GetStat(BaseAtk, MaxAtk, level, enhanceCount);
+        }
+
+        public int GetHp(int level, int enhanceCount)
+        {
+            return (int)GetStat(BaseHp, MaxHp, level, enhanceCount);
+        }
+
+        private long GetStat(long baseValue, long maxValue, int level, int enhanceCount)
+        {
+            long value = baseValue;
+            if (BaseMaxLevel > 1)
+            {
+                value += (maxValue - baseValue) * (level - 1) / (BaseMaxLevel - 1);
+            }
+
+            return value * (10000 + (long)enhanceCount * EnhanceIncRate) / 10000;
+        }
+
+        public void ApplyLocalizationData(CardData data)
+        {
+            FamilyName = data.FamilyName;
+            GivenName = data.GivenName;
+            CardDesc = data.CardDesc;
         }
     }
 }

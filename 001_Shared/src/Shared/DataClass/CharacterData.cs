@@ -7,5 +7,12 @@ namespace Shared.DataClass
         public int CardId { get; set; }
         public int BaseSkinIndex { get; set; }
         public int RunStopPercentage { get; set; }
+
+        /// <summary>
+        /// No column of this table is text, so nothing is taken over.
+        /// </summary>
+        public void ApplyLocalizationData(CharacterData data)
+        {
+        }
     }
 }

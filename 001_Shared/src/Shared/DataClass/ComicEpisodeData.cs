@@ -1,3 +1,5 @@
+using System;
+
 namespace Shared.DataClass
 {
     [JsonSerializable]
@@ -7,5 +9,18 @@ namespace Shared.DataClass
         public string Title { get; set; }
         public string BasePath { get; set; }
         public string[] FileName { get; set; }
+
+        /// <summary>
+        /// A key for one page that no other episode's page shares.
+        /// </summary>
+        public string GetHashSetIndex(int pageIndex)
+        {
+            return Index + "_" + pageIndex;
+        }
+
+        public int GetLastPageIndex()
+        {
+            return FileName == null ? 0 : Math.Max(FileName.Length - 1, 0);
+        }
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Shared.DataClass
 {
     [JsonSerializable]
@@ -15,5 +17,27 @@ namespace Shared.DataClass
         public int[] Material4 { get; set; }
         public int[] Material5 { get; set; }
         public int[] Material6 { get; set; }
+
+        /// <summary>
+        /// The material columns that are set, each {item number, count}.
+        /// </summary>
+        public List<int[]> GetMaterialData()
+        {
+            var list = new List<int[]>();
+            foreach (var material in new[] { Material1, Material2, Material3, Material4, Material5, Material6 })
+            {
+                if (material != null && material.Length >= 2 && material[0] > 0)
+                {
+                    list.Add(material);
+                }
+            }
+
+            return list;
+        }
+
+        public void ApplyLocalizationData(CraftRecipeData data)
+        {
+            Name = data.Name;
+        }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace Shared.DataClass
 {
     [JsonSerializable]
@@ -26,5 +28,33 @@ namespace Shared.DataClass
             Cash,
             Fp,
         }
+
+        /// <summary>
+        /// A slot with no hatch end time holds no egg.
+        /// </summary>
+        public bool IsEmpty()
+        {
+            return EndHatchTimeMs <= 0;
+        }
+
+        public bool IsRemainTimeMs(GetOffsetAppliedClientTimeFunc getClientTime)
+        {
+            return !IsEmpty() && getClientTime(EndHatchTimeMs) > DateTime.Now;
+        }
+
+        public bool IsRewardReady(GetOffsetAppliedClientTimeFunc getClientTime)
+        {
+            return !IsEmpty() && getClientTime(EndHatchTimeMs) <= DateTime.Now;
+        }
+
+        /// <summary>
+        /// The cash item that unlocks an egg slot: one item a slot, numbered from EggSlotItemStart.
+        /// </summary>
+        public static int GetEggSlotItemId(int eggSlot)
+        {
+            return EggSlotItemStart + eggSlot;
+        }
+
+        public const int EggSlotItemStart = 300;
     }
 }

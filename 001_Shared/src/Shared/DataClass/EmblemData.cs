@@ -13,5 +13,18 @@ namespace Shared.DataClass
         public int CostValue { get; set; }
         public string Icon { get; set; }
         public string IconMini { get; set; }
+
+        /// <summary>
+        /// Emblems of no season are kept for good and must be owned to be used.
+        /// </summary>
+        public bool IsPermenet()
+        {
+            return SeasonIndex <= 0;
+        }
+
+        public void ApplyLocalizationData(EmblemData data)
+        {
+            Name = data.Name;
+        }
     }
 }

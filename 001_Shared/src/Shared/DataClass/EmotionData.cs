@@ -7,5 +7,10 @@ namespace Shared.DataClass
         public EmotionLogType EmotionType { get; set; }
         public EmotionSpeaker EmotionSpeaker { get; set; }
         public string Text { get; set; }
+
+        public void ApplyLocalizationData(EmotionData data)
+        {
+            Text = data.Text;
+        }
     }
 }

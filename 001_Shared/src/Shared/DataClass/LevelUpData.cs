@@ -8,5 +8,10 @@ namespace Shared.DataClass
         public int StackedExp { get; set; }
         public string PopupContext { get; set; }
         public LevelUpPopupType PopupType { get; set; }
+
+        public void ApplyLocalizationData(LevelUpData data)
+        {
+            PopupContext = data.PopupContext;
+        }
     }
 }

@@ -72,5 +72,43 @@ namespace Shared.DataClass
         public int BackwardCullingRange { get; set; }
         public int ForwardCullingRange { get; set; }
         public bool IsLastSmallZone { get; set; }
+
+        public bool IsTriggerZone()
+        {
+            return ZoneSubType == (int)DataClass.ZoneSubType.Trigger ||
+                ZoneSubType == (int)DataClass.ZoneSubType.TriggerSummon;
+        }
+
+        public bool IsPlayAgain()
+        {
+            return PlayAgain != 0;
+        }
+
+        /// <summary>
+        /// A zone without a map only plays its cut scene.
+        /// </summary>
+        public bool IsCutSceneOnlyZone()
+        {
+            return string.IsNullOrEmpty(MapFileName);
+        }
+
+        /// <summary>
+        /// A zone with an AvatarType above 0 plays with that character; otherwise the given one.
+        /// </summary>
+        public static int GetAdventureCharacterIndex(SmallZoneData smallZoneData, int characterIndex)
+        {
+            if (smallZoneData != null && smallZoneData.AvatarType > 0)
+            {
+                return smallZoneData.AvatarType;
+            }
+
+            return characterIndex;
+        }
+
+        public void ApplyLocalizationData(SmallZoneData data)
+        {
+            ZoneName = data.ZoneName;
+            ZoneInfoDesc = data.ZoneInfoDesc;
+        }
     }
 }

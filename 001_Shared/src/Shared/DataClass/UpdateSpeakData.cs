@@ -5,5 +5,10 @@ namespace Shared.DataClass
     {
         public int Index { get; set; }
         public string Dialog { get; set; }
+
+        public void ApplyLocalizationData(UpdateSpeakData data)
+        {
+            Dialog = data.Dialog;
+        }
     }
 }

@@ -34,5 +34,10 @@ namespace Shared.DataClass
         public long LimitTimeMs { get; set; }
         public int PrevLevel { get; set; }
         public int PostLevel { get; set; }
+
+        public bool IsLevelUp()
+        {
+            return PostLevel > PrevLevel;
+        }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace Shared.DataClass
 {
     [JsonSerializable]
@@ -15,5 +17,53 @@ namespace Shared.DataClass
         public bool Locked { get; set; }
         public int EnhanceOverCount { get; set; }
         public int SelectedEvolveOffset { get; set; }
+
+        public UserCardInfo GetClone()
+        {
+            return (UserCardInfo)MemberwiseClone();
+        }
+
+        public void CopyData(UserCardInfo data)
+        {
+            SlotIndex = data.SlotIndex;
+            CardNumber = data.CardNumber;
+            Level = data.Level;
+            Exp = data.Exp;
+            EnhanceCount = data.EnhanceCount;
+            EvolveCount = data.EvolveCount;
+            EvolveExp = data.EvolveExp;
+            SpeicialView = data.SpeicialView;
+            CreatedTimeMs = data.CreatedTimeMs;
+            Locked = data.Locked;
+            EnhanceOverCount = data.EnhanceOverCount;
+            SelectedEvolveOffset = data.SelectedEvolveOffset;
+        }
+
+        /// <summary>
+        /// The evolve stage whose illustration is shown: SelectedEvolveOffset (0 or less) counts back
+        /// from EvolveCount. Unique cards have one illustration, stage 0.
+        /// </summary>
+        public int GetSelectedEvolveCount(CardData cardData)
+        {
+            if (cardData != null && cardData.IsUnique())
+            {
+                return 0;
+            }
+
+            return Math.Max(EvolveCount + SelectedEvolveOffset, 0);
+        }
+
+        /// <summary>
+        /// Over-enhancing starts once the normal enhance cap is reached.
+        /// </summary>
+        public bool IsEnhanceOverable(CardData cardData)
+        {
+            return EnhanceCount >= cardData.EnhanceCount;
+        }
+
+        public bool CheckSpeicialViewAllowed(CardData cardData)
+        {
+            return SpeicialView && cardData.AllowSpecialView;
+        }
     }
 }
