@@ -17,7 +17,7 @@ namespace Shared
 	{
 		public static string GetServiceName ()
 		{
-			return Shared.BattleSkillUse.Response.ServiceName;
+			return Shared.BattleSkillUse.Request.ServiceName;
 		}
 		
 		/// <summary>

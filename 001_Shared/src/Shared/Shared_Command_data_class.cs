@@ -175,7 +175,7 @@ jd.Add("IsUserRegistered",deserializedObject.IsUserRegistered.ToString(CultureIn
 	{
 		public static string GetServiceName ()
 		{
-			return Shared.BattleSpeakBasic.Response.ServiceName;
+			return Shared.BattleSpeakBasic.Request.ServiceName;
 		}
 		
 		/// <summary>
