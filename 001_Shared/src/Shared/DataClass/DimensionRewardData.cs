@@ -3,7 +3,7 @@ namespace Shared.DataClass
     [JsonSerializable]
     public class DimensionRewardData
     {
-        public Shared.MapEventType MapEventType { get; set; }
+        public MapEventType MapEventType { get; set; }
         public string EventValueJsonString { get; set; }
     }
 }
