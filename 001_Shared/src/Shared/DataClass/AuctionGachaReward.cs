@@ -16,5 +16,22 @@ namespace Shared.DataClass
             CARD,
             REWARD_CATEGORY,
         }
+
+        /// <summary>
+        /// Rewards compare by value, so a list fetched again equals the one shown when nothing
+        /// changed.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            var other = obj as AuctionGachaReward;
+            return other != null && Index == other.Index && Name == other.Name && Type == other.Type &&
+                Count == other.Count && RewardIndex == other.RewardIndex && RewardArg == other.RewardArg &&
+                IsMileageTarget == other.IsMileageTarget;
+        }
+
+        public override int GetHashCode()
+        {
+            return Index;
+        }
     }
 }
