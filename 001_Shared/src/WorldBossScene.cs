@@ -9,7 +9,6 @@ using Shared.Random;
 using Shared.Helper;
 using Shared.NetData;
 using Shared.Contents.WebPage.RCW;
-using Shared.DataClass.RoomCharacter;
 
 
 public class WorldBossScene : BaseScene

@@ -5,6 +5,63 @@ namespace Shared.DataClass
     [JsonSerializable]
     public class UserCardInfo
     {
+        public UserCardInfo()
+        {
+        }
+
+        /// <summary>
+        /// A level 1 card of that number, for showing master data as a card.
+        /// </summary>
+        public UserCardInfo(CardData cardData)
+        {
+            CardNumber = cardData.Number;
+            Level = 1;
+        }
+
+        /// <summary>
+        /// A monster shown as a card uses its image card, as ShowCardInfo does for monsters.
+        /// </summary>
+        public UserCardInfo(MonsterData monsterData)
+        {
+            CardNumber = monsterData.ImageIndex;
+            EvolveCount = monsterData.ImageGrade;
+            Level = 1;
+        }
+
+        public UserCardInfo(ShowCardInfo showCardInfo)
+        {
+            CardNumber = showCardInfo.Number;
+            Level = showCardInfo.Level;
+            EvolveCount = showCardInfo.Evolve;
+            SelectedEvolveOffset = showCardInfo.EvolveOffset;
+        }
+
+        public UserCardInfo(CardSlotInfo cardSlotInfo)
+        {
+            SlotIndex = cardSlotInfo.SlotIndex;
+            CardNumber = cardSlotInfo.CardNumber;
+            CreatedTimeMs = cardSlotInfo.CreatedTimeMs;
+        }
+
+        /// <summary>
+        /// The reverse of RewardBoxDataCard(UserCardInfo).
+        /// </summary>
+        public UserCardInfo(RewardBoxDataCard rewardBoxDataCard)
+        {
+            CardNumber = rewardBoxDataCard.CardNumber;
+            Level = rewardBoxDataCard.CardLevel;
+            EnhanceCount = rewardBoxDataCard.CardEnhance;
+            EvolveCount = rewardBoxDataCard.CardEvolve;
+            SpeicialView = rewardBoxDataCard.CardSpeicialView;
+        }
+
+        public UserCardInfo(GachaRoomCardInfo gachaRoomCardInfo)
+        {
+            CardNumber = gachaRoomCardInfo.Number;
+            Level = gachaRoomCardInfo.Level;
+            SpeicialView = gachaRoomCardInfo.SpeicialView;
+        }
+
         public int SlotIndex { get; set; }
         public int CardNumber { get; set; }
         public int Level { get; set; }
