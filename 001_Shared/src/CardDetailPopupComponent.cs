@@ -7,6 +7,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using Shared.Helper;
+using Time = UnityEngine.Time;
 
 public class CardDetailPopupComponent : MonoBehaviour
 {

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using Shared.DataClass;
 using Shared.Helper;
+using Time = Shared.Helper.Time;
 
 /// <summary>
 /// 전투 튜토리얼 보조 스크립트(테스트용)
