@@ -8,7 +8,7 @@ namespace Shared.Helper
         /// </summary>
         public static long CalcAddedValue(long baseValue, double buffRate, long boosterPercent)
         {
-            return (long)(baseValue * (buffRate - 1d)) + baseValue * boosterPercent / 100;
+            return (long)(baseValue * buffRate) - baseValue + baseValue * boosterPercent / 100;
         }
     }
 }

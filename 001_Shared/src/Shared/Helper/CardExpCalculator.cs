@@ -10,11 +10,6 @@ namespace Shared.Helper
     /// </summary>
     public static class CardExpCalculator
     {
-        // FusionType of the burn-only bind cards, as CardListInfoEnhanceBase reads them.
-        const int BindRarityType = 3;
-        const int BindOverType = 4;
-        const int BindEasyType = 5;
-
         /// <summary>
         /// Evolve points a normal card needs to leave evolveCount: EvolveReqPoint[evolveCount], 0
         /// past its end.
@@ -116,9 +111,9 @@ namespace Shared.Helper
         /// <summary>
         /// The result of binding burn into base; false when burn can't be bound to base or the
         /// enhance gauge would not change. The burn must be a copy (same card number) or a bind
-        /// card: FusionType 3 for bases up to its rarity, 4 for those that are also overable, 5 for
-        /// EasyBindAble bases. A copy or a 3/5 card fills 1 + its own EnhanceCount cells up to the
-        /// base's gauge (EnhanceCount + over count, the larger of both cards'); a 4 card adds one
+        /// card: EnhanceAdd for bases up to its rarity, EnhanceOver for those that are also overable,
+        /// EnhanceEasyOnly for EasyBindAble bases. A copy or an EnhanceAdd/EasyOnly card fills 1 + its own EnhanceCount cells up to the
+        /// base's gauge (EnhanceCount + over count, the larger of both cards'); EnhanceOver adds one
         /// empty over cell. The evolve count becomes the larger of both.
         /// Example: gauge 5, base 1, copy 2: 4. Base 4, copy 2: 5.
         /// </summary>
@@ -130,15 +125,15 @@ namespace Shared.Helper
 
             int bindType = burnCardData.IsBurnOnlyCard() ? burnCardData.FusionType : 0;
             bool bindable = burnUserCardInfo.CardNumber == baseUserCardInfo.CardNumber
-                || (bindType == BindRarityType && baseCardData.Rarity <= burnCardData.Rarity)
-                || (bindType == BindOverType && baseCardData.Rarity <= burnCardData.Rarity && baseUserCardInfo.IsEnhanceOverable(baseCardData))
-                || (bindType == BindEasyType && baseCardData.EasyBindAble);
+                || (bindType == (int)CardFusionType.EnhanceAdd && baseCardData.Rarity <= burnCardData.Rarity)
+                || (bindType == (int)CardFusionType.EnhanceOver && baseCardData.Rarity <= burnCardData.Rarity && baseUserCardInfo.IsEnhanceOverable(baseCardData))
+                || (bindType == (int)CardFusionType.EnhanceEasyOnly && baseCardData.EasyBindAble);
             if (!bindable)
             {
                 return false;
             }
 
-            if (bindType == BindOverType)
+            if (bindType == (int)CardFusionType.EnhanceOver)
             {
                 enhanceOverCount++;
             }
@@ -182,11 +177,11 @@ namespace Shared.Helper
         }
 
         /// <summary>
-        /// Breaking a card yields material unless its card data marks a craft penalty.
+        /// Breaking a card yields material unless it is a sell-only card.
         /// </summary>
         public static bool CheckBreakResult(UserCardInfo userCardInfo, CardData cardData)
         {
-            return !cardData.CraftPenaltyExist;
+            return cardData.FusionType != (int)CardFusionType.SellOnly;
         }
     }
 }
