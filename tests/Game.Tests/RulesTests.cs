@@ -183,6 +183,12 @@ namespace Game.Tests
             Assert.Equal(utc, HelperTime.ToDateTime(1000).ToUniversalTime());
             Assert.Equal("01:02:05", HelperTime.FormatString(3725));
             Assert.Equal("100:00:00", HelperTime.FormatString(360000));
+            // The shop's date window (first-commit ShopItemInfo) compares server epoch ms with ToTimeMs(DateTime.Now).
+            long serverNowMs = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            var sale = new ShopItemInfo { LimitInfo = new ShopItemLimitInfo { StartTimeMs = serverNowMs - 60000, EndTimeMs = serverNowMs + 60000 } };
+            Assert.True(sale.IsPurchable());
+            sale.LimitInfo.EndTimeMs = serverNowMs - 30000;
+            Assert.False(sale.IsPurchable());
 
             Assert.Equal("3_1001_77", UserCardInfoKeyBuilder.BuildUserCardInfoKey(new UserCardInfo { SlotIndex = 3, CardNumber = 1001, CreatedTimeMs = 77 }));
             Assert.Equal("h_42_77", BattleIdCalculator.BuildBattleHashId(new BattleData { Host = "h", BattleId = 42, RegisterTimeMs = 77 }));
