@@ -125,6 +125,12 @@ namespace UnityEngine
         }
         public Vector3 WorldToScreenPoint(Vector3 p) { var v = WorldToViewportPoint(p); var r = pixelRect; return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z); }
         public Vector3 ScreenToViewportPoint(Vector3 p) { var r = pixelRect; return new Vector3((p.x - r.x) / r.width, (p.y - r.y) / r.height, p.z); }
+        public Vector3 ScreenToWorldPoint(Vector3 p)
+        {
+            var v = ScreenToViewportPoint(p);
+            float h = orthographic ? orthographicSize : Math.Max(v.z, 1e-4f) * Mathf.Sin(fieldOfView * Mathf.Deg2Rad / 2) / Mathf.Cos(fieldOfView * Mathf.Deg2Rad / 2);
+            return transform.TransformPoint(new Vector3((v.x - 0.5f) * 2 * h * aspect, (v.y - 0.5f) * 2 * h, v.z));
+        }
         public Ray ScreenPointToRay(Vector3 p) => new Ray(transform.position, transform.forward);
     }
 
@@ -169,7 +175,7 @@ namespace UnityEngine
         public bool isTrigger;
         public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
     }
-    public class BoxCollider : Collider { public Vector3 center, size = Vector3.one; }
+    public class BoxCollider : Collider { public Vector3 center, size = Vector3.one; public Vector3 extents { get => size * 0.5f; set => size = value * 2; } }
     public class SphereCollider : Collider { public Vector3 center; public float radius = 0.5f; }
 
     public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
@@ -187,6 +193,7 @@ namespace UnityEngine
     {
         public static RaycastHit[] SphereCastAll(Ray ray, float radius, float distance) => new RaycastHit[0];
         public static RaycastHit[] SphereCastAll(Ray ray, float radius, float distance, int layerMask) => new RaycastHit[0];
+        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float distance) => new RaycastHit[0];
         public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float distance, int layerMask) => new RaycastHit[0];
         public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask) { hit = default; return false; }
     }
@@ -243,10 +250,11 @@ namespace UnityEngine
         public float length => clip?.length ?? 0;
     }
 
-    // Holds its clips and which one plays; a clip "plays" for its length in game time unless it loops.
+    // Holds its clips and which one plays; a clip "plays" for its length in game time unless it loops; queued clips follow it.
     public class Animation : Behaviour, IEnumerable
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+        readonly Queue<string> queued = new Queue<string>();
         string playing; float playStart;
         public AnimationClip clip;
         public bool playAutomatically = true;
@@ -262,24 +270,33 @@ namespace UnityEngine
         public AnimationClip GetClip(string name) => states.TryGetValue(name, out var s) ? s.clip : clip != null && clip.name == name ? clip : null;
         public int GetClipCount() => states.Count;
         public bool Play() => Play(clip?.name);
-        public bool Play(string animation) { if (animation == null) return false; State(animation); playing = animation; playStart = Time.time; return true; }
+        public bool Play(string animation) { if (animation == null) return false; State(animation); queued.Clear(); playing = animation; playStart = Time.time; return true; }
         public bool Play(PlayMode mode) => Play();
         public bool Play(string animation, PlayMode mode) => Play(animation);
         public void CrossFade(string animation) => Play(animation);
         public void CrossFade(string animation, float fadeLength) => Play(animation);
-        public AnimationState PlayQueued(string animation, QueueMode queue = QueueMode.CompleteOthers) { Play(animation); return State(animation); }
-        public void Stop() => playing = null;
-        public void Stop(string name) { if (playing == name) playing = null; }
+        public AnimationState PlayQueued(string animation, QueueMode queue = QueueMode.CompleteOthers)
+        {
+            if (queue == QueueMode.PlayNow || !isPlaying) Play(animation); else queued.Enqueue(animation);
+            return State(animation);
+        }
+        public AnimationState CrossFadeQueued(string animation, float fadeLength = 0.3f, QueueMode queue = QueueMode.CompleteOthers) => PlayQueued(animation, queue);
+        public void Stop() { playing = null; queued.Clear(); }
+        public void Stop(string name) { if (playing == name) Stop(); }
         public void Sample() { }
         public bool IsPlaying(string name) => isPlaying && playing == name;
+        bool Runs(string n)
+        {
+            var s = State(n);
+            var wm = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
+            return wm == WrapMode.Loop || wm == WrapMode.PingPong || wm == WrapMode.ClampForever || Time.time - playStart < s.length;
+        }
         public bool isPlaying
         {
             get
             {
-                if (playing == null) return false;
-                var s = State(playing);
-                var wm = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
-                return wm == WrapMode.Loop || wm == WrapMode.PingPong || wm == WrapMode.ClampForever || Time.time - playStart < s.length;
+                while (playing != null && !Runs(playing) && queued.Count > 0) { playStart += State(playing).length; playing = queued.Dequeue(); }
+                return playing != null && Runs(playing);
             }
         }
         public IEnumerator GetEnumerator() => states.Values.GetEnumerator();
