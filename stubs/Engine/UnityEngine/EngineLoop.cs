@@ -1,15 +1,16 @@
 // Stand-in for the Unity engine (UnityEngine): the player loop, MonoBehaviour lifecycle, coroutines, Invoke and scene loading.
 //
 // Host API (what the start and the tests call; Unity itself has no such class):
-//   EngineLoop.RunFrame(float deltaTime)       runs one frame: Time advances by deltaTime (scaled by Time.timeScale);
-//                                              then Start (once, before the first Update), Update, coroutines and
-//                                              due Invokes, LateUpdate, WaitForEndOfFrame coroutines, pending Destroys.
+//   EngineLoop.RunFrame(deltaTime)             runs one frame: Time advances by deltaTime (scaled by Time.timeScale); then
+//                                              pending level loads, Start (once, before the first Update), Update, coroutines
+//                                              and due Invokes, LateUpdate, WaitForEndOfFrame coroutines, due Destroys.
+//   EngineLoop.RunFrame()                      the same with the real time elapsed since the previous frame (at most 0.25 s).
 //   EngineLoop.RegisterScene(name, typeof(C))  a scene whose content is a GameObject named `name` holding component C,
 //                                              its serialized fields filled with blank placeholders.
 //   EngineLoop.RegisterScene(name, Action)     a scene built by the action.
-//   EngineLoop.LoadScene(name)                 loads a registered scene now (additively; as the boot scene does).
+//   EngineLoop.LoadScene(name)                 loads a registered scene now (additively, as the boot scene comes in).
 //   Resources.RootPath                         the folder Resources.Load reads text assets from.
-//   Application.dataPath / persistentDataPath / streamingAssetsPath are settable.
+//   Application.platform / dataPath / persistentDataPath / streamingAssetsPath are settable.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -169,8 +170,19 @@ namespace UnityEngine
             setup();
         }
 
+        static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        static double lastFrame;
+
+        // One frame advancing time by the real time elapsed since the previous frame.
+        public static void RunFrame()
+        {
+            double now = clock.Elapsed.TotalSeconds;
+            RunFrame((float)Math.Min(now - lastFrame, 0.25));
+        }
+
         public static void RunFrame(float deltaTime)
         {
+            lastFrame = clock.Elapsed.TotalSeconds;
             inFrame = true;
             try
             {
@@ -228,15 +240,17 @@ namespace UnityEngine
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
         }
 
+        // A message goes to the method taking the value if there is one (or if no value was sent and none takes nothing).
         internal static bool CallMessage(MonoBehaviour b, string name, object value)
         {
-            var m = FindMethod(b.GetType(), name, 1);
-            if (m != null && (value == null || m.GetParameters()[0].ParameterType.IsInstanceOfType(value)))
+            var m0 = FindMethod(b.GetType(), name, 0);
+            var m1 = FindMethod(b.GetType(), name, 1);
+            if (m1 != null && (value == null ? m0 == null : m1.GetParameters()[0].ParameterType.IsInstanceOfType(value)))
             {
-                try { m.Invoke(b, new[] { value }); } catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+                try { m1.Invoke(b, new[] { value }); } catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
                 return true;
             }
-            if ((m = FindMethod(b.GetType(), name, 0)) == null) return false;
+            if (m0 == null) return false;
             Call(b, name);
             return true;
         }
