@@ -20,9 +20,18 @@ namespace UnityEngine
             var list = new List<FieldInfo>();
             for (var t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsLiteral && (t.Assembly == engine || ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly)))
+                    if (!f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsLiteral && (t.Assembly == engine || ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && CanSerialize(f.FieldType))))
                         list.Add(f);
             return cache[type] = list.ToArray();
+        }
+
+        // The field types Unity's serializer keeps: simple values, engine structs, Objects, [Serializable] types, arrays and lists of them.
+        static bool CanSerialize(Type t)
+        {
+            var e = ListElement(t);
+            if (e != null) return ListElement(e) == null && CanSerialize(e);
+            return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || (t.IsValueType && t.Assembly == engine)
+                || (t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly);
         }
 
         internal static bool IsContainer(Type t) => t.IsClass && !typeof(Object).IsAssignableFrom(t) && t != typeof(string) && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly;
@@ -100,6 +109,9 @@ namespace UnityEngine
                 foreach (var f in Serialized.Fields(vt)) f.SetValue(r, Copy(f.GetValue(v), f.FieldType, map, depth + 1));
                 return r;
             }
+            // Other collections a stand-in holds get their own copy.
+            if (v is IEnumerable && vt.IsGenericType && vt.Namespace == "System.Collections.Generic")
+                try { return Activator.CreateInstance(vt, v); } catch (Exception) { }
             return v;
         }
     }
