@@ -7,6 +7,9 @@ public class UIPanel : MonoBehaviour
 	public float alpha = 1f;
 	public Vector4 clipRange;
 
+	// Rebuilds the panel's draw calls; nothing is drawn here.
+	public void Refresh() { }
+
 	// Offset that would bring the area back inside the clip region; the stand-in never clips.
 	public Vector3 CalculateConstrainOffset(Vector2 min, Vector2 max)
 	{

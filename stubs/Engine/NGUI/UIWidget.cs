@@ -16,7 +16,7 @@ public class UIWidget : MonoBehaviour
 	public Color color { get { return mColor; } set { mColor = value; } }
 	public float alpha { get { return mColor.a; } set { mColor.a = value; } }
 	public Pivot pivot { get { return mPivot; } set { mPivot = value; } }
-	public int depth { get; set; }
+	public UIPanel panel { get { return mPanel; } set { mPanel = value; } }
 
 	public Transform cachedTransform
 	{
@@ -108,7 +108,7 @@ public class UIFont : MonoBehaviour
 {
 	public UIAtlas atlas;
 	public string spriteName;
-	public Texture2D texture;
+	public Texture2D texture { get { return atlas != null ? atlas.texture as Texture2D : null; } }
 
 	// Reports the characters the font can't draw (none: the stand-in has no glyph table) and the text without them.
 	public string CheckUnavailableCharacters(string text, out string modifiedText)
