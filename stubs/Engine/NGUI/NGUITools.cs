@@ -106,16 +106,4 @@ public class BetterList<T>
 		if (size == buffer.Length) Array.Resize(ref buffer, Math.Max(32, size * 2));
 		buffer[size++] = item;
 	}
-
-	public void Clear()
-	{
-		size = 0;
-	}
-
-	public T[] ToArray()
-	{
-		T[] a = new T[size];
-		Array.Copy(buffer, a, size);
-		return a;
-	}
 }

@@ -3,18 +3,12 @@ using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
-	public delegate void OnSubmit(string inputString);
-
-	// The input being submitted, while its listeners run.
-	public static UIInput current;
-
 	public UILabel label;
 	public int maxChars;
 	public bool useLabelTextAtStart;
 	public bool selected;
 	public GameObject eventReceiver;
 	public string functionName = "OnSubmit";
-	public OnSubmit onSubmit;
 
 	string mText = "";
 	string mDefaultText = "";
@@ -54,13 +48,10 @@ public class UIInput : MonoBehaviour
 		}
 	}
 
-	// The user's submit (the return key): onSubmit, then functionName sent to eventReceiver (this object when unset) with the text.
+	// The user's submit (the return key): functionName is sent with the text to eventReceiver (this object when unset).
 	public void Submit()
 	{
-		current = this;
-		if (onSubmit != null) onSubmit(text);
 		GameObject receiver = eventReceiver != null ? eventReceiver : gameObject;
-		if (!string.IsNullOrEmpty(functionName)) receiver.SendMessage(functionName, mText, SendMessageOptions.DontRequireReceiver);
-		current = null;
+		if (!string.IsNullOrEmpty(functionName)) receiver.SendMessage(functionName, text, SendMessageOptions.DontRequireReceiver);
 	}
 }

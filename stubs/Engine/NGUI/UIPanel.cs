@@ -44,7 +44,6 @@ public class UIDragPanelContents : MonoBehaviour
 public class SpringPanel : MonoBehaviour
 {
 	public Vector3 target = Vector3.zero;
-	public float strength = 10f;
 
 	void Update()
 	{
@@ -57,7 +56,6 @@ public class SpringPanel : MonoBehaviour
 		SpringPanel sp = go.GetComponent<SpringPanel>();
 		if (sp == null) sp = go.AddComponent<SpringPanel>();
 		sp.target = pos;
-		sp.strength = strength;
 		sp.enabled = true;
 		return sp;
 	}

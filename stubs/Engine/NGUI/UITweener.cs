@@ -4,7 +4,7 @@ using UnityEngine;
 public abstract class UITweener : MonoBehaviour
 {
 	public enum Method { Linear, EaseIn, EaseOut }
-	public enum Style { Once, Loop, PingPong }
+	public enum Style { Once, PingPong }
 	public delegate void OnFinished(UITweener tween);
 
 	public Method method = Method.Linear;
@@ -26,11 +26,7 @@ public abstract class UITweener : MonoBehaviour
 
 		mFactor += (duration > 0f ? Time.deltaTime / duration : 1f) * mDirection;
 		bool finished = false;
-		if (style == Style.Loop)
-		{
-			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-		}
-		else if (style == Style.PingPong)
+		if (style == Style.PingPong)
 		{
 			if (mFactor > 1f) { mFactor = 2f - mFactor; mDirection = -1f; }
 			else if (mFactor < 0f) { mFactor = -mFactor; mDirection = 1f; }
@@ -65,12 +61,10 @@ public abstract class UITweener : MonoBehaviour
 
 	protected abstract void OnUpdate(float factor);
 
-	// Plays from the start (forward) or from the end (reverse).
+	// Runs on from where the tween stands, toward its end (forward) or its start.
 	public void Play(bool forward)
 	{
 		mDirection = forward ? 1f : -1f;
-		mFactor = forward ? 0f : 1f;
-		mStartTime = -1f;
 		enabled = true;
 	}
 
@@ -88,6 +82,8 @@ public abstract class UITweener : MonoBehaviour
 		comp.duration = duration;
 		comp.style = Style.Once;
 		comp.onFinished = null;
+		comp.mFactor = 0f;
+		comp.mStartTime = -1f;
 		comp.Play(true);
 		return comp;
 	}
