@@ -1,4 +1,5 @@
 using UnityEngine;
+using Shared.DataClass;
 
 /// <summary>
 /// 씬에 대항하는 클래스.

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Shared;
 using Shared.ClientTextKey;
+using Shared.DataClass;
 using UnityEngine;
 
 public class CheatScene : BaseScene {

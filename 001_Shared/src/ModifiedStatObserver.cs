@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using Shared.DataClass;
 
 /// <summary>
 /// Shows a rising or falling "+N"/"-N" label next to this label whenever the observed stat changes.
