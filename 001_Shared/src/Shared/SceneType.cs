@@ -1,3 +1,7 @@
+// Fourteen client files in the global namespace name SceneType without importing Shared (others
+// qualify it as Shared.SceneType); this alias lets both forms bind.
+global using SceneType = Shared.SceneType;
+
 namespace Shared
 {
 	/// <summary>
