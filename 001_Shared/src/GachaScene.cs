@@ -8,7 +8,6 @@ using DataTableItem;
 using Shared;
 using Shared.DataClass;
 using UnityEngine;
-using ClientTextKey = Shared.ClientTextKey;
 using Gacha = Shared.Gacha;
 using GachaDataManager = DataTableItem.GachaDataManager;
 using Math = System.Math;

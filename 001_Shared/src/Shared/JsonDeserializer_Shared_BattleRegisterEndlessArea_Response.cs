@@ -26,7 +26,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using Shared;
 using Shared.DataClass;
-using BattleRegisterEndlessArea = Shared.BattleRegisterEndlessArea;
 
 namespace Shared
 {

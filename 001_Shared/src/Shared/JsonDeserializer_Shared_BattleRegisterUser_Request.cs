@@ -16,7 +16,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using Shared;
 using Shared.DataClass;
-using BattleRegisterUser = Shared.BattleRegisterUser;
 
 namespace Shared
 {
