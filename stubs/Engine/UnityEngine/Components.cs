@@ -25,7 +25,6 @@ namespace UnityEngine
         public Material(string contents) { }
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
-        public Vector2 mainTextureOffset { get; set; }
         public Vector2 mainTextureScale { get; set; } = Vector2.one;
         public bool HasProperty(string name) => props.ContainsKey(name) || name == "_Color" || name == "_MainTex";
         public bool HasProperty(int id) => HasProperty(Shader.NameOf(id));
@@ -41,7 +40,6 @@ namespace UnityEngine
         public float GetFloat(string n) => Get(n, 0f);
         public void SetFloat(string n, float f) => props[n] = f;
         public void SetFloat(int id, float f) => SetFloat(Shader.NameOf(id), f);
-        public void SetVector(string n, Vector4 v) => props[n] = v;
     }
 
     public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
@@ -69,7 +67,6 @@ namespace UnityEngine
         public void SetPixels(Color[] colors) { if (colors.Length == pixels.Length) pixels = (Color[])colors.Clone(); }
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
         public Color GetPixel(int x, int y) => pixels.Length == 0 ? Color.clear : pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
-        public Color[] GetPixels() => (Color[])pixels.Clone();
         public Color GetPixelBilinear(float u, float v)
         {
             float x = u * width - 0.5f, y = v * height - 0.5f;
@@ -92,9 +89,7 @@ namespace UnityEngine
     public class RenderTexture : Texture
     {
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-        public static RenderTexture active { get; set; }
         public bool Create() => true;
-        public void Release() { }
     }
 
     public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
@@ -131,25 +126,20 @@ namespace UnityEngine
             float h = orthographic ? orthographicSize : Math.Max(v.z, 1e-4f) * Mathf.Sin(fieldOfView * Mathf.Deg2Rad / 2) / Mathf.Cos(fieldOfView * Mathf.Deg2Rad / 2);
             return transform.TransformPoint(new Vector3((v.x - 0.5f) * 2 * h * aspect, (v.y - 0.5f) * 2 * h, v.z));
         }
-        public Ray ScreenPointToRay(Vector3 p) => new Ray(transform.position, transform.forward);
     }
 
     public class Renderer : Component
     {
         Material[] mats = { null };
         public bool enabled = true;
-        public bool castShadows, receiveShadows;
-        public int sortingOrder;
         public Material material { get => mats.Length > 0 ? mats[0] : null; set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; } }
         public Material sharedMaterial { get => material; set => material = value; }
         public Material[] materials { get => mats; set => mats = value ?? new Material[0]; }
         public Material[] sharedMaterials { get => mats; set => materials = value; }
         public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
     }
 
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
 
     public class Mesh : Object
     {
@@ -172,11 +162,9 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
         public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
     }
     public class BoxCollider : Collider { public Vector3 center, size = Vector3.one; public Vector3 extents { get => size * 0.5f; set => size = value * 2; } }
-    public class SphereCollider : Collider { public Vector3 center; public float radius = 0.5f; }
 
     public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
     public class Rigidbody : Component
@@ -222,8 +210,6 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = clip != null;
         public void Play(ulong delay) => Play();
-        public void PlayOneShot(AudioClip c) { }
-        public void PlayOneShot(AudioClip c, float volumeScale) { }
         public void Stop() => isPlaying = false;
         public void Pause() => isPlaying = false;
     }
@@ -244,62 +230,47 @@ namespace UnityEngine
         public WrapMode wrapMode;
     }
 
-    public class AnimationState
-    {
-        public string name; public AnimationClip clip; public float time, speed = 1, weight; public bool enabled; public WrapMode wrapMode;
-        public float length => clip?.length ?? 0;
-    }
-
     // Holds its clips and which one plays; a clip "plays" for its length in game time unless it loops; queued clips follow it.
-    public class Animation : Behaviour, IEnumerable
+    public class Animation : Behaviour
     {
-        readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+        readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
         readonly Queue<string> queued = new Queue<string>();
         string playing; float playStart;
         public AnimationClip clip;
         public bool playAutomatically = true;
         public WrapMode wrapMode;
-        public AnimationState this[string name] => State(name);
-        AnimationState State(string n)
-        {
-            if (n == null) return null;
-            if (!states.TryGetValue(n, out var s)) states[n] = s = new AnimationState { name = n, clip = clip != null && clip.name == n ? clip : new AnimationClip { name = n } };
-            return s;
-        }
-        public void AddClip(AnimationClip c, string newName) => states[newName] = new AnimationState { name = newName, clip = c };
-        public AnimationClip GetClip(string name) => states.TryGetValue(name, out var s) ? s.clip : clip != null && clip.name == name ? clip : null;
-        public int GetClipCount() => states.Count;
+        public AnimationClip GetClip(string name) => clips.TryGetValue(name, out var c) ? c : clip != null && clip.name == name ? clip : null;
         public bool Play() => Play(clip?.name);
-        public bool Play(string animation) { if (animation == null) return false; State(animation); queued.Clear(); playing = animation; playStart = Time.time; return true; }
-        public bool Play(PlayMode mode) => Play();
-        public bool Play(string animation, PlayMode mode) => Play(animation);
+        public bool Play(string animation)
+        {
+            if (animation == null) return false;
+            Ensure(animation);
+            queued.Clear(); playing = animation; playStart = Time.time;
+            return true;
+        }
+        void Ensure(string n) { if (GetClip(n) == null) clips[n] = new AnimationClip { name = n }; }
         public void CrossFade(string animation) => Play(animation);
         public void CrossFade(string animation, float fadeLength) => Play(animation);
-        public AnimationState PlayQueued(string animation, QueueMode queue = QueueMode.CompleteOthers)
+        public void CrossFadeQueued(string animation, float fadeLength = 0.3f, QueueMode queue = QueueMode.CompleteOthers)
         {
             if (queue == QueueMode.PlayNow || !isPlaying) Play(animation); else queued.Enqueue(animation);
-            return State(animation);
         }
-        public AnimationState CrossFadeQueued(string animation, float fadeLength = 0.3f, QueueMode queue = QueueMode.CompleteOthers) => PlayQueued(animation, queue);
         public void Stop() { playing = null; queued.Clear(); }
-        public void Stop(string name) { if (playing == name) Stop(); }
-        public void Sample() { }
         public bool IsPlaying(string name) => isPlaying && playing == name;
         bool Runs(string n)
         {
-            var s = State(n);
-            var wm = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
-            return wm == WrapMode.Loop || wm == WrapMode.PingPong || wm == WrapMode.ClampForever || Time.time - playStart < s.length;
+            var c = GetClip(n);
+            var wm = c.wrapMode != WrapMode.Default ? c.wrapMode : wrapMode;
+            return wm == WrapMode.Loop || wm == WrapMode.PingPong || wm == WrapMode.ClampForever || Time.time - playStart < c.length;
         }
         public bool isPlaying
         {
             get
             {
-                while (playing != null && !Runs(playing) && queued.Count > 0) { playStart += State(playing).length; playing = queued.Dequeue(); }
+                while (playing != null && !Runs(playing) && queued.Count > 0) { playStart += GetClip(playing).length; playing = queued.Dequeue(); Ensure(playing); }
                 return playing != null && Runs(playing);
             }
         }
-        public IEnumerator GetEnumerator() => states.Values.GetEnumerator();
     }
 
     public class Animator : Behaviour
@@ -307,10 +278,6 @@ namespace UnityEngine
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public float speed = 1;
         public void SetBool(string name, bool value) => parameters[name] = value;
-        public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
-        public void SetTrigger(string name) => parameters[name] = true;
-        public void SetFloat(string name, float value) => parameters[name] = value;
-        public void SetInteger(string name, int value) => parameters[name] = value;
         public void Play(string stateName) { }
     }
 
@@ -350,7 +317,6 @@ namespace UnityEngine
 
     public class RectOffset { public int left, right, top, bottom; public RectOffset() { } public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; } }
     public class GUIStyle { public RectOffset padding = new RectOffset(), margin = new RectOffset(); public int fontSize; public bool wordWrap; }
-    public class GUIContent { public string text; public GUIContent(string text) { this.text = text; } }
 
     // Immediate-mode debug GUI: nothing is drawn and no button is ever pressed.
     public static class GUI
@@ -377,7 +343,6 @@ namespace UnityEngine
         public static Color color { get; set; } = Color.white;
         public static void DrawLine(Vector3 from, Vector3 to) { }
         public static void DrawWireCube(Vector3 center, Vector3 size) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 
     public static class Profiler
@@ -397,7 +362,6 @@ namespace UnityEngine
         public string text { get; set; }
         public bool done => true;
         public bool active { get; set; }
-        public static bool hideInput { get; set; }
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType type = TouchScreenKeyboardType.Default, bool autocorrection = true, bool multiline = false, bool secure = false, bool alert = false, string textPlaceholder = "")
             => new TouchScreenKeyboard { text = text };
     }

@@ -22,14 +22,13 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
-        public bool useGUILayout = true;
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) return null;
             if (go == null || !go.activeInHierarchy)
             {
-                Debug.LogError($"Coroutine couldn't be started because the the game object '{name}' is inactive!");
+                Debug.LogError($"Coroutine couldn't be started because the game object '{name}' is inactive.");
                 return null;
             }
             var c = new Coroutine(this, routine);
@@ -43,7 +42,6 @@ namespace UnityEngine
             var m = EngineLoop.FindMethod(GetType(), methodName, value == null ? 0 : 1);
             return m == null ? null : StartCoroutine((IEnumerator)m.Invoke(this, value == null ? null : new[] { value }));
         }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
 
         // By name: the coroutines whose iterator method has that name.
         public void StopCoroutine(string methodName) { foreach (var c in Mine()) if (c.method == methodName) c.Stop(); }
@@ -52,13 +50,10 @@ namespace UnityEngine
         public void StopAllCoroutines() { foreach (var c in Mine()) c.Stop(); }
         IEnumerable<Coroutine> Mine() => EngineLoop.coroutines.Where(c => c.owner == this).ToArray();
 
-        public void Invoke(string methodName, float time) => EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = -1 });
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = repeatRate });
+        public void Invoke(string methodName, float time) => EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, method = methodName, due = Time.time + time });
         public void CancelInvoke() => EngineLoop.invokes.RemoveAll(i => i.owner == this);
         public void CancelInvoke(string methodName) => EngineLoop.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        public bool IsInvoking(string methodName) => EngineLoop.invokes.Any(i => i.owner == this && i.method == methodName);
 
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class YieldInstruction { }
@@ -151,7 +146,7 @@ namespace UnityEngine
         internal static readonly List<Action> pendingLoads = new List<Action>();
         internal static bool inFrame;
 
-        internal class Invocation { public MonoBehaviour owner; public string method; public float due, repeat; }
+        internal class Invocation { public MonoBehaviour owner; public string method; public float due; }
 
         public static void RegisterScene(string name, Type sceneComponent) => scenes[name] = () =>
         {
@@ -187,11 +182,9 @@ namespace UnityEngine
             try
             {
                 Time.frameCount++;
-                Time.unscaledDeltaTime = deltaTime;
                 Time.deltaTime = deltaTime * Time.timeScale;
                 Time.time += Time.deltaTime;
                 Time.realtimeSinceStartup += deltaTime;
-                Time.timeSinceLevelLoad += Time.deltaTime;
 
                 foreach (var load in pendingLoads.ToArray()) { pendingLoads.Remove(load); load(); }
 
@@ -202,7 +195,7 @@ namespace UnityEngine
                 foreach (var i in invokes.ToArray())
                 {
                     if (i.due > Time.time) continue;
-                    if (i.repeat < 0) invokes.Remove(i); else i.due += Math.Max(i.repeat, 0.0001f);
+                    invokes.Remove(i);
                     if (i.owner != null && i.owner.go.activeInHierarchy) Call(i.owner, i.method);
                 }
                 foreach (var b in behaviours.ToArray()) if (b.started && Runs(b)) Call(b, "LateUpdate");

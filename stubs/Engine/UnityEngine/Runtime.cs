@@ -10,12 +10,9 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
-        public static float timeSinceLevelLoad { get; internal set; }
         public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
     }
 
     public enum LogType { Error, Assert, Warning, Log, Exception }
@@ -54,18 +51,14 @@ namespace UnityEngine
         public static string dataPath { get; set; } = Directory.GetCurrentDirectory();
         public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "UnityStandIn");
         public static string streamingAssetsPath { get; set; } = Path.Combine(Directory.GetCurrentDirectory(), "StreamingAssets");
-        public static string temporaryCachePath => Path.GetTempPath();
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static string loadedLevelName { get; internal set; } = "";
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
-        public static bool isPlaying => true;
-        public static string version => "1.0";
         public static bool hasQuit { get; private set; }
-        public static List<string> openedUrls { get; } = new List<string>();
 
         public static void RegisterLogCallback(LogCallback handler) => logCallback = handler;
-        public static void OpenURL(string url) { openedUrls.Add(url); Debug.Log("OpenURL: " + url); }
+        public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
         public static void Quit() => hasQuit = true;
 
         // The scene comes in at the next frame; the operation is done once it has.
@@ -76,7 +69,6 @@ namespace UnityEngine
             EngineLoop.pendingLoads.Add(() => { EngineLoop.LoadScene(levelName); loaded = true; });
             return op;
         }
-        public static void LoadLevelAdditive(string levelName) => EngineLoop.LoadScene(levelName);
     }
 
     public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
@@ -97,32 +89,21 @@ namespace UnityEngine
 
     public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, P = 112 }
     public struct AccelerationEvent { public Vector3 acceleration; public float deltaTime; }
-    public struct Touch { public int fingerId; public Vector2 position, deltaPosition; }
 
     // No keyboard, mouse, touch or sensors here: nothing is ever pressed.
     public static class Input
     {
         public static bool GetKeyDown(KeyCode key) => false;
-        public static bool GetKey(KeyCode key) => false;
         public static bool GetMouseButton(int button) => false;
-        public static bool GetMouseButtonDown(int button) => false;
-        public static bool GetMouseButtonUp(int button) => false;
-        public static Vector3 mousePosition => Vector3.zero;
         public static int touchCount => 0;
-        public static Touch GetTouch(int index) => default;
         public static bool compensateSensors { get; set; }
         public static int accelerationEventCount => 0;
         public static AccelerationEvent[] accelerationEvents => new AccelerationEvent[0];
-        public static Vector3 acceleration => Vector3.zero;
-        public static bool multiTouchEnabled { get; set; }
     }
 
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier => "standin-" + Environment.MachineName.ToLowerInvariant();
-        public static string deviceModel => "PC";
-        public static string operatingSystem => Environment.OSVersion.ToString();
-        public static int systemMemorySize => 4096;
     }
 
     // Kept in a text file (key, type, value per line) under Application.persistentDataPath.
@@ -241,17 +222,14 @@ namespace UnityEngine
         public static T LoadAssetAtPath<T>(string assetPath) where T : Object => Load(assetPath, typeof(T)) as T;
         public static Object[] FindObjectsOfTypeAll(Type type) => Object.ToArray(EngineLoop.Find(type, true), type);
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
-        public static void UnloadAsset(Object asset) { }
     }
 
     public class AssetBundle : Object
     {
-        public Object mainAsset => Load(name);
         public Object Load(string name) => Load(name, typeof(Object));
         public Object Load(string name, Type type) => Resources.Blank(name, type);
         public AssetBundleRequest LoadAsync(string name, Type type) => new AssetBundleRequest { asset = Load(name, type) };
         public void Unload(bool unloadAllLoadedObjects) { }
-        public static AssetBundle CreateFromMemoryImmediate(byte[] binary) => new AssetBundle();
     }
 
     public class AssetBundleRequest : AsyncOperation
@@ -262,12 +240,9 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } public AddComponentMenu(string menuName, int order) { } }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {

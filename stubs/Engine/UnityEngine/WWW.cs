@@ -85,7 +85,6 @@ namespace UnityEngine
 
         public bool isDone => done;
         public float progress => done ? 1f : 0f;
-        public float uploadProgress => done ? 1f : 0f;
         public string error => done ? err : null;
         public byte[] bytes => done ? data : new byte[0];
         public int size => bytes.Length;
@@ -94,15 +93,11 @@ namespace UnityEngine
         string responseHeadersString => done ? rawHeaders : null;
 
         public Texture2D texture { get { var t = new Texture2D(2, 2) { name = url }; t.LoadImage(bytes); return t; } }
-        public Texture2D textureNonReadable => texture;
-        public void LoadImageIntoTexture(Texture2D tex) => tex.LoadImage(bytes);
         public AssetBundle assetBundle => done && err == null ? new AssetBundle { name = Path.GetFileNameWithoutExtension(Files.Local(url)) } : null;
         public AudioClip GetAudioClip(bool threeD) => GetAudioClip(threeD, false, AudioType.UNKNOWN);
         public AudioClip GetAudioClip(bool threeD, bool stream) => GetAudioClip(threeD, stream, AudioType.UNKNOWN);
         public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType) => new AudioClip { name = Path.GetFileNameWithoutExtension(Files.Local(url)) };
 
-        public static string EscapeURL(string s) => Uri.EscapeDataString(s);
-        public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s);
         public void Dispose() { }
     }
 }
