@@ -1,15 +1,16 @@
 // Stand-in for the Unity engine (UnityEngine): the player loop, MonoBehaviour lifecycle, coroutines, Invoke and scene loading.
 //
 // Host API (what the start and the tests call; Unity itself has no such class):
-//   EngineLoop.RunFrame(float deltaTime)       runs one frame: Time advances by deltaTime (scaled by Time.timeScale);
-//                                              then Start (once, before the first Update), Update, coroutines and
-//                                              due Invokes, LateUpdate, WaitForEndOfFrame coroutines, pending Destroys.
+//   EngineLoop.RunFrame(deltaTime)             runs one frame: Time advances by deltaTime (scaled by Time.timeScale); then
+//                                              pending level loads, Start (once, before the first Update), Update, coroutines
+//                                              and due Invokes, LateUpdate, WaitForEndOfFrame coroutines, due Destroys.
+//   EngineLoop.RunFrame()                      the same with the real time elapsed since the previous frame (at most 0.25 s).
 //   EngineLoop.RegisterScene(name, typeof(C))  a scene whose content is a GameObject named `name` holding component C,
 //                                              its serialized fields filled with blank placeholders.
 //   EngineLoop.RegisterScene(name, Action)     a scene built by the action.
-//   EngineLoop.LoadScene(name)                 loads a registered scene now (additively; as the boot scene does).
+//   EngineLoop.LoadScene(name)                 loads a registered scene now (additively, as the boot scene comes in).
 //   Resources.RootPath                         the folder Resources.Load reads text assets from.
-//   Application.dataPath / persistentDataPath / streamingAssetsPath are settable.
+//   Application.platform / dataPath / persistentDataPath / streamingAssetsPath are settable.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,14 +22,13 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
-        public bool useGUILayout = true;
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) return null;
             if (go == null || !go.activeInHierarchy)
             {
-                Debug.LogError($"Coroutine couldn't be started because the the game object '{name}' is inactive!");
+                Debug.LogError($"Coroutine couldn't be started because the game object '{name}' is inactive.");
                 return null;
             }
             var c = new Coroutine(this, routine);
@@ -42,7 +42,6 @@ namespace UnityEngine
             var m = EngineLoop.FindMethod(GetType(), methodName, value == null ? 0 : 1);
             return m == null ? null : StartCoroutine((IEnumerator)m.Invoke(this, value == null ? null : new[] { value }));
         }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
 
         // By name: the coroutines whose iterator method has that name.
         public void StopCoroutine(string methodName) { foreach (var c in Mine()) if (c.method == methodName) c.Stop(); }
@@ -51,13 +50,10 @@ namespace UnityEngine
         public void StopAllCoroutines() { foreach (var c in Mine()) c.Stop(); }
         IEnumerable<Coroutine> Mine() => EngineLoop.coroutines.Where(c => c.owner == this).ToArray();
 
-        public void Invoke(string methodName, float time) => EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = -1 });
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = repeatRate });
+        public void Invoke(string methodName, float time) => EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, method = methodName, due = Time.time + time });
         public void CancelInvoke() => EngineLoop.invokes.RemoveAll(i => i.owner == this);
         public void CancelInvoke(string methodName) => EngineLoop.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        public bool IsInvoking(string methodName) => EngineLoop.invokes.Any(i => i.owner == this && i.method == methodName);
 
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class YieldInstruction { }
@@ -121,7 +117,15 @@ namespace UnityEngine
                 try { moved = top.MoveNext(); }
                 catch (Exception e) { Debug.LogException(e); Stop(); return; }
                 if (done) return;
-                if (!moved) { stack.Pop(); if (stack.Count == 0) { Stop(); return; } continue; }
+                if (!moved)
+                {
+                    stack.Pop();
+                    if (stack.Count > 0) continue;
+                    Stop();
+                    // A coroutine waiting on this one resumes at once, as in Unity.
+                    foreach (var w in EngineLoop.coroutines.ToArray()) if (w.wait == this && !w.done) w.Step();
+                    return;
+                }
                 var y = top.Current;
                 if (y is IEnumerator nested) { stack.Push(nested); continue; }
                 wait = y; frame = Time.frameCount; atEndOfFrame = y is WaitForEndOfFrame && EngineLoop.inFrame;
@@ -142,7 +146,7 @@ namespace UnityEngine
         internal static readonly List<Action> pendingLoads = new List<Action>();
         internal static bool inFrame;
 
-        internal class Invocation { public MonoBehaviour owner; public string method; public float due, repeat; }
+        internal class Invocation { public MonoBehaviour owner; public string method; public float due; }
 
         public static void RegisterScene(string name, Type sceneComponent) => scenes[name] = () =>
         {
@@ -161,17 +165,26 @@ namespace UnityEngine
             setup();
         }
 
+        static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        static double lastFrame;
+
+        // One frame advancing time by the real time elapsed since the previous frame.
+        public static void RunFrame()
+        {
+            double now = clock.Elapsed.TotalSeconds;
+            RunFrame((float)Math.Min(now - lastFrame, 0.25));
+        }
+
         public static void RunFrame(float deltaTime)
         {
+            lastFrame = clock.Elapsed.TotalSeconds;
             inFrame = true;
             try
             {
                 Time.frameCount++;
-                Time.unscaledDeltaTime = deltaTime;
                 Time.deltaTime = deltaTime * Time.timeScale;
                 Time.time += Time.deltaTime;
                 Time.realtimeSinceStartup += deltaTime;
-                Time.timeSinceLevelLoad += Time.deltaTime;
 
                 foreach (var load in pendingLoads.ToArray()) { pendingLoads.Remove(load); load(); }
 
@@ -182,7 +195,7 @@ namespace UnityEngine
                 foreach (var i in invokes.ToArray())
                 {
                     if (i.due > Time.time) continue;
-                    if (i.repeat < 0) invokes.Remove(i); else i.due += Math.Max(i.repeat, 0.0001f);
+                    invokes.Remove(i);
                     if (i.owner != null && i.owner.go.activeInHierarchy) Call(i.owner, i.method);
                 }
                 foreach (var b in behaviours.ToArray()) if (b.started && Runs(b)) Call(b, "LateUpdate");
@@ -220,15 +233,17 @@ namespace UnityEngine
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
         }
 
+        // A message goes to the method taking the value if there is one (or if no value was sent and none takes nothing).
         internal static bool CallMessage(MonoBehaviour b, string name, object value)
         {
-            var m = FindMethod(b.GetType(), name, 1);
-            if (m != null && (value == null || m.GetParameters()[0].ParameterType.IsInstanceOfType(value)))
+            var m0 = FindMethod(b.GetType(), name, 0);
+            var m1 = FindMethod(b.GetType(), name, 1);
+            if (m1 != null && (value == null ? m0 == null : m1.GetParameters()[0].ParameterType.IsInstanceOfType(value)))
             {
-                try { m.Invoke(b, new[] { value }); } catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+                try { m1.Invoke(b, new[] { value }); } catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
                 return true;
             }
-            if ((m = FindMethod(b.GetType(), name, 0)) == null) return false;
+            if (m0 == null) return false;
             Call(b, name);
             return true;
         }

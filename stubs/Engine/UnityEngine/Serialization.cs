@@ -20,9 +20,18 @@ namespace UnityEngine
             var list = new List<FieldInfo>();
             for (var t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsNotSerialized && !f.IsLiteral && (t.Assembly == engine || ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly)))
+                    if (!f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsLiteral && (t.Assembly == engine || ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && CanSerialize(f.FieldType))))
                         list.Add(f);
             return cache[type] = list.ToArray();
+        }
+
+        // The field types Unity's serializer keeps: simple values, engine structs, Objects, [Serializable] types, arrays and lists of them.
+        static bool CanSerialize(Type t)
+        {
+            var e = ListElement(t);
+            if (e != null) return ListElement(e) == null && CanSerialize(e);
+            return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || (t.IsValueType && t.Assembly == engine)
+                || (t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly);
         }
 
         internal static bool IsContainer(Type t) => t.IsClass && !typeof(Object).IsAssignableFrom(t) && t != typeof(string) && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly;
@@ -100,6 +109,9 @@ namespace UnityEngine
                 foreach (var f in Serialized.Fields(vt)) f.SetValue(r, Copy(f.GetValue(v), f.FieldType, map, depth + 1));
                 return r;
             }
+            // Other collections a stand-in holds get their own copy.
+            if (v is IEnumerable && vt.IsGenericType && vt.Namespace == "System.Collections.Generic")
+                try { return Activator.CreateInstance(vt, v); } catch (Exception) { }
             return v;
         }
     }
@@ -109,10 +121,10 @@ namespace UnityEngine
         const int MaxDepth = 3;
 
         // A blank component on a placeholder GameObject (GetComponent<T>() of missing art), its own fields filled.
-        internal static Component AddBlank(GameObject go, Type type)
+        internal static Component AddBlank(GameObject go, Type type, int depth = 1)
         {
             var c = go.AddComponent(type, false);
-            Fill(c, 1);
+            Fill(c, depth);
             if (c is MonoBehaviour mb && go.activeInHierarchy) EngineLoop.Activate(mb);
             return c;
         }
@@ -159,7 +171,7 @@ namespace UnityEngine
                 g.transform.SetParent(owner.transform, false);
                 if (type == typeof(GameObject)) return g;
                 if (type == typeof(Transform)) return g.transform;
-                return AddBlank(g, type);
+                return AddBlank(g, type, depth + 1);
             }
             if (typeof(Object).IsAssignableFrom(type))
             {
