@@ -1,0 +1,115 @@
+// Stand-in for the game's server: the handlers of the start (update, account, login and the
+// requests on the way to Home).
+using System;
+using System.Collections;
+using System.Linq;
+using Shared.BaseSocketItem;
+using Shared.ContentsSwitchStatus;
+using Shared.DataClass;
+using Shared.Helper;
+
+namespace GameServer
+{
+	public static class StartHandlers
+	{
+		private static readonly long VersionTimeMs = Server.NowMs;
+
+		private static T Refuse<T>(T response, ErrorMessageKey key) where T : BaseResponse
+		{
+			response.BaseErrorCode = BaseErrorCode.Fail;
+			response.MessageKey = key.ToString();
+			return response;
+		}
+
+		[Handler]
+		public static Shared.Update.Response Update(Shared.Update.Request request, Session session)
+		{
+			string version = (string)Tables.Config()["Version"];
+			return new Shared.Update.Response
+			{
+				ClientVersion = version,
+				ServerVersion = version,
+				ServerVersionNow = version,
+				VersionTimeMs = VersionTimeMs,
+				CommonTableData = Tables.Rows("CommonInfoScript.txt").Select(row => MiniJSON.Json.Serialize(row)).ToArray(),
+			};
+		}
+
+		[Handler]
+		public static Shared.RegisterAccount.Response RegisterAccount(Shared.RegisterAccount.Request request, Session session)
+		{
+			var response = new Shared.RegisterAccount.Response();
+			string loginId = request.LoginId ?? string.Empty;
+			response.LoginIdError = (int)IdValidator.GetLoginIdErrorCode(loginId);
+			if (response.LoginIdError != (int)IdValidator.ErrorCode.Success || session.Server.Accounts.ContainsKey(loginId))
+			{
+				return Refuse(response, ErrorMessageKey.LOGIN_INVALID_ID);
+			}
+			session.Server.Accounts.Add(loginId, Account.Create(loginId));
+			return response;
+		}
+
+		[Handler]
+		public static Shared.Login.Response Login(Shared.Login.Request request, Session session)
+		{
+			var response = new Shared.Login.Response();
+			Account account = session.Account;
+			if (account == null)
+			{
+				return Refuse(response, ErrorMessageKey.LOGIN_INVALID_ID);
+			}
+			account.SessionId = Guid.NewGuid().ToString("N");
+			response.SessionId = account.SessionId;
+			response.AccountInfo = account.Info;
+			response.CardInfos = account.Cards.ToArray();
+			response.CardDeckInfos = account.Decks.ToArray();
+			response.ItemInfos = account.Items.ToArray();
+			response.FriendInfos = account.Friends.ToArray();
+			response.CardCollections = account.Collections();
+			response.OptionData = OptionData.DefaultOptionData();
+			response.WebSocketPort = session.Server.WebSocketPort;
+			return response;
+		}
+
+		[Handler]
+		public static Response ContentsSwitchStatus(Request request, Session session)
+		{
+			string[] names = Enum.GetNames(typeof(ContentsType)).Where(n => n != ContentsType.None.ToString()).ToArray();
+			return new Response { ContentsNames = names, ContentsValues = names.Select(n => "1").ToArray() };
+		}
+
+		[Handler]
+		public static Shared.MainMenuState.Response MainMenuState(Shared.MainMenuState.Request request, Session session)
+		{
+			return new Shared.MainMenuState.Response { FriendRequestCount = 0, RecoveryData = new EggData[0] };
+		}
+
+		[Handler]
+		public static Shared.CardRefresh.Response CardRefresh(Shared.CardRefresh.Request request, Session session)
+		{
+			Account account = session.Account;
+			if (account == null)
+			{
+				return Refuse(new Shared.CardRefresh.Response(), ErrorMessageKey.SESSION_EXPIRED);
+			}
+			return new Shared.CardRefresh.Response
+			{
+				UserCardInfos = account.Cards.ToArray(),
+				CardDeckInfos = account.Decks.ToArray(),
+				CardCollections = account.Collections(),
+				UserItemDatas = account.Items.ToArray(),
+			};
+		}
+
+		[Handler]
+		public static Shared.DailyCheck.Response DailyCheck(Shared.DailyCheck.Request request, Session session)
+		{
+			Account account = session.Account;
+			if (account == null)
+			{
+				return Refuse(new Shared.DailyCheck.Response(), ErrorMessageKey.SESSION_EXPIRED);
+			}
+			return new Shared.DailyCheck.Response { Money = account.Info.Money, Fp = account.Info.Fp };
+		}
+	}
+}
