@@ -1,0 +1,48 @@
+// The host's part of the game: `dotnet run --project start` launches the game as Unity would and
+// reads typed lines (tap NAME, type NAME TEXT, screen, wait SECONDS, quit) until quit or the input
+// ends; it starts the server stand-in in this process when nothing answers on the Config's port.
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Threading;
+
+namespace Start
+{
+	public static class Program
+	{
+		public static void Main(string[] args)
+		{
+			string serverHost = (string)GameServer.Tables.Config()["ServerHost"];
+			Host.EnsureServer(serverHost);
+			Host.Setup(Path.Combine(Path.GetTempPath(), "card-rpg-start"), serverHost);
+			Host.Boot();
+
+			var lines = new BlockingCollection<string>();
+			new Thread(() =>
+			{
+				string line;
+				while ((line = Console.ReadLine()) != null)
+				{
+					lines.Add(line);
+				}
+				lines.Add("quit");
+			}) { IsBackground = true }.Start();
+
+			while (true)
+			{
+				string line;
+				if (lines.TryTake(out line))
+				{
+					if (!Host.Execute(line, Console.Out))
+					{
+						break;
+					}
+				}
+				else
+				{
+					Host.Wait(0.02f);
+				}
+			}
+		}
+	}
+}
