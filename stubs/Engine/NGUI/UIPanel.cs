@@ -7,6 +7,9 @@ public class UIPanel : MonoBehaviour
 	public float alpha = 1f;
 	public Vector4 clipRange;
 
+	// Rebuilds the panel's draw calls; nothing is drawn here.
+	public void Refresh() { }
+
 	// Offset that would bring the area back inside the clip region; the stand-in never clips.
 	public Vector3 CalculateConstrainOffset(Vector2 min, Vector2 max)
 	{
@@ -41,7 +44,6 @@ public class UIDragPanelContents : MonoBehaviour
 public class SpringPanel : MonoBehaviour
 {
 	public Vector3 target = Vector3.zero;
-	public float strength = 10f;
 
 	void Update()
 	{
@@ -54,7 +56,6 @@ public class SpringPanel : MonoBehaviour
 		SpringPanel sp = go.GetComponent<SpringPanel>();
 		if (sp == null) sp = go.AddComponent<SpringPanel>();
 		sp.target = pos;
-		sp.strength = strength;
 		sp.enabled = true;
 		return sp;
 	}
