@@ -135,7 +135,7 @@ namespace Start
 					break;
 				case "screen":
 					output.WriteLine("scene: " + Application.loadedLevelName);
-					foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>())
+					foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>().Where(l => !string.IsNullOrEmpty(l.text)))
 					{
 						output.WriteLine("  " + label.gameObject.name + ": " + label.text);
 					}
