@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
 using Shared.DataClass;
-using Shared.Debug;
 
 
 namespace Shared {
