@@ -369,6 +369,7 @@ namespace UnityEngine
         public static void BeginGroup(Rect r, GUIStyle style) { }
         public static void EndGroup() { }
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) => scrollPosition;
+        public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical) => scrollPosition;
         public static void EndScrollView() { }
     }
 
