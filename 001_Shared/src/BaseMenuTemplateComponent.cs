@@ -847,22 +847,22 @@ public class BaseMenuTemplateComponent : MonoBehaviour
         switch (type)
         {
             case BannerUrlType.Print: // ガチャ
-                PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeGacha, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+                PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeGacha);
                 break;
 
             case BannerUrlType.LimitPrint: // オークション
                 // The auction flag is set before the move, so the gacha scene can read it on
                 // entry.
                 GachaScene._isAuctionGacha = true;
-                PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeGacha, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+                PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeGacha);
                 break;
 
             case BannerUrlType.Battle://バトル
-                PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeRaidList, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+                PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeRaidList);
                 break;
 
             case BannerUrlType.WorldBattle: // ワールドバトル
-                PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeRaidList, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+                PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeRaidList);
                 break;
 
             case BannerUrlType.Community:
@@ -939,25 +939,25 @@ public class BaseMenuTemplateComponent : MonoBehaviour
     {
         PersistentScene.Static.SceneMoveManager.UserInfoProcessInfo.ShowFriendInfo = false;
         PersistentScene.Static.SceneMoveManager.UserInfoProcessInfo.FriendInfoDetail = null;
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeUserInfo, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeUserInfo);
     }
 
     // アバター変更
     public void OnClickAvatar()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeSelectAvatar, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeSelectAvatar);
     }
 
     // ミッションに移動.
     private void OnClickMission()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeMission, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeMission);
     }
 
     // アドベンチャーへ移動.
     private void OnClickAdventure()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeAreaList, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeAreaList);
     }
 
     // ガチャへ移動.
@@ -970,7 +970,7 @@ public class BaseMenuTemplateComponent : MonoBehaviour
     // フレンドへ移動.
     private void OnClickFriend()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeFriend, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeFriend);
     }
 
     // レイドモードへ移動.
@@ -983,13 +983,13 @@ public class BaseMenuTemplateComponent : MonoBehaviour
     // プレゼントBOXへ移動.
     private void OnClickMail()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeMailNew, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeMailNew);
     }
 
     // 収納カウンターへ移動.
     private void OnClickInventory()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeInventory, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeInventory);
     }
 
     // ショップへ移動.
@@ -1002,13 +1002,13 @@ public class BaseMenuTemplateComponent : MonoBehaviour
     private void OnClickEgg()
     {
         PersistentScene.Static.RecoverySceneContext.TargetId = PersistentScene.Static.AccountInfo.LoginId;
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeRecoveryList, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeRecoveryList);
     }
 
     // オプションへ移動.
     private void OnClickOption()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeOption, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeOption);
     }
 
     // お知らせへ移動.
@@ -1072,7 +1072,7 @@ public class BaseMenuTemplateComponent : MonoBehaviour
     // ランキングへ移動.
     private void OnClickRank()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeRankingSummary, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeRankingSummary);
     }
 
     // カードデッキ画面へ移動
@@ -1080,55 +1080,55 @@ public class BaseMenuTemplateComponent : MonoBehaviour
     {
         // 編成画面に関する時間対応をリセットしておく.
         PersistentScene.Static.SceneMoveManager.DeckSettingOnEliteWait = false;
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeDeckSetting, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeDeckSetting);
     }
 
     // カードクラフト精錬画面へ移動.
     private void OnClickCraftBreak()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeCraftBreak, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeCraftBreak);
     }
 
     // カードクラフト錬成画面へ移動.
     private void OnClickCraftCreate()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeCraftCreate, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeCraftCreate);
     }
 
     // カードクラフト造形画面へ移動.
     private void OnClickCardEnhance()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeEnhance, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeEnhance);
     }
 
     // カードクラフト進化画面へ移動.
     private void OnClickCardEvolve()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeEvolve, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeEvolve);
     }
 
     // カードクラフト売却画面へ移動.
     private void OnClickCardSell()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeSell, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeSell);
     }
 
     // カードストレージpage1へ移動.
     private void OnClickCardStorage()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeCardStorage, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeCardStorage);
     }
 
     // カードライブラリへ移動.
     private void OnClickCardLibrary()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeCardCollection, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeCardCollection);
     }
 
     // チップ錬成へ移動.
     private void OnClickCardSynthesize()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeSynthesize, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeSynthesize);
     }
 
     // サモンポップアップ表示.
@@ -1377,7 +1377,7 @@ public class BaseMenuTemplateComponent : MonoBehaviour
                             onSuccess();
                         }
                     });
-            }, isModalWindow: false);
+            });
         }
         else
         {
@@ -1416,7 +1416,7 @@ public class BaseMenuTemplateComponent : MonoBehaviour
                             string message = UtilityLocalize.GetErrorMessage(response.MessageKey, response.MessageArg);
                             PersistentScene.Static.ShowErrorPopup(message);
                         });
-                }, isModalWindow: false);
+                });
             }
             else
             {
@@ -1483,7 +1483,7 @@ public class BaseMenuTemplateComponent : MonoBehaviour
                         // アイテム使用成功.
                         PersistentScene.Static.UserItemInfoList.ChangeItemStack(response.ItemNumber, response.Stack);
                     });
-            }, isModalWindow: false);
+            });
         }
         else
         {
@@ -1510,7 +1510,7 @@ public class BaseMenuTemplateComponent : MonoBehaviour
                             string message = UtilityLocalize.GetErrorMessage(response.MessageKey, response.MessageArg);
                             PersistentScene.Static.ShowErrorPopup(message);
                         });
-                }, isModalWindow: false);
+                });
             }
             else
             {
@@ -1580,7 +1580,7 @@ public class BaseMenuTemplateComponent : MonoBehaviour
                         string message = UtilityLocalize.GetErrorMessage(response.MessageKey, response.MessageArg);
                         PersistentScene.Static.ShowErrorPopup(message);
                     });
-            }, isModalWindow: false);
+            });
         }
         else
         {
@@ -1616,7 +1616,7 @@ public class BaseMenuTemplateComponent : MonoBehaviour
 
     private void OnClickPartyBattle()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeBattleSummon, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeBattleSummon);
     }
 
     /// <summary>

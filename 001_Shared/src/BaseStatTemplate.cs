@@ -1,5 +1,6 @@
 using UnityEngine;
 
+#if false // a second StatGameObjectContainer; StatViewer.cs's is the one built (gaps/dups.md)
 /// <summary>
 /// Every reference is optional; a scene assigns only the labels and bars it actually shows.
 /// </summary>
@@ -56,6 +57,7 @@ public class StatGameObjectContainer
 	public Transform PowerParent;
 	#endregion
 }
+#endif
 
 /// <summary>
 /// Holds the container in the inspector so a scene can hand it to BindStatViewer.

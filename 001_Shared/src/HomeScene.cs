@@ -458,7 +458,7 @@ public class HomeScene : BaseScene
     private IEnumerator MonthlyCashCoroutine(Shared.DataClass.UserMonthlyInfo userMonthlyInfo)
     {
         // None type means no monthly popup. SetData returning false also skips it.
-        if (userMonthlyInfo.Type == UserMonthlyCashType.None)
+        if (userMonthlyInfo.Type == MonthlyPopupType.None)
         {
             yield break;
         }

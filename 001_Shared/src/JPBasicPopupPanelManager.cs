@@ -109,7 +109,7 @@ public class JPBasicPopupPanelManager : MonoBehaviour
 		case UiType.eInquiry:
 			break;
 		case UiType.eAnnounce:
-			(showUi as PopupAnnounceComponent).RequestAnnounceTitle();
+			(showUi as PopupAnnounceComponent).RequestAnnounceTitle(0);
 			break;
 		case UiType.eHelp:
 			(showUi as PopupHelpComponent).RequestHelpTitleList();

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// The community panel of the base menu (BaseMenuTemplateComponent.CommunityPanel): its close
+/// button hides it again.
+/// </summary>
+public class CommunityComponent : MonoBehaviour
+{
+    public GameObject CloseButton;
+
+    void Awake()
+    {
+        UIHelper.RegisterUIButtonHandler(CloseButton, gameObject, OnClickCloseCommunity);
+    }
+
+    public void OnClickCloseCommunity()
+    {
+        UIHelper.EnableGameObject(gameObject, false);
+    }
+}

@@ -1,0 +1,38 @@
+using Shared.DataClass;
+using UnityEngine;
+
+/// <summary>
+/// The maintenance (inspect) notice popup (Prefab/InspectPopup) with the notice text of
+/// InspectInfoScript; its close button hides it.
+/// </summary>
+public class PopupInspectComponent : MonoBehaviour
+{
+    public GameObject PopupRoot;
+    public UILabel NoticeLabel;
+    public GameObject CloseButton;
+
+    void Awake()
+    {
+        UIHelper.RegisterUIButtonHandler(CloseButton, gameObject, OnClickClose);
+    }
+
+    public bool IsShow()
+    {
+        return PopupRoot.activeInHierarchy;
+    }
+
+    public void SetupInspectPopup(InspectPopupData data)
+    {
+        UIHelper.SetUiLabelText(NoticeLabel, data != null ? data.InspectNotice : string.Empty);
+    }
+
+    public void ShowInspect()
+    {
+        UIHelper.EnableGameObject(PopupRoot, true);
+    }
+
+    private void OnClickClose()
+    {
+        UIHelper.EnableGameObject(PopupRoot, false);
+    }
+}

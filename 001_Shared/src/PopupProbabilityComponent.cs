@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// The gacha probability popup (Prefab/GachaProbabilityPopup): the rates text of
+/// CommonTableData.GaCha_Probability; its close button hides it.
+/// </summary>
+public class PopupProbabilityComponent : MonoBehaviour
+{
+    public GameObject PopupRoot;
+    public UILabel ProbabilityLabel;
+    public GameObject CloseButton;
+
+    void Awake()
+    {
+        UIHelper.RegisterUIButtonHandler(CloseButton, gameObject, OnClickClose);
+    }
+
+    public void ShowPopup(string probabilityText)
+    {
+        UIHelper.SetUiLabelText(ProbabilityLabel, probabilityText);
+        UIHelper.EnableGameObject(PopupRoot, true);
+    }
+
+    private void OnClickClose()
+    {
+        UIHelper.EnableGameObject(PopupRoot, false);
+    }
+}
