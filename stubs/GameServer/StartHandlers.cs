@@ -100,16 +100,5 @@ namespace GameServer
 				UserItemDatas = account.Items.ToArray(),
 			};
 		}
-
-		[Handler]
-		public static Shared.DailyCheck.Response DailyCheck(Shared.DailyCheck.Request request, Session session)
-		{
-			Account account = session.Account;
-			if (account == null)
-			{
-				return Refuse(new Shared.DailyCheck.Response(), ErrorMessageKey.SESSION_EXPIRED);
-			}
-			return new Shared.DailyCheck.Response { Money = account.Info.Money, Fp = account.Info.Fp };
-		}
 	}
 }
