@@ -55,6 +55,6 @@ namespace Shared.DataClass
             return EggSlotItemStart + eggSlot;
         }
 
-        public const int EggSlotItemStart = 300;
+        private const int EggSlotItemStart = 300;
     }
 }
