@@ -26,6 +26,17 @@ public class BattleEffectComponent : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Removes the effect once Duration has run, unless it plays on until its owner removes it.
+    /// </summary>
+    public void StartSelfTimer()
+    {
+        if (!InfinitePlay)
+        {
+            Destroy(gameObject, Duration);
+        }
+    }
+
     public void FlyProjectile()
     {
         IsFlying = true;
