@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Shared.DataClass;
-using Shared.Debug;
 
 
 namespace Shared {
