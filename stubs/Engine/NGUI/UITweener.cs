@@ -62,7 +62,7 @@ public abstract class UITweener : MonoBehaviour
 	protected abstract void OnUpdate(float factor);
 
 	// Runs on from where the tween stands, toward its end (forward) or its start.
-	public void Play(bool forward)
+	public void Play(bool forward = true)
 	{
 		mDirection = forward ? 1f : -1f;
 		enabled = true;
