@@ -160,6 +160,7 @@ namespace UnityEngine
         public Bounds bounds;
         public void RecalculateNormals() { normals = new Vector3[vertices.Length]; }
         public void RecalculateBounds() { }
+        public void MarkDynamic() { }
         public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; }
     }
 
