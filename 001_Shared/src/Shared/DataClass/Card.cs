@@ -127,6 +127,7 @@ namespace Shared.DataClass
         Tanker = 1,          // 탱커
         Healer = 2,        // 힐러
         Dealer = 3,         // 딜러
+        None = -1,          // no role: what a card component shows before it is given one
     }
 
     public enum CardEvolutionLevel
