@@ -124,7 +124,7 @@ public class CardListInfoQRareBase : CardListInfoSubBase
 
 		string baseSkillText = string.Empty;
 		foreach (int skillId in craftQRareData.BaseCardInfo.SkillList) {
-			SkillData skillData = PersistentScene.Static.SkillDataManager.GetData(skillId);
+			SkillData skillData = PersistentScene.Static.SkillDataManager.GetData(skillId, 1);
 			if (skillData == null) {
 				continue;
 			}
@@ -152,7 +152,7 @@ public class CardListInfoQRareBase : CardListInfoSubBase
 
 		string subSkillText = string.Empty;
 		foreach (int skillId in craftQRareData.SubCardInfo.SkillList) {
-			SkillData skillData = PersistentScene.Static.SkillDataManager.GetData(skillId);
+			SkillData skillData = PersistentScene.Static.SkillDataManager.GetData(skillId, 1);
 			if (skillData == null) {
 				continue;
 			}
@@ -178,7 +178,7 @@ public class CardListInfoQRareBase : CardListInfoSubBase
 
 		string normalSkillText = string.Empty;
 		foreach (int skillId in craftQRareData.NormalCardInfo.SkillList) {
-			SkillData skillData = PersistentScene.Static.SkillDataManager.GetData(skillId);
+			SkillData skillData = PersistentScene.Static.SkillDataManager.GetData(skillId, 1);
 			if (skillData == null) {
 				continue;
 			}

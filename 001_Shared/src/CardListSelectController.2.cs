@@ -119,11 +119,11 @@ public class CardListInfoSubBase : MonoBehaviour
             switch (cardValidType)
             {
             case ValidType.Enable:
-                cardListForRefresh.UserCardList.Add(new MixCardData(userCardInfo, cardData));
+                cardListForRefresh.UserCardList.Add(new MixCardData(userCardInfo, cardData, BoostCheckType.CheckPersistent));
                 break;
 
             case ValidType.Disable:
-                cardListForRefresh.UserCardList.Add(new MixCardData(userCardInfo, cardData));
+                cardListForRefresh.UserCardList.Add(new MixCardData(userCardInfo, cardData, BoostCheckType.CheckPersistent));
                 cardListForRefresh.DisableCardSlotList.Add(userCardInfo.SlotIndex);
                 break;
             }

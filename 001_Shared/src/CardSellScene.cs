@@ -126,7 +126,7 @@ public class CardSellScene : BaseScene
                 if(cardData == null)
                     continue;
 
-                sellUserCardInfo.Add(new MixCardData(userCardInfo, cardData));
+                sellUserCardInfo.Add(new MixCardData(userCardInfo, cardData, BoostCheckType.CheckPersistent));
             }
         }
 
@@ -235,7 +235,7 @@ public class CardSellScene : BaseScene
             if (UserCardInfoList.IsBurnAbleCard(userCardInfo) == false)
                 continue;
 
-            MixCardData mixCardData = new MixCardData(userCardInfo, cardData);
+            MixCardData mixCardData = new MixCardData(userCardInfo, cardData, BoostCheckType.CheckPersistent);
             matchUserCards.Add(mixCardData);
         }
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using Shared.DataClass;
-using Shared.BaseServerService;
+using Shared;
 using Shared.Helper;
 
 public class CardStorageScene : BaseScene
@@ -251,7 +251,7 @@ public class CardStorageScene : BaseScene
         foreach (var info in infoList)
         {
             var cardData = PersistentScene.Static.CardDataManager.GetCardData(info.UserCardInfo.CardNumber);
-            var mixData = new MixCardData(info.UserCardInfo, cardData);
+            var mixData = new MixCardData(info.UserCardInfo, cardData, BoostCheckType.CheckPersistent);
             data.Add(mixData);
         }
         BuildBurnCardImage(data);
@@ -335,7 +335,7 @@ public class CardStorageScene : BaseScene
 
                 if (CardListInfoGetInStorage.IsValidCard(checkUserInfo, cardData) == CardListInfoSubBase.ValidType.Enable)
                 {
-                    cardDataList.Add(new MixCardData(checkUserInfo, cardData));
+                    cardDataList.Add(new MixCardData(checkUserInfo, cardData, BoostCheckType.CheckPersistent));
                 }
             }
         }
@@ -354,7 +354,7 @@ public class CardStorageScene : BaseScene
 
                 if (CardListInfoGetOutStorage.IsValidCard(checkUserInfo.UserCardInfo, cardData) == CardListInfoSubBase.ValidType.Enable)
                 {
-                    cardDataList.Add(new MixCardData(checkUserInfo.UserCardInfo, cardData));
+                    cardDataList.Add(new MixCardData(checkUserInfo.UserCardInfo, cardData, BoostCheckType.CheckPersistent));
                 }
             }
         }

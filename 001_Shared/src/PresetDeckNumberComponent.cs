@@ -1,6 +1,5 @@
 using UnityEngine;
 using Shared.DataClass;
-using dravolin.ui;
 using CardData = MasterDataTable.CardData;
 
 /// <summary>

@@ -3,8 +3,6 @@
 using Shared.DataClass;
 using UnityEngine;
 using UnityEngine.Serialization;
-using dravolin.audio;
-using dravolin.ui;
 using CardData = MasterDataTable.CardData;
 
 #endregion

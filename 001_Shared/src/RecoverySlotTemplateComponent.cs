@@ -402,7 +402,7 @@ public class RecoverySlotTemplateComponent : MonoBehaviour
 
 		PersistentScene.RequestToServer(
 			request,
-			response =>
+			(BuyEggSlot.Response response) =>
 			{
 				if (BuyEggSlotAction != null)
 				{
@@ -424,7 +424,7 @@ public class RecoverySlotTemplateComponent : MonoBehaviour
 
 		PersistentScene.RequestToServer(
 			request,
-			response =>
+			(SupportEgg.Response response) =>
 			{
 				// 응답 완료 이후 변경 가능
 				UIHelper.EnableGameObject(HelpButton, false);
