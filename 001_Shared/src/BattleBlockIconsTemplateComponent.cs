@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Shared.DataClass;
 
 /// <summary>
 /// HP바 머리 위의 차단 마크 표시 컴포넌트

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using UnityEngine;
+using Shared.DataClass;
 
 /// <summary>
 /// HP바 오른쪽 버프 표시 아이콘

@@ -3,10 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Shared.DataClass;
-using Shared.LocalizeApply.ClientText;
-using Shared.ServerText;
-using Shared.ServerText.Message;
-using Shared.Util;
 using UnityEngine;
 using Util;
 using Message = Shared.ClientTextKey.MessageKey;
@@ -1215,7 +1211,7 @@ public class BattlePlayerUiComponent : MonoBehaviour
                 continue;
             }
 
-            SkillEffectType effectType = IsUser ? SkillEffectType.Buff_Stay : SkillEffectType.Debuff_Stay;
+            SkillEffectType effectType = IsUser ? SkillEffectType.UserBuffStay : SkillEffectType.EnemyBuffStay;
 
             var effectName = Scene.GetEffectName(skillData, effectType);
             if (!string.IsNullOrEmpty(effectName) && !effectNameList.Contains(effectName))

@@ -3,8 +3,6 @@ using System.Linq;
 using System.Text;
 using Shared.ClientTextKey;
 using Shared.DataClass;
-using Shared.Runner;
-using Shared.Util;
 using UnityEngine;
 using Util;
 

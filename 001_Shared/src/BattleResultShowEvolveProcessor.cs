@@ -154,7 +154,7 @@ public class BattleResultShowEvolveProcessor : BattleResultProcessor
 			Shared.DataClass.UserCardInfo prevUserCardInfo = userCardInfo.GetClone();
 			prevUserCardInfo.EvolveCount--;
 
-			this.BattleResultComponent.BuildCardImage(prevUserCardInfo, cardData, cardPositionPanel.transform, Vector3.one * CardSize);
+			this.BattleResultComponent.BuildCardImage(prevUserCardInfo, cardData, cardPositionPanel.transform, Vector3.one * CardSize, BoostValueShowType.None);
 
 			userCardInfo.Level = PostLevel;
 
@@ -180,7 +180,7 @@ public class BattleResultShowEvolveProcessor : BattleResultProcessor
 		{
 			Shared.DataClass.UserCardInfo prevUserCardInfo = userCardInfo.GetClone();
 			
-			this.BattleResultComponent.BuildCardImage(prevUserCardInfo, cardData, cardPositionPanel.transform, Vector3.one * CardSize);
+			this.BattleResultComponent.BuildCardImage(prevUserCardInfo, cardData, cardPositionPanel.transform, Vector3.one * CardSize, BoostValueShowType.None);
 			userCardInfo.Level = PostLevel;
 		}
 

@@ -45,7 +45,7 @@ public class BattleResultShowItemRewardProcessor : BattleResultProcessor
 
 		if(isWornCard)
 		{
-			PersistentScene.Static.HandleClientEvent(Shared.DataClass.ClientEventType.GetWornCard);
+			PersistentScene.Static.HandleClientEvent(Shared.DataClass.ClientEventType.GetWornCard, null);
 		}
 
 		UIHelper.EnableGameObject(this.BattleResultComponent.ItemRewardPanel, false);

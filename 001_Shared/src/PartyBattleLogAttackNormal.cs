@@ -40,7 +40,7 @@ public class PartyBattleLogAttackNormal : PartyBattleLogProcessor
     {
         // Only the user's own hit shakes the screen, so party members' attacks stay visually
         // quieter.
-        var shakeLevel = isMyAttack ? BattlePlayerUiComponent.ShakeLevel.Huge : BattlePlayerUiComponent.ShakeLevel.None;
+        var shakeLevel = isMyAttack ? BattlePlayerUiComponent.ShakeLevel.High : BattlePlayerUiComponent.ShakeLevel.None;
         var damagePosition = Scene.ShowDamageToEnemy(BattleLog.Value, shakeLevel, isMyAttack, false);
         // LogSeq goes with the HP update, so the scene can order updates that arrive out of turn.
         Scene.UpdateEnemyHp(BattleLog.TargetHp, BattleLog.ShieldHp, LogSeq);

@@ -799,7 +799,7 @@ public class PartyBattleWebSocketManager
 
         _partyBattleScene.ForEachCardTemplateComponent(delegate(BattleCardTemplateComponent component)
         {
-            component.SetCooltime(globalCoolEndTimeMs, PersistentScene.Static.CommonDataManager.CommonTableData.Skill_GlobalCoolTimeMs);
+            component.SetCooltime(globalCoolEndTimeMs, PersistentScene.Static.CommonDataManager.CommonTableData.Skill_GlobalCoolTimeMs, false);
         });
     }
 

@@ -3,17 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Shared;
 using Shared.BaseSocketItem;
-using Shared.BattleLogRaid;
 using Shared.BattleRegisterUser;
 using System.Runtime;
 using Shared.ClientTextKey;
-using Shared.DataBase.Json;
-using Shared.DataBase.Xml;
 using Shared.DataClass;
 using Shared.GetBattleList;
 using Shared.GetReportList;
 using Shared.Helper;
-using Shared.Protocol;
 using UnityEngine;
 
 public class RaidScene : BaseScene
@@ -255,7 +251,7 @@ public class RaidScene : BaseScene
     {
         // With _refreshClickedMs still 0 the difference is the full current time in ms, so the
         // button is enabled from the start.
-        long clicked = DateTime.Now.ToTimeMs() - _refreshClickedMs;
+        long clicked = Shared.Helper.Time.ToTimeMs(DateTime.Now) - _refreshClickedMs;
             
         // The refresh button is re-enabled only after RefreshButtonCoolTimeMs has passed and only
         // on the battle menu; this runs every frame, so it overrides any enable state set
@@ -889,7 +885,7 @@ public class RaidScene : BaseScene
                 RequestBattleList(offset:1);
                 // The click time starts the 3000 ms cooldown checked every frame in
                 // UpdateRefreshTimer.
-                _refreshClickedMs = DateTime.Now.ToTimeMs();
+                _refreshClickedMs = Shared.Helper.Time.ToTimeMs(DateTime.Now);
                 break;
         }
     }

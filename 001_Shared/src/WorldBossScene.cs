@@ -5,10 +5,7 @@ using System.Linq;
 
 using Shared;
 using Shared.DataClass;
-using Shared.Random;
 using Shared.Helper;
-using Shared.NetData;
-using Shared.Contents.WebPage.RCW;
 
 
 public class WorldBossScene : BaseScene

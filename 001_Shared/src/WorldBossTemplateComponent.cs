@@ -1,11 +1,9 @@
 using System;
 using System.Linq;
 using Shared.DataClass;
-using Shared.FieldData;
 using Shared;
 using UnityEngine;
 
-using ResData = UtilData.ResourcesPath.Prefab;
 
 /// <summary>
 /// Shows one world boss battle: boss card, HP, registration time, a countdown and attacks left.

@@ -59,4 +59,6 @@ global using BattleRegisterEndlessArea = Shared.BattleRegisterEndlessArea;
 global using BuyEggSlot = Shared.BuyEggSlot;
 global using ContentsSwitchStatus = Shared.ContentsSwitchStatus;
 global using Login = Shared.Login;
+global using GetEventMonsterList = Shared.GetEventMonsterList;
+global using Helper = Shared.Helper;
 global using RegisterAccount = Shared.RegisterAccount;

@@ -1,0 +1,7 @@
+/// <summary>
+/// Whom a skill effect is aimed at.
+/// </summary>
+public enum AbillityTargetType
+{
+    Self,
+}

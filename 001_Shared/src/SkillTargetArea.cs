@@ -1,0 +1,7 @@
+/// <summary>
+/// How wide a skill effect spreads.
+/// </summary>
+public enum SkillTargetArea
+{
+    Single,
+}
