@@ -25,6 +25,9 @@ namespace Shared.DataClass
 		/// </summary>
 		Count,	// Battle Type Set
 		None,
+		// Named by the client only (the ready panel, the join tracking); after None so no code moves.
+		Sanki,
+		Heal,
 	};
 
 	[JsonSerializable]

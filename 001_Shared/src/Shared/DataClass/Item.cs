@@ -34,6 +34,7 @@ namespace Shared.DataClass
         ShopItem = 23,
         CraftMaterial = 24,
         BoxOpen = 25,
+        EndlessAreaTicket = 26,
     }
 
     /// <summary>
