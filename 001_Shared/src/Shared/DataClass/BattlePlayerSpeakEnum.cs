@@ -8,6 +8,9 @@ namespace Shared.DataClass
         /// zero not zero
         None            = 0,
 
+        /// Battle speak lines whose Number / 1000 is above User are players' lines, grouped by that value (Heal and on).
+        User            = 100,
+
         /// By Sever. DB Plyaer_Speak.SpeakID
         Heal            = 101,
         /// <summary>
