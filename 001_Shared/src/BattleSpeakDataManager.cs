@@ -9,20 +9,20 @@ using Shared.DataClass;
 /// Speech lines whose Number / 1000 maps above BattlePlayerSpeakEnum.User are grouped by that
 /// category; all other lines are kept by Number.
 /// </summary>
-public class BattleSpeakDataManager : TableManager, IEnumerable<BattleSpeakData>
+public class BattleSpeakDataManager : TableManager, IEnumerable<Shared.DataClass.BattleSpeakData>
 {
-    private readonly Dictionary<int, BattleSpeakData> _dataStorage =
-        new Dictionary<int, BattleSpeakData>();
+    private readonly Dictionary<int, Shared.DataClass.BattleSpeakData> _dataStorage =
+        new Dictionary<int, Shared.DataClass.BattleSpeakData>();
 
-    private readonly Dictionary<BattlePlayerSpeakEnum, Dictionary<int, BattleSpeakData>> _battleUserSpeakIdDic =
-        new Dictionary<BattlePlayerSpeakEnum, Dictionary<int, BattleSpeakData>>();
+    private readonly Dictionary<BattlePlayerSpeakEnum, Dictionary<int, Shared.DataClass.BattleSpeakData>> _battleUserSpeakIdDic =
+        new Dictionary<BattlePlayerSpeakEnum, Dictionary<int, Shared.DataClass.BattleSpeakData>>();
 
     System.Collections.IEnumerator IEnumerable.GetEnumerator()
     {
         return GetEnumerator();
     }
 
-    public IEnumerator<BattleSpeakData> GetEnumerator()
+    public IEnumerator<Shared.DataClass.BattleSpeakData> GetEnumerator()
     {
         return _dataStorage.Values.GetEnumerator();
     }
@@ -59,7 +59,7 @@ public class BattleSpeakDataManager : TableManager, IEnumerable<BattleSpeakData>
     {
         if (cardInfo != null)
         {
-            BattleSpeakData data;
+            Shared.DataClass.BattleSpeakData data;
             if (!JsonDeserializer.ParseJsonObject(cardInfo, out data, false))
             {
                 return;
@@ -71,10 +71,10 @@ public class BattleSpeakDataManager : TableManager, IEnumerable<BattleSpeakData>
 			{
 				lock (_battleUserSpeakIdDic)
 				{
-					Dictionary<int, BattleSpeakData> dic;
+					Dictionary<int, Shared.DataClass.BattleSpeakData> dic;
 					if(_battleUserSpeakIdDic.TryGetValue(speakEnum, out dic) == false)
 					{
-						dic = new Dictionary<int, BattleSpeakData>();
+						dic = new Dictionary<int, Shared.DataClass.BattleSpeakData>();
 						_battleUserSpeakIdDic.Add(speakEnum, dic);
 					}
 					// Keyed by the full Number within its category.
@@ -95,7 +95,7 @@ public class BattleSpeakDataManager : TableManager, IEnumerable<BattleSpeakData>
     {
         if (dataDic != null)
         {
-            BattleSpeakData data;
+            Shared.DataClass.BattleSpeakData data;
             if (!JsonDeserializer.ParseJsonObject(dataDic, out data, false))
             {
                 return;
@@ -106,7 +106,7 @@ public class BattleSpeakDataManager : TableManager, IEnumerable<BattleSpeakData>
 			{
 				// This uses the lookup by modulo position, so a localized row matches its raw row
 				// only when that position lands on the same entry.
-				BattleSpeakData rawData = GetBattleUserSpeakId((BattlePlayerSpeakEnum)((data.Number) / 1000), data.Number);
+				Shared.DataClass.BattleSpeakData rawData = GetBattleUserSpeakId((BattlePlayerSpeakEnum)((data.Number) / 1000), data.Number);
 				if(rawData != null)
 				{
 					rawData.ApplyLocalizationData(data);
@@ -114,7 +114,7 @@ public class BattleSpeakDataManager : TableManager, IEnumerable<BattleSpeakData>
 			}
 			else
 			{
-				BattleSpeakData rawData = GetData(data.Number);
+				Shared.DataClass.BattleSpeakData rawData = GetData(data.Number);
 				if(rawData != null)
 				{
 					rawData.ApplyLocalizationData(data);
@@ -123,9 +123,9 @@ public class BattleSpeakDataManager : TableManager, IEnumerable<BattleSpeakData>
         }
     }
 
-    public BattleSpeakData GetData(int index)
+    public Shared.DataClass.BattleSpeakData GetData(int index)
     {
-        BattleSpeakData data;
+        Shared.DataClass.BattleSpeakData data;
         lock (_dataStorage)
         {
             _dataStorage.TryGetValue(index, out data);
@@ -133,11 +133,11 @@ public class BattleSpeakDataManager : TableManager, IEnumerable<BattleSpeakData>
         return data;
     }
 
-	public BattleSpeakData GetBattleUserSpeakId(BattlePlayerSpeakEnum type, int index)
+	public Shared.DataClass.BattleSpeakData GetBattleUserSpeakId(BattlePlayerSpeakEnum type, int index)
 	{
 		lock (_battleUserSpeakIdDic)
 		{
-			Dictionary<int, BattleSpeakData> userSpeakDataDic;
+			Dictionary<int, Shared.DataClass.BattleSpeakData> userSpeakDataDic;
 			if (_battleUserSpeakIdDic.TryGetValue(type, out userSpeakDataDic))
 			{
 				if(userSpeakDataDic.Count <= 0)
@@ -147,7 +147,7 @@ public class BattleSpeakDataManager : TableManager, IEnumerable<BattleSpeakData>
 
 				// The position follows the dictionary's enumeration order, and the list is rebuilt
 				// on every call.
-				List<BattleSpeakData> list = userSpeakDataDic.Values.ToList();
+				List<Shared.DataClass.BattleSpeakData> list = userSpeakDataDic.Values.ToList();
 				// Wraps the index into range. Example: index 7 with 3 lines gives position 1. A
 				// negative index gives a negative position and throws.
 				int arrIndex = index % list.Count;

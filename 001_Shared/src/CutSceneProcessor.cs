@@ -74,7 +74,7 @@ public class CutSceneProcessor : IClientEventListner
 			DebugWrapper.LogWarning( "Null area data : zoneid=" + _areaClientEventData.ZoneId );
 			yield break;
 		}
-		_isReplayStory = ( areaData.ZoneSubType == (int)ZoneSubType.Replay );
+		_isReplayStory = ( areaData.ZoneSubType == (int)ZoneSubType.ReplayStory );
 		_tutorialComponent.SpeakProcessorManager.ShowReplayMark( _isReplayStory );
 
 		SpeakData[] speakDatas = _speakDataContainer.CreateZoneSpeakDataFromString( cutSceneData.Dialog );

@@ -3,7 +3,6 @@ using Shared;
 using Shared.Tutorial;
 using Shared.DataClass;
 using Shared.DataManager;
-using GameDataStore;
 
 /// <summary>
 /// Builds a tutorial step that takes no command arguments; every context yields a fresh

@@ -3,7 +3,6 @@ using Shared;
 using Shared.Tutorial;
 using Shared.DataClass;
 using Shared.DataManager;
-using GameDataStore;
 
 /// <summary>
 /// The on/off value is fixed when the factory is built, so one command word maps to enable and

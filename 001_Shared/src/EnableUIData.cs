@@ -7,7 +7,6 @@ using Shared;
 using Shared.Tutorial;
 using Shared.DataClass;
 using Shared.DataManager;
-using GameDataStore;
 
 public class EnableUIData : CustomSpeakData
 {

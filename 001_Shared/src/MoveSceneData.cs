@@ -25,7 +25,7 @@ public class MoveSceneData : CustomSpeakData
         }
 
         // Leaving the adventure scene marks its area map as completed.
-        if (PersistentScene.Static.SceneMoveManager.CurrentSceneType == global::SceneType.LandscapeAdventure)
+        if (PersistentScene.Static.SceneMoveManager.CurrentSceneType == Shared.SceneType.LandscapeAdventure)
         {
             PersistentScene.Static.AdventureContext.UserAreaMapData.Completed = true;
         }

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Shared.DataClass;
-using Shared.DataContract;
-using Shared.Logic;
 using UnityEngine;
 
 public class SpeakProcessorManager : MonoBehaviour

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using Shared;
 using Shared.DataClass;
 using Shared.Helper;
 using Time = Shared.Helper.Time;
@@ -331,7 +332,7 @@ public class TutorialBattleComponent : MonoBehaviour
 					// The end time is worked out again for each match, so two matching templates
 					// can end a few milliseconds apart.
 					long endTimeMs = Time.ToTimeMs( DateTime.Now.AddMilliseconds( coolTimeMs ) );
-					com.SetCooltime( endTimeMs, coolTimeMs, bExistCooltime: true );
+					com.SetCooltime( endTimeMs, coolTimeMs, showCoolTimeSlider: true );
 				}
 			}
 		}
@@ -350,7 +351,7 @@ public class TutorialBattleComponent : MonoBehaviour
 		foreach( BattleCardTemplateComponent com in templateComponents )
 		{
 			long endTimeMs = Time.ToTimeMs( DateTime.Now.AddMilliseconds( globalCoolTime ) );
-			com.SetCooltime( endTimeMs, globalCoolTime, bExistCooltime: false );
+			com.SetCooltime( endTimeMs, globalCoolTime, showCoolTimeSlider: false );
 		}
 	}
 

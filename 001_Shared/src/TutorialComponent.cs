@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using Shared.ClientTextKey;
 using Shared.DataClass;
-using Shared.CommandInvoker.Commands;
-using Shared.CommandInvoker.Commands.Speak;
 
 /// <summary>
 /// Holds the tutorial overlay: the focus mask, speak processors, input blocker with hold-to-skip,
@@ -126,7 +124,7 @@ public class TutorialComponent : MonoBehaviour
             SpeakProcessorManager.Hide(true);
 
         // Speak data is prepared before the post-handler sees it.
-        speakDatas = ClientZoneSpeakDataManager.InitSpeakData(SpeakProcessorManager, speakDatas);
+        speakDatas = ClientZoneSpeakDataManager.InitSpeakData(SpeakProcessorManager, speakDatas, false);
 
         if (speakDataPostHandler != null)
             speakDatas = speakDataPostHandler(speakDatas);

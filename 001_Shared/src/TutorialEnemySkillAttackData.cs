@@ -18,6 +18,6 @@ public class TutorialEnemySkillAttackData : CustomSpeakData
             yield break;
         }
 
-        tutorialBattleComponent.ProcessEnemySkillUse(SkillId, SkillLevel);
+        tutorialBattleComponent.ProcessEnemySkillUse(SkillId, SkillLevel, true);
     }
 }

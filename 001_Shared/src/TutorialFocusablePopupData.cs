@@ -6,7 +6,6 @@ using Shared;
 using Shared.Tutorial;
 using Shared.DataClass;
 using Shared.DataManager;
-using GameDataStore;
 
 public class TutorialFocusablePopupData : CustomSpeakData
 {

@@ -4,7 +4,6 @@ using Shared;
 using Shared.Tutorial;
 using Shared.DataClass;
 using Shared.DataManager;
-using GameDataStore;
 
 public class TutorialFocusablePopupDataFactory : CustomSpeakDataFactory
 {

@@ -1,8 +1,5 @@
 using Shared.ClientTextKey;
-using Shared.CommandInvoker.Commands;
-using Shared.CommandInvoker.Commands.Tutorial;
 using Shared.DataClass;
-using Shared.Item;
 using Shared.Tutorial.CompleteTutorial;
 using System;
 using System.Collections;
@@ -258,7 +255,7 @@ public class TutorialProcessor : IClientEventListner
             {
                 // AlreadyCompleted is treated like Success so the local clear data still catches
                 // up with the server.
-                if (response.ErrorCode == ErrorCode.Success || response.ErrorCode == ErrorCode.AlreadyCompleted)
+                if (response.ErrorCode == ErrorCode.None || response.ErrorCode == ErrorCode.AlreadyCompleted)
                 {
                     //是否跳过
                     if (result == TutorialResult.Skiped)
@@ -415,7 +412,7 @@ public class TutorialProcessor : IClientEventListner
 
         // A step is a group change when the next id falls in a different group; for example, when
         // a group has no more sequences.
-        var nextSeqId = PersistentScene.Static.TutorialSequenceManager.GetNextSequenceId(sequenceId);
+        var nextSeqId = PersistentScene.Static.TutorialSequenceManager.GetNextSequenceId(sequenceId, false);
         var currentGropIndex = TutorialSequence.GetGroupIndex(sequenceId);
         var nextGroupIndex = TutorialSequence.GetGroupIndex(nextSeqId);
         #region 下一剧情组是否等于当前剧情组

@@ -3,7 +3,6 @@ using Shared;
 using Shared.Tutorial;
 using Shared.DataClass;
 using Shared.DataManager;
-using GameDataStore;
 
 public class WaitFocusDataFactory : CustomSpeakDataFactory
 {

@@ -5,7 +5,6 @@ using Shared;
 using Shared.Tutorial;
 using Shared.DataClass;
 using Shared.DataManager;
-using GameDataStore;
 
 public class WaitSpeakData : CustomSpeakData
 {
