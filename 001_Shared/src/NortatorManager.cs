@@ -1,0 +1,125 @@
+using UnityEngine;
+
+/// <summary>
+/// The game's side of the Nortator SDK (002_part): creates the controller that receives the
+/// plugin's replies, registers the listeners and keeps the result of the SDK login, which
+/// LoginScene's login coroutine waits for (LoginSuccess) before it sends ProcessLogin.
+/// </summary>
+public class NortatorManager : NortatorSDK.IReturnModelCallback, NortatorSDK.IAfterLoginListener
+{
+	public enum LaunchUIType
+	{
+		NORTATORUI_URI_PROFILE_SETTING,
+	}
+
+	public class LoginInfo
+	{
+		public long MemberNo;
+	}
+
+	// The plugin replies by UnitySendMessage to this object's name.
+	public const string ControllerObjectName = "NortatorController";
+	// The SDK's code for a successful call.
+	private const int ReturnCodeSuccess = 0;
+	// The SDK's login type of a guest account.
+	private const int GuestLoginType = 0;
+
+	private bool _isInitialized = false;
+	private LoginInfo _loginInfo = null;
+	private bool _isGuest = false;
+
+	public void Initialize()
+	{
+		// The controller's Awake loads the plugin class and keeps the object over scene moves.
+		new GameObject(ControllerObjectName).AddComponent<NortatorController>();
+		NortatorSDK.AddLoginListener(this);
+		NortatorSDK.Initialize(this);
+	}
+
+	public bool IsInitialized()
+	{
+		return _isInitialized;
+	}
+
+	public void Login()
+	{
+		NortatorSDK.Login();
+	}
+
+	public void FirstLogin()
+	{
+		NortatorSDK.FirstLogin();
+	}
+
+	public void ContinueLogin()
+	{
+		NortatorSDK.ContinueLogin();
+	}
+
+	/// <summary>
+	/// resetLogin also forgets the finished login, so the next LoginScene waits for a new one.
+	/// </summary>
+	public void Logout(bool resetLogin)
+	{
+		NortatorSDK.Logout();
+		if (resetLogin == true)
+		{
+			_loginInfo = null;
+			LoginScene.LoginSuccess = false;
+		}
+	}
+
+	public LoginInfo GetLoginInfo()
+	{
+		return _loginInfo;
+	}
+
+	public bool IsGuest()
+	{
+		return _isGuest;
+	}
+
+	public void LaunchUI(LaunchUIType type)
+	{
+		switch (type)
+		{
+			case LaunchUIType.NORTATORUI_URI_PROFILE_SETTING:
+				NortatorSDK.LaunchUI(NortatorSDK.NORTATORUI_URI_PROFILE_SETTING);
+				break;
+		}
+	}
+
+	public void Pause()
+	{
+		NortatorSDK.Pause();
+	}
+
+	public void Resume()
+	{
+		NortatorSDK.Resume();
+	}
+
+	public void Destroy()
+	{
+		NortatorSDK.Destroy();
+	}
+
+	// Initialize's reply.
+	public void OnReturnModel(NortatorSDK.ReturnModel returnModel)
+	{
+		_isInitialized = (returnModel.returnCode == ReturnCodeSuccess);
+	}
+
+	public void OnAfterLogin(NortatorSDK.UserInfoModel model)
+	{
+		if (model.returnCode != ReturnCodeSuccess)
+		{
+			// No saved SDK account: LoginScene offers the first login and the continue buttons.
+			LoginScene.FirstLogin = true;
+			return;
+		}
+		_loginInfo = new LoginInfo { MemberNo = model.memberNo };
+		_isGuest = (model.loginType == GuestLoginType);
+		LoginScene.LoginSuccess = true;
+	}
+}
