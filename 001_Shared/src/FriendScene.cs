@@ -6,8 +6,6 @@ using UnityEngine;
 using Shared;
 using Shared.ClientTextKey;
 using Shared.DataClass;
-using Shared.ErrorCode;
-using Shared.EtceteraExtension;
 
 /// <summary>
 /// Screen for the friend list, sent and received requests and nickname search; only one server

@@ -2,14 +2,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using BaseItem.DataClass;
-using CsvParsers;
-using DataTableItem;
 using Shared;
 using Shared.DataClass;
 using UnityEngine;
 using Gacha = Shared.Gacha;
-using GachaDataManager = DataTableItem.GachaDataManager;
 using Math = System.Math;
 
 

@@ -349,7 +349,7 @@ public class InventoryScene : BaseScene
            ItemNumber = itemNumber
         };
 
-        PersistentScene.RequestToServer(request, (response) =>
+        PersistentScene.RequestToServer<Shared.ItemUse.Request, Shared.ItemUse.Response>(request, (response) =>
         {
 
             // Applies the effect by the item type the server reports, not the one that was

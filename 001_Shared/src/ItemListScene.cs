@@ -4,15 +4,11 @@ using Shared;
 
 using Shared.DataClass;
 
-using ClientCommon;
 
 using SkillInfoData = Shared.DataClass.SkillInfoData;
 using SkillTreeInfoData = Shared.DataClass.SkillTreeInfoData;
 using CardGroupEffectGroupData = Shared.DataClass.CardGroupEffectGroupData;
 using CardGroupEffectData = Shared.DataClass.CardGroupEffectData;
-using CardGroupType = Shared.CardGroupType;
-using CardGroupEffectGroupType = Shared.CardGroupEffectGroupType;
-using BasicEffectType = Shared.BasicEffectType;
 
 using UnityEngine;
 

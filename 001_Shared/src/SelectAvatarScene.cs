@@ -427,7 +427,7 @@ public class SelectAvatarScene : BaseScene {
 		}
 		// The confirm message is filled with the skin name, the player's current balance and the
 		// cost.
-		string msg = UtilityLocalize.GetClientTextMessage( bUseCash ? Shared.ClientTextKey.MessageKey.AVATAR_PURCHASE_CASH_CONFIRM : Shared.ClientTextKey.MessageKey.AVATAR_PURCHASE_TOKEN_CONFIRM, "name", name, "value", value, "cost", cost );
+		string msg = UtilityLocalize.GetClientTextMessage( bUseCash ? Shared.ClientTextKey.MessageKey.AVATAR_CASH_PURCHASE_CONFIRM : Shared.ClientTextKey.MessageKey.AVATAR_TOKEN_PURCHASE_CONFIRM, "name", name, "value", value, "cost", cost );
 		PersistentScene.Static.ShowConfirmPopup( msg, () => {
 			RequestAvatarSkinPurchase( avatarIndex );
 		} );

@@ -380,7 +380,7 @@ public class UserInfoScene : BaseScene
   
   private void OnClickChangeAvatar()
   {
-    PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeSelectAvatar, moveRightNow : true);
+    PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeSelectAvatar);
   }
 
   void OnClickCommentSubmitButton()
@@ -486,7 +486,7 @@ public class UserInfoScene : BaseScene
                                            () =>
     {
       Shared.Helper.IdValidator.ErrorCode result = Shared.Helper.IdValidator.GetNickNameErrorCode(nickNameInputComponent.text);
-      if (result != Shared.Helper.IdValidator.ErrorCode.None)
+      if (result != Shared.Helper.IdValidator.ErrorCode.Success)
       {
         string errorReason = UtilityLocalize.GetErrorMessage(BaseSocketItem.ErrorMessageKey.NICKNAME_INVALID);
         PersistentScene.Static.ShowErrorPopup(errorReason);
@@ -505,7 +505,7 @@ public class UserInfoScene : BaseScene
 
           string messageText = UtilityLocalize.GetClientTextMessage(ClientTextKey.MessageKey.NICKNAME_EDIT_SUCCESS);
           // The screen is refreshed only after the player dismisses the success popup.
-          PersistentScene.Static.ShowGeneralPopup(messageText, this.Refresh, useDimmedBackground: false);
+          PersistentScene.Static.ShowGeneralPopup(messageText, this.Refresh);
         },
         null);
 
@@ -1066,12 +1066,12 @@ public class UserInfoScene : BaseScene
         if (response.ErrorCode == SelectEmblem.ErrorCode.ChangeInvalid)
         {
           messageText = UtilityLocalize.GetClientTextMessage(ClientTextKey.MessageKey.USERINFO_EMBLEM_CHANGE_EXPIRED);
-          PersistentScene.Static.ShowGeneralPopup(messageText, null, useDimmedBackground: false);
+          PersistentScene.Static.ShowGeneralPopup(messageText, null);
         }
         else
         {
           messageText = UtilityLocalize.GetClientTextMessage(ClientTextKey.MessageKey.USERINFO_EMBLEM_CHANGE_SUCCESS);
-          PersistentScene.Static.ShowGeneralPopup(messageText, null, useDimmedBackground: false);
+          PersistentScene.Static.ShowGeneralPopup(messageText, null);
         }
 
         PersistentScene.Static.SetStat(StatType.EmblemIndex, response.EmblemIndex);

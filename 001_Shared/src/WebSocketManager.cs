@@ -149,7 +149,7 @@ public class WebSocketManager
 
         var loginStartTime = DateTime.Now;
 
-        SendWebSocket(new Login() { LoginId = PersistentScene.Static.AccountInfo.LoginId });
+        SendWebSocket(new Shared.WebSocket.Login() { LoginId = PersistentScene.Static.AccountInfo.LoginId });
         while (!loginReceived)
         {
             yield return null;
