@@ -558,7 +558,7 @@ public class AreaListScene : BaseScene
                 // 화면 이동
                 PersistentScene.Static.ScreenCapturePanelComponent.StartFadeOutScreen(0.2f, Color.black, () =>
                 {
-                    PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeDimension, true, null, moveWithScreenTransition: false, isResetAutoProcedure: false);
+                    PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeDimension, true, null, false, false);
 
                     // Tutorial 단계를 진행시키기 위한 용도
                     PersistentScene.Static.HandleClientEvent(ClientEventType.SelectSmallZone, new SelectSmallZoneEventData() { ZoneId = response.UserAreaMapData.ZoneNumber, IsNewMap = response.IsNewMap });
@@ -2160,7 +2160,7 @@ public class AreaListScene : BaseScene
 
     public void OnClickEndlessArea(WorldMapButtonTemplateComponent component)
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeEndlessArea, moveWithScreenTransition: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeEndlessArea, useScreenCaptureEffect: true);
     }
 
 
@@ -2310,7 +2310,7 @@ public class AreaListScene : BaseScene
         {
             PersistentScene.Static.BattleDataManager.ChallengeMissionIndex = missionMiniData.Index;
             PersistentScene.Static.BattleDataManager.ChallengeMissionCompleted = _completedChallengeIndexList.Contains(missionMiniData.Index);
-            PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeChallengeArea, true, null, moveWithScreenTransition: true);
+            PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeChallengeArea, true, null, true);
         }
         else
         {

@@ -92,7 +92,7 @@ public class AssetbundleManager
 	/// Duplicate adds are kept, so a name added twice stays persistent until it has been removed
 	/// twice.
 	/// </summary>
-	public void SetPersistentAssetbundle(string name, bool isPersistent)
+	public void SetPersistentAssetbundle(string name, bool isPersistent = true)
 	{
 		lock (_persistentAssetbundleNameList)
 		{

@@ -847,22 +847,22 @@ public class BaseMenuTemplateComponent : MonoBehaviour
         switch (type)
         {
             case BannerUrlType.Print: // ガチャ
-                PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeGacha, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+                PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeGacha, true, null, true, true);
                 break;
 
             case BannerUrlType.LimitPrint: // オークション
                 // The auction flag is set before the move, so the gacha scene can read it on
                 // entry.
                 GachaScene._isAuctionGacha = true;
-                PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeGacha, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+                PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeGacha, true, null, true, true);
                 break;
 
             case BannerUrlType.Battle://バトル
-                PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeRaidList, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+                PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeRaidList, true, null, true, true);
                 break;
 
             case BannerUrlType.WorldBattle: // ワールドバトル
-                PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeRaidList, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+                PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeRaidList, true, null, true, true);
                 break;
 
             case BannerUrlType.Community:
@@ -939,25 +939,25 @@ public class BaseMenuTemplateComponent : MonoBehaviour
     {
         PersistentScene.Static.SceneMoveManager.UserInfoProcessInfo.ShowFriendInfo = false;
         PersistentScene.Static.SceneMoveManager.UserInfoProcessInfo.FriendInfoDetail = null;
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeUserInfo, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeUserInfo, true, null, true, true);
     }
 
     // アバター変更
     public void OnClickAvatar()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeSelectAvatar, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeSelectAvatar, true, null, true, true);
     }
 
     // ミッションに移動.
     private void OnClickMission()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeMission, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeMission, true, null, true, true);
     }
 
     // アドベンチャーへ移動.
     private void OnClickAdventure()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeAreaList, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeAreaList, true, null, true, true);
     }
 
     // ガチャへ移動.
@@ -970,7 +970,7 @@ public class BaseMenuTemplateComponent : MonoBehaviour
     // フレンドへ移動.
     private void OnClickFriend()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeFriend, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeFriend, true, null, true, true);
     }
 
     // レイドモードへ移動.
@@ -983,13 +983,13 @@ public class BaseMenuTemplateComponent : MonoBehaviour
     // プレゼントBOXへ移動.
     private void OnClickMail()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeMailNew, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeMailNew, true, null, true, true);
     }
 
     // 収納カウンターへ移動.
     private void OnClickInventory()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeInventory, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeInventory, true, null, true, true);
     }
 
     // ショップへ移動.
@@ -1002,13 +1002,13 @@ public class BaseMenuTemplateComponent : MonoBehaviour
     private void OnClickEgg()
     {
         PersistentScene.Static.RecoverySceneContext.TargetId = PersistentScene.Static.AccountInfo.LoginId;
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeRecoveryList, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeRecoveryList, true, null, true, true);
     }
 
     // オプションへ移動.
     private void OnClickOption()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeOption, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeOption, true, null, true, true);
     }
 
     // お知らせへ移動.
@@ -1072,7 +1072,7 @@ public class BaseMenuTemplateComponent : MonoBehaviour
     // ランキングへ移動.
     private void OnClickRank()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeRankingSummary, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeRankingSummary, true, null, true, true);
     }
 
     // カードデッキ画面へ移動
@@ -1080,55 +1080,55 @@ public class BaseMenuTemplateComponent : MonoBehaviour
     {
         // 編成画面に関する時間対応をリセットしておく.
         PersistentScene.Static.SceneMoveManager.DeckSettingOnEliteWait = false;
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeDeckSetting, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeDeckSetting, true, null, true, true);
     }
 
     // カードクラフト精錬画面へ移動.
     private void OnClickCraftBreak()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeCraftBreak, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeCraftBreak, true, null, true, true);
     }
 
     // カードクラフト錬成画面へ移動.
     private void OnClickCraftCreate()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeCraftCreate, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeCraftCreate, true, null, true, true);
     }
 
     // カードクラフト造形画面へ移動.
     private void OnClickCardEnhance()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeEnhance, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeEnhance, true, null, true, true);
     }
 
     // カードクラフト進化画面へ移動.
     private void OnClickCardEvolve()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeEvolve, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeEvolve, true, null, true, true);
     }
 
     // カードクラフト売却画面へ移動.
     private void OnClickCardSell()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeSell, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeSell, true, null, true, true);
     }
 
     // カードストレージpage1へ移動.
     private void OnClickCardStorage()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeCardStorage, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeCardStorage, true, null, true, true);
     }
 
     // カードライブラリへ移動.
     private void OnClickCardLibrary()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeCardCollection, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeCardCollection, true, null, true, true);
     }
 
     // チップ錬成へ移動.
     private void OnClickCardSynthesize()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeSynthesize, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeSynthesize, true, null, true, true);
     }
 
     // サモンポップアップ表示.
@@ -1616,7 +1616,7 @@ public class BaseMenuTemplateComponent : MonoBehaviour
 
     private void OnClickPartyBattle()
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeBattleSummon, moveInBlackout: true, bounus: null, isUseHistory: true, isClearCurrentModalWindow: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeBattleSummon, true, null, true, true);
     }
 
     /// <summary>

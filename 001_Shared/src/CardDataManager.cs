@@ -34,7 +34,7 @@ public class CardDataManager : TableManager, IEnumerable<CardData>
     /// useStreamingAsset is passed to both the raw and the localized task, so both files come from
     /// the same source.
     /// </summary>
-    public void LoadDataFromFile(string fileName, bool useStreamingAsset)
+    public void LoadDataFromFile(string fileName, bool useStreamingAsset = false)
     {
         AddTask(new TableTask
         {

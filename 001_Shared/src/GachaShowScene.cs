@@ -1596,7 +1596,7 @@ public class GachaShowScene : BaseScene
                 {
                     string error = UtilityLocalize.GetErrorMessage(response.MessageKey, response.MessageArg);
                     PersistentScene.Static.ShowErrorPopup(error);
-                }, showLoadingPanel == true ? PersistentScene.RequestToServerArgs.None : PersistentScene.RequestToServerArgs.NoLoadingUi);
+                }, showLoadingPanel == true ? PersistentScene.RequestToServerArgs.None : PersistentScene.RequestToServerArgs.HideLoadingPanel);
             }
         });
     }

@@ -454,7 +454,7 @@ public class LoginScene : MonoBehaviour {
 
         PersistentScene.RequestToServer<Shared.Login.Request, Shared.Login.Response>(
         request:        request,
-        successAction:  delegate(Shared.Login.Response response) {
+        onResponseSuccess:  delegate(Shared.Login.Response response) {
 
             PersistentScene.TrackFunnelEvent(PersistentScene.FunnelEvent.GAME_REPLY);
 
@@ -773,7 +773,7 @@ public class LoginScene : MonoBehaviour {
 
             PersistentScene.TrackFunnelEvent(PersistentScene.FunnelEvent.GAME_START);
         },
-        failureAction:  delegate(Shared.Login.Response response) {
+        onResponseFail:  delegate(Shared.Login.Response response) {
             // Failure still logs GAME_REPLY, so the funnel counts replies whether or not they
             // succeed. GAME_START is logged only on success.
             PersistentScene.TrackFunnelEvent(PersistentScene.FunnelEvent.GAME_REPLY);
@@ -789,6 +789,6 @@ public class LoginScene : MonoBehaviour {
                 }
             });
         },
-        requestArg:     PersistentScene.RequestToServerArgs.HideErrorPanel | PersistentScene.RequestToServerArgs.SslRequest);
+        requestToServerArgs:     PersistentScene.RequestToServerArgs.HideErrorPanel | PersistentScene.RequestToServerArgs.SslRequest);
     }
 }

@@ -1081,7 +1081,7 @@ public partial class PersistentScene : MonoBehaviour
 		}
 	}
 
-	public string GetTableFullPath(string fileName, TableLocalizeType type)
+	public string GetTableFullPath(string fileName, TableLocalizeType type = TableLocalizeType.None)
 	{
 		switch (type)
 		{

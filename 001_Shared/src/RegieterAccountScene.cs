@@ -143,7 +143,7 @@ public class RegieterAccountScene : BaseScene
 				PersistentScene.Static.Option.SetValue("Password", password);
 
 				// 회원가입 성공, 바로 로그인 시도...
-				LoginScene.ProcessLogin(loginId, string.Empty, Login.Publisher.Nortator);
+				LoginScene.ProcessLogin(loginId, string.Empty, Login.Publisher.Nortator, null);
 			},
 			response =>
 			{

@@ -1086,7 +1086,7 @@ public class SceneMoveManager
         var rankingType = PersistentScene.Static.RankSceneContext.RankingType;
         switch (rankingType)
         {
-            case RankScene.RankingType.WorldBoss:
+            case RankScene.RankingType.Worldboss:
             {
                 _currentProcess = PersistentScene.RequestToServer<Shared.GetWorldBossRankKeyList.Request, Shared.GetWorldBossRankKeyList.Response>
                 (

@@ -15,7 +15,7 @@ public class TutorialSequenceManager : TableManager, System.Collections.IEnumera
     public System.Collections.Generic.IEnumerator<Shared.DataClass.TutorialSequence> GetEnumerator() {
         return _dataStorage.Values.GetEnumerator();
     }
-    public void LoadDataFromFile(string fileName, bool useStreamingAsset) {
+    public void LoadDataFromFile(string fileName, bool useStreamingAsset = false) {
         AddTask(new TableManager.TableTask {
             FileName = PersistentScene.Static.GetTableFullPath(fileName, PersistentScene.TableLocalizeType.None),
             Unicode = true,

@@ -4,16 +4,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Shared;
-using Shared.Regulation;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Linq;
 using UnityEngine;
 
-using Server.Data.Table;
 using Shared.DataClass;
-using Shared.GameLevel;
 using Debug = UnityEngine.Debug;
-using Network = Shared.Network;
 
 public class UpdateScene : BaseScene
 {
@@ -1292,8 +1288,8 @@ public class UpdateScene : BaseScene
 
         PersistentScene.Static.AssetbundleManager.LoadFromWww(
             www,
-            progress: null,
-            onWwwLoaded: (responseWww) =>
+            onLoading: null,
+            onLoaded: (responseWww) =>
             {
                 if (!string.IsNullOrEmpty(responseWww.error))
                 {
@@ -1327,7 +1323,7 @@ public class UpdateScene : BaseScene
                     DebugWrapper.LogError("Voice DownloadCoroutine [" + url + " | " + Path.GetFileName(url) + "] : " + error);
                 }
             },
-            onLoadError: null,
+            onLoadFailed: null,
             timeout: float.MaxValue);
     }
 

@@ -13,7 +13,7 @@ public class UpdateSpeakDataManager : TableManager, System.Collections.IEnumerab
     public System.Collections.Generic.IEnumerator<Shared.DataClass.UpdateSpeakData> GetEnumerator() {
         return _dataStorage.Values.GetEnumerator();
     }
-    public void LoadDataFromFile(string fileName, bool useStreamingAsset) {
+    public void LoadDataFromFile(string fileName, bool useStreamingAsset = false) {
         AddTask(new TableManager.TableTask {
             FileName = PersistentScene.Static.GetTableFullPath(fileName, PersistentScene.TableLocalizeType.None),
             Unicode = true,

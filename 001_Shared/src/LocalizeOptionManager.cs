@@ -1,0 +1,37 @@
+/// <summary>
+/// The localization in use: the config's LocalizeIndex (the base, index 1, when the config has
+/// none), and the suffix of its localized effect resources.
+/// </summary>
+public class LocalizeOptionManager
+{
+	private readonly Option _option;
+
+	private readonly Config _config;
+
+	public LocalizeOptionManager(Option option, Config config)
+	{
+		_option = option;
+		_config = config;
+		LocalizeIndex = LocalizeDefine.BaseLocalizeIndex;
+	}
+
+	public int LocalizeIndex { get; private set; }
+
+	/// <summary>
+	/// Takes the config's index when it names a table set, else the base.
+	/// </summary>
+	public void CheckLocalizeIndex()
+	{
+		int index = (_config != null && _config.configData != null) ? _config.configData.LocalizeIndex : LocalizeDefine.BaseLocalizeIndex;
+		LocalizeIndex = string.IsNullOrEmpty(LocalizeDefine.GetTableRoot(index)) ? LocalizeDefine.BaseLocalizeIndex : index;
+	}
+
+	/// <summary>
+	/// The suffix of the localized effect resources; the base set's carry none, and it is the only
+	/// set there is.
+	/// </summary>
+	public string GetCurrentLocalizeSuffix()
+	{
+		return string.Empty;
+	}
+}

@@ -1,0 +1,7 @@
+public static class StringExtensions
+{
+	public static bool IsNullOrEmpty(string value)
+	{
+		return string.IsNullOrEmpty(value);
+	}
+}
