@@ -150,6 +150,7 @@ namespace UnityEngine
         public Bounds bounds;
         public void RecalculateNormals() { normals = new Vector3[vertices.Length]; }
         public void RecalculateBounds() { }
+        public void MarkDynamic() { }
         public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; }
     }
 
@@ -335,6 +336,7 @@ namespace UnityEngine
         public static void BeginGroup(Rect r, GUIStyle style) { }
         public static void EndGroup() { }
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) => scrollPosition;
+        public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical) => scrollPosition;
         public static void EndScrollView() { }
     }
 
