@@ -47,6 +47,24 @@ public static class FXLoader
 		yield break;
 	}
 
+	/// <summary>
+	/// A copy of the effect under the parent at the local position; null when there is no effect.
+	/// </summary>
+	public static GameObject ShowFx(string fxName, Transform parent, Vector3 localPosition)
+	{
+		GameObject fxObject = null;
+		LoadFX(fxName, (fxResource, error) =>
+		{
+			if (fxResource != null)
+			{
+				fxObject = UnityEngine.Object.Instantiate(fxResource) as GameObject;
+				fxObject.transform.parent = parent;
+				fxObject.transform.localPosition = localPosition;
+			}
+		});
+		return fxObject;
+	}
+
 	public static void UnloadFX(string fxName)
 	{
 		_loadedFx.Remove(fxName);

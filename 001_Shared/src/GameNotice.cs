@@ -16,6 +16,14 @@ public class GameNotice
 	public string BannerUrl { get; set; }
 
 	/// <summary>
+	/// The banner image once loaded, else null.
+	/// </summary>
+	public Texture GetTexture()
+	{
+		return _bannerTexture;
+	}
+
+	/// <summary>
 	/// Hands over the banner image, or null when it can't be had.
 	/// </summary>
 	public void LoadBannerTexture(Action<Texture> onLoad)
