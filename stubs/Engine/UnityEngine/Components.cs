@@ -311,7 +311,18 @@ namespace UnityEngine
         public void SetTrigger(string name) => parameters[name] = true;
         public void SetFloat(string name, float value) => parameters[name] = value;
         public void SetInteger(string name, int value) => parameters[name] = value;
-        public void Play(string stateName) { }
+        string state;
+        public void Play(string stateName) => state = stateName;
+        // The state last played; the controller asset that would move it on is art that isn't here.
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state);
+    }
+
+    public struct AnimatorStateInfo
+    {
+        readonly string state;
+        internal AnimatorStateInfo(string state) { this.state = state; }
+        // A name matches with or without its layer ("Base Layer.Fly" or "Fly").
+        public bool IsName(string name) => state != null && name != null && (state == name || state.EndsWith("." + name) || name.EndsWith("." + state));
     }
 
     public class ParticleSystem : Component
