@@ -60,3 +60,4 @@ global using BuyEggSlot = Shared.BuyEggSlot;
 global using ContentsSwitchStatus = Shared.ContentsSwitchStatus;
 global using Login = Shared.Login;
 global using RegisterAccount = Shared.RegisterAccount;
+global using Adventure = Shared.Adventure;

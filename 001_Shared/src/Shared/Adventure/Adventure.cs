@@ -45,6 +45,14 @@ namespace Shared.Adventure
 		public int AddedValue { get; set; }
 		public int AddedBonusValue { get; set; }
 		public long FinalValue { get; set; }
+
+		/// <summary>
+		/// The whole gain, bonus included.
+		/// </summary>
+		public int GetEventValue()
+		{
+			return AddedValue + AddedBonusValue;
+		}
 	}
 
 	[JsonSerializable]

@@ -36,5 +36,6 @@ namespace Shared.DataClass
 		CubeTutorial				= 0x17,
 		RecoveryTutorial			= 0x18,
 		SummonBattleTutorial		= 0x19,
+		CompletePreviewScreen		= 0x1A,
     };
 }

@@ -35,6 +35,16 @@ namespace Shared.DataClass
         public int PrevLevel { get; set; }
         public int PostLevel { get; set; }
 
+        /// <summary>
+        /// The zone whose clear asks the player for a store review: the end of the first chapter.
+        /// </summary>
+        public const int ReviewZoneNumber = 2;
+
+        public bool IsReviewRequiredZone()
+        {
+            return Completed && ZoneNumber == ReviewZoneNumber;
+        }
+
         public bool IsLevelUp()
         {
             return PostLevel > PrevLevel;
