@@ -4300,7 +4300,7 @@ public partial class PersistentScene : MonoBehaviour
 		this.ClientEventListenerList.Add(this.CutSceneProcessor);
 	}
 
-	public void HandleClientEvent(Shared.DataClass.ClientEventType eventType, IClientEventData eventData, System.Action onHandled = null)
+	public void HandleClientEvent(Shared.DataClass.ClientEventType eventType, IClientEventData eventData = null, System.Action onHandled = null)
 	{
 		if (eventType == Shared.DataClass.ClientEventType.None)
 		{
