@@ -1,7 +1,6 @@
 using System.Collections;
 using Shared;
 using Shared.DataClass;
-using Shared.Regulation;
 using UnityEngine;
 
 /// <summary>

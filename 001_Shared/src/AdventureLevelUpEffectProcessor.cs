@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Shared;
 using Shared.DataClass;
-using Shared.Regulation;
 using UnityEngine;
 
 /// <summary>

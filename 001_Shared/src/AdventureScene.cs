@@ -7,7 +7,6 @@ using Shared.DataClass;
 using Shared.Adventure;
 using Shared.AreaEnter;
 using Shared.Helper;
-using Shared.BattleData;
 using Shared.BaseSocketItem;
 using Shared.ReviewReward;
 using UnityEngine;
@@ -2367,7 +2366,7 @@ public class AdventureScene : BaseScene
 				{
 					var effectProcessor = AddDefaultRecoverEffectProcessors(onStartMoveEventList, onEndMoveEventList, "FX/Rz_Sign_Wh", "FX/Rz_ExpGet", "RunHappy");
 		    		effectProcessor.OnCollideProcessor = new AdventureEventRecoverProcessor() {TimeDelay = 0.3f, 
-						EventToRaiseAfter = itemData.ItemType == ItemType.Worn ? ClientEventType.GetWorn : ClientEventType.None};
+						EventToRaiseAfter = itemData.ItemType == ItemType.Worn ? ClientEventType.GetWornCard : ClientEventType.None};
 				}
 			}
 		}

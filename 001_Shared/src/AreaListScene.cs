@@ -2160,7 +2160,7 @@ public class AreaListScene : BaseScene
 
     public void OnClickEndlessArea(WorldMapButtonTemplateComponent component)
     {
-        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeEndlessArea, moveWithScreenTransition: true);
+        PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeEndlessArea, useScreenCaptureEffect: true);
     }
 
 
@@ -2310,7 +2310,7 @@ public class AreaListScene : BaseScene
         {
             PersistentScene.Static.BattleDataManager.ChallengeMissionIndex = missionMiniData.Index;
             PersistentScene.Static.BattleDataManager.ChallengeMissionCompleted = _completedChallengeIndexList.Contains(missionMiniData.Index);
-            PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeChallengeArea, true, null, moveWithScreenTransition: true);
+            PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeChallengeArea, true, null, useScreenCaptureEffect: true);
         }
         else
         {

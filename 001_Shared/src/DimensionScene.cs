@@ -6,7 +6,6 @@ using Shared.DataClass;
 using Shared.Dimension;
 using System.Linq;
 using Shared;
-using Shared.Adventure;
 
 /// <summary>
 /// 차원 연출씬
@@ -1036,7 +1035,7 @@ public class DimensionScene : BaseScene
 
     private void HandleEventStatUp(MapEventType eventType, string eventValueJson, ref FxDimensionItemGetComponent fxComponent)
     {
-        EventStatUp eventStatUp;
+        Adventure.EventStatUp eventStatUp;
 
         if (!JsonDeserializer.ParseJsonObject(eventValueJson, out eventStatUp))
         {

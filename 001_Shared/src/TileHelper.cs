@@ -9,7 +9,7 @@ using System.Reflection;
 public class TileHelper
 {
     public const float CharacterScale = 0.24f;
-    public const float TileScale = 1f;
+    public const float TileSize = 1f;
 
     public const string TilePrefabResourcePath = "Map/Tile/";
     public const string TilePrefabPath = "/Resources/Map/Tile/";
