@@ -171,9 +171,4 @@ public partial class PersistentScene
 	{
 		return RequestToServer<Shared.CheatBooster.Request, Shared.CheatBooster.Response>(request, onResponseSuccess, onResponseFail, requestToServerArgs);
 	}
-
-	public void HandleClientEvent(ClientEventType eventType)
-	{
-		this.HandleClientEvent(eventType, null);
-	}
 }
