@@ -62,3 +62,4 @@ global using Login = Shared.Login;
 global using GetEventMonsterList = Shared.GetEventMonsterList;
 global using Helper = Shared.Helper;
 global using RegisterAccount = Shared.RegisterAccount;
+global using Adventure = Shared.Adventure;
