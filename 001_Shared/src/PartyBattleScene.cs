@@ -121,6 +121,8 @@ public class PartyBattleScene : BaseScene
     public AudioObjectContainer AudioObjects;
     public EliteStartObjectContainer EliteStartObjects;
     public Transform FxRoot;
+    public GameObject EnemyHitEffect;
+    public GameObject FriendHitEffect;
 
     public PartyBattleWebSocketManager BattleWebSocketManager { get; private set; }
 
@@ -649,20 +651,45 @@ public class PartyBattleScene : BaseScene
 
     public void ShowEnemyHitEffect(int count, Vector3 position)
     {
-        ShowHitEffect("fx_hit_enemy", count, position);
+        ShowHitEffect(EnemyHitEffect, count, position);
     }
 
     public void ShowFriendHitEffect(int count, Vector3 position)
     {
-        ShowHitEffect("fx_hit_friend", count, position);
+        ShowHitEffect(FriendHitEffect, count, position);
     }
 
-    private void ShowHitEffect(string effectName, int count, Vector3 position)
+    private void ShowHitEffect(GameObject effect, int count, Vector3 position)
     {
-        for (int i = 0; i < count; ++i)
+        for (int i = 0; effect != null && i < count; ++i)
         {
-            FXLoader.ShowFx(effectName, FxRoot, position);
+            var fx = Instantiate(effect) as GameObject;
+            fx.transform.parent = FxRoot;
+            fx.transform.position = position;
+            UIHelper.EnableGameObject(fx, true);
         }
+    }
+
+    /// <summary>
+    /// Loads a named effect and places a copy under the parent; onShown gets the copy, or null when
+    /// the effect could not be loaded.
+    /// </summary>
+    private void ShowFx(string effectName, Transform parent, Action<GameObject> onShown)
+    {
+        FXLoader.LoadFX(effectName, (GameObject fxResource, string error) =>
+        {
+            GameObject fx = null;
+            if (fxResource != null && parent != null)
+            {
+                fx = Instantiate(fxResource) as GameObject;
+                fx.transform.parent = parent;
+                fx.transform.localPosition = Vector3.zero;
+            }
+            if (onShown != null)
+            {
+                onShown(fx);
+            }
+        });
     }
 
     #endregion
@@ -732,7 +759,7 @@ public class PartyBattleScene : BaseScene
         {
             return;
         }
-        FXLoader.ShowFx(effectName, target.ThumbParent != null ? target.ThumbParent.transform : FxRoot, Vector3.zero);
+        ShowFx(effectName, target.ThumbParent != null ? target.ThumbParent.transform : FxRoot, null);
     }
 
     public string GetEffectName(SkillData skillData, SkillEffectType effectType)
@@ -759,7 +786,7 @@ public class PartyBattleScene : BaseScene
 
     public void ShowBuffStayEffect(string effectName, Transform parent, Action<GameObject> onLoaded)
     {
-        onLoaded(FXLoader.ShowFx(effectName, parent, Vector3.zero));
+        ShowFx(effectName, parent, onLoaded);
     }
 
     public void PlayBuffSound(BuffSoundType soundType)
@@ -1047,9 +1074,9 @@ public class PartyBattleScene : BaseScene
     {
         if (_battleResultComponent != null)
         {
-            foreach (var tween in _battleResultComponent.GetComponentsInChildren<UITweener>(true))
+            foreach (var tween in _battleResultComponent.gameObject.GetComponentsInChildren<UITweener>(true))
             {
-                tween.Play(true);
+                tween.enabled = true;
             }
         }
     }
