@@ -1,0 +1,505 @@
+// Stand-in for the game's battle server: it opens battles (summon, raid join, elite, world boss,
+// endless area, challenge) and answers the websocketbattle poll with each battle's log, built from
+// that battle's deck and monster. It runs no real combat: every poll after the start adds one round.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Shared;
+using Shared.BaseSocketItem;
+using Shared.DataClass;
+using Shared.Helper;
+
+namespace GameServer
+{
+	public partial class Account
+	{
+		/// <summary>The battle this account is in, or null.</summary>
+		public Battle Battle;
+	}
+
+	/// <summary>One battle and its log; sequence numbers start at 1, so a new battle's log count is 0.</summary>
+	public class Battle
+	{
+		public BattleData Data;
+		public string HashId;
+		public Account Owner;
+		public MonsterData Monster;
+		public List<UserCardInfo> Deck = new List<UserCardInfo>();
+		public readonly List<BattleWebSocketLog> Log = new List<BattleWebSocketLog>();
+		public bool Started;
+		public bool Ended;
+		public long UserHp;
+		public long UserMaxHp;
+		public int Round;
+
+		public int Attack(UserCardInfo card)
+		{
+			CardData cardData = Tables.Cards().First(c => c.Number == card.CardNumber);
+			return cardData.GetAttack(card.Level, card.EnhanceCount);
+		}
+
+		/// <summary>Adds one entry; JsonValue is the payload in short keys, as the client parses it.</summary>
+		public void Add<T>(BattlwWebSocketLogType type, T payload)
+		{
+			Log.Add(new BattleWebSocketLog
+			{
+				BattleHashId = HashId, Seq = Log.Count + 1, Type = type, JsonValue = JsonDeserializer.EncodeJsonString(payload),
+			});
+			Data.BattleLogCount = Log.Count;
+		}
+	}
+
+	public static class BattleHandlers
+	{
+		private const int UserDamage = 30;
+		private const int ExpReward = 50;
+		private const int MoneyReward = 100;
+
+		private static readonly Dictionary<string, Battle> Battles = new Dictionary<string, Battle>();
+		private static long _lastBattleId;
+
+		private static T Refuse<T>(T response, ErrorMessageKey key) where T : BaseResponse
+		{
+			response.BaseErrorCode = BaseErrorCode.Fail;
+			response.MessageKey = key.ToString();
+			return response;
+		}
+
+		public static IEnumerable<MonsterData> Monsters()
+		{
+			foreach (IDictionary row in Tables.Rows("MonsterInfoScript.txt"))
+			{
+				MonsterData monster;
+				if (JsonDeserializer.ParseJsonObject(row, out monster, false))
+				{
+					yield return monster;
+				}
+			}
+		}
+
+		/// <summary>A new battle of the account's deck against the monster; the account's battle from now on.</summary>
+		private static Battle Open(Session session, BattleType type, int monsterNumber, int level, int deckNo)
+		{
+			Account account = session.Account;
+			MonsterData monster = Monsters().FirstOrDefault(m => m.Number == monsterNumber) ?? Monsters().First();
+			long now = Server.NowMs;
+			long maxHp = monster.NormalHpv1 + monster.NormalHpv2 * Math.Max(level, 1);
+			var battle = new Battle { Owner = account, Monster = monster };
+			battle.Data = new BattleData
+			{
+				Type = type,
+				OwnerLoginId = account.Info.LoginId,
+				BattleId = ++_lastBattleId,
+				Host = string.Format("http://127.0.0.1:{0}{1}", session.Server.Port, Server.ServicePrefix),
+				MonsterNumber = monster.Number,
+				Level = Math.Max(level, 1),
+				CurHp = maxHp,
+				MaxHp = maxHp,
+				RegisterTimeMs = now,
+				LimitTimeMs = now + 3600 * 1000L,
+				RoleCount = new short[3],
+				UserCount = 1,
+				BattleImage = string.Empty,
+			};
+			battle.HashId = BattleIdCalculator.BuildBattleHashId(battle.Data);
+			CardDeckInfo deck = account.Decks[Math.Min(Math.Max(deckNo, 0), account.Decks.Count - 1)];
+			battle.Deck = deck.ActiveIndices.Select(i => account.Cards.First(c => c.SlotIndex == i)).ToList();
+			battle.UserMaxHp = battle.Deck.Sum(c => (long)Tables.Cards().First(d => d.Number == c.CardNumber).GetHp(c.Level, c.EnhanceCount));
+			battle.UserHp = battle.UserMaxHp;
+			Battles[battle.HashId] = battle;
+			account.Battle = battle;
+			return battle;
+		}
+
+		private static BattleHostInfo HostInfo(Battle battle)
+		{
+			return new BattleHostInfo(battle.Data, battle.HashId);
+		}
+
+		/// <summary>The battle as a joining client syncs it: the account's side, the monster and the deck.</summary>
+		private static BattleDataTransfer Transfer(Battle battle, Account account)
+		{
+			return new BattleDataTransfer
+			{
+				BattleData = battle.Data,
+				UserData = new[]
+				{
+					new UserBattleDataTransfer
+					{
+						LoginId = account.Info.LoginId, NickName = account.Info.NickName, Level = account.Info.Level,
+						CurHp = battle.UserHp, MaxHp = battle.UserMaxHp,
+						CardInfo = new ShowCardInfo { Number = battle.Deck[0].CardNumber, Level = battle.Deck[0].Level },
+						UserBuffData = new UserBuffData[0], UserSkillData = new UserSkillData[0], UserSkillDataGroup = new UserSkillData[0],
+					},
+				},
+				EnemyData = new UserBattleDataTransfer
+				{
+					LoginId = string.Empty, NickName = battle.Monster.GivenName, Level = battle.Data.Level,
+					CurHp = battle.Data.CurHp, MaxHp = battle.Data.MaxHp, CardInfo = new ShowCardInfo { Number = battle.Monster.Number },
+					UserBuffData = new UserBuffData[0], UserSkillData = new UserSkillData[0], UserSkillDataGroup = new UserSkillData[0],
+				},
+				ActiveBattleCard = battle.Deck.Select(c => new UserCardDataBattle { Number = c.CardNumber, Level = c.Level, Slot = c.SlotIndex, SkillLevel = 1 }).ToArray(),
+				PassiveBattleCard = new UserCardDataBattle[0],
+				Started = battle.Started,
+				ReviveLeftCount = -1,
+				BoostCard = new int[0],
+				PartyDeckInfo = new WebSocketEliteDeckChange[0],
+				AwayUser = new string[0],
+				UserRuleData = new UserChallengeRuleData[0],
+			};
+		}
+
+		/// <summary>One round: each deck card hits the monster (the second round's first card with its skill), the monster hits back; at 0 hp the monster dies and the battle ends with its reward.</summary>
+		private static void PlayRound(Battle battle)
+		{
+			string me = battle.Owner.Info.LoginId;
+			battle.Round++;
+			foreach (UserCardInfo card in battle.Deck)
+			{
+				long damage = battle.Attack(card);
+				if (battle.Round == 2 && card == battle.Deck[0])
+				{
+					battle.Add(BattlwWebSocketLogType.SkillUse, new WebSocketSkill
+					{
+						LoginId = me, TargetLoginId = string.Empty, SkillId = Tables.Cards().First(c => c.Number == card.CardNumber).SkillIndex, Level = 1,
+						CardInfo = new ShowCardInfo { Number = card.CardNumber, Level = card.Level },
+					});
+					damage *= 2;
+					battle.Data.CurHp = Math.Max(battle.Data.CurHp - damage, 0);
+					battle.Add(BattlwWebSocketLogType.SkillDamage, new WebSocketSkillDamage { LoginId = me, TargetLoginId = string.Empty, Value = damage, TargetHp = battle.Data.CurHp });
+				}
+				else
+				{
+					battle.Data.CurHp = Math.Max(battle.Data.CurHp - damage, 0);
+					battle.Add(BattlwWebSocketLogType.NormalAttackDamage, new WebSocketNormalAttackDamage { LoginId = me, TargetLoginId = string.Empty, Value = damage, TargetHp = battle.Data.CurHp });
+				}
+				if (battle.Data.CurHp <= 0)
+				{
+					battle.Add(BattlwWebSocketLogType.Kill, new WebSocketKill { LoginId = me, TargetLoginId = string.Empty });
+					End(battle);
+					return;
+				}
+			}
+			battle.UserHp = Math.Max(battle.UserHp - UserDamage, 1);
+			battle.Add(BattlwWebSocketLogType.NormalAttackDamage, new WebSocketNormalAttackDamage { LoginId = string.Empty, TargetLoginId = me, Value = UserDamage, TargetHp = battle.UserHp });
+		}
+
+		/// <summary>The win: the account gets exp and money and each deck card exp; the end entry of the battle's type carries the new totals.</summary>
+		private static void End(Battle battle)
+		{
+			Account account = battle.Owner;
+			battle.Ended = true;
+			account.Battle = null;
+			account.Info.Exp += ExpReward;
+			account.Info.Money += MoneyReward;
+			foreach (UserCardInfo card in battle.Deck)
+			{
+				card.Exp += ExpReward;
+			}
+			var reward = new BattleReward
+			{
+				Exp = account.Info.Exp, BaseGainExp = ExpReward, Money = account.Info.Money, BaseGainMoney = MoneyReward,
+				Fp = account.Info.Fp, ElitePoint = account.Info.ElitePoint, EmblemIndex = account.Info.EmblemIndex,
+				DeckCardInfos = battle.Deck.Select(c => new ExpRewardUserCardInfo { CardInfo = c }).ToArray(),
+				RewardCardInfos = new UserCardInfo[0], RewardItemDatas = new RewardItemData[0],
+			};
+			switch (battle.Data.Type)
+			{
+				case BattleType.Summon:
+					battle.Add(BattlwWebSocketLogType.EndSummon, new WebSocketBattleEndSummon { Type = BattleResultType.Win, BattleReward = reward });
+					break;
+				case BattleType.Elite:
+				case BattleType.EliteWait:
+					battle.Add(BattlwWebSocketLogType.EndElite, new WebSocketBattleEndElite { Type = BattleResultType.Win, BattleReward = reward });
+					break;
+				case BattleType.WorldBoss:
+					battle.Add(BattlwWebSocketLogType.EndWorldBoss, new WebSocketBattleEndWorldBoss { Type = BattleResultType.Win, BattleReward = reward, BuffNumber = new int[0] });
+					break;
+				case BattleType.EndlessArea:
+					battle.Add(BattlwWebSocketLogType.EndEndlessArea, new WebSocketBattleEndEndlessArea { Type = BattleResultType.Win, BattleReward = reward });
+					break;
+				case BattleType.Challenge:
+					battle.Add(BattlwWebSocketLogType.ChallengeEnd, new WebSocketBattleEndChallenge { Type = BattleResultType.Win, BattleReward = reward, Data = new UserChallengeRuleData[0] });
+					break;
+				default:
+					battle.Add(BattlwWebSocketLogType.EndSolo, new WebSocketBattleEndSolo { Type = BattleResultType.Win, BattleReward = reward });
+					break;
+			}
+		}
+
+		private static Battle Find(Session session, string hashId)
+		{
+			Battle battle;
+			return hashId != null && Battles.TryGetValue(hashId, out battle) ? battle : session.Account != null ? session.Account.Battle : null;
+		}
+
+		[Handler]
+		public static Shared.GetEventMonsterList.Response GetEventMonsterList(Shared.GetEventMonsterList.Request request, Session session)
+		{
+			return new Shared.GetEventMonsterList.Response
+			{
+				MonsterData = Monsters().Select(m => new EventMonsterData { Number = m.Number, LimitLevel = 10, SkillId = new int[0] }).ToArray(),
+				SummonItemDataInfos = new UserItemData[0],
+			};
+		}
+
+		[Handler]
+		public static Shared.BattleRegisterBattle.Response RegisterBattle(Shared.BattleRegisterBattle.Request request, Session session)
+		{
+			var response = new Shared.BattleRegisterBattle.Response();
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			Battle battle = Open(session, BattleType.Summon, request.MonsterNumber, request.Level, request.DeckNo);
+			response.BattleDataTransfer = Transfer(battle, session.Account);
+			response.BattleHostInfo = HostInfo(battle);
+			return response;
+		}
+
+		/// <summary>Joining a listed battle gives the joiner a battle of its own against the same monster.</summary>
+		[Handler]
+		public static Shared.BattleRegisterUser.Response RegisterUser(Shared.BattleRegisterUser.Request request, Session session)
+		{
+			var response = new Shared.BattleRegisterUser.Response { Fp = -1 };
+			Battle listed = Find(session, request.BattleHashId);
+			if (session.Account == null || listed == null)
+			{
+				return Refuse(response, ErrorMessageKey.FAIL);
+			}
+			Battle battle = Open(session, listed.Data.Type, listed.Data.MonsterNumber, listed.Data.Level, request.DeckNo);
+			response.BattleDataTransfer = Transfer(battle, session.Account);
+			response.BattleData = battle.Data;
+			response.BattleHostInfo = HostInfo(battle);
+			return response;
+		}
+
+		[Handler]
+		public static Shared.BattleEliteOpen.Response EliteOpen(Shared.BattleEliteOpen.Request request, Session session)
+		{
+			var response = new Shared.BattleEliteOpen.Response();
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			Battle battle = Open(session, BattleType.Elite, request.MonsterNumber, 1, 0);
+			response.BattleDataTransfer = Transfer(battle, session.Account);
+			response.BattleHostInfo = HostInfo(battle);
+			return response;
+		}
+
+		[Handler]
+		public static Shared.BattleEliteJoin.Response EliteJoin(Shared.BattleEliteJoin.Request request, Session session)
+		{
+			var response = new Shared.BattleEliteJoin.Response();
+			Battle listed = Find(session, request.BattleHashId);
+			if (session.Account == null || listed == null)
+			{
+				return Refuse(response, ErrorMessageKey.FAIL);
+			}
+			Battle battle = Open(session, BattleType.Elite, listed.Data.MonsterNumber, listed.Data.Level, request.DeckNo);
+			response.BattleDataTransfer = Transfer(battle, session.Account);
+			response.BattleData = battle.Data;
+			response.BattleHostInfo = HostInfo(battle);
+			return response;
+		}
+
+		/// <summary>The raid list: other players' running battles, and the caller's own.</summary>
+		[Handler]
+		public static Shared.GetBattleList.Response GetBattleList(Shared.GetBattleList.Request request, Session session)
+		{
+			Func<Battle, BattleDataWithLeader> row = b => new BattleDataWithLeader { NickName = b.Owner.Info.NickName, BattleData = b.Data };
+			Battle own = session.Account != null ? session.Account.Battle : null;
+			return new Shared.GetBattleList.Response
+			{
+				MyBattle = own != null ? row(own) : null,
+				BattleDatas = Battles.Values.Where(b => !b.Ended && b != own && b.Data.Type == BattleType.Summon).Select(row).ToArray(),
+				EliteBattles = new BattleDataWithLeader[0],
+				OpenBattleDatas = new BattleDataWithLeader[0],
+			};
+		}
+
+		[Handler]
+		public static Shared.GetReportList.Response GetReportList(Shared.GetReportList.Request request, Session session)
+		{
+			return new Shared.GetReportList.Response { ReportDatas = new ReportDataWithLeader[0] };
+		}
+
+		/// <summary>The world boss is the last monster of the table.</summary>
+		[Handler]
+		public static Shared.BattleWorldBossInfo.Response WorldBossInfo(Shared.BattleWorldBossInfo.Request request, Session session)
+		{
+			MonsterData boss = Monsters().Last();
+			long now = Server.NowMs;
+			return new Shared.BattleWorldBossInfo.Response
+			{
+				WorldBossData = new BattleDataWorldBoss
+				{
+					LeftAttackCount = 3,
+					BattleData = new BattleData
+					{
+						Type = BattleType.WorldBoss, MonsterNumber = boss.Number, Level = 1, CurHp = boss.NormalHpv1, MaxHp = boss.NormalHpv1,
+						RegisterTimeMs = now, LimitTimeMs = now + 3600 * 1000L, RoleCount = new short[3], BattleImage = string.Empty,
+						Host = string.Format("http://127.0.0.1:{0}{1}", session.Server.Port, Server.ServicePrefix),
+					},
+					AppearData = new EventWorldBossAppearData[0],
+				},
+				DailyRank = new RankNumberInfo(),
+				SeasonRank = new RankNumberInfo(),
+				BuffItems = new int[0],
+				PointReward = new WorldBossRewardPointData[0],
+				DailyReward = new WorldBossRewardRankData[0],
+				SeasonReward = new WorldBossRewardRankData[0],
+			};
+		}
+
+		[Handler]
+		public static Shared.BattleRegisterWorldBoss.Response RegisterWorldBoss(Shared.BattleRegisterWorldBoss.Request request, Session session)
+		{
+			var response = new Shared.BattleRegisterWorldBoss.Response();
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			Battle battle = Open(session, BattleType.WorldBoss, Monsters().Last().Number, 1, request.DeckNo);
+			response.BattleDataTransfer = Transfer(battle, session.Account);
+			response.BattleHostInfo = HostInfo(battle);
+			response.Money = session.Account.Info.Money;
+			return response;
+		}
+
+		[Handler]
+		public static Shared.EndlessArea.Response EndlessArea(Shared.EndlessArea.Request request, Session session)
+		{
+			return new Shared.EndlessArea.Response
+			{
+				LevelInfo = new EndlessAreaLevelInfo { Index = 1, BossMonsterNumber = Monsters().First().Number, BossLevel = 1, BossSkills = new int[0], RewardInfos = new RefinedRewardBoxData[0] },
+				UserInfo = new EndlessAreaUserInfo { Index = 1, LifeCount = 3 },
+				Message = new EndlessAreaMessage[0],
+			};
+		}
+
+		[Handler]
+		public static Shared.BattleRegisterEndlessArea.Response RegisterEndlessArea(Shared.BattleRegisterEndlessArea.Request request, Session session)
+		{
+			var response = new Shared.BattleRegisterEndlessArea.Response { Type = request.Type };
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			Battle battle = Open(session, BattleType.EndlessArea, Monsters().First().Number, 1, request.DeckNo);
+			response.BattleDataTransfer = Transfer(battle, session.Account);
+			response.BattleHostInfo = HostInfo(battle);
+			response.UserInfo = new EndlessAreaUserInfo { Index = 1, LifeCount = 3 };
+			return response;
+		}
+
+		/// <summary>One mission, against the first monster, without rules.</summary>
+		[Handler]
+		public static Shared.BattleChallengeInfo.Response BattleChallengeInfo(Shared.BattleChallengeInfo.Request request, Session session)
+		{
+			return new Shared.BattleChallengeInfo.Response
+			{
+				MissionData = new ChallengeMissionRefineData
+				{
+					Index = 1, Name = "Challenge", LimitLevel = 1, MonsterIndex = Monsters().First().Number,
+					MonsterSkill = new int[0], Reward = new ChallengeRewardData[0], Rule = new ChallengeRuleRefineData[0],
+				},
+			};
+		}
+
+		[Handler]
+		public static Shared.BattleChallengeStart.Response BattleChallengeStart(Shared.BattleChallengeStart.Request request, Session session)
+		{
+			var response = new Shared.BattleChallengeStart.Response();
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			Battle battle = Open(session, BattleType.Challenge, Monsters().First().Number, 1, 0);
+			response.BattleDataTransfer = Transfer(battle, session.Account);
+			response.BattleHostInfo = HostInfo(battle);
+			return response;
+		}
+
+		/// <summary>The ready tap: the battle starts with its LoadingComplete entry and a first round.</summary>
+		[Handler]
+		public static Shared.BattleLoadComplete.Response LoadComplete(Shared.BattleLoadComplete.Request request, Session session)
+		{
+			Battle battle = Find(session, request.BattleHashId);
+			if (battle != null && !battle.Started)
+			{
+				battle.Started = true;
+				battle.Add(BattlwWebSocketLogType.LoadingComplete, new WebSocketLoadingComplete { LoginId = string.Empty, TargetLoginId = string.Empty, LimitTimeMs = battle.Data.LimitTimeMs });
+				PlayRound(battle);
+			}
+			return new Shared.BattleLoadComplete.Response();
+		}
+
+		/// <summary>A tapped card: its skill use and double damage.</summary>
+		[Handler]
+		public static Shared.BattleSkillUse.Response SkillUse(Shared.BattleSkillUse.Request request, Session session)
+		{
+			Battle battle = Find(session, request.BattleHashId);
+			UserCardInfo card = battle == null ? null : battle.Deck.FirstOrDefault(c => c.SlotIndex == request.CardSlotIndex);
+			if (battle == null || card == null || !battle.Started || battle.Ended)
+			{
+				return Refuse(new Shared.BattleSkillUse.Response(), ErrorMessageKey.FAIL);
+			}
+			string me = battle.Owner.Info.LoginId;
+			long damage = battle.Attack(card) * 2L;
+			battle.Add(BattlwWebSocketLogType.SkillUse, new WebSocketSkill
+			{
+				LoginId = me, TargetLoginId = string.Empty, SkillId = Tables.Cards().First(c => c.Number == card.CardNumber).SkillIndex, Level = 1,
+				CardInfo = new ShowCardInfo { Number = card.CardNumber, Level = card.Level },
+			});
+			battle.Data.CurHp = Math.Max(battle.Data.CurHp - damage, 0);
+			battle.Add(BattlwWebSocketLogType.SkillDamage, new WebSocketSkillDamage { LoginId = me, TargetLoginId = string.Empty, Value = damage, TargetHp = battle.Data.CurHp });
+			if (battle.Data.CurHp <= 0)
+			{
+				battle.Add(BattlwWebSocketLogType.Kill, new WebSocketKill { LoginId = me, TargetLoginId = string.Empty });
+				End(battle);
+			}
+			return new Shared.BattleSkillUse.Response();
+		}
+
+		[Handler]
+		public static Shared.BattleSendMessage.Response BattleSendMessage(Shared.BattleSendMessage.Request request, Session session)
+		{
+			Battle battle = Find(session, request.BattleHashId);
+			if (battle != null && session.Account != null)
+			{
+				battle.Add(BattlwWebSocketLogType.Message, new WebSocketReceiveMessage { LoginId = session.Account.Info.LoginId, NickName = session.Account.Info.NickName, Message = request.Message });
+			}
+			return new Shared.BattleSendMessage.Response();
+		}
+
+		/// <summary>The poll: the entries after LastLogIndex; a started battle plays a round first.</summary>
+		[Handler]
+		public static Shared.BattleWebSocket.Response WebSocketBattle(Shared.BattleWebSocket.Request request, Session session)
+		{
+			Battle battle = Find(session, request.BattleHashId);
+			if (battle == null)
+			{
+				return new Shared.BattleWebSocket.Response { ErrorCode = Shared.BattleWebSocket.ErrorCode.NonExist, BattleLog = new BattleWebSocketLog[0] };
+			}
+			if (battle.Started && !battle.Ended)
+			{
+				PlayRound(battle);
+			}
+			return new Shared.BattleWebSocket.Response
+			{
+				BattleLog = battle.Log.Where(l => l.Seq > request.LastLogIndex).ToArray(),
+				Started = battle.Started,
+			};
+		}
+
+		[Handler]
+		public static Shared.GetBattleState.Response GetBattleState(Shared.GetBattleState.Request request, Session session)
+		{
+			Battle battle = session.Account != null ? session.Account.Battle : null;
+			return new Shared.GetBattleState.Response { BattleExist = battle != null, BattleHostInfo = battle != null ? HostInfo(battle) : null };
+		}
+	}
+}
