@@ -220,7 +220,7 @@ public class BattleResultShowCardRewardProcessor : BattleResultProcessor
 		UIHelper.EnableGameObject(this.BattleResultComponent.CardRewardPanel, true);
 
 		// 獲得したアイテムのカード表示を行う
-		yield return StartCoroutine(this.ShowCardGetEFfect(cardGetEffect, cardPositionPanel, fxComponent, useCustomCamera));
+		yield return MonoBehaviour.StartCoroutine(this.ShowCardGetEFfect(cardGetEffect, cardPositionPanel, fxComponent, useCustomCamera));
 
 		// エフェクト後始末
 		cardGetEffect.SetActive(false);

@@ -66,7 +66,7 @@ public class BattleResultShowSynthesizeProcessor : BattleResultProcessor
 			yield break;
 		}
 
-		GameObject cardGetEffect = Instantiate(effectResource) as GameObject;
+		GameObject cardGetEffect = Object.Instantiate(effectResource) as GameObject;
 		if ( cardGetEffect == null ) {
 			PersistentScene.Static.CommonPrefabUIManager.UiDisabledMode = false;
 

@@ -25,6 +25,8 @@ public class EncounterTemplateComponent : MonoBehaviour
     public GameObject JoinButtonNormal;
     public GameObject JoinButtonOpen;
 
+    public UILabel[] RoleCountLabels;
+
     public TemplateType Type { get; set; }
 
     public BattleData BattleData { get; private set; }
@@ -53,6 +55,7 @@ public class EncounterTemplateComponent : MonoBehaviour
 
         SetMonsterInfo(monsterData, BattleData.Level, BattleData.CurHp, BattleData.MaxHp);
         UIHelper.SetUiLabelText(LeaderNameLabel, encounterData.BattleDataWithLeader.NickName);
+        SetRoleCountState(BattleData);
         UIHelper.EnableGameObject(JoinButtonNormal, !_opened);
         UIHelper.EnableGameObject(JoinButtonOpen, _opened);
     }
@@ -64,6 +67,23 @@ public class EncounterTemplateComponent : MonoBehaviour
         UIHelper.SetUiLabelText(LeaderNameLabel, reportDataWithLeader.NickName);
         UIHelper.EnableGameObject(JoinButtonNormal, false);
         UIHelper.EnableGameObject(JoinButtonOpen, false);
+    }
+
+    public bool IsOpened()
+    {
+        return _opened;
+    }
+
+    /// <summary>
+    /// Shows how many tankers, dealers and healers the battle holds.
+    /// </summary>
+    public void SetRoleCountState(BattleData battleData)
+    {
+        BattleData = battleData;
+        for (int i = 0; RoleCountLabels != null && battleData.RoleCount != null && i < RoleCountLabels.Length && i < battleData.RoleCount.Length; ++i)
+        {
+            UIHelper.SetUiLabelText(RoleCountLabels[i], battleData.RoleCount[i]);
+        }
     }
 
     /// <summary>

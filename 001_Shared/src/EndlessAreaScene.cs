@@ -461,7 +461,7 @@ public class EndlessAreaScene : BaseScene
         else
         {
             string message;
-            var remainCount = PersistentScene.Static.UserItemInfoList.GetItemCount(ItemType.EndlessAreaTicket);
+            var remainCount = PersistentScene.Static.UserItemInfoList.GetItemCount((int)ItemType.EndlessAreaTicket);
 
             if (remainCount > 0) //아이템
             {

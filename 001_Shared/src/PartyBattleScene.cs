@@ -982,7 +982,7 @@ public class PartyBattleScene : BaseScene
         var speakData = PersistentScene.Static.BattleSpeakDataManager.GetData(speakId);
         if (speakData != null)
         {
-            AddBattleEnemySpeak(speakData.Text, 0, 3f);
+            AddBattleEnemySpeak(speakData.Desc, speakData.Position, speakData.Duration / 1000f);
         }
     }
 
@@ -1008,7 +1008,7 @@ public class PartyBattleScene : BaseScene
         var speakData = PersistentScene.Static.BattleSpeakDataManager.GetData(speakId);
         if (component != null && speakData != null)
         {
-            component.ShowGreetMessage(speakData.Text);
+            component.ShowGreetMessage(speakData.Desc);
         }
     }
 

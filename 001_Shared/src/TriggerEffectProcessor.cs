@@ -61,7 +61,7 @@ public class TriggerEffectProcessor : BattleResultProcessor
 
 		if ( effectResource != null )
 		{
-			effectObject = Instantiate(effectResource) as GameObject;
+			effectObject = Object.Instantiate(effectResource) as GameObject;
 		}
 
 		// An empty object stands in for a missing effect, so the timed wait and music fade still
