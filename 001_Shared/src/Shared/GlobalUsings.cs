@@ -63,3 +63,4 @@ global using GetEventMonsterList = Shared.GetEventMonsterList;
 global using Helper = Shared.Helper;
 global using RegisterAccount = Shared.RegisterAccount;
 global using Adventure = Shared.Adventure;
+global using DataClass = Shared.DataClass;
