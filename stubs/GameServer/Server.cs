@@ -83,8 +83,12 @@ namespace GameServer
 					{
 						continue;
 					}
-					Type request = method.GetParameters()[0].ParameterType;
-					_services[(string)request.GetField("ServiceName").GetValue(null)].Handler = method;
+					Service service = _services[(string)method.GetParameters()[0].ParameterType.GetField("ServiceName").GetValue(null)];
+					if (service.Handler != null)
+					{
+						throw new InvalidOperationException("Two handlers for one service: " + service.Handler.DeclaringType.Name + "." + service.Handler.Name + " and " + type.Name + "." + method.Name);
+					}
+					service.Handler = method;
 				}
 			}
 		}
