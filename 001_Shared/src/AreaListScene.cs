@@ -2310,7 +2310,7 @@ public class AreaListScene : BaseScene
         {
             PersistentScene.Static.BattleDataManager.ChallengeMissionIndex = missionMiniData.Index;
             PersistentScene.Static.BattleDataManager.ChallengeMissionCompleted = _completedChallengeIndexList.Contains(missionMiniData.Index);
-            PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeChallengeArea, true, null, true);
+            PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeChallengeArea, true, null, useScreenCaptureEffect: true);
         }
         else
         {
