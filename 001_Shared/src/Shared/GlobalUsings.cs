@@ -63,3 +63,5 @@ global using GetEventMonsterList = Shared.GetEventMonsterList;
 global using Helper = Shared.Helper;
 global using RegisterAccount = Shared.RegisterAccount;
 global using Adventure = Shared.Adventure;
+global using AnnounceList = Shared.AnnounceList;
+global using AnnounceDetail = Shared.AnnounceDetail;
