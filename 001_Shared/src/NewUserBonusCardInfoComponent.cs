@@ -1,5 +1,6 @@
 using UnityEngine;
 using Shared;
+using DataClass = Shared.DataClass;
 using System;
 
 /// <summary>
@@ -167,15 +168,15 @@ public class NewUserBonusCardInfoComponent : MonoBehaviour
         switch(cardData.Role)
         {
             case DataClass.CardRoleType.Tanker:
-                message = cardData.IsActive() ? ClientTextKey.MessageKey.COND_TYPE_TANKER : ClientTextKey.MessageKey.COND_TYPE_NOT_TANKER;
+                message = cardData.IsActive() ? ClientTextKey.MessageKey.NEWUSER_BONUS_CARD_ROLE_TANKER_ACTIVE : ClientTextKey.MessageKey.NEWUSER_BONUS_CARD_ROLE_TANKER_PASSIVE;
                 break;
 
             case DataClass.CardRoleType.Dealer:
-                message = cardData.IsActive() ? ClientTextKey.MessageKey.COND_TYPE_DEALER : ClientTextKey.MessageKey.COND_TYPE_NOT_DEALER;
+                message = cardData.IsActive() ? ClientTextKey.MessageKey.NEWUSER_BONUS_CARD_ROLE_DEALER_ACTIVE : ClientTextKey.MessageKey.NEWUSER_BONUS_CARD_ROLE_DEALER_PASSIVE;
                 break;
 
             case DataClass.CardRoleType.Healer:
-                message = cardData.IsActive() ? ClientTextKey.MessageKey.COND_TYPE_HEALER : ClientTextKey.MessageKey.COND_TYPE_NOT_HEALER;
+                message = cardData.IsActive() ? ClientTextKey.MessageKey.NEWUSER_BONUS_CARD_ROLE_HEALER_ACTIVE : ClientTextKey.MessageKey.NEWUSER_BONUS_CARD_ROLE_HEALER_PASSIVE;
                 break;
         }
 
