@@ -1,6 +1,5 @@
 using UnityEngine;
 using Shared;
-using DataClass = Shared.DataClass;
 using System;
 
 /// <summary>

@@ -65,3 +65,4 @@ global using RegisterAccount = Shared.RegisterAccount;
 global using Adventure = Shared.Adventure;
 global using AnnounceList = Shared.AnnounceList;
 global using AnnounceDetail = Shared.AnnounceDetail;
+global using DataClass = Shared.DataClass;
