@@ -123,7 +123,7 @@ public static class UIHelper
 	/// <summary>
 	/// The component of type T on the object, on one of its parents, or below it.
 	/// </summary>
-	public static T GetComponentBySubGameObject<T>(GameObject gameObject) where T : Component
+	public static T GetComponentBySubGameObject<T>(this GameObject gameObject) where T : Component
 	{
 		if (gameObject == null)
 		{
