@@ -14,6 +14,15 @@ namespace Shared.DataClass
             CreatedTimeMs = userCardInfo.CreatedTimeMs;
         }
 
+        /// <summary>
+        /// A synthesize target: the recipe's index stands in the slot, as the recipe list shows it.
+        /// </summary>
+        public CardSlotInfo(CardData cardData, CraftUniqueData recipeData)
+        {
+            SlotIndex = recipeData.Index;
+            CardNumber = cardData.Number;
+        }
+
         public int SlotIndex { get; set; }
         public int CardNumber { get; set; }
         public long CreatedTimeMs { get; set; }
