@@ -557,10 +557,10 @@ namespace Shared.ClientTextKey
     	ANNOUNCE_CATEGORY_UPDATE,
     	ANNOUNCE_CATEGORY_MAINTENANCE,
     	ANNOUNCE_CATEGORY_PROBLEM,
-    	/// <summary>
-    	/// This is the last key and has the highest value, so any new entry added after it leaves
-    	/// every existing number unchanged.
-    	/// </summary>
     	ANNOUNCE_CATEGORY_ETC,
+    	CARD_SKILL_COOLTIME,
+    	CARD_SKILL_COOLTIME_WITH_GROUP,
+    	CARD_SKILL_BONUS_POINT,
+    	CARD_SKILL_BONUS_POINT_EMPTY,
 	}
 }
