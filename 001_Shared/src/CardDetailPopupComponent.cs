@@ -1113,7 +1113,7 @@ public class CardDetailPopupComponent : MonoBehaviour
 
 			// A freshly built card already carries the stage from the first block, so the data is
 			// re-applied only for an existing card or a non-default stage.
-			if (!newFlag || level != CardEvolutionLevel.Default)
+			if (!newFlag || level != CardEvolutionLevel.Normal)
 			{
 				if (!_isUniqueCard)
 				{
@@ -1121,7 +1121,7 @@ public class CardDetailPopupComponent : MonoBehaviour
 					UIHelper.EnableGameObject(CardDetailObjects.SelectedEvolveCheckSprite, (_userCardInfo.EvolveCount == _selectedUserCardEvolveCount));
 				}
 
-				_cardComponent.SetCardData(_userCardInfo, _cardData, evolveBoost: BoostCheckType.CheckPersistent, boostValueShowType: BoostValueShowType.Flash);
+				_cardComponent.SetCardData(_userCardInfo, _cardData, boostCheckType: BoostCheckType.CheckPersistent, boostValueShowType: BoostValueShowType.Flash);
 				_cardComponent.Refresh();
 			}
 
