@@ -65,7 +65,7 @@ public class UserEggDataList : BaseInfoList<int, EggData>
                 // MinValue means nothing chosen yet, so the first future end time is always taken.
                 if (recoveryEndTime <= DateTime.MinValue || recoveryEndTime > checkEndTime)
                 {
-                    timeType = (eggInfo.Type == EggData.EggType.Card ? RecoveryTimeType.EggCard : RecoveryTimeType.EggSaga);
+                    timeType = (eggInfo.Type == EggData.EggType.Card ? RecoveryTimeType.CardGrow : RecoveryTimeType.Recover);
                     recoveryEndTime = checkEndTime;
                 }
             }
