@@ -67,6 +67,14 @@ public class FocusMaskComponent : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Whether the mask is up over a focused area (the adventure brings its portrait back then).
+	/// </summary>
+	public bool IsAdvMaskOn()
+	{
+		return CurrentFocusAreaInfo != null && MaskRoot != null && MaskRoot.activeInHierarchy;
+	}
+
+	/// <summary>
 	/// Ends with the first tap on the focus area after the call, or when the area is hidden.
 	/// </summary>
 	public IEnumerator WaitFocusAreaClickCoroutine()
