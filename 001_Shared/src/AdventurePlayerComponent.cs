@@ -84,10 +84,8 @@ public class AdventurePlayerComponent : MonoBehaviour
 
     public float GetAnimationLength(string animName)
     {
-        if (animation == null || animation[animName] == null)
-            return 0.0f;
-
-        return animation[animName].length;
+        var clip = animation != null ? animation.GetClip(animName) : null;
+        return clip != null ? clip.length : 0.0f;
     }
 
     private static void PlayRandom(List<AudioSource> sourceList)

@@ -1993,7 +1993,7 @@ public class AreaListScene : BaseScene
             var cardData = PersistentScene.Static.CardDataManager.GetCardData(pieceCardNo);
             // When the card is unknown, the raw card number is used as the image index.
             var pieceCardIndex = (cardData != null) ? cardData.ImageIndex : pieceCardNo;
-            var material = PersistentScene.Static.CreateCardMaterial(CardMaterialSizeType.Small, pieceCardIndex);
+            var material = PersistentScene.Static.CreateCardMaterial(CardMaterialSizeType.Small, pieceCardIndex, CardEvolutionLevel.Normal);
             if (material != null && objectContainer.IllustTexture)
             {
                 objectContainer.IllustTexture.material = material;
