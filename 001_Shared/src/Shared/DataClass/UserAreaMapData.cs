@@ -38,7 +38,7 @@ namespace Shared.DataClass
         /// <summary>
         /// The zone whose clear asks the player for a store review: the end of the first chapter.
         /// </summary>
-        public const int ReviewZoneNumber = 2;
+        public const int ReviewZoneNumber = 102;
 
         public bool IsReviewRequiredZone()
         {
