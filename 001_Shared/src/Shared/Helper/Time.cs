@@ -20,7 +20,7 @@ namespace Shared.Helper
             return ToTimeMs(dateTime) / 1000;
         }
 
-        public static DateTime ToDateTime(long timeMs)
+        public static DateTime ToDateTime(this long timeMs)
         {
             return Epoch.AddMilliseconds(timeMs).ToLocalTime();
         }
