@@ -7,8 +7,15 @@ namespace Shared.DataClass
         {
         }
 
+        /// <summary>
+        /// No card (an empty material or base place) leaves slot 0, which names no owned card.
+        /// </summary>
         public CardSlotInfo(UserCardInfo userCardInfo)
         {
+            if (userCardInfo == null)
+            {
+                return;
+            }
             SlotIndex = userCardInfo.SlotIndex;
             CardNumber = userCardInfo.CardNumber;
             CreatedTimeMs = userCardInfo.CreatedTimeMs;
