@@ -1,7 +1,6 @@
 using System;
 using Shared.DataClass;
 using UnityEngine;
-using dravolin.ui;
 
 public class RaidListDeckButtonComponent : MonoBehaviour {
     #region Exposed to editor

@@ -25,7 +25,7 @@ namespace Shared.Helper
             return Epoch.AddMilliseconds(timeMs).ToLocalTime();
         }
 
-        public static DateTime FromTimeMs(long timeMs)
+        public static DateTime FromTimeMs(this long timeMs)
         {
             return ToDateTime(timeMs);
         }

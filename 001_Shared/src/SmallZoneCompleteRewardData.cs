@@ -1,0 +1,7 @@
+/// <summary>
+/// The small-zone completion reward a RewardObjectContainer shows; its only caller holds it and reads
+/// no member of it.
+/// </summary>
+public class SmallZoneCompleteRewardData
+{
+}
