@@ -107,6 +107,7 @@ namespace UnityEngine
         public Color backgroundColor;
         public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         public RenderTexture targetTexture;
+        public Matrix4x4 projectionMatrix = Matrix4x4.identity;
         public Rect pixelRect => new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height);
         public float aspect => (float)Screen.width / Screen.height;
         public void Render() { }
