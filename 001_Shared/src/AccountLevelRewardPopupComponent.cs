@@ -9,20 +9,20 @@ using UnityEngine;
 /// </summary>
 public class AccountLevelRewardPopupComponent : MonoBehaviour
 {
-    public UILabel MessageLabel;
-    public GameObject OkButton;
+    public UILabel LevelRewardMessageLabel;
+    public GameObject LevelRewardOkButton;
 
     private Action _onAction;
 
     void Awake()
     {
-        UIHelper.RegisterUIButtonHandler(OkButton, gameObject, OnClickOk);
+        UIHelper.RegisterUIButtonHandler(LevelRewardOkButton, gameObject, OnClickOk);
     }
 
     public void SetData(int level, UserRewardInfo userRewardInfo, Action onAction)
     {
         _onAction = onAction;
-        UIHelper.SetUiLabelText(MessageLabel, UtilityLocalize.GetClientTextMessage(MessageKey.LEVEL_REWARD_MESSAGE, "value", level));
+        UIHelper.SetUiLabelText(LevelRewardMessageLabel, UtilityLocalize.GetClientTextMessage(MessageKey.LEVEL_REWARD_MESSAGE, "value", level));
     }
 
     private void OnClickOk()

@@ -12,12 +12,12 @@ using UnityEngine;
 public class ComebackBonusComponent : MonoBehaviour
 {
     public GameObject RootPanel;
-    public UILabel TitleLabel;
-    public UILabel DescLabel;
-    public UILabel DayLabel;
-    public UILabel PeriodLabel;
-    public GameObject CloseButton;
-    public GameObject CardListButton;
+    public UILabel BonusTitleLabel;
+    public UILabel BonusDescLabel;
+    public UILabel BonusDayLabel;
+    public UILabel BonusPeriodLabel;
+    public GameObject BonusCloseButton;
+    public GameObject BonusCardListButton;
     public NewUserBonusCardListComponent BonusCardListComponent;
     public NewUserBonusCardInfoComponent BonusCardInfoComponent;
 
@@ -28,8 +28,8 @@ public class ComebackBonusComponent : MonoBehaviour
 
     void Awake()
     {
-        UIHelper.RegisterUIButtonHandler(CloseButton, gameObject, OnClickClose);
-        UIHelper.RegisterUIButtonHandler(CardListButton, gameObject, OnClickCardList);
+        UIHelper.RegisterUIButtonHandler(BonusCloseButton, gameObject, OnClickClose);
+        UIHelper.RegisterUIButtonHandler(BonusCardListButton, gameObject, OnClickCardList);
 
         BonusCardListComponent.ActionClickBack = () => UIHelper.EnableGameObject(BonusCardListComponent.RootPanel, false);
         BonusCardListComponent.ActionClickInfo = ShowCardInfo;
@@ -48,7 +48,7 @@ public class ComebackBonusComponent : MonoBehaviour
                                       PersistentScene.Static.GetOffsetApplyedClientTime(startTimeMs),
                                       PersistentScene.Static.GetOffsetApplyedClientTime(endTimeMs));
         Show(bonusData.Title, bonusData.Desc, receivedCount, rewards.Length, period);
-        UIHelper.EnableGameObject(CardListButton, _cardNumbers.Count > 0);
+        UIHelper.EnableGameObject(BonusCardListButton, _cardNumbers.Count > 0);
         if (_cardRewardAble)
         {
             OnClickCardList();
@@ -61,7 +61,7 @@ public class ComebackBonusComponent : MonoBehaviour
         _cardRewardAble = false;
         int days = bonusData.RewardInfos != null ? bonusData.RewardInfos.Length : 0;
         Show(bonusData.Name, bonusData.Desc, receivedCount, days, string.Empty);
-        UIHelper.EnableGameObject(CardListButton, false);
+        UIHelper.EnableGameObject(BonusCardListButton, false);
     }
 
     public void CloseAll()
@@ -73,10 +73,10 @@ public class ComebackBonusComponent : MonoBehaviour
 
     private void Show(string title, string desc, int receivedCount, int days, string period)
     {
-        UIHelper.SetUiLabelText(TitleLabel, title);
-        UIHelper.SetUiLabelText(DescLabel, desc);
-        UIHelper.SetUiLabelText(DayLabel, string.Format("{0} / {1}", receivedCount, days));
-        UIHelper.SetUiLabelText(PeriodLabel, period);
+        UIHelper.SetUiLabelText(BonusTitleLabel, title);
+        UIHelper.SetUiLabelText(BonusDescLabel, desc);
+        UIHelper.SetUiLabelText(BonusDayLabel, string.Format("{0} / {1}", receivedCount, days));
+        UIHelper.SetUiLabelText(BonusPeriodLabel, period);
         UIHelper.EnableGameObject(BonusCardInfoComponent.RootPanel, false);
         UIHelper.EnableGameObject(BonusCardListComponent.RootPanel, false);
         UIHelper.EnableGameObject(RootPanel, true);

@@ -6,11 +6,11 @@ using UnityEngine;
 /// </summary>
 public class CommunityComponent : MonoBehaviour
 {
-    public GameObject CloseButton;
+    public GameObject CommunityCloseButton;
 
     void Awake()
     {
-        UIHelper.RegisterUIButtonHandler(CloseButton, gameObject, OnClickCloseCommunity);
+        UIHelper.RegisterUIButtonHandler(CommunityCloseButton, gameObject, OnClickCloseCommunity);
     }
 
     public void OnClickCloseCommunity()

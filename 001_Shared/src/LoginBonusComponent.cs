@@ -9,10 +9,10 @@ using UnityEngine;
 public class LoginBonusComponent : MonoBehaviour
 {
     public GameObject RootPanel;
-    public UILabel TitleLabel;
-    public UILabel DayLabel;
-    public UILabel RewardLabel;
-    public GameObject StampObject;
+    public UILabel LoginBonusTitleLabel;
+    public UILabel LoginBonusDayLabel;
+    public UILabel LoginBonusRewardLabel;
+    public GameObject LoginBonusStamp;
     public float StampTime = 0.5f;
 
     public bool Initialized { get; private set; }
@@ -29,15 +29,15 @@ public class LoginBonusComponent : MonoBehaviour
         }
 
         Initialized = true;
-        UIHelper.SetUiLabelText(TitleLabel, eventData.Data.Name);
-        UIHelper.SetUiLabelText(DayLabel, dayIndex);
+        UIHelper.SetUiLabelText(LoginBonusTitleLabel, eventData.Data.Name);
+        UIHelper.SetUiLabelText(LoginBonusDayLabel, dayIndex);
         string rewardText = string.Empty;
         if (dayIndex >= 1 && dayIndex <= eventData.DayRewards.Count)
         {
             rewardText = EventDailyBonusParsedData.GetRewardText(eventData.DayRewards[dayIndex - 1]);
         }
-        UIHelper.SetUiLabelText(RewardLabel, rewardText);
-        UIHelper.EnableGameObject(StampObject, false);
+        UIHelper.SetUiLabelText(LoginBonusRewardLabel, rewardText);
+        UIHelper.EnableGameObject(LoginBonusStamp, false);
 
         if (show)
         {
@@ -50,7 +50,7 @@ public class LoginBonusComponent : MonoBehaviour
     {
         ProcessExist = true;
         yield return new WaitForSeconds(StampTime);
-        UIHelper.EnableGameObject(StampObject, true);
+        UIHelper.EnableGameObject(LoginBonusStamp, true);
         ProcessExist = false;
     }
 }

@@ -13,12 +13,12 @@ public class NickNameScene : MonoBehaviour
     public static string CBTNickname = null;
 
     public UIInput NickNameInput;
-    public GameObject OkButton;
+    public GameObject NickNameOkButton;
 
     void Awake()
     {
         UIHelper.RegisterUIInputHandler(NickNameInput, gameObject, OnSubmitNickName);
-        UIHelper.RegisterUIButtonHandler(OkButton, gameObject, OnSubmitNickName);
+        UIHelper.RegisterUIButtonHandler(NickNameOkButton, gameObject, OnSubmitNickName);
         if (!string.IsNullOrEmpty(CBTNickname))
         {
             NickNameInput.text = CBTNickname;

@@ -26,8 +26,8 @@ public class PopupBattleTemplateComponent : MonoBehaviour
         { PushType.DailyReward, MessageKey.PUSH_POPUP_DAILY_REWARD },
     };
 
-    public UILabel SenderLabel;
-    public UILabel MessageLabel;
+    public UILabel PushSenderLabel;
+    public UILabel PushMessageLabel;
     public float ShowTime = 3.0f;
 
     public bool ProgressExist { get; private set; }
@@ -37,8 +37,8 @@ public class PopupBattleTemplateComponent : MonoBehaviour
         MessageKey messageKey;
         string value = notification.Value ?? string.Empty;
         string text = MessageKeys.TryGetValue(notification.Type, out messageKey) ? UtilityLocalize.GetClientTextMessage(messageKey, "value", value) : value;
-        UIHelper.SetUiLabelText(SenderLabel, UtilityLocalize.GetClientTextMessage(MessageKey.PUSH_POPUP_SENDER_SYSTEM));
-        UIHelper.SetUiLabelText(MessageLabel, text);
+        UIHelper.SetUiLabelText(PushSenderLabel, UtilityLocalize.GetClientTextMessage(MessageKey.PUSH_POPUP_SENDER_SYSTEM));
+        UIHelper.SetUiLabelText(PushMessageLabel, text);
 
         ProgressExist = true;
         gameObject.SetActive(true);

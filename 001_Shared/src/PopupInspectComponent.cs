@@ -8,12 +8,12 @@ using UnityEngine;
 public class PopupInspectComponent : MonoBehaviour
 {
     public GameObject PopupRoot;
-    public UILabel NoticeLabel;
-    public GameObject CloseButton;
+    public UILabel InspectNoticeLabel;
+    public GameObject InspectCloseButton;
 
     void Awake()
     {
-        UIHelper.RegisterUIButtonHandler(CloseButton, gameObject, OnClickClose);
+        UIHelper.RegisterUIButtonHandler(InspectCloseButton, gameObject, OnClickClose);
     }
 
     public bool IsShow()
@@ -23,7 +23,7 @@ public class PopupInspectComponent : MonoBehaviour
 
     public void SetupInspectPopup(InspectPopupData data)
     {
-        UIHelper.SetUiLabelText(NoticeLabel, data != null ? data.InspectNotice : string.Empty);
+        UIHelper.SetUiLabelText(InspectNoticeLabel, data != null ? data.InspectNotice : string.Empty);
     }
 
     public void ShowInspect()

@@ -9,13 +9,13 @@ using UnityEngine;
 public class PopupMonthlyCashComponent : MonoBehaviour
 {
     public GameObject PopupRoot;
-    public UILabel MessageLabel;
-    public UILabel RemainDayLabel;
-    public GameObject OkButton;
+    public UILabel MonthlyMessageLabel;
+    public UILabel MonthlyRemainDayLabel;
+    public GameObject MonthlyOkButton;
 
     void Awake()
     {
-        UIHelper.RegisterUIButtonHandler(OkButton, gameObject, OnClickOk);
+        UIHelper.RegisterUIButtonHandler(MonthlyOkButton, gameObject, OnClickOk);
     }
 
     /// <summary>
@@ -30,13 +30,13 @@ public class PopupMonthlyCashComponent : MonoBehaviour
 
         if (userMonthlyInfo.Type == MonthlyPopupType.Expired)
         {
-            UIHelper.SetUiLabelText(MessageLabel, UtilityLocalize.GetClientTextMessage(MessageKey.MONTHLY_CASH_EXPIRE));
-            UIHelper.SetUiLabelText(RemainDayLabel, string.Empty);
+            UIHelper.SetUiLabelText(MonthlyMessageLabel, UtilityLocalize.GetClientTextMessage(MessageKey.MONTHLY_CASH_EXPIRE));
+            UIHelper.SetUiLabelText(MonthlyRemainDayLabel, string.Empty);
         }
         else
         {
-            UIHelper.SetUiLabelText(MessageLabel, UtilityLocalize.GetClientTextMessage(MessageKey.MONTHLY_CASH_REWARD_INFO, "value", userMonthlyInfo.RewardCount));
-            UIHelper.SetUiLabelText(RemainDayLabel, UtilityLocalize.GetClientTextMessage(MessageKey.MONTHLY_CASH_REMAIN_DAY, "value", userMonthlyInfo.LeftDay));
+            UIHelper.SetUiLabelText(MonthlyMessageLabel, UtilityLocalize.GetClientTextMessage(MessageKey.MONTHLY_CASH_REWARD_INFO, "value", userMonthlyInfo.RewardCount));
+            UIHelper.SetUiLabelText(MonthlyRemainDayLabel, UtilityLocalize.GetClientTextMessage(MessageKey.MONTHLY_CASH_REMAIN_DAY, "value", userMonthlyInfo.LeftDay));
         }
         return true;
     }

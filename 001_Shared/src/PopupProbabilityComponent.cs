@@ -8,11 +8,11 @@ public class PopupProbabilityComponent : MonoBehaviour
 {
     public GameObject PopupRoot;
     public UILabel ProbabilityLabel;
-    public GameObject CloseButton;
+    public GameObject ProbabilityCloseButton;
 
     void Awake()
     {
-        UIHelper.RegisterUIButtonHandler(CloseButton, gameObject, OnClickClose);
+        UIHelper.RegisterUIButtonHandler(ProbabilityCloseButton, gameObject, OnClickClose);
     }
 
     public void ShowPopup(string probabilityText)

@@ -11,13 +11,13 @@ using UnityEngine;
 public class PopupTimeLimitedBonusComponent : MonoBehaviour
 {
     public GameObject RootPanel;
-    public UILabel BonusLabel;
-    public GameObject OkButton;
+    public UILabel TimeLimitedBonusLabel;
+    public GameObject TimeLimitedBonusOkButton;
     public Vector3 PopupPosition = new Vector3(0.0f, 0.0f, -15.0f);
 
     void Awake()
     {
-        UIHelper.RegisterUIButtonHandler(OkButton, gameObject, OnClickOk);
+        UIHelper.RegisterUIButtonHandler(TimeLimitedBonusOkButton, gameObject, OnClickOk);
     }
 
     public void ShowBonus(TimeLimitedBonusInfo[] bonusInfos, bool isCraft = true)
@@ -30,7 +30,7 @@ public class PopupTimeLimitedBonusComponent : MonoBehaviour
                                : MessageKey.BASIC_TIMELIMITBONUS_DESC_ITEM;
             text.AppendLine(info.Name + " " + UtilityLocalize.GetClientTextMessage(descKey));
         }
-        UIHelper.SetUiLabelText(BonusLabel, text.ToString().TrimEnd());
+        UIHelper.SetUiLabelText(TimeLimitedBonusLabel, text.ToString().TrimEnd());
         UIHelper.EnableGameObject(RootPanel, true);
     }
 

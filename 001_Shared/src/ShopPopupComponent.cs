@@ -21,8 +21,8 @@ public class ShopPopupComponent : MonoBehaviour
     public class TopGameObjectContainer
     {
         public UILabel WelcomeTextLabel;
-        public UILabel CashLabel;
-        public GameObject CloseButton;
+        public UILabel ShopCashLabel;
+        public GameObject ShopCloseButton;
     }
 
     [Serializable]
@@ -38,7 +38,7 @@ public class ShopPopupComponent : MonoBehaviour
 
     void Awake()
     {
-        UIHelper.RegisterUIButtonHandler(TopGameObjects.CloseButton, gameObject, Close);
+        UIHelper.RegisterUIButtonHandler(TopGameObjects.ShopCloseButton, gameObject, Close);
         UIHelper.EnableGameObject(CashProducts.Template, false);
     }
 
@@ -72,7 +72,7 @@ public class ShopPopupComponent : MonoBehaviour
         {
             PersistentScene.Static.SetStat(StatType.Cash, response.RefreshCash);
         }
-        PersistentScene.Static.SetCashUiLabel(TopGameObjects.CashLabel, false);
+        PersistentScene.Static.SetCashUiLabel(TopGameObjects.ShopCashLabel, false);
 
         UIHelper.ClearListObjectComponent(CashProducts.Grid);
         foreach (ShopCashData cashData in (response.ShopList ?? new ShopCashData[0]).OrderBy(data => data.Order))
