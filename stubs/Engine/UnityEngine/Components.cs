@@ -21,7 +21,8 @@ namespace UnityEngine
         public int renderQueue = 2000;
         public Material() { }
         public Material(Shader shader) { this.shader = shader; name = shader?.name ?? ""; }
-        public Material(Material source) { shader = source.shader; name = source.name; foreach (var kv in source.props) props[kv.Key] = kv.Value; }
+        // A copy of a missing material (Resources.Load gave none) is a blank material.
+        public Material(Material source) { if (source == null) return; shader = source.shader; name = source.name; foreach (var kv in source.props) props[kv.Key] = kv.Value; }
         public Material(string contents) { }
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }

@@ -185,7 +185,8 @@ namespace UnityEngine
                 foreach (var g in ch.go.SelfAndDescendants(includeInactive)) yield return g;
         }
 
-        public T GetComponentInChildren<T>() { foreach (var g in SelfAndDescendants(false)) foreach (var c in g.components) if (c is T t) return t; return default; }
+        // Missing art: a placeholder's own blank T when nothing below it has one (as GetComponent<T>()).
+        public T GetComponentInChildren<T>() { foreach (var g in SelfAndDescendants(false)) foreach (var c in g.components) if (c is T t) return t; return placeholder ? GetComponent<T>() : default; }
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => SelfAndDescendants(includeInactive).SelectMany(g => g.components.OfType<T>()).ToArray();
         public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
