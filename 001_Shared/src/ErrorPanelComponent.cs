@@ -10,20 +10,13 @@ public class ErrorPanelComponent : MonoBehaviour
 
 	public GameObject LoadingEffect;
 
-	/// <summary>
-	/// The requests and moves waiting now: the indicator shows while any does.
-	/// </summary>
-	private int _loadingCount;
-
 	public void ShowLoadingEffect(PersistentScene persistentScene)
 	{
-		++_loadingCount;
 		UIHelper.EnableGameObject(LoadingEffect, true);
 	}
 
 	public void HideLoadingEffect(PersistentScene persistentScene)
 	{
-		_loadingCount = Mathf.Max(_loadingCount - 1, 0);
-		UIHelper.EnableGameObject(LoadingEffect, _loadingCount > 0);
+		UIHelper.EnableGameObject(LoadingEffect, false);
 	}
 }

@@ -1,16 +1,13 @@
 /// <summary>
-/// The localization in use: the config's LocalizeIndex (the base, index 1, when the config has
+/// The localization in use (the option screen has no choice of it): the config's LocalizeIndex (the base, index 1, when the config has
 /// none), and the suffix of its localized effect resources.
 /// </summary>
 public class LocalizeOptionManager
 {
-	private readonly Option _option;
-
 	private readonly Config _config;
 
 	public LocalizeOptionManager(Option option, Config config)
 	{
-		_option = option;
 		_config = config;
 		LocalizeIndex = LocalizeDefine.BaseLocalizeIndex;
 	}
