@@ -1,6 +1,6 @@
 /// <summary>
-/// The localization in use (the option screen has no choice of it): the config's LocalizeIndex (the base, index 1, when the config has
-/// none), and the suffix of its localized effect resources.
+/// The localization in use, which only the config chooses: its LocalizeIndex (the base, index 1,
+/// when the config names no table set), and the suffix of its localized effect resources.
 /// </summary>
 public class LocalizeOptionManager
 {
