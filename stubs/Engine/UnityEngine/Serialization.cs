@@ -148,7 +148,12 @@ namespace UnityEngine
                 {
                     if (cur is IList l && l.Count > 0) continue;
                     var one = Make(elem, f.Name, owner, depth);
-                    if (one == null) continue;
+                    if (one == null)
+                    {
+                        // Unity's serializer never leaves an array or list null: one of plain values is empty.
+                        if (cur == null) f.SetValue(target, ft.IsArray ? Array.CreateInstance(elem, 0) : Activator.CreateInstance(ft));
+                        continue;
+                    }
                     if (ft.IsArray) { var a = Array.CreateInstance(elem, 1); a.SetValue(one, 0); f.SetValue(target, a); }
                     else { var nl = (IList)(cur ?? Activator.CreateInstance(ft)); nl.Add(one); f.SetValue(target, nl); }
                 }
