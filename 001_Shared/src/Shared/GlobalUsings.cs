@@ -63,4 +63,6 @@ global using GetEventMonsterList = Shared.GetEventMonsterList;
 global using Helper = Shared.Helper;
 global using RegisterAccount = Shared.RegisterAccount;
 global using Adventure = Shared.Adventure;
+global using AnnounceList = Shared.AnnounceList;
+global using AnnounceDetail = Shared.AnnounceDetail;
 global using DataClass = Shared.DataClass;
