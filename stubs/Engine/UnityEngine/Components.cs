@@ -21,7 +21,8 @@ namespace UnityEngine
         public int renderQueue = 2000;
         public Material() { }
         public Material(Shader shader) { this.shader = shader; name = shader?.name ?? ""; }
-        public Material(Material source) { shader = source.shader; name = source.name; foreach (var kv in source.props) props[kv.Key] = kv.Value; }
+        // A copy of a missing material (Resources.Load gave none) is a blank material.
+        public Material(Material source) { if (source == null) return; shader = source.shader; name = source.name; foreach (var kv in source.props) props[kv.Key] = kv.Value; }
         public Material(string contents) { }
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
@@ -107,6 +108,7 @@ namespace UnityEngine
         public Color backgroundColor;
         public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         public RenderTexture targetTexture;
+        public Matrix4x4 projectionMatrix = Matrix4x4.identity;
         public Rect pixelRect => new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height);
         public float aspect => (float)Screen.width / Screen.height;
         public void Render() { }
@@ -368,7 +370,7 @@ namespace UnityEngine
         public static uint usedHeapSize => (uint)GC.GetTotalMemory(false);
         public static uint GetMonoHeapSize() => (uint)GC.GetTotalMemory(false);
         public static uint GetMonoUsedSize() => (uint)GC.GetTotalMemory(false);
-        public static uint GetRuntimeMemorySize(Object o) => 0;
+        public static int GetRuntimeMemorySize(Object o) => 0;
     }
 
     public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
