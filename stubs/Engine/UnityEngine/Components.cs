@@ -368,7 +368,7 @@ namespace UnityEngine
         public static uint usedHeapSize => (uint)GC.GetTotalMemory(false);
         public static uint GetMonoHeapSize() => (uint)GC.GetTotalMemory(false);
         public static uint GetMonoUsedSize() => (uint)GC.GetTotalMemory(false);
-        public static uint GetRuntimeMemorySize(Object o) => 0;
+        public static int GetRuntimeMemorySize(Object o) => 0;
     }
 
     public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
