@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using static PersistentScene;
 
 public class AuctionGachaScene : BaseScene
 {

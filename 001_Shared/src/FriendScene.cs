@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using static PersistentScene;
 using Shared;
 using Shared.ClientTextKey;
 using Shared.DataClass;

@@ -163,8 +163,8 @@ public class GachaShowScene : BaseScene
                 UIHelper.SetUiLabelText(CubeRoomObjects.FpValueLabel, PersistentScene.Static.AccountInfo.Fp);
                 break;
             case StatType.CubeTicket:
-                int normalTicket = PersistentScene.Static.UserItemInfoList.GetItemCount((int)ItemType.GachaTicket);
-                int goldTicket = PersistentScene.Static.UserItemInfoList.GetItemCount((int)ItemType.GachaTicketGold);
+                int normalTicket = PersistentScene.Static.UserItemInfoList.GetItemCount((int)ItemIconEnum.TicketGacha);
+                int goldTicket = PersistentScene.Static.UserItemInfoList.GetItemCount((int)ItemIconEnum.TicketGoldGacha);
                 if (goldTicket > 0)
                 {
                     string str = UtilityLocalize.GetClientTextMessage(ClientTextKey.MessageKey.GACHA_TICKET_COUNT_WITH_GOLD, "normal", normalTicket, "gold", goldTicket);
@@ -1293,14 +1293,14 @@ public class GachaShowScene : BaseScene
             GameObject card = PersistentScene.Static.BuildCardSmallImage(buildCardInfo);
             UIHelper.ChangeLayerRecursive(card, fxComponent.CardImagePanel.gameObject.layer);
 
-            fxComponent.EnableSpecialGetFx(cardData.Rarity >= (int)CardRarity.SR);
+            fxComponent.EnableSpecialGetFx(cardData.Rarity >= (int)CardRarity.SuperRare);
 
             AudioSource getSound = null;
             CardTemplateComponent cardComp = card.GetComponent<CardTemplateComponent>();
             if (cardComp != null)
             {
                 cardComp.Use3DStatUi(false);
-                getSound = cardData.Rarity >= (int)CardRarity.SR ? cardComp.GetRareAudioSource : cardComp.GetNormalAudioSource;
+                getSound = cardData.Rarity >= (int)CardRarity.SuperRare ? cardComp.GetRareAudioSource : cardComp.GetNormalAudioSource;
             }
 
             // The card panel is hidden while the sequence jumps ahead, then shown and faded in

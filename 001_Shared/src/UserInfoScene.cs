@@ -843,7 +843,7 @@ public class UserInfoScene : BaseScene
     bool cardLoaded = false;
     var portraitMaterial = PersistentScene.Static.CreatePortraitCardMaterial(
       cardData.Number, (CardEvolutionLevel)userCardInfo.GetSelectedEvolveCount(cardData),
-      doneCallback: () =>
+      onLoaded: () =>
           {
             cardLoaded = true;
           });

@@ -562,5 +562,9 @@ namespace Shared.ClientTextKey
     	/// every existing number unchanged.
     	/// </summary>
     	ANNOUNCE_CATEGORY_ETC,
+		ROLE_GACHA_COST_CONFIRM,
+		ROLE_GACHA_COST_CONFIRM_MILEAGE,
+		ROLE_GACHA_COST_CONFIRM_SALE_DISABLE,
+		ROLE_GACHA_COST_CONFIRM_MILEAGE_SALE_DISABLE,
 	}
 }
