@@ -33,4 +33,32 @@ public static class CraftCalculator
 
         return breakRateData.Enhance[userCardInfo.EnhanceCount];
     }
+
+    /// <summary>
+    /// Whether a card may fill a synthesize material place: a joker fits any place where jokers
+    /// are allowed; any other card needs the place's level and, when the place lists skills, one
+    /// of them.
+    /// </summary>
+    public static bool CheckUniqueMaterialValid(UserCardInfo userCardInfo, CardData cardData, CraftUniqueDataSub materialInfo, bool jokerUsable)
+    {
+        if (userCardInfo == null || cardData == null || materialInfo == null)
+        {
+            return false;
+        }
+        if (jokerUsable && cardData.FusionType == (int)FusionType.Joker)
+        {
+            return true;
+        }
+        return userCardInfo.Level >= materialInfo.Level
+            && (materialInfo.SkillList.Length == 0 || System.Array.IndexOf(materialInfo.SkillList, cardData.SkillIndex) >= 0);
+    }
+
+    /// <summary>
+    /// How many of an item's count the material cards take off. The synthesize is charged the
+    /// recipe's full counts (the server asks them whole), so none.
+    /// </summary>
+    public static int GetUniqueMaterialSaleCount(int itemCount, CraftUniqueData recipeData, CommonTableData commonTableData, System.Collections.Generic.List<CraftUniqueSaleInfo> saleInfoList)
+    {
+        return 0;
+    }
 }
