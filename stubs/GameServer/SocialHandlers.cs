@@ -1,0 +1,286 @@
+// Stand-in for the game's server: the handlers of the friend, message, option, ranking, item and
+// avatar screens, between the accounts this server holds.
+using System.Collections.Generic;
+using System.Linq;
+using Shared.BaseSocketItem;
+using Shared.DataClass;
+
+namespace GameServer
+{
+	public partial class Account
+	{
+		/// <summary>The login ids that asked this account to be friends.</summary>
+		public List<string> FriendRequestsReceived = new List<string>();
+		public List<MessageData> Messages = new List<MessageData>();
+		public string OptionJson;
+	}
+
+	public static class SocialHandlers
+	{
+		private static int _lastMessageId;
+
+		private static T Refuse<T>(T response, ErrorMessageKey key) where T : BaseResponse
+		{
+			response.BaseErrorCode = BaseErrorCode.Fail;
+			response.MessageKey = key.ToString();
+			return response;
+		}
+
+		public static FriendInfo FriendInfoOf(Account account)
+		{
+			return new FriendInfo
+			{
+				LoginId = account.Info.LoginId, NickName = account.Info.NickName, Level = account.Info.Level,
+				FriendCount = account.Friends.Count, FriendMaxCount = account.Info.MaxFriendCount, LastPlayedTime = Server.NowMs,
+			};
+		}
+
+		private static Account Other(Session session, string loginId)
+		{
+			Account account;
+			session.Server.Accounts.TryGetValue(loginId ?? string.Empty, out account);
+			return account == session.Account ? null : account;
+		}
+
+		[Handler]
+		public static Shared.FriendRequest.Response FriendRequest(Shared.FriendRequest.Request request, Session session)
+		{
+			var response = new Shared.FriendRequest.Response();
+			Account target = Other(session, request.RequestId);
+			if (session.Account == null || target == null)
+			{
+				return Refuse(response, ErrorMessageKey.FRIEND_REQUEST_FAILED);
+			}
+			string me = session.Account.Info.LoginId;
+			if (target.Friends.Any(f => f.LoginId == me))
+			{
+				return Refuse(response, ErrorMessageKey.FRIEND_REQUEST_ALREADY_FRIEND);
+			}
+			if (target.FriendRequestsReceived.Contains(me))
+			{
+				return Refuse(response, ErrorMessageKey.FRIEND_REQUEST_ALREADY_SENT);
+			}
+			target.FriendRequestsReceived.Add(me);
+			response.FriendInfo = FriendInfoOf(target);
+			return response;
+		}
+
+		[Handler]
+		public static Shared.FriendRequestList.Response FriendRequestList(Shared.FriendRequestList.Request request, Session session)
+		{
+			var response = new Shared.FriendRequestList.Response();
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			string me = session.Account.Info.LoginId;
+			IEnumerable<Account> others = request.Type == Shared.FriendRequestList.RequestType.Receive
+				? session.Account.FriendRequestsReceived.Select(id => session.Server.Accounts[id])
+				: session.Server.Accounts.Values.Where(a => a.FriendRequestsReceived.Contains(me));
+			response.FriendRequestInfoList = others
+				.Select(a => new FriendRequestInfo { LoginId = a.Info.LoginId, FriendInfo = FriendInfoOf(a) }).ToArray();
+			return response;
+		}
+
+		[Handler]
+		public static Shared.FriendAccept.Response FriendAccept(Shared.FriendAccept.Request request, Session session)
+		{
+			var response = new Shared.FriendAccept.Response();
+			Account other = Other(session, request.FriendId);
+			if (session.Account == null || other == null || !session.Account.FriendRequestsReceived.Remove(request.FriendId))
+			{
+				response.ErrorCode = Shared.FriendAccept.ErrorCode.RemoveFriendRequest;
+				return Refuse(response, ErrorMessageKey.FRIEND_ACCEPT_FAILED);
+			}
+			session.Account.Friends.Add(FriendInfoOf(other));
+			other.Friends.Add(FriendInfoOf(session.Account));
+			response.FriendInfo = FriendInfoOf(other);
+			return response;
+		}
+
+		[Handler]
+		public static Shared.FriendReject.Response FriendReject(Shared.FriendReject.Request request, Session session)
+		{
+			var response = new Shared.FriendReject.Response();
+			if (session.Account == null || !session.Account.FriendRequestsReceived.Remove(request.FriendId ?? string.Empty))
+			{
+				return Refuse(response, ErrorMessageKey.FRIEND_REJECT_FAILED);
+			}
+			return response;
+		}
+
+		[Handler]
+		public static Shared.FriendRemove.Response FriendRemove(Shared.FriendRemove.Request request, Session session)
+		{
+			var response = new Shared.FriendRemove.Response { FriendId = request.RequestId };
+			Account other = Other(session, request.RequestId);
+			if (session.Account == null || other == null || session.Account.Friends.RemoveAll(f => f.LoginId == request.RequestId) == 0)
+			{
+				return Refuse(response, ErrorMessageKey.FRIEND_REMOVE_FAILED);
+			}
+			other.Friends.RemoveAll(f => f.LoginId == session.Account.Info.LoginId);
+			return response;
+		}
+
+		[Handler]
+		public static Shared.FriendList.Response FriendList(Shared.FriendList.Request request, Session session)
+		{
+			var response = new Shared.FriendList.Response();
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			response.FriendInfos = session.Account.Friends.Select(f => FriendInfoOf(session.Server.Accounts[f.LoginId])).ToArray();
+			response.FriendReqCount = session.Account.FriendRequestsReceived.Count;
+			response.FriendReqExist = response.FriendReqCount > 0;
+			return response;
+		}
+
+		[Handler]
+		public static Shared.FriendSearch.Response FriendSearch(Shared.FriendSearch.Request request, Session session)
+		{
+			var response = new Shared.FriendSearch.Response();
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			string me = session.Account.Info.LoginId;
+			response.FriendInfoList = session.Server.Accounts.Values
+				.Where(a => a != session.Account && (a.Info.LoginId == request.FindLoginId || a.Info.NickName == request.FindNickName))
+				.Select(FriendInfoOf).ToArray();
+			if (response.FriendInfoList.Length == 0)
+			{
+				return Refuse(response, ErrorMessageKey.FRIEND_SEARCH_NOT_FOUND);
+			}
+			response.FriendRequestList = session.Server.Accounts.Values
+				.Where(a => a.FriendRequestsReceived.Contains(me)).Select(a => a.Info.LoginId).ToArray();
+			return response;
+		}
+
+		[Handler]
+		public static Shared.MessageSend.Response MessageSend(Shared.MessageSend.Request request, Session session)
+		{
+			var response = new Shared.MessageSend.Response();
+			Account target = Other(session, request.TargetLoginId);
+			if (session.Account == null || target == null)
+			{
+				return Refuse(response, ErrorMessageKey.FAIL);
+			}
+			Send(session.Account, target, request.Message);
+			return response;
+		}
+
+		[Handler]
+		public static Shared.MessageAllSend.Response MessageAllSend(Shared.MessageAllSend.Request request, Session session)
+		{
+			var response = new Shared.MessageAllSend.Response();
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			foreach (FriendInfo friend in session.Account.Friends)
+			{
+				Send(session.Account, session.Server.Accounts[friend.LoginId], request.Message);
+			}
+			return response;
+		}
+
+		private static void Send(Account sender, Account target, string message)
+		{
+			target.Messages.Add(new MessageData
+			{
+				MessageId = ++_lastMessageId, TimeMs = Server.NowMs, SenderId = sender.Info.LoginId,
+				SenderNickName = sender.Info.NickName, ReceiverId = target.Info.LoginId, Message = message,
+			});
+		}
+
+		[Handler]
+		public static Shared.MessageList.Response MessageList(Shared.MessageList.Request request, Session session)
+		{
+			var response = new Shared.MessageList.Response();
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			response.MessageDatas = session.Account.Messages.ToArray();
+			return response;
+		}
+
+		[Handler]
+		public static Shared.MessageRead.Response MessageRead(Shared.MessageRead.Request request, Session session)
+		{
+			var response = new Shared.MessageRead.Response();
+			MessageData message = session.Account == null ? null : session.Account.Messages.FirstOrDefault(m => m.MessageId == request.MessageId);
+			if (message == null)
+			{
+				return Refuse(response, ErrorMessageKey.FAIL);
+			}
+			message.Read = 1;
+			return response;
+		}
+
+		[Handler]
+		public static Shared.MessageRemove.Response MessageRemove(Shared.MessageRemove.Request request, Session session)
+		{
+			var response = new Shared.MessageRemove.Response { MessageIds = request.MessageIds ?? new int[0] };
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			session.Account.Messages.RemoveAll(m => response.MessageIds.Contains(m.MessageId));
+			return response;
+		}
+
+		[Handler]
+		public static Shared.MessageRemoveAll.Response MessageRemoveAll(Shared.MessageRemoveAll.Request request, Session session)
+		{
+			var response = new Shared.MessageRemoveAll.Response();
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			session.Account.Messages.Clear();
+			return response;
+		}
+
+		[Handler]
+		public static Shared.OptionSave.Response OptionSave(Shared.OptionSave.Request request, Session session)
+		{
+			var response = new Shared.OptionSave.Response();
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			session.Account.OptionJson = request.OptionJson;
+			return response;
+		}
+
+		[Handler]
+		public static Shared.ItemList.Response ItemList(Shared.ItemList.Request request, Session session)
+		{
+			var response = new Shared.ItemList.Response();
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			response.ItemDatas = session.Account.Items.ToArray();
+			response.CustomDatas = new UserCustomItemData[0];
+			return response;
+		}
+
+		[Handler]
+		public static Shared.ItemUse.Response ItemUse(Shared.ItemUse.Request request, Session session)
+		{
+			var response = new Shared.ItemUse.Response { ItemNumber = request.ItemNumber };
+			UserItemData item = session.Account == null ? null : session.Account.Items.FirstOrDefault(i => i.Number == request.ItemNumber && i.Stack > 0);
+			if (item == null)
+			{
+				return Refuse(response, ErrorMessageKey.ITEM_USE_FAILED);
+			}
+			item.Stack--;
+			response.Stack = item.Stack;
+			response.AccountFlag = session.Account.Info.AccountFlag;
+			return response;
+		}
+	}
+}
