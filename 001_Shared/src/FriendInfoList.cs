@@ -22,6 +22,7 @@ public class FriendInfoList : BaseInfoList<string, FriendInfo>
 	}
 
 	/// <summary>
+<<<<<<< HEAD
 	/// refreshStatViewer has the stat views show the new friend count.
 	/// </summary>
 	public bool RemoveInfo(string loginId, bool refreshStatViewer)
@@ -32,5 +33,17 @@ public class FriendInfoList : BaseInfoList<string, FriendInfo>
 			PersistentScene.Static.SetStat(StatType.FriendCount, 0);
 		}
 		return removed;
+=======
+	/// With refreshStat, a removal also refreshes the friend count shown.
+	/// </summary>
+	public bool RemoveInfo(string loginId, bool refreshStat)
+	{
+		bool result = RemoveInfo(loginId);
+		if (result && refreshStat)
+		{
+			PersistentScene.Static.SetStat(StatType.FriendCount);
+		}
+		return result;
+>>>>>>> social2
 	}
 }
