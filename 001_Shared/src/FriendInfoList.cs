@@ -2,7 +2,7 @@ using System.Linq;
 using Shared.DataClass;
 
 /// <summary>
-/// The player's friends by login id, as login reports them.
+/// The player's friends, as login reports them.
 /// </summary>
 public class FriendInfoList : BaseInfoList<string, FriendInfo>
 {
@@ -22,18 +22,6 @@ public class FriendInfoList : BaseInfoList<string, FriendInfo>
 	}
 
 	/// <summary>
-<<<<<<< HEAD
-	/// refreshStatViewer has the stat views show the new friend count.
-	/// </summary>
-	public bool RemoveInfo(string loginId, bool refreshStatViewer)
-	{
-		bool removed = RemoveInfo(loginId);
-		if (removed && refreshStatViewer)
-		{
-			PersistentScene.Static.SetStat(StatType.FriendCount, 0);
-		}
-		return removed;
-=======
 	/// With refreshStat, a removal also refreshes the friend count shown.
 	/// </summary>
 	public bool RemoveInfo(string loginId, bool refreshStat)
@@ -44,6 +32,5 @@ public class FriendInfoList : BaseInfoList<string, FriendInfo>
 			PersistentScene.Static.SetStat(StatType.FriendCount);
 		}
 		return result;
->>>>>>> social2
 	}
 }
