@@ -2,7 +2,7 @@ using System.Linq;
 using Shared.DataClass;
 
 /// <summary>
-/// The player's friends, as login reports them.
+/// The player's friends by login id, as login reports them.
 /// </summary>
 public class FriendInfoList : BaseInfoList<string, FriendInfo>
 {
@@ -22,15 +22,15 @@ public class FriendInfoList : BaseInfoList<string, FriendInfo>
 	}
 
 	/// <summary>
-	/// With refreshStat, a removal also refreshes the friend count shown.
+	/// refreshStatViewer has the stat views show the new friend count.
 	/// </summary>
-	public bool RemoveInfo(string loginId, bool refreshStat)
+	public bool RemoveInfo(string loginId, bool refreshStatViewer)
 	{
-		bool result = RemoveInfo(loginId);
-		if (result && refreshStat)
+		bool removed = RemoveInfo(loginId);
+		if (removed && refreshStatViewer)
 		{
-			PersistentScene.Static.SetStat(StatType.FriendCount);
+			PersistentScene.Static.SetStat(StatType.FriendCount, 0);
 		}
-		return result;
+		return removed;
 	}
 }
