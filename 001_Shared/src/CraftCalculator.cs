@@ -33,4 +33,32 @@ public static class CraftCalculator
 
         return breakRateData.Enhance[userCardInfo.EnhanceCount];
     }
+
+    /// <summary>
+    /// Whether a card may fill a synthesize material place: a joker card only where jokers are
+    /// allowed (and then whatever it is); any other card needs the place's level (an errand card
+    /// needs none) and, when the place names skills, one of them as its skill.
+    /// </summary>
+    public static bool CheckUniqueMaterialValid(UserCardInfo userCardInfo, CardData cardData, CraftUniqueDataSub recipeData, bool jokerUsable)
+    {
+        if (userCardInfo == null || cardData == null || recipeData == null)
+        {
+            return false;
+        }
+        if (cardData.FusionType == (int)CardFusionType.QRareJoker)
+        {
+            return jokerUsable;
+        }
+        bool levelOk = cardData.FusionType == (int)CardData.FusionItem.Errand || userCardInfo.Level >= recipeData.Level;
+        return levelOk && (recipeData.SkillList.Length == 0 || System.Array.IndexOf(recipeData.SkillList, cardData.SkillIndex) >= 0);
+    }
+
+    /// <summary>
+    /// How many of a synthesize item cost the chosen material cards take off. The common table
+    /// carries no such discount, so none is taken off.
+    /// </summary>
+    public static int GetUniqueMaterialSaleCount(int costCount, CraftUniqueData recipeData, CommonTableData commonTableData, System.Collections.Generic.List<CraftUniqueSaleInfo> saleInfoList)
+    {
+        return 0;
+    }
 }
