@@ -3,6 +3,16 @@ namespace Shared.DataClass
     [JsonSerializable]
     public class AccountInfo
     {
+        /// <summary>
+        /// A blank account (before login) still has its stats: PersistentScene.UpdateStat
+        /// regenerates Sp and Bp every frame from the start.
+        /// </summary>
+        public AccountInfo()
+        {
+            Sp = new TimeStatInfoWithMax();
+            Bp = new TimeStatInfoWithMax();
+        }
+
         public string LoginId { get; set; }
         public string NickName { get; set; }
         public long LastPurchaseTimeMs { get; set; }
