@@ -4,8 +4,8 @@ namespace Shared.DataClass
     public class AccountInfo
     {
         /// <summary>
-        /// A blank account (before login) still has its stats: PersistentScene.UpdateStat
-        /// regenerates Sp and Bp every frame from the start.
+        /// A blank account (before login) still has its SP and BP: PersistentScene.UpdateStat reads
+        /// them every frame from the start.
         /// </summary>
         public AccountInfo()
         {
