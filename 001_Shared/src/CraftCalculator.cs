@@ -35,29 +35,29 @@ public static class CraftCalculator
     }
 
     /// <summary>
-    /// Whether a card may fill a synthesize material place: a joker fits any place where jokers
-    /// are allowed; any other card needs the place's level and, when the place lists skills, one
-    /// of them.
+    /// Whether a card may fill a synthesize material place: a joker card only where jokers are
+    /// allowed (and then whatever it is); any other card needs the place's level (an errand card
+    /// needs none) and, when the place names skills, one of them as its skill.
     /// </summary>
-    public static bool CheckUniqueMaterialValid(UserCardInfo userCardInfo, CardData cardData, CraftUniqueDataSub materialInfo, bool jokerUsable)
+    public static bool CheckUniqueMaterialValid(UserCardInfo userCardInfo, CardData cardData, CraftUniqueDataSub recipeData, bool jokerUsable)
     {
-        if (userCardInfo == null || cardData == null || materialInfo == null)
+        if (userCardInfo == null || cardData == null || recipeData == null)
         {
             return false;
         }
-        if (jokerUsable && cardData.FusionType == (int)FusionType.Joker)
+        if (cardData.FusionType == (int)CardFusionType.QRareJoker)
         {
-            return true;
+            return jokerUsable;
         }
-        return userCardInfo.Level >= materialInfo.Level
-            && (materialInfo.SkillList.Length == 0 || System.Array.IndexOf(materialInfo.SkillList, cardData.SkillIndex) >= 0);
+        bool levelOk = cardData.FusionType == (int)CardData.FusionItem.Errand || userCardInfo.Level >= recipeData.Level;
+        return levelOk && (recipeData.SkillList.Length == 0 || System.Array.IndexOf(recipeData.SkillList, cardData.SkillIndex) >= 0);
     }
 
     /// <summary>
-    /// How many of an item's count the material cards take off. The synthesize is charged the
-    /// recipe's full counts (the server asks them whole), so none.
+    /// How many of a synthesize item cost the chosen material cards take off. The common table
+    /// carries no such discount, so none is taken off.
     /// </summary>
-    public static int GetUniqueMaterialSaleCount(int itemCount, CraftUniqueData recipeData, CommonTableData commonTableData, System.Collections.Generic.List<CraftUniqueSaleInfo> saleInfoList)
+    public static int GetUniqueMaterialSaleCount(int costCount, CraftUniqueData recipeData, CommonTableData commonTableData, System.Collections.Generic.List<CraftUniqueSaleInfo> saleInfoList)
     {
         return 0;
     }
