@@ -7,7 +7,8 @@ using UnityEngine;
 public abstract class BaseDragMenuComponent : MonoBehaviour
 {
     public GameObject DragRoot;
-    public DragPanelInfo[] DragPanels;
+    // Three blank pages (the main menu's option, base and card pages) until a scene or prefab sets its own.
+    public DragPanelInfo[] DragPanels = { new DragPanelInfo(), new DragPanelInfo(), new DragPanelInfo() };
     public float DragPanelOffsetX;
     public GameObject LeftArrow;
     public GameObject RightArrow;
