@@ -188,7 +188,7 @@ namespace UnityEngine
         // A text file under RootPath (any extension) is a TextAsset; a path with no file is missing art: a blank placeholder.
         public static Object Load(string path, Type type)
         {
-            var key = path + "|" + type.Name;
+            var key = RootPath + "|" + path + "|" + type.Name;
             if (loaded.TryGetValue(key, out var o) && o != null) return o;
             var file = FindFile(Path.Combine(Files.Local(RootPath), Files.Local(path)));
             if (file != null && (type == typeof(Object) || type == typeof(TextAsset)))
