@@ -1,0 +1,192 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Home, the base menu, the shop, missions, the nickname step and the debug screens, through the
+    // program as the start joins it: the start's host, the server stand-in on a free port.
+    public class HomeTests : IDisposable
+    {
+        readonly GameServer.Server _server = new GameServer.Server();
+        readonly string _root;
+        readonly string _shipped;
+
+        public HomeTests()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            _server.Start(port);
+            _root = Path.Combine(Path.GetTempPath(), "home-test-" + port);
+            Start.Host.Setup(Path.Combine(_root, "save"), "http://127.0.0.1:" + port + "/CardRPGServer/");
+            _shipped = Resources.RootPath;
+            // The shipped Resources, with the Config naming this test's server port (as StartTests).
+            string resources = Path.Combine(_root, "Resources");
+            foreach (string file in Directory.GetFiles(_shipped, "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(resources, Path.GetRelativePath(_shipped, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.WriteAllText(copy, File.ReadAllText(file).Replace("127.0.0.1:10000", "127.0.0.1:" + port));
+            }
+            Resources.RootPath = resources;
+            PersistentScene.Static = null;
+            Start.Host.Boot();
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 30f));
+        }
+
+        public void Dispose()
+        {
+            _server.Stop();
+            foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
+            {
+                if (g != null && g.transform.parent == null)
+                {
+                    UnityEngine.Object.DestroyImmediate(g);
+                }
+            }
+            PersistentScene.Static = null;
+            Resources.RootPath = _shipped;
+            Directory.Delete(_root, true);
+        }
+
+        static bool RunUntil(Func<bool> condition, float seconds)
+        {
+            for (float waited = 0f; waited < seconds && !condition(); waited += 0.05f)
+            {
+                Start.Host.Wait(0.05f);
+            }
+            return condition();
+        }
+
+        static string Say(string line)
+        {
+            var output = new StringWriter();
+            Start.Host.Execute(line, output);
+            return output.ToString();
+        }
+
+        static string Label(string name)
+        {
+            UILabel label = UnityEngine.Object.FindObjectsOfType<UILabel>().FirstOrDefault(l => l.gameObject.name == name);
+            return label == null ? null : label.text;
+        }
+
+        // A new player registers on the register scene and logs in to Home.
+        GameServer.Account RegisterToHome(string loginId)
+        {
+            GameObject.Find("LandscapeLogin").SendMessage("OnClickRegisterButton");
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeRegisterAccount", 10f));
+            GameObject.Find("LandscapeRegisterAccount/LoginIdInput").GetComponent<UIInput>().text = loginId;
+            UICamera.Tap(GameObject.Find("LandscapeRegisterAccount/ConfirmButton"));
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic" && Label("MoneyValueLabel") == "1500", 20f), Application.loadedLevelName);
+            return _server.Accounts[loginId];
+        }
+
+        // The cheat screen, which no scene move reaches, loaded by its class's name.
+        static void OpenCheatScene()
+        {
+            EngineLoop.RegisterScene("CheatScene", typeof(CheatScene));
+            EngineLoop.LoadScene("CheatScene");
+            Start.Host.Wait(1f);
+        }
+
+        static void Cheat(string row, string value)
+        {
+            GameObject.Find("CheatScene/" + row + "/Input").GetComponent<UIInput>().text = value;
+            UICamera.Tap(GameObject.Find("CheatScene/" + row + "/Button"));
+        }
+
+        [Fact]
+        public void HomeShowsTheAccountFromTheServerWithTheDailyBonus()
+        {
+            RegisterToHome("10001");
+            Assert.Equal("1", Label("LevelValueLabel"));
+            Assert.Equal("10", Label("SpValueLabel"));
+            Say("tap BaseMenuButton");
+            Assert.True(RunUntil(() => Label("NickNameLabel") == "Player10001", 2f));
+        }
+
+        [Fact]
+        public void FullStaminaIsRefusedThenCashRecoversIt()
+        {
+            GameServer.Account account = RegisterToHome("10001");
+            Say("tap SpButton");
+            Assert.True(RunUntil(() => Label("ActiveLabel") == "CASH_RECOVER_SP_MAX", 2f));
+            Start.Host.Wait(0.2f);
+            UICamera.Tap(PersistentScene.Static.GeneralPopupComponent.AnnouncePopup.OkButton);
+
+            OpenCheatScene();
+            Cheat("Sp", "3");
+            Cheat("Cash", "100");
+            Assert.True(RunUntil(() => Label("SpValueLabel") == "3" && account.Info.FreeCash == 100, 5f));
+            Say("tap SpButton");
+            Start.Host.Wait(0.2f);
+            UICamera.Tap(PersistentScene.Static.GeneralPopupComponent.MessagePopup.OkButton);
+            Assert.True(RunUntil(() => Label("SpValueLabel") == "10", 5f));
+            Assert.Equal(100 - GameServer.HomeHandlers.RecoverCashCost, account.Info.FreeCash);
+        }
+
+        [Fact]
+        public void MissionRewardIsTakenFromTheMissionScreen()
+        {
+            GameServer.Account account = RegisterToHome("10001");
+            Say("tap MissionButton");
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeMission" && Label("TitleLabel") != null, 10f));
+            Say("tap ReceiveAllButton");
+            Assert.True(RunUntil(() => Label("MoneyValueLabel") == "1600", 5f));
+            Assert.NotEqual(0, account.Missions.Single(m => m.MissionId == GameServer.HomeHandlers.DailyCheckMission).RewardedTime);
+        }
+
+        [Fact]
+        public void FirstLoginWithoutANameAsksForOneThenGoesHome()
+        {
+            GameServer.Account account = GameServer.Account.Create("10002");
+            account.Info.AccountFlag = "0";
+            _server.Accounts.Add("10002", account);
+            LoginScene.ProcessLogin("10002", string.Empty, Shared.Login.Publisher.Nortator, null);
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandScapeNickName", 10f));
+            Say("type NickNameInput Alice");
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic", 10f));
+            Assert.Equal("Alice", account.Info.NickName);
+            Assert.Equal("Alice", PersistentScene.Static.AccountInfo.NickName);
+        }
+
+        [Fact]
+        public void ShopListsTheServersProductsAndBuyingStaysUnpaid()
+        {
+            GameServer.Account account = RegisterToHome("10001");
+            Say("tap ShopButton");
+            Assert.True(RunUntil(() => GameObject.Find("Cash2") != null, 5f));
+            Say("tap Cash2");
+            Start.Host.Wait(1f);
+            Assert.Equal(0, account.Info.Cash + account.Info.FreeCash);
+            Assert.Equal("0", Label("ShopCashLabel"));
+        }
+
+        [Fact]
+        public void CheatScreenSetsTheAccountsLevel()
+        {
+            GameServer.Account account = RegisterToHome("10001");
+            OpenCheatScene();
+            Cheat("Level", "5");
+            Assert.True(RunUntil(() => account.Info.Level == 5 && Label("LevelValueLabel") == "5", 5f));
+        }
+
+        [Fact]
+        public void ConsoleCheatCodeAddsACard()
+        {
+            GameServer.Account account = RegisterToHome("10001");
+            PersistentScene.Static.GameDebugManager.ShowConsoleWindow(true);
+            GameObject input = PersistentScene.Static.GameDebugManager.ConsoleWindow.GetComponentInChildren<UIInput>().gameObject;
+            Say("type " + input.name + " card 1002");
+            Assert.True(RunUntil(() => Label("CardCountLabel") == "4", 5f));
+            Assert.Equal(4, account.Cards.Count);
+        }
+    }
+}
