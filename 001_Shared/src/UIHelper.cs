@@ -601,6 +601,8 @@ public static class UIHelper
 
 	private static UiButtonHandler _wholeScreenClickHandler;
 
+	private static UiButtonHandler _wholeScreenHoldHandler;
+
 	private static ClickSoundType _wholeScreenClickSound;
 
 	/// <summary>
@@ -611,6 +613,14 @@ public static class UIHelper
 		private void OnWholeScreenClick()
 		{
 			FlushReservedWholeScreenClickHandler();
+		}
+
+		private void OnWholeScreenHold()
+		{
+			if (_wholeScreenHoldHandler != null)
+			{
+				_wholeScreenHoldHandler();
+			}
 		}
 	}
 
@@ -636,17 +646,29 @@ public static class UIHelper
 	}
 
 	/// <summary>
-	/// A press held on the whole screen for holdTime seconds runs the handler; a tap does too.
+	/// A press held on the whole screen for holdTime seconds runs the handler; the tap handler stays
+	/// as registered.
 	/// </summary>
 	public static void RegisterWholeScreenHoldHandler(GameObject target, UiButtonHandler handler, float holdTime)
 	{
-		RegisterWholeScreenClickHandler(target, handler);
+		GameObject handlerObject = GetWholeScreenClickHandlerObject();
+		if (handlerObject == null)
+		{
+			return;
+		}
+		_wholeScreenHoldHandler = handler;
+		UIButtonHoldMessage holdMessage = handlerObject.GetComponent<UIButtonHoldMessage>() ?? handlerObject.AddComponent<UIButtonHoldMessage>();
+		holdMessage.Reset();
+		holdMessage.target = handlerObject;
+		holdMessage.functionName = "OnWholeScreenHold";
+		holdMessage.HoldTime = holdTime;
 	}
 
 	public static void UnregisterWholeScreenClickHandler()
 	{
 		_wholeScreenClickTargetObject = null;
 		_wholeScreenClickHandler = null;
+		_wholeScreenHoldHandler = null;
 		EnableGameObject(_wholeScreenClickHandlerObject, false);
 	}
 
