@@ -133,9 +133,10 @@ namespace GameServer
 				catch (Exception e)
 				{
 					Console.Error.WriteLine("[GameServer] " + e);
-					context.Response.StatusCode = 500;
+					// A request still in flight when Stop closes the listener has its response disposed.
+					try { context.Response.StatusCode = 500; } catch (ObjectDisposedException) { return; }
 				}
-				context.Response.Close();
+				try { context.Response.Close(); } catch (ObjectDisposedException) { return; }
 			}
 		}
 
