@@ -1,34 +1,17 @@
-using System.Collections.Generic;
+using System;
+using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Http;
 using System.Net.Sockets;
-using Shared;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
     public class ServerTests
     {
-        // The body as PersistentScene.RequestToServer builds it: the request's short-key fields plus
-        // the session's L and R, as "&key=value" pairs, ciphered with the time.
-        static string Post<TRequest>(int port, TRequest request, string loginId)
-        {
-            Dictionary<string, object> fields = JsonDeserializer.EncodeJsonObject(request);
-            long timeMs = GameServer.Server.NowMs;
-            fields["L"] = loginId;
-            fields["R"] = timeMs.ToString();
-            string form = string.Concat(fields.Select(p => "&" + p.Key + "=" + WebSocketSharp.Net.HttpUtility.UrlEncode(p.Value.ToString())));
-            using (var client = new HttpClient())
-            {
-                var body = new ByteArrayContent(new XorCipher().EncodeBytes(form, timeMs));
-                string url = "http://127.0.0.1:" + port + "/CardRPGServer/" + JsonDeserializer.GetServiceName<TRequest>();
-                return client.PostAsync(url, body).Result.Content.ReadAsStringAsync().Result;
-            }
-        }
-
         [Fact]
-        public void RegisterThenLoginReturnsTheAccountTheServerHolds()
+        public void RegisterThenLoginThroughRequestToServerReturnsTheAccountTheServerHolds()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -36,28 +19,62 @@ namespace Game.Tests
             listener.Stop();
             var server = new GameServer.Server();
             server.Start(port);
+            string save = Path.Combine(Path.GetTempPath(), "server-test-" + port);
             try
             {
-                Shared.RegisterAccount.Response registered, again;
-                JsonDeserializer_Shared_RegisterAccount_Response.ParseJsonObject(Post(port, new Shared.RegisterAccount.Request(), "10001"), out registered);
-                JsonDeserializer_Shared_RegisterAccount_Response.ParseJsonObject(Post(port, new Shared.RegisterAccount.Request(), "10001"), out again);
+                string serverHost = "http://127.0.0.1:" + port + "/CardRPGServer/";
+                Start.Host.Setup(save, serverHost);
+                // The hub without its Start (no move to Title): only its request path is used.
+                var scene = new GameObject("Persistent").AddComponent<PersistentScene>();
+                scene.enabled = false;
+                PersistentScene.Static = null;
+                scene.Init();
+                PersistentScene.CurrentServerRequestUrl = PersistentScene.CurrentSslRequestUrl = serverHost;
+
+                Shared.RegisterAccount.Response registered = null, again = null;
+                PersistentScene.RequestToServer(new Shared.RegisterAccount.Request { LoginId = "10001" }, r => registered = r, r => registered = r);
+                Assert.True(RunUntil(() => registered != null));
+                PersistentScene.RequestToServer(new Shared.RegisterAccount.Request { LoginId = "10001" }, r => again = r, r => again = r, PersistentScene.RequestToServerArgs.HideErrorPanel);
+                Assert.True(RunUntil(() => again != null));
                 Assert.Equal(Shared.BaseSocketItem.BaseErrorCode.Success, registered.BaseErrorCode);
                 Assert.Equal(Shared.BaseSocketItem.BaseErrorCode.Fail, again.BaseErrorCode);
 
-                Shared.Login.Response login;
-                var request = new Shared.Login.Request { Password = "", Publisher = Shared.Login.Publisher.Nortator };
-                Assert.True(JsonDeserializer_Shared_Login_Response.ParseJsonObject(Post(port, request, "10001"), out login));
+                Shared.Login.Response login = null;
+                var request = new Shared.Login.Request { LoginId = "10001", Password = "", Publisher = Shared.Login.Publisher.Nortator };
+                PersistentScene.RequestToServer<Shared.Login.Request, Shared.Login.Response>(request, r => login = r, r => login = r);
+                Assert.True(RunUntil(() => login != null));
                 GameServer.Account held = server.Accounts["10001"];
                 Assert.Equal(Shared.BaseSocketItem.BaseErrorCode.Success, login.BaseErrorCode);
                 Assert.Equal("10001", login.AccountInfo.LoginId);
                 Assert.Equal(held.SessionId, login.SessionId);
-                Assert.Equal(held.Cards.Select(c => c.CardNumber), login.CardInfos.Select(c => c.CardNumber));
                 Assert.NotEmpty(login.CardInfos);
+                Assert.Equal(held.Cards.Select(c => c.CardNumber), login.CardInfos.Select(c => c.CardNumber));
             }
             finally
             {
                 server.Stop();
+                // The engine as it was: no objects, no hub.
+                foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
+                {
+                    if (g != null && g.transform.parent == null)
+                    {
+                        UnityEngine.Object.DestroyImmediate(g);
+                    }
+                }
+                PersistentScene.Static = null;
+                // The Config read here (its port is not this server's) is not the one a later boot reads.
+                UnityEngine.Object.DestroyImmediate(Resources.Load("Config"));
+                Directory.Delete(save, true);
             }
+        }
+
+        static bool RunUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 200 && !done(); i++)
+            {
+                Start.Host.Wait(0.05f);
+            }
+            return done();
         }
 
         [Fact]
