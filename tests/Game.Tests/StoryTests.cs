@@ -1,0 +1,188 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Xml;
+using BT;
+using Shared.DataClass;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class StoryTests
+    {
+        class TreeHost : MonoBehaviour { }
+
+        static bool RunUntil(Func<bool> condition, float seconds)
+        {
+            for (float waited = 0f; waited < seconds && !condition(); waited += 0.05f)
+            {
+                Start.Host.Wait(0.05f);
+            }
+            return condition();
+        }
+
+        static bool ShowsText(string text)
+        {
+            return UnityEngine.Object.FindObjectsOfType<UILabel>().Any(label => label.text == text);
+        }
+
+        // Boots the game against a server of its own (as StartTests does), logs a new account in
+        // and taps through the lobby tutorial the login starts; then runs the job.
+        static void AfterLobbyTutorial(Action<GameServer.Server> job)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var server = new GameServer.Server();
+            server.Start(port);
+            string root = Path.Combine(Path.GetTempPath(), "story-test-" + port);
+            string shipped = null;
+            try
+            {
+                Start.Host.Setup(Path.Combine(root, "save"), "http://127.0.0.1:" + port + "/CardRPGServer/");
+                shipped = Resources.RootPath;
+                foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+                {
+                    string copy = Path.Combine(root, "Resources", Path.GetRelativePath(shipped, file));
+                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                    File.WriteAllText(copy, File.ReadAllText(file).Replace("127.0.0.1:10000", "127.0.0.1:" + port));
+                }
+                Resources.RootPath = Path.Combine(root, "Resources");
+                Start.Host.Boot();
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 30f));
+                server.Accounts["20001"] = GameServer.Account.Create("20001");
+                LoginScene.ProcessLogin("20001", string.Empty, Shared.Login.Publisher.Nortator, null);
+
+                // The tutorial takes the player home first, then speaks there.
+                Assert.True(RunUntil(() => ShowsText("This is your home."), 20f));
+                Assert.Equal("LandscapeBasic", Application.loadedLevelName);
+                bool sawLastLine = false;
+                for (int tap = 0; tap < 10 && PersistentScene.Static.TutorialProcessor.IsInTutorial; tap++)
+                {
+                    UICamera.Tap(GameObject.Find("WholeScreenClickHandler"));
+                    Start.Host.Wait(0.3f);
+                    // The unknown command between the two lines is skipped.
+                    sawLastLine |= ShowsText("Cards, eggs and zones all start here.");
+                }
+                Assert.True(sawLastLine);
+                Assert.False(PersistentScene.Static.TutorialProcessor.IsInTutorial);
+                job(server);
+            }
+            finally
+            {
+                server.Stop();
+                foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
+                {
+                    if (g != null && g.transform.parent == null)
+                    {
+                        UnityEngine.Object.DestroyImmediate(g);
+                    }
+                }
+                Resources.RootPath = shipped ?? Resources.RootPath;
+                Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
+        public void LobbyTutorialEndsInCompleteTutorial()
+        {
+            AfterLobbyTutorial(server =>
+            {
+                GameServer.Account account = server.Accounts["20001"];
+                Assert.True(RunUntil(() => account.TutorialClears.ContainsKey(2), 10f));
+                Assert.Equal((int)TutorialResult.Completed, account.TutorialClears[2]);
+            });
+        }
+
+        [Fact]
+        public void LobbyAvatarsTreeMovesItBetweenItsPositions()
+        {
+            AfterLobbyTutorial(server =>
+            {
+                CharacterComponent avatar = null;
+                Assert.True(RunUntil(() => (avatar = UnityEngine.Object.FindObjectOfType<CharacterComponent>()) != null, 10f));
+                Transform first = avatar.transform.parent;
+                Assert.True(RunUntil(() => avatar.transform.parent != first, 10f));
+                Assert.True(RunUntil(() => avatar.transform.parent == first, 10f));
+            });
+        }
+
+        [Fact]
+        public void ZoneCutScenePlaysOnSelectingTheZone()
+        {
+            AfterLobbyTutorial(server =>
+            {
+                PersistentScene.Static.HandleClientEvent(ClientEventType.SelectSmallZone, new SelectSmallZoneEventData { ZoneId = 101, IsNewMap = true });
+                Assert.True(RunUntil(() => ShowsText("A path opens into the forest."), 10f));
+                Assert.True(PersistentScene.Static.CutSceneProcessor.IsInProgress());
+                for (int tap = 0; tap < 10 && PersistentScene.Static.CutSceneProcessor.IsInProgress(); tap++)
+                {
+                    UICamera.Tap(GameObject.Find("WholeScreenClickHandler"));
+                    Start.Host.Wait(1f);
+                }
+                Assert.False(PersistentScene.Static.CutSceneProcessor.IsInProgress());
+            });
+        }
+
+        [Fact]
+        public void ScriptSplitsOnHashAndCommaAndSkipsUnknownCommands()
+        {
+            var container = new SpeakDataContainer();
+            ClientZoneSpeakDataManager.InitSpeakDataCommand(container);
+
+            SpeakData[] steps = container.CreateZoneSpeakDataFromString("na,Guide,Hello, summoner#NOSUCHCOMMAND,1#MOVESCENE,LandscapeBasic#WAIT,2000");
+
+            Assert.Equal(3, steps.Length);
+            var text = Assert.IsType<TextSpeakData>(steps[0]);
+            Assert.Equal(TextSpeakData.TextType.Narration, text.Type);
+            Assert.Equal("Guide", text.SpeakerName);
+            // The text is the rest of the block, its commas put back.
+            Assert.Equal("Hello, summoner", text.Text);
+            Assert.Equal(Shared.SceneType.LandscapeBasic, Assert.IsType<MoveSceneData>(steps[1]).SceneType);
+            Assert.IsType<WaitSpeakData>(steps[2]);
+        }
+
+        [Fact]
+        public void TreeRunsTheFirstEligibleBranchAndSwitchesWhenThePhaseChanges()
+        {
+            var document = new XmlDocument();
+            document.LoadXml(
+                "<Root>" +
+                "  <Sequence><CheckPhase Phase=\"Moved\" /><Wait Duration=\"100\" /></Sequence>" +
+                "  <Sequence><MoveToTarget TargetPosition=\"(0, 0, 2)\" Speed=\"1\" /><SetPhase Phase=\"Moved\" /></Sequence>" +
+                "</Root>");
+            var root = (Root)CharacterComponent.CreateBehavior(document.DocumentElement);
+            var owner = new GameObject("Owner");
+            var context = new BehaviorContext { Component = owner.AddComponent<TreeHost>(), OwnerObject = owner };
+            try
+            {
+                for (int frame = 0; frame < 10; frame++)
+                {
+                    root.Update(context);
+                    EngineLoop.RunFrame(0.1f);
+                }
+                // About a second at speed 1: half way, still in the moving branch.
+                Assert.InRange(owner.transform.position.z, 0.8f, 1.2f);
+                Assert.Equal(string.Empty, context.Phase);
+
+                for (int frame = 0; frame < 20; frame++)
+                {
+                    root.Update(context);
+                    EngineLoop.RunFrame(0.1f);
+                }
+                Assert.Equal(new Vector3(0, 0, 2), owner.transform.position);
+                Assert.Equal(new Vector3(0, 0, 1), owner.transform.forward);
+                Assert.Equal("Moved", context.Phase);
+                Assert.True(root.IsRunning());
+            }
+            finally
+            {
+                UnityEngine.Object.DestroyImmediate(owner);
+            }
+        }
+    }
+}
