@@ -84,8 +84,23 @@ namespace Game.Tests
             Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeRegisterAccount", 10f));
             GameObject.Find("LandscapeRegisterAccount/LoginIdInput").GetComponent<UIInput>().text = loginId;
             UICamera.Tap(GameObject.Find("LandscapeRegisterAccount/ConfirmButton"));
-            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic" && Label("MoneyValueLabel") == "1500", 20f), Application.loadedLevelName);
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic", 20f), Application.loadedLevelName);
+            PassLobbyTutorial();
             return _server.Accounts[loginId];
+        }
+
+        // A new player's lobby tutorial runs on the first Home (requests held back); tapping through
+        // it and coming Home again sends the daily check.
+        static void PassLobbyTutorial()
+        {
+            for (int tap = 0; tap < 20 && PersistentScene.Static.TutorialProcessor.IsInTutorial; tap++)
+            {
+                UICamera.Tap(GameObject.Find("WholeScreenClickHandler"));
+                Start.Host.Wait(0.3f);
+            }
+            PersistentScene.Static.SceneMoveManager.MoveToHomeScene();
+            Assert.True(RunUntil(() => Label("MoneyValueLabel") == "1500" && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 20f), Label("MoneyValueLabel"));
+            Start.Host.Wait(0.5f);
         }
 
         // The cheat screen, which no scene move reaches, loaded by its class's name.
@@ -153,6 +168,7 @@ namespace Game.Tests
             Assert.True(RunUntil(() => Application.loadedLevelName == "LandScapeNickName", 10f));
             Say("type NickNameInput Alice");
             Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic", 10f));
+            PassLobbyTutorial();
             Assert.Equal("Alice", account.Info.NickName);
             Assert.Equal("Alice", PersistentScene.Static.AccountInfo.NickName);
         }
