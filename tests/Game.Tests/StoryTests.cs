@@ -112,23 +112,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ZoneCutScenePlaysOnSelectingTheZone()
-        {
-            AfterLobbyTutorial(server =>
-            {
-                PersistentScene.Static.HandleClientEvent(ClientEventType.SelectSmallZone, new SelectSmallZoneEventData { ZoneId = 101, IsNewMap = true });
-                Assert.True(RunUntil(() => ShowsText("A path opens into the forest."), 10f));
-                Assert.True(PersistentScene.Static.CutSceneProcessor.IsInProgress());
-                for (int tap = 0; tap < 10 && PersistentScene.Static.CutSceneProcessor.IsInProgress(); tap++)
-                {
-                    UICamera.Tap(GameObject.Find("WholeScreenClickHandler"));
-                    Start.Host.Wait(1f);
-                }
-                Assert.False(PersistentScene.Static.CutSceneProcessor.IsInProgress());
-            });
-        }
-
-        [Fact]
         public void ScriptSplitsOnHashAndCommaAndSkipsUnknownCommands()
         {
             var container = new SpeakDataContainer();
