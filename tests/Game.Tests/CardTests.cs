@@ -1,0 +1,236 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Shared;
+using Shared.DataClass;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The game as the start joins it, with the server stand-in in this process on a free port and
+    /// one account logged in through LoginScene; each card screen is opened as its picker leaves it
+    /// and its own buttons are tapped.
+    /// </summary>
+    public class CardGame : IDisposable
+    {
+        public readonly GameServer.Server Server;
+        public readonly GameServer.Account Account;
+
+        public CardGame()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            Server = new GameServer.Server();
+            Server.Start(port);
+            Account = GameServer.Account.Create("40001");
+            Server.Accounts["40001"] = Account;
+            foreach (int number in new[] { 1001, 1001, 1002, 1001, 1002, 1003, 1003, 1003, 1002, 1003 })
+            {
+                Account.AddCard(number);
+            }
+
+            Start.Host.Setup(Path.Combine(Path.GetTempPath(), "card-tests-" + port), "http://127.0.0.1:" + port + "/CardRPGServer/");
+            Start.Host.Boot();
+            // PersistentScene.Init (its first frame) takes the Config's hosts; this run's server has another port.
+            Start.Host.Wait(0.05f);
+            string configPort = ":" + new Uri((string)GameServer.Tables.Config()["ServerHost"]).Port + "/";
+            Func<string, string> here = url => url.Replace(configPort, ":" + port + "/");
+            PersistentScene.CurrentServerRequestUrl = PersistentScene.CurrentSslRequestUrl = "http://127.0.0.1:" + port + "/CardRPGServer/";
+            PersistentScene.AssetbundleRequestUrl = here(PersistentScene.AssetbundleRequestUrl);
+            PersistentScene.CardAssetRequestUrl = here(PersistentScene.CardAssetRequestUrl);
+            for (int i = 0; i < 40 && Application.loadedLevelName != "LandscapeLogin"; i++)
+            {
+                Start.Host.Wait(0.5f);
+            }
+            LoginScene.ProcessLogin("40001", string.Empty, Shared.Login.Publisher.Nortator, null);
+            // The full table pass goes on in the background after the login screen shows.
+            for (int i = 0; i < 40 && !(PersistentScene.Static.CraftQRareDataManager.Loaded && PersistentScene.Static.ItemDataManager.Loaded); i++)
+            {
+                Start.Host.Wait(0.5f);
+            }
+            Start.Host.Wait(2);
+        }
+
+        public void Dispose()
+        {
+            Server.Stop();
+        }
+    }
+
+    [CollectionDefinition("Game", DisableParallelization = true)]
+    public class GameCollection : ICollectionFixture<CardGame>
+    {
+    }
+
+    [Collection("Game")]
+    public class CardTests
+    {
+        private readonly CardGame _game;
+
+        public CardTests(CardGame game)
+        {
+            _game = game;
+        }
+
+        private static PersistentScene Game { get { return PersistentScene.Static; } }
+
+        /// <summary>Opens the scene as the card picker returns to it, with these slots chosen.</summary>
+        private static T Open<T>(SceneType scene, CardListScene.CardListInfoSubType type, int baseSlot, params int[] chosen) where T : BaseScene
+        {
+            CardListSetupData setup = Game.CardListSetupData;
+            setup.Type = type;
+            if (baseSlot >= 0)
+            {
+                setup.BaseCard = new CardSlotInfo(Game.UserCardInfoList.GetInfo(baseSlot));
+            }
+            setup.SelectedCardList.Clear();
+            setup.SelectedCardList.AddRange(chosen.Select(slot => new CardSlotInfo(Game.UserCardInfoList.GetInfo(slot))));
+            Game.SceneMoveManager.MoveScene(scene);
+            Start.Host.Wait(2);
+            return UnityEngine.Object.FindObjectOfType<T>();
+        }
+
+        private static void Tap(GameObject button, float seconds = 2)
+        {
+            UICamera.Tap(button);
+            Start.Host.Wait(seconds);
+        }
+
+        private static void Confirm()
+        {
+            Tap(Game.GeneralPopupComponent.MessagePopup.OkButton);
+        }
+
+        private static string Screen()
+        {
+            var output = new StringWriter();
+            Start.Host.Execute("screen", output);
+            return output.ToString();
+        }
+
+        [Fact]
+        public void EnhanceRaisesTheBaseByItsCopyAndCostsTheEnhanceMoney()
+        {
+            long money = Game.AccountInfo.Money;
+            var scene = Open<CardEnhanceScene>(SceneType.LandscapeEnhance, CardListScene.CardListInfoSubType.EnhanceBurn, 3, 4);
+            Tap(scene.CardEnhanceInfos.OkButton.ButtonEnable);
+
+            UserCardInfo enhanced = Game.UserCardInfoList.GetInfo(3);
+            Assert.Equal(2, enhanced.Level);
+            Assert.Equal(1, enhanced.EnhanceCount);
+            Assert.Null(Game.UserCardInfoList.GetInfo(4));
+            Assert.Equal(money - Game.CommonDataManager.CommonTableData.CardEnhance_Money_Cost, Game.AccountInfo.Money);
+            Assert.Contains("CurrLevelLabel: 2", Screen());
+        }
+
+        [Fact]
+        public void EvolveGivesTheBurnedCardsExperienceForTheEvolveMoney()
+        {
+            long money = Game.AccountInfo.Money;
+            var scene = Open<CardEvolveScene>(SceneType.LandscapeEvolve, CardListScene.CardListInfoSubType.EvolveBurn, 5, 7);
+            Tap(scene.CardEvolveInfos.OkButton.ButtonEnable);
+
+            Assert.Equal(2, Game.UserCardInfoList.GetInfo(5).Level);
+            Assert.Null(Game.UserCardInfoList.GetInfo(7));
+            Assert.Equal(money - Game.CommonDataManager.CommonTableData.CardEvolve_Money_Cost[0], Game.AccountInfo.Money);
+        }
+
+        [Fact]
+        public void SellingTwoCardsPaysTheirValue()
+        {
+            long money = Game.AccountInfo.Money;
+            var scene = Open<CardSellScene>(SceneType.LandscapeSell, CardListScene.CardListInfoSubType.Sell, -1, 9, 10);
+            Tap(scene.CardSellInfos.OkButton.ButtonEnable);
+
+            Assert.Null(Game.UserCardInfoList.GetInfo(9));
+            Assert.Null(Game.UserCardInfoList.GetInfo(10));
+            Assert.Equal(money + 2 * 5, Game.AccountInfo.Money);
+            Assert.DoesNotContain(_game.Account.Cards, c => c.SlotIndex == 9 || c.SlotIndex == 10);
+        }
+
+        [Fact]
+        public void StoredCardLeavesTheListAndComesBack()
+        {
+            var scene = Open<CardStorageScene>(SceneType.LandscapeCardStorage, CardListScene.CardListInfoSubType.GetInStorage, -1, 12);
+            Tap(scene.CardStorageInfos.GetInOkButton.ButtonEnable);
+            Confirm();
+            Confirm();
+            Assert.Null(Game.UserCardInfoList.GetInfo(12));
+            Assert.Equal(12, _game.Account.Storage.Single().UserCardInfo.SlotIndex);
+
+            Game.CardStorageListSetupData.SelectedCardList.Add(new CardSlotInfo(Game.UserCardStorageInfoList.GetInfo(12).UserCardInfo));
+            scene = Open<CardStorageScene>(SceneType.LandscapeCardStorage, CardListScene.CardListInfoSubType.GetOutStorage, -1);
+            Tap(scene.CardStorageInfos.GetOutOkButton.ButtonEnable);
+            Confirm();
+            Confirm();
+            Assert.NotNull(Game.UserCardInfoList.GetInfo(12));
+            Assert.Empty(_game.Account.Storage);
+        }
+
+        [Fact]
+        public void LockButtonLocksTheCard()
+        {
+            GameObject card = Game.BuildCardSmallImage(new BuildCardInfo(Game.UserCardInfoList.GetInfo(6), Game.CardDataManager.GetCardData(1001), Vector3.one, Game.transform));
+            Start.Host.Wait(0.1f);
+            Tap(card.GetComponent<CardTemplateComponent>().LockButton);
+
+            Assert.True(Game.UserCardInfoList.GetInfo(6).Locked);
+            Assert.True(_game.Account.Card(6).Locked);
+        }
+
+        [Fact]
+        public void SynthesizeTurnsThreeMaterialsIntoTheRecipesCard()
+        {
+            long money = Game.AccountInfo.Money;
+            CraftUniqueData recipe = Game.CraftQRareDataManager.GetData(1);
+            Game.CardListSetupData.BaseCard = new CardSlotInfo(Game.CardDataManager.GetCardData(recipe.CardNumber), recipe);
+            var scene = Open<CardSynthesizeScene>(SceneType.LandscapeSynthesize, CardListScene.CardListInfoSubType.SynthesizeNormal, -1, 1, 11, 2);
+            Tap(scene.CardSynthesizeInfos.OkButton.ButtonEnable);
+
+            Assert.Contains(Game.UserCardInfoList, c => c.CardNumber == recipe.CardNumber);
+            Assert.Null(Game.UserCardInfoList.GetInfo(1));
+            Assert.Equal(money - recipe.Price, Game.AccountInfo.Money);
+        }
+
+        [Fact]
+        public void CraftBreakTurnsTheCardIntoMaterial()
+        {
+            var scene = Open<CraftBreakScene>(SceneType.LandscapeCraftBreak, CardListScene.CardListInfoSubType.CraftBreak, -1, 8);
+            Tap(scene.SceneInfos.OkButton.ButtonEnable);
+            Confirm();
+
+            Assert.Null(Game.UserCardInfoList.GetInfo(8));
+            Assert.True(Game.UserItemInfoList.GetItemCount(2001) >= 1);
+        }
+
+        [Fact]
+        public void GrowCardEggIsAddedAndReceivedOneLevelUp()
+        {
+            Game.RecoverySceneContext.EggSlot = 1;
+            Open<RecoveryListScene>(SceneType.LandscapeRecoveryList, CardListScene.CardListInfoSubType.GrowCard, 0);
+            Assert.Equal("LandscapeRecovery", Application.loadedLevelName);
+            Tap(UnityEngine.Object.FindObjectOfType<RecoveryScene>().OwnerObjects.ReceiveButton);
+
+            Assert.Equal(2, Game.UserCardInfoList.GetInfo(0).Level);
+            Assert.True(_game.Account.Eggs[0].IsEmpty());
+        }
+
+        [Fact]
+        public void ChangingTheDeckMakesItTheCurrentOne()
+        {
+            bool changed = false;
+            DeckSettingScene.RequestChangeDeck(1, () => changed = true);
+            Start.Host.Wait(1);
+
+            Assert.True(changed);
+            Assert.Equal(1, Game.AccountInfo.CurrentDeckNo);
+            Assert.Equal(1, _game.Account.Info.CurrentDeckNo);
+        }
+    }
+}
