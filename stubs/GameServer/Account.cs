@@ -19,7 +19,7 @@ namespace GameServer
 		public List<UserItemData> Items = new List<UserItemData>();
 		public List<FriendInfo> Friends = new List<FriendInfo>();
 
-		/// <summary>A new player: level 1, a name set, the first cards of the shipped card table in deck 0.</summary>
+		/// <summary>A new player: level 1, a name set, the first cards of the shipped card table in deck 0, in slots from 1 (the client reads slot 0 as no card).</summary>
 		public static Account Create(string loginId)
 		{
 			long now = Server.NowMs;
@@ -43,7 +43,7 @@ namespace GameServer
 			{
 				account.Cards.Add(new UserCardInfo
 				{
-					SlotIndex = account.Cards.Count, CardNumber = card.Number, Level = 1, CreatedTimeMs = now,
+					SlotIndex = account.Cards.Count + 1, CardNumber = card.Number, Level = 1, CreatedTimeMs = now,
 				});
 			}
 			account.Decks.Add(new CardDeckInfo
