@@ -118,13 +118,13 @@ namespace Game.Tests
         public void EnhanceRaisesTheBaseByItsCopyAndCostsTheEnhanceMoney()
         {
             long money = Game.AccountInfo.Money;
-            var scene = Open<CardEnhanceScene>(SceneType.LandscapeEnhance, CardListScene.CardListInfoSubType.EnhanceBurn, 3, 4);
+            var scene = Open<CardEnhanceScene>(SceneType.LandscapeEnhance, CardListScene.CardListInfoSubType.EnhanceBurn, 4, 5);
             Tap(scene.CardEnhanceInfos.OkButton.ButtonEnable);
 
-            UserCardInfo enhanced = Game.UserCardInfoList.GetInfo(3);
+            UserCardInfo enhanced = Game.UserCardInfoList.GetInfo(4);
             Assert.Equal(2, enhanced.Level);
             Assert.Equal(1, enhanced.EnhanceCount);
-            Assert.Null(Game.UserCardInfoList.GetInfo(4));
+            Assert.Null(Game.UserCardInfoList.GetInfo(5));
             Assert.Equal(money - Game.CommonDataManager.CommonTableData.CardEnhance_Money_Cost, Game.AccountInfo.Money);
             Assert.Contains("CurrLevelLabel: 2", Screen());
         }
@@ -133,11 +133,11 @@ namespace Game.Tests
         public void EvolveGivesTheBurnedCardsExperienceForTheEvolveMoney()
         {
             long money = Game.AccountInfo.Money;
-            var scene = Open<CardEvolveScene>(SceneType.LandscapeEvolve, CardListScene.CardListInfoSubType.EvolveBurn, 5, 7);
+            var scene = Open<CardEvolveScene>(SceneType.LandscapeEvolve, CardListScene.CardListInfoSubType.EvolveBurn, 6, 8);
             Tap(scene.CardEvolveInfos.OkButton.ButtonEnable);
 
-            Assert.Equal(2, Game.UserCardInfoList.GetInfo(5).Level);
-            Assert.Null(Game.UserCardInfoList.GetInfo(7));
+            Assert.Equal(2, Game.UserCardInfoList.GetInfo(6).Level);
+            Assert.Null(Game.UserCardInfoList.GetInfo(8));
             Assert.Equal(money - Game.CommonDataManager.CommonTableData.CardEvolve_Money_Cost[0], Game.AccountInfo.Money);
         }
 
@@ -145,43 +145,43 @@ namespace Game.Tests
         public void SellingTwoCardsPaysTheirValue()
         {
             long money = Game.AccountInfo.Money;
-            var scene = Open<CardSellScene>(SceneType.LandscapeSell, CardListScene.CardListInfoSubType.Sell, -1, 9, 10);
+            var scene = Open<CardSellScene>(SceneType.LandscapeSell, CardListScene.CardListInfoSubType.Sell, -1, 10, 11);
             Tap(scene.CardSellInfos.OkButton.ButtonEnable);
 
-            Assert.Null(Game.UserCardInfoList.GetInfo(9));
             Assert.Null(Game.UserCardInfoList.GetInfo(10));
+            Assert.Null(Game.UserCardInfoList.GetInfo(11));
             Assert.Equal(money + 2 * 5, Game.AccountInfo.Money);
-            Assert.DoesNotContain(_game.Account.Cards, c => c.SlotIndex == 9 || c.SlotIndex == 10);
+            Assert.DoesNotContain(_game.Account.Cards, c => c.SlotIndex == 10 || c.SlotIndex == 11);
         }
 
         [Fact]
         public void StoredCardLeavesTheListAndComesBack()
         {
-            var scene = Open<CardStorageScene>(SceneType.LandscapeCardStorage, CardListScene.CardListInfoSubType.GetInStorage, -1, 12);
+            var scene = Open<CardStorageScene>(SceneType.LandscapeCardStorage, CardListScene.CardListInfoSubType.GetInStorage, -1, 13);
             Tap(scene.CardStorageInfos.GetInOkButton.ButtonEnable);
             Confirm();
             Confirm();
-            Assert.Null(Game.UserCardInfoList.GetInfo(12));
-            Assert.Equal(12, _game.Account.Storage.Single().UserCardInfo.SlotIndex);
+            Assert.Null(Game.UserCardInfoList.GetInfo(13));
+            Assert.Equal(13, _game.Account.Storage.Single().UserCardInfo.SlotIndex);
 
-            Game.CardStorageListSetupData.SelectedCardList.Add(new CardSlotInfo(Game.UserCardStorageInfoList.GetInfo(12).UserCardInfo));
+            Game.CardStorageListSetupData.SelectedCardList.Add(new CardSlotInfo(Game.UserCardStorageInfoList.GetInfo(13).UserCardInfo));
             scene = Open<CardStorageScene>(SceneType.LandscapeCardStorage, CardListScene.CardListInfoSubType.GetOutStorage, -1);
             Tap(scene.CardStorageInfos.GetOutOkButton.ButtonEnable);
             Confirm();
             Confirm();
-            Assert.NotNull(Game.UserCardInfoList.GetInfo(12));
+            Assert.NotNull(Game.UserCardInfoList.GetInfo(13));
             Assert.Empty(_game.Account.Storage);
         }
 
         [Fact]
         public void LockButtonLocksTheCard()
         {
-            GameObject card = Game.BuildCardSmallImage(new BuildCardInfo(Game.UserCardInfoList.GetInfo(6), Game.CardDataManager.GetCardData(1001), Vector3.one, Game.transform));
+            GameObject card = Game.BuildCardSmallImage(new BuildCardInfo(Game.UserCardInfoList.GetInfo(7), Game.CardDataManager.GetCardData(1001), Vector3.one, Game.transform));
             Start.Host.Wait(0.1f);
             Tap(card.GetComponent<CardTemplateComponent>().LockButton);
 
-            Assert.True(Game.UserCardInfoList.GetInfo(6).Locked);
-            Assert.True(_game.Account.Card(6).Locked);
+            Assert.True(Game.UserCardInfoList.GetInfo(7).Locked);
+            Assert.True(_game.Account.Card(7).Locked);
         }
 
         [Fact]
@@ -190,22 +190,22 @@ namespace Game.Tests
             long money = Game.AccountInfo.Money;
             CraftUniqueData recipe = Game.CraftQRareDataManager.GetData(1);
             Game.CardListSetupData.BaseCard = new CardSlotInfo(Game.CardDataManager.GetCardData(recipe.CardNumber), recipe);
-            var scene = Open<CardSynthesizeScene>(SceneType.LandscapeSynthesize, CardListScene.CardListInfoSubType.SynthesizeNormal, -1, 1, 11, 2);
+            var scene = Open<CardSynthesizeScene>(SceneType.LandscapeSynthesize, CardListScene.CardListInfoSubType.SynthesizeNormal, -1, 2, 12, 3);
             Tap(scene.CardSynthesizeInfos.OkButton.ButtonEnable);
 
             Assert.Contains(Game.UserCardInfoList, c => c.CardNumber == recipe.CardNumber);
-            Assert.Null(Game.UserCardInfoList.GetInfo(1));
+            Assert.Null(Game.UserCardInfoList.GetInfo(2));
             Assert.Equal(money - recipe.Price, Game.AccountInfo.Money);
         }
 
         [Fact]
         public void CraftBreakTurnsTheCardIntoMaterial()
         {
-            var scene = Open<CraftBreakScene>(SceneType.LandscapeCraftBreak, CardListScene.CardListInfoSubType.CraftBreak, -1, 8);
+            var scene = Open<CraftBreakScene>(SceneType.LandscapeCraftBreak, CardListScene.CardListInfoSubType.CraftBreak, -1, 9);
             Tap(scene.SceneInfos.OkButton.ButtonEnable);
             Confirm();
 
-            Assert.Null(Game.UserCardInfoList.GetInfo(8));
+            Assert.Null(Game.UserCardInfoList.GetInfo(9));
             Assert.True(Game.UserItemInfoList.GetItemCount(2001) >= 1);
         }
 
@@ -213,11 +213,11 @@ namespace Game.Tests
         public void GrowCardEggIsAddedAndReceivedOneLevelUp()
         {
             Game.RecoverySceneContext.EggSlot = 1;
-            Open<RecoveryListScene>(SceneType.LandscapeRecoveryList, CardListScene.CardListInfoSubType.GrowCard, 0);
+            Open<RecoveryListScene>(SceneType.LandscapeRecoveryList, CardListScene.CardListInfoSubType.GrowCard, 1);
             Assert.Equal("LandscapeRecovery", Application.loadedLevelName);
             Tap(UnityEngine.Object.FindObjectOfType<RecoveryScene>().OwnerObjects.ReceiveButton);
 
-            Assert.Equal(2, Game.UserCardInfoList.GetInfo(0).Level);
+            Assert.Equal(2, Game.UserCardInfoList.GetInfo(1).Level);
             Assert.True(_game.Account.Eggs[0].IsEmpty());
         }
 
