@@ -49,17 +49,29 @@ namespace Game.Tests
                 Start.Host.Wait(0.5f);
             }
             LoginScene.ProcessLogin("40001", string.Empty, Shared.Login.Publisher.Nortator, null);
-            // The full table pass goes on in the background after the login screen shows.
-            for (int i = 0; i < 40 && !(PersistentScene.Static.CraftQRareDataManager.Loaded && PersistentScene.Static.ItemDataManager.Loaded); i++)
+            // A new account's first visit home starts its tutorial; the game's own auto input plays it
+            // through. The full table pass goes on in the background after the login screen shows.
+            PersistentScene.Static.AutoTutorial = true;
+            for (int i = 0; i < 60 && !(PersistentScene.Static.CraftQRareDataManager.Loaded && PersistentScene.Static.ItemDataManager.Loaded
+                && Application.loadedLevelName == "LandscapeBasic" && !PersistentScene.Static.TutorialProcessor.IsInTutorial); i++)
             {
                 Start.Host.Wait(0.5f);
             }
+            PersistentScene.Static.AutoTutorial = false;
             Start.Host.Wait(2);
         }
 
         public void Dispose()
         {
             Server.Stop();
+            // The engine is left as found: no objects.
+            foreach (GameObject root in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
+            {
+                if (root != null && root.transform.parent == null)
+                {
+                    UnityEngine.Object.DestroyImmediate(root);
+                }
+            }
         }
     }
 
