@@ -147,10 +147,13 @@ namespace UnityEngine
                 if (elem != null)
                 {
                     if (cur is IList l && l.Count > 0) continue;
-                    var one = Make(elem, f.Name, owner, depth);
+                    // One element, as the scene file would have held; of plain values, a string named
+                    // after the field or a default value.
+                    var one = Make(elem, f.Name, owner, depth)
+                        ?? (elem == typeof(string) ? f.Name : elem.IsValueType ? Activator.CreateInstance(elem) : null);
                     if (one == null)
                     {
-                        // Unity's serializer never leaves an array or list null: one of plain values is empty.
+                        // Unity's serializer never leaves an array or list null.
                         if (cur == null) f.SetValue(target, ft.IsArray ? Array.CreateInstance(elem, 0) : Activator.CreateInstance(ft));
                         continue;
                     }
