@@ -1,4 +1,8 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -37,6 +41,183 @@ namespace Game.Tests
             // With no ground under them a step's points are its two ends.
             var step = TileHelper.RecalculatePathList()[3];
             Assert.Equal(new[] { new Vector3(0, 0, 1), new Vector3(-1, 0, 1) }, step.PointList);
+        }
+
+        static bool RunUntil(Func<bool> condition, float seconds)
+        {
+            for (float waited = 0f; waited < seconds && !condition(); waited += 0.05f)
+            {
+                Start.Host.Wait(0.05f);
+            }
+            return condition();
+        }
+
+        static bool ShowsText(string text)
+        {
+            return UnityEngine.Object.FindObjectsOfType<UILabel>().Any(label => label.text == text);
+        }
+
+        static T Find<T>(Func<T, bool> which) where T : UnityEngine.Object
+        {
+            return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(which);
+        }
+
+        // Boots the game against a server of its own (as StartTests does), logs a new account in,
+        // taps through the lobby tutorial and opens the world map from the home menu; then the job.
+        static void OnWorldMap(Action<GameServer.Account> job)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var server = new GameServer.Server();
+            server.Start(port);
+            string root = Path.Combine(Path.GetTempPath(), "map-test-" + port);
+            string shipped = null;
+            try
+            {
+                Start.Host.Setup(Path.Combine(root, "save"), "http://127.0.0.1:" + port + "/CardRPGServer/");
+                shipped = Resources.RootPath;
+                foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+                {
+                    string copy = Path.Combine(root, "Resources", Path.GetRelativePath(shipped, file));
+                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                    File.WriteAllText(copy, File.ReadAllText(file).Replace("127.0.0.1:10000", "127.0.0.1:" + port));
+                }
+                Resources.RootPath = Path.Combine(root, "Resources");
+                Start.Host.Boot();
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 30f));
+                var account = server.Accounts["30001"] = GameServer.Account.Create("30001");
+                LoginScene.ProcessLogin("30001", string.Empty, Shared.Login.Publisher.Nortator, null);
+                Assert.True(RunUntil(() => PersistentScene.Static.TutorialProcessor.IsInTutorial, 20f));
+                for (int tap = 0; tap < 20 && PersistentScene.Static.TutorialProcessor.IsInTutorial; tap++)
+                {
+                    UICamera.Tap(GameObject.Find("WholeScreenClickHandler"));
+                    Start.Host.Wait(0.3f);
+                }
+                UICamera.Tap(GameObject.Find("AdventureButton"));
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeAreaList" && ShowsText("Forest Path"), 20f));
+                job(account);
+            }
+            finally
+            {
+                server.Stop();
+                foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
+                {
+                    if (g != null && g.transform.parent == null)
+                    {
+                        UnityEngine.Object.DestroyImmediate(g);
+                    }
+                }
+                Resources.RootPath = shipped ?? Resources.RootPath;
+                Directory.Delete(root, true);
+            }
+        }
+
+        // The world map's button of the kind, its middle zone, then the small zone's enter button.
+        static void TapIntoZone(string worldMapButton, int middleZone, int smallZone)
+        {
+            UICamera.Tap(GameObject.Find("LandscapeAreaList/" + worldMapButton + "/ButtonEnter"));
+            Assert.True(RunUntil(() => Find<MiddleZoneTemplateComponent>(t => t.ZoneData != null && t.ZoneData.ZoneNumber == middleZone) != null, 5f));
+            UICamera.Tap(Find<MiddleZoneTemplateComponent>(t => t.ZoneData.ZoneNumber == middleZone).ButtonEnter);
+            Assert.True(RunUntil(() => Find<SmallZoneTemplateComponent>(t => t.ZoneNumber == smallZone) != null, 5f));
+            UICamera.Tap(Find<SmallZoneTemplateComponent>(t => t.ZoneNumber == smallZone).ButtonEnterController.ButtonEnable);
+        }
+
+        [Fact]
+        public void WorldMapListsTheZoneAndEnteringItShowsItsMap()
+        {
+            OnWorldMap(account =>
+            {
+                // Entering with no SP left is answered by the scene's own SP recovery path: with no
+                // cash to spend, its not-enough-cash message.
+                account.Info.Sp.Value = 0;
+                TapIntoZone("Button1Scenario", 1, 101);
+                string noCash = UtilityLocalize.GetErrorMessage(Shared.BaseSocketItem.ErrorMessageKey.CASH_NOT_ENOUGH_CASH);
+                Assert.True(RunUntil(() => ShowsText(noCash), 10f));
+                Assert.Equal("LandscapeAreaList", Application.loadedLevelName);
+
+                account.Info.Sp.Value = 10;
+                UICamera.Tap(Find<SmallZoneTemplateComponent>(t => t.ZoneNumber == 101).ButtonEnterController.ButtonEnable);
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeAdventure" && ShowsText("Forest Path"), 20f));
+                Assert.Equal(9, account.Info.Sp.Value);
+                Assert.Equal(101, account.AreaMap.ZoneNumber);
+            });
+        }
+
+        // Taps through what the adventure shows between steps (the zone's cut scene, its speaks)
+        // until a tap on the map (the scene's OnPress) is taken as a step: the server's cell moves.
+        static void Step(AdventureScene scene, GameServer.Account account)
+        {
+            int cellY = account.AreaMap.CellY;
+            for (int tap = 0; tap < 60 && account.AreaMap.CellY == cellY; tap++)
+            {
+                bool showing = scene.SpeakProcessorManager.IsSpeakProcessorExist() || PersistentScene.Static.CutSceneProcessor.IsInProgress();
+                UICamera.Tap(showing ? GameObject.Find("WholeScreenClickHandler") : scene.gameObject);
+                Start.Host.Wait(0.5f);
+            }
+            Assert.Equal(cellY + 1, account.AreaMap.CellY);
+            Assert.True(RunUntil(() => Vector3.Distance(scene.GetPlayerPosition(), new Vector3(0, 0, cellY + 1)) < 0.01f, 10f));
+        }
+
+        [Fact]
+        public void StepsAlongThePathMeetTheirEventsAndTheClearReturnsToTheMap()
+        {
+            OnWorldMap(account =>
+            {
+                TapIntoZone("Button1Scenario", 1, 101);
+                Assert.True(RunUntil(() => ShowsText("The woods are quiet today."), 30f));
+                var scene = UnityEngine.Object.FindObjectOfType<AdventureScene>();
+                long money = PersistentScene.Static.AccountInfo.Money;
+                Step(scene, account);
+                Step(scene, account);
+                // The money event: the pickup's reward reaches the player's stats.
+                Assert.True(RunUntil(() => PersistentScene.Static.AccountInfo.Money == money + 50, 10f));
+                Step(scene, account);
+                Assert.True(RunUntil(() => ShowsText("Something glints under the leaves."), 10f));
+                Step(scene, account);
+
+                // The last cell clears the zone; its complete button leads back to the world map,
+                // where the next small zone is now open.
+                for (int tap = 0; tap < 40 && !scene.IsComplete; tap++)
+                {
+                    UICamera.Tap(GameObject.Find("WholeScreenClickHandler"));
+                    Start.Host.Wait(0.5f);
+                }
+                Assert.True(scene.IsComplete);
+                UICamera.Tap(scene.CompleteObjects.CompleteButton.ButtonEnable);
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeAreaList" && ShowsText("Forest Gate"), 20f));
+                Assert.Equal(1, account.AdventureProgress[1].ZoneIndex);
+            });
+        }
+
+        [Fact]
+        public void DimensionEntersAndFliesOnByItself()
+        {
+            OnWorldMap(account =>
+            {
+                TapIntoZone("Button6Trigger", 2, 201);
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeDimension", 20f));
+                var scene = UnityEngine.Object.FindObjectOfType<DimensionScene>();
+
+                // With auto move on, the flight asks for its first move itself and shows its reward.
+                UICamera.Tap(scene.UiObjects.AutoButton.gameObject);
+                Assert.True(RunUntil(() => account.AreaMap.MoveCount == 1, 20f));
+                Assert.True(RunUntil(() => ShowsText("+100"), 10f));
+
+                // The last move is the player's tap; the cleared dimension's complete button leads
+                // back to the world map.
+                Assert.True(RunUntil(() => !PersistentScene.Static.SceneMoveManager.GetAutoProcessEnabled(), 10f));
+                for (int tap = 0; tap < 40 && !account.AreaMap.Completed; tap++)
+                {
+                    UICamera.Tap(scene.BaseGameObjects.BackgroundObject);
+                    Start.Host.Wait(0.5f);
+                }
+                Assert.True(account.AreaMap.Completed);
+                Assert.True(RunUntil(() => scene.CompleteObjects.CompleteButton.ButtonEnable.activeInHierarchy, 20f));
+                UICamera.Tap(scene.CompleteObjects.CompleteButton.ButtonEnable);
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeAreaList", 20f));
+            });
         }
     }
 }
