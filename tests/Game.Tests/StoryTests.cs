@@ -112,19 +112,22 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ZoneCutScenePlaysOnSelectingTheZone()
+        public void ZonesSpeakScriptPlaysAndItsMoveSceneActs()
         {
             AfterLobbyTutorial(server =>
             {
-                PersistentScene.Static.HandleClientEvent(ClientEventType.SelectSmallZone, new SelectSmallZoneEventData { ZoneId = 101, IsNewMap = true });
-                Assert.True(RunUntil(() => ShowsText("A path opens into the forest."), 10f));
-                Assert.True(PersistentScene.Static.CutSceneProcessor.IsInProgress());
-                for (int tap = 0; tap < 10 && PersistentScene.Static.CutSceneProcessor.IsInProgress(); tap++)
+                // Zone 102's start script from its ZoneSpeakInfoScript row, played on the speak
+                // panel (the adventure scene plays it on its own panel when the zone opens).
+                ZoneSpeakData zone = PersistentScene.Static.ZoneSpeakDataManager.GetZoneSpeakData(102);
+                PersistentScene.Static.TutorialPanel.GetComponent<TutorialComponent>().StartSpeak(zone.StartSpeakData, true);
+                Assert.True(RunUntil(() => ShowsText("The gate is barred from the other side."), 5f));
+                // The script's last command takes the player to the area list.
+                for (int tap = 0; tap < 10 && Application.loadedLevelName == "LandscapeBasic"; tap++)
                 {
                     UICamera.Tap(GameObject.Find("WholeScreenClickHandler"));
-                    Start.Host.Wait(1f);
+                    Start.Host.Wait(0.5f);
                 }
-                Assert.False(PersistentScene.Static.CutSceneProcessor.IsInProgress());
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeAreaList", 10f));
             });
         }
 
