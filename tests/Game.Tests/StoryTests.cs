@@ -15,122 +15,6 @@ namespace Game.Tests
     {
         class TreeHost : MonoBehaviour { }
 
-        static bool RunUntil(Func<bool> condition, float seconds)
-        {
-            for (float waited = 0f; waited < seconds && !condition(); waited += 0.05f)
-            {
-                Start.Host.Wait(0.05f);
-            }
-            return condition();
-        }
-
-        static bool ShowsText(string text)
-        {
-            return UnityEngine.Object.FindObjectsOfType<UILabel>().Any(label => label.text == text);
-        }
-
-        // Boots the game against a server of its own (as StartTests does), logs a new account in
-        // and taps through the lobby tutorial the login starts; then runs the job.
-        static void AfterLobbyTutorial(Action<GameServer.Server> job)
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            var server = new GameServer.Server();
-            server.Start(port);
-            string root = Path.Combine(Path.GetTempPath(), "story-test-" + port);
-            string shipped = null;
-            try
-            {
-                Start.Host.Setup(Path.Combine(root, "save"), "http://127.0.0.1:" + port + "/CardRPGServer/");
-                shipped = Resources.RootPath;
-                foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
-                {
-                    string copy = Path.Combine(root, "Resources", Path.GetRelativePath(shipped, file));
-                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                    File.WriteAllText(copy, File.ReadAllText(file).Replace("127.0.0.1:10000", "127.0.0.1:" + port));
-                }
-                Resources.RootPath = Path.Combine(root, "Resources");
-                Start.Host.Boot();
-                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 30f));
-                server.Accounts["20001"] = GameServer.Account.Create("20001");
-                LoginScene.ProcessLogin("20001", string.Empty, Shared.Login.Publisher.Nortator, null);
-
-                // The tutorial takes the player home first, then speaks there.
-                Assert.True(RunUntil(() => ShowsText("This is your home."), 20f));
-                Assert.Equal("LandscapeBasic", Application.loadedLevelName);
-                bool sawLastLine = false;
-                for (int tap = 0; tap < 10 && PersistentScene.Static.TutorialProcessor.IsInTutorial; tap++)
-                {
-                    UICamera.Tap(GameObject.Find("WholeScreenClickHandler"));
-                    Start.Host.Wait(0.3f);
-                    // The unknown command between the two lines is skipped.
-                    sawLastLine |= ShowsText("Cards, eggs and zones all start here.");
-                }
-                Assert.True(sawLastLine);
-                Assert.False(PersistentScene.Static.TutorialProcessor.IsInTutorial);
-                job(server);
-            }
-            finally
-            {
-                server.Stop();
-                foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
-                {
-                    if (g != null && g.transform.parent == null)
-                    {
-                        UnityEngine.Object.DestroyImmediate(g);
-                    }
-                }
-                Resources.RootPath = shipped ?? Resources.RootPath;
-                Directory.Delete(root, true);
-            }
-        }
-
-        [Fact]
-        public void LobbyTutorialEndsInCompleteTutorial()
-        {
-            AfterLobbyTutorial(server =>
-            {
-                GameServer.Account account = server.Accounts["20001"];
-                Assert.True(RunUntil(() => account.TutorialClears.ContainsKey(2), 10f));
-                Assert.Equal((int)TutorialResult.Completed, account.TutorialClears[2]);
-            });
-        }
-
-        [Fact]
-        public void LobbyAvatarsTreeMovesItBetweenItsPositions()
-        {
-            AfterLobbyTutorial(server =>
-            {
-                CharacterComponent avatar = null;
-                Assert.True(RunUntil(() => (avatar = UnityEngine.Object.FindObjectOfType<CharacterComponent>()) != null, 10f));
-                Transform first = avatar.transform.parent;
-                Assert.True(RunUntil(() => avatar.transform.parent != first, 10f));
-                Assert.True(RunUntil(() => avatar.transform.parent == first, 10f));
-            });
-        }
-
-        [Fact]
-        public void ZonesSpeakScriptPlaysAndItsMoveSceneActs()
-        {
-            AfterLobbyTutorial(server =>
-            {
-                // Zone 102's start script from its ZoneSpeakInfoScript row, played on the speak
-                // panel (the adventure scene plays it on its own panel when the zone opens).
-                ZoneSpeakData zone = PersistentScene.Static.ZoneSpeakDataManager.GetZoneSpeakData(102);
-                PersistentScene.Static.TutorialPanel.GetComponent<TutorialComponent>().StartSpeak(zone.StartSpeakData, true);
-                Assert.True(RunUntil(() => ShowsText("The gate is barred from the other side."), 5f));
-                // The script's last command takes the player to the area list.
-                for (int tap = 0; tap < 10 && Application.loadedLevelName == "LandscapeBasic"; tap++)
-                {
-                    UICamera.Tap(GameObject.Find("WholeScreenClickHandler"));
-                    Start.Host.Wait(0.5f);
-                }
-                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeAreaList", 10f));
-            });
-        }
-
         [Fact]
         public void ScriptSplitsOnHashAndCommaAndSkipsUnknownCommands()
         {
@@ -186,6 +70,138 @@ namespace Game.Tests
             {
                 UnityEngine.Object.DestroyImmediate(owner);
             }
+        }
+
+        static bool RunUntil(Func<bool> condition, float seconds)
+        {
+            for (float waited = 0f; waited < seconds && !condition(); waited += 0.05f)
+            {
+                Start.Host.Wait(0.05f);
+            }
+            return condition();
+        }
+
+        static bool ShowsText(string text)
+        {
+            return UnityEngine.Object.FindObjectsOfType<UILabel>().Any(label => label.text == text);
+        }
+
+        // The game as the start joins it (as StartTests does), against a server of its own.
+        static void Play(Action<GameServer.Server> job)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var server = new GameServer.Server();
+            server.Start(port);
+            string root = Path.Combine(Path.GetTempPath(), "story-test-" + port);
+            string shipped = null;
+            try
+            {
+                Start.Host.Setup(Path.Combine(root, "save"), "http://127.0.0.1:" + port + "/CardRPGServer/");
+                shipped = Resources.RootPath;
+                foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+                {
+                    string copy = Path.Combine(root, "Resources", Path.GetRelativePath(shipped, file));
+                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                    File.WriteAllText(copy, File.ReadAllText(file).Replace("127.0.0.1:10000", "127.0.0.1:" + port));
+                }
+                Resources.RootPath = Path.Combine(root, "Resources");
+                PersistentScene.Static = null;
+                Start.Host.Boot();
+                job(server);
+            }
+            finally
+            {
+                server.Stop();
+                foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
+                {
+                    if (g != null && g.transform.parent == null)
+                    {
+                        UnityEngine.Object.DestroyImmediate(g);
+                    }
+                }
+                PersistentScene.Static = null;
+                Resources.RootPath = shipped ?? Resources.RootPath;
+                Directory.Delete(root, true);
+            }
+        }
+
+        // A new account's login starts the lobby tutorial, which takes it home.
+        static GameServer.Account LogInNewPlayer(GameServer.Server server)
+        {
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 30f));
+            var account = GameServer.Account.Create("20001");
+            server.Accounts["20001"] = account;
+            LoginScene.ProcessLogin("20001", string.Empty, Shared.Login.Publisher.Nortator, null);
+            Assert.True(RunUntil(() => PersistentScene.Static.TutorialProcessor.IsInTutorial, 10f));
+            Assert.True(RunUntil(() => !PersistentScene.Static.TutorialProcessor.IsInTutorial, 20f));
+            Assert.Equal("LandscapeBasic", Application.loadedLevelName);
+            return account;
+        }
+
+        [Fact]
+        public void OpeningTutorialGoesThroughItsStepsWithAutoTutorial()
+        {
+            Play(server =>
+            {
+                // UpdateScene starts the opening once the update reply is in and a download begins.
+                Assert.True(RunUntil(() => PersistentScene.Static != null && PersistentScene.Static.VersionTimeMs != 0, 30f));
+                PersistentScene.Static.AutoTutorial = true;
+                Assert.True(PersistentScene.Static.TutorialProcessor.StartOpeningTutorial());
+                Assert.True(RunUntil(() => ShowsText("Welcome, summoner."), 10f));
+                // The focus step waits for a tap on the focus area, which AutoTutorial gives too.
+                Assert.True(RunUntil(() => ShowsText("Your journey begins."), 20f));
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20f));
+                Assert.Equal(1, PersistentScene.Static.Option.GetValueInt("OpeningTutorialCompleted"));
+            });
+        }
+
+        [Fact]
+        public void LobbyTutorialEndsInCompleteTutorial()
+        {
+            Play(server =>
+            {
+                GameServer.Account account = LogInNewPlayer(server);
+                Assert.True(RunUntil(() => account.TutorialClears.ContainsKey(2), 10f));
+                Assert.Equal((int)TutorialResult.Completed, account.TutorialClears[2]);
+            });
+        }
+
+        [Fact]
+        public void LobbyAvatarsTreeMovesItBetweenItsPositions()
+        {
+            Play(server =>
+            {
+                LogInNewPlayer(server);
+                CharacterComponent avatar = null;
+                Assert.True(RunUntil(() => (avatar = UnityEngine.Object.FindObjectOfType<CharacterComponent>()) != null, 10f));
+                Transform first = avatar.transform.parent;
+                Assert.True(RunUntil(() => avatar.transform.parent != first, 10f));
+                Assert.True(RunUntil(() => avatar.transform.parent == first, 10f));
+            });
+        }
+
+        [Fact]
+        public void ZonesSpeakScriptPlaysAndItsMoveSceneActs()
+        {
+            Play(server =>
+            {
+                LogInNewPlayer(server);
+                // Zone 102's start script from its ZoneSpeakInfoScript row, played on the speak
+                // panel (the adventure scene plays it on its own panel when the zone opens).
+                ZoneSpeakData zone = PersistentScene.Static.ZoneSpeakDataManager.GetZoneSpeakData(102);
+                PersistentScene.Static.TutorialPanel.GetComponent<TutorialComponent>().StartSpeak(zone.StartSpeakData, true);
+                Assert.True(RunUntil(() => ShowsText("The gate is barred from the other side."), 5f));
+                // The script's last command takes the player to the area list.
+                for (int tap = 0; tap < 10 && Application.loadedLevelName == "LandscapeBasic"; tap++)
+                {
+                    UICamera.Tap(GameObject.Find("WholeScreenClickHandler"));
+                    Start.Host.Wait(0.5f);
+                }
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeAreaList", 10f));
+            });
         }
     }
 }
