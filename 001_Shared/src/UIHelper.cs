@@ -642,6 +642,7 @@ public static class UIHelper
 		_wholeScreenClickTargetObject = target;
 		_wholeScreenClickHandler = handler;
 		handlerObject.SetActive(true);
+		handlerObject.GetComponent<Collider>().enabled = true;
 		return true;
 	}
 
@@ -670,6 +671,11 @@ public static class UIHelper
 		_wholeScreenClickHandler = null;
 		_wholeScreenHoldHandler = null;
 		EnableGameObject(_wholeScreenClickHandlerObject, false);
+		// With no handler the object takes no taps (the auto tutorial then taps the focus area).
+		if (_wholeScreenClickHandlerObject != null)
+		{
+			_wholeScreenClickHandlerObject.GetComponent<Collider>().enabled = false;
+		}
 	}
 
 	public static void EnableWholeScreenClickHandler(bool enable)
