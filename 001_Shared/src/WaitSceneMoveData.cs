@@ -21,7 +21,7 @@ public class WaitSceneMoveData : CustomSpeakData
         // pending move.
         if (!string.IsNullOrEmpty(this.TargetSceneName))
         {
-            ClientNormalTimeManager waitSceneWaitStartTimer = new ClientNormalTimeManager(30);
+            ClientNormalTimeManager waitSceneWaitStartTimer = new ClientNormalTimeManager(30f);
             while (waitSceneWaitStartTimer.CheckProcessNotEnd())
             {
                 if (PersistentScene.Static.SceneMoveManager.CurrentSceneType.ToString() == this.TargetSceneName)
@@ -43,7 +43,7 @@ public class WaitSceneMoveData : CustomSpeakData
             }
 
             // If the scene cannot be moved in 20 seconds, it was considered a failure.
-            ClientNormalTimeManager waitSceneWaitStartTimer = new ClientNormalTimeManager(20);
+            ClientNormalTimeManager waitSceneWaitStartTimer = new ClientNormalTimeManager(20f);
             while (PersistentScene.Static.SceneMoveManager.IsSceneMoving && waitSceneWaitStartTimer.CheckProcessNotEnd())
             {
                 yield return null;
