@@ -148,6 +148,8 @@ namespace Game.Tests
             {
                 // UpdateScene starts the opening once the update reply is in and a download begins.
                 Assert.True(RunUntil(() => PersistentScene.Static != null && PersistentScene.Static.VersionTimeMs != 0, 30f));
+                // A first install (PlayerPrefs keep an earlier boot's values in this process).
+                PersistentScene.Static.Option.SetValue("OpeningTutorialCompleted", 0);
                 PersistentScene.Static.AutoTutorial = true;
                 Assert.True(PersistentScene.Static.TutorialProcessor.StartOpeningTutorial());
                 Assert.True(RunUntil(() => ShowsText("Welcome, summoner."), 10f));
