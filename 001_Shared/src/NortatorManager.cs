@@ -30,8 +30,11 @@ public class NortatorManager : NortatorSDK.IReturnModelCallback, NortatorSDK.IAf
 
 	public void Initialize()
 	{
-		// The controller's Awake loads the plugin class and keeps the object over scene moves.
-		new GameObject(ControllerObjectName).AddComponent<NortatorController>();
+		// A scene move destroys every root object but PersistentScene's, so the controller lives
+		// under it; its Awake loads the plugin class.
+		GameObject controller = new GameObject(ControllerObjectName);
+		controller.transform.parent = PersistentScene.Static.transform;
+		controller.AddComponent<NortatorController>();
 		NortatorSDK.AddLoginListener(this);
 		NortatorSDK.Initialize(this);
 	}
