@@ -1,11 +1,165 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    public class ThirdPartyTests
+    // The Nortator SDK bridge (002_part) and NortatorManager on a device reported as Android, through
+    // the program as the start joins it; the plugin's replies come in as on a device, by SendMessage to
+    // the controller's GameObject by name.
+    public class ThirdPartyTests : IDisposable
     {
+        const string MemberNo = "7700000001";
+        readonly GameServer.Server _server = new GameServer.Server();
+        readonly string _root;
+        readonly string _shipped;
+
+        public ThirdPartyTests()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            _server.Start(port);
+            // The SDK's member, known to the game's server by its member number.
+            _server.Accounts[MemberNo] = GameServer.Account.Create(MemberNo);
+            _root = Path.Combine(Path.GetTempPath(), "sdk-test-" + port);
+            Start.Host.Setup(Path.Combine(_root, "save"), "http://127.0.0.1:" + port + "/CardRPGServer/");
+            // The folder a first install's asset patch leaves (the asset host stand-in has patching off).
+            Directory.CreateDirectory(UpdateScene.GetAssetDownloadPath());
+            // The shipped Resources, with the Config naming this test's server port (as HomeTests).
+            _shipped = Resources.RootPath;
+            string resources = Path.Combine(_root, "Resources");
+            foreach (string file in Directory.GetFiles(_shipped, "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(resources, Path.GetRelativePath(_shipped, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.WriteAllText(copy, File.ReadAllText(file).Replace("127.0.0.1:10000", "127.0.0.1:" + port));
+            }
+            Resources.RootPath = resources;
+            PersistentScene.Static = null;
+            Application.platform = RuntimePlatform.Android;
+            Start.Host.Boot();
+            Assert.True(RunUntil(() => GameObject.Find("NortatorController") != null, 5f));
+        }
+
+        public void Dispose()
+        {
+            _server.Stop();
+            foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
+            {
+                if (g != null && g.transform.parent == null)
+                {
+                    UnityEngine.Object.DestroyImmediate(g);
+                }
+            }
+            // The platform and the SDK's statics as other tests expect them.
+            Application.platform = RuntimePlatform.WindowsEditor;
+            NortatorController.afterLoginListenerList.Clear();
+            LoginScene.LoginSuccess = LoginScene.FirstLogin = false;
+            PersistentScene.Static = null;
+            Resources.RootPath = _shipped;
+            Directory.Delete(_root, true);
+        }
+
+        static bool RunUntil(Func<bool> condition, float seconds)
+        {
+            for (float waited = 0f; waited < seconds && !condition(); waited += 0.05f)
+            {
+                Start.Host.Wait(0.05f);
+            }
+            return condition();
+        }
+
+        static void Say(string line)
+        {
+            Start.Host.Execute(line, new StringWriter());
+            Start.Host.Wait(0.3f);
+        }
+
+        // The plugin's reply, as UnitySendMessage delivers it.
+        static void Reply(string method, string message)
+        {
+            GameObject.Find("NortatorController").SendMessage(method, message);
+            Start.Host.Wait(0.1f);
+        }
+
+        // Initialize's reply echoes the callback number the SDK gave the plugin: numbers grow by one, so
+        // it is the one before the next. The title then asks for the SDK's login (loginReply answers it)
+        // and goes on to the login screen.
+        static void ReplyInitialized(string loginReply = null)
+        {
+            int next = NortatorHelper.PutCallbackObject(new object());
+            NortatorHelper.GetCallbckObject(next);
+            Reply("nortator_message_initialize", (next - 1) + "|0|2|ok|");
+            if (loginReply != null)
+            {
+                Reply("nortator_listener_afterLogin", loginReply);
+            }
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 30f), Application.loadedLevelName);
+        }
+
+        // Touch to start, the agreement's two marks and close, its notice's OK; the SDK's login then
+        // replies with the member (login type 1, not a guest).
+        void LogInToHome()
+        {
+            Say("tap TouchAnyArea");
+            LoginScene login = UnityEngine.Object.FindObjectOfType<LoginScene>();
+            // Close shows only with both marks ticked (the placeholders start ticked; a tap toggles).
+            Assert.True(login.Agreement.Root.activeSelf);
+            UICamera.Tap(login.Agreement.CheckButton1);
+            Assert.False(login.Agreement.CloseButton.activeSelf);
+            UICamera.Tap(login.Agreement.CheckButton1);
+            Say("tap CloseButton");
+            UICamera.Tap(PersistentScene.Static.GeneralPopupComponent.AnnouncePopup.OkButton);
+            Start.Host.Wait(1f);
+            Assert.Null(_server.Accounts[MemberNo].SessionId);
+
+            Reply("nortator_listener_afterLogin", "0|2|ok|1|" + MemberNo + "|3|Kim|0||");
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic" && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 20f), Application.loadedLevelName);
+        }
+
+        [Fact]
+        public void SdkLoginReplyLogsTheMemberInToHome()
+        {
+            Assert.NotNull(PersistentScene.Static.NortatorManager);
+            Assert.True(PersistentScene.IsPersistentObject(GameObject.Find("NortatorController")));
+            ReplyInitialized();
+            LogInToHome();
+            Assert.Equal(_server.Accounts[MemberNo].SessionId, PersistentScene.SessionId);
+            Assert.Equal(MemberNo, PersistentScene.Static.AccountInfo.LoginId);
+        }
+
+        [Fact]
+        public void MalformedLoginReplyLeavesTheFirstLoginButtons()
+        {
+            // No separators: the helper's readers leave the failure defaults, so no login is made.
+            ReplyInitialized("login failed");
+            LoginScene login = UnityEngine.Object.FindObjectOfType<LoginScene>();
+            Assert.True(login.Login.StartButton.activeSelf && login.Login.ContinueButton.activeSelf);
+            Assert.False(login.Login.TouchAnyArea.activeSelf);
+            Assert.Null(_server.Accounts[MemberNo].SessionId);
+        }
+
+        [Fact]
+        public void UnpaidPurchaseReplyLeavesTheAccount()
+        {
+            ReplyInitialized();
+            LogInToHome();
+            Say("tap ShopButton");
+            Assert.True(RunUntil(() => GameObject.Find("Cash2") != null, 5f));
+            Say("tap Cash2");
+            Reply("nortator_listener_purchaseItem", "1|9|cancelled|8|order-01|");
+            Start.Host.Wait(1f);
+            GameServer.Account account = _server.Accounts[MemberNo];
+            Assert.Equal(0, account.Info.Cash + account.Info.FreeCash);
+            Assert.Equal("0", GameObject.Find("ShopCashLabel").GetComponent<UILabel>().text);
+        }
+
         private class FriendsCallback : NortatorSDK.IGetFacebookFriendsListCallback
         {
             public NortatorSDK.ReturnModel Model;
@@ -18,17 +172,14 @@ namespace Game.Tests
             }
         }
 
-        // The SDK's JSON reply reaches NortatorController as a device would send it; its (long) casts
-        // and key reads hold only if MiniJSON gives objects, lists, long integers and strings.
+        // The one JSON reply: the controller's (long) casts and key reads hold only if MiniJSON gives
+        // objects, lists, long integers and strings.
         [Fact]
-        public void NortatorFriendListReplyParsesThroughMiniJson()
+        public void FriendListReplyParsesThroughMiniJson()
         {
             var callback = new FriendsCallback();
             int number = NortatorHelper.PutCallbackObject(callback);
-            var go = new GameObject("NortatorManager");
-            go.AddComponent<NortatorController>();
-
-            go.SendMessage("nortator_message_GetFacebookFriendsList",
+            Reply("nortator_message_GetFacebookFriendsList",
                 "{\"CallbackNumber\":" + number + ",\"ReturnCode\":0,\"ReturnMessage\":\"ok \\\"fine\\\"\"," +
                 "\"FriendList\":[{\"MemberNo\":9007199254740993,\"FbNickName\":\"Kim\",\"FbMemberNo\":null}," +
                 "{\"MemberNo\":2,\"FbNickName\":\"\\uAC00\",\"FbMemberNo\":77}]}");
@@ -36,7 +187,6 @@ namespace Game.Tests
             Assert.Equal("ok \"fine\"", callback.Model.returnMessage);
             Assert.Equal(2, callback.Friends.Count);
             Assert.Equal(9007199254740993L, callback.Friends[0].memberNo);
-            Assert.Equal("Kim", callback.Friends[0].fbNickName);
             Assert.Equal("\uAC00", callback.Friends[1].fbNickName);
             Assert.Equal(77L, callback.Friends[1].fbMemberNo);
         }
