@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
+using System.Reflection;
 using UnityEngine;
 
 namespace Start
@@ -118,6 +119,23 @@ namespace Start
 			while (last < seconds);
 		}
 
+		/// <summary>
+		/// A button the scene file holds and no code names (LoginScene's register button): the scene file's
+		/// button message sends OnClick + NAME to the scene's own behaviour, so a tap on NAME does that
+		/// when the current scene's behaviour has such a method.
+		/// </summary>
+		private static bool TapSceneButton(string name)
+		{
+			GameObject scene = GameObject.Find(Application.loadedLevelName);
+			const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			if (scene == null || !scene.GetComponents<MonoBehaviour>().Any(b => b.GetType().GetMethod("OnClick" + name, any, null, Type.EmptyTypes, null) != null))
+			{
+				return false;
+			}
+			scene.SendMessage("OnClick" + name);
+			return true;
+		}
+
 		/// <summary>Carries out one typed line; false once it is quit.</summary>
 		public static bool Execute(string line, TextWriter output)
 		{
@@ -142,6 +160,10 @@ namespace Start
 					break;
 				case "tap":
 				case "type":
+					if (target == null && command == "tap" && TapSceneButton(words[1]))
+					{
+						break;
+					}
 					if (target == null)
 					{
 						output.WriteLine("no active object named " + (words.Length > 1 ? words[1] : "(none)"));
