@@ -67,6 +67,8 @@ namespace GameServer
 			response.FriendInfos = account.Friends.ToArray();
 			response.CardCollections = account.Collections();
 			response.OptionData = OptionData.DefaultOptionData();
+			response.TutorialClearDataArray = account.TutorialClears
+				.Select(clear => new TutorialClearData { SeqGroupIndex = clear.Key, TutorialResult = clear.Value }).ToArray();
 			response.WebSocketPort = session.Server.WebSocketPort;
 			return response;
 		}
