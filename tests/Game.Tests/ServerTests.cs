@@ -1,8 +1,4 @@
-using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -10,71 +6,40 @@ namespace Game.Tests
 {
     public class ServerTests
     {
+        // The server's account rules as the start's scenes meet them: the register scene's taken id
+        // is refused with the server's own error, and a login brings back the account the server
+        // holds, its cash and its finished tutorials (the lobby tutorial does not start again).
         [Fact]
-        public void RegisterThenLoginThroughRequestToServerReturnsTheAccountTheServerHolds()
+        public void TakenIdIsRefusedAndLoginBringsBackTheHeldAccount()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            var server = new GameServer.Server();
-            server.Start(port);
-            string save = Path.Combine(Path.GetTempPath(), "server-test-" + port);
-            try
+            using (var game = new StartedGame())
             {
-                string serverHost = "http://127.0.0.1:" + port + "/CardRPGServer/";
-                Start.Host.Setup(save, serverHost);
-                // The hub without its Start (no move to Title): only its request path is used.
-                var scene = new GameObject("Persistent").AddComponent<PersistentScene>();
-                scene.enabled = false;
-                PersistentScene.Static = null;
-                scene.Init();
-                PersistentScene.CurrentServerRequestUrl = PersistentScene.CurrentSslRequestUrl = serverHost;
-
-                Shared.RegisterAccount.Response registered = null, again = null;
-                PersistentScene.RequestToServer(new Shared.RegisterAccount.Request { LoginId = "10001" }, r => registered = r, r => registered = r);
-                Assert.True(RunUntil(() => registered != null));
-                PersistentScene.RequestToServer(new Shared.RegisterAccount.Request { LoginId = "10001" }, r => again = r, r => again = r, PersistentScene.RequestToServerArgs.HideErrorPanel);
-                Assert.True(RunUntil(() => again != null));
-                Assert.Equal(Shared.BaseSocketItem.BaseErrorCode.Success, registered.BaseErrorCode);
-                Assert.Equal(Shared.BaseSocketItem.BaseErrorCode.Fail, again.BaseErrorCode);
-
-                Shared.Login.Response login = null;
-                var request = new Shared.Login.Request { LoginId = "10001", Password = "", Publisher = Shared.Login.Publisher.Nortator };
-                PersistentScene.RequestToServer<Shared.Login.Request, Shared.Login.Response>(request, r => login = r, r => login = r);
-                Assert.True(RunUntil(() => login != null));
-                GameServer.Account held = server.Accounts["10001"];
-                Assert.Equal(Shared.BaseSocketItem.BaseErrorCode.Success, login.BaseErrorCode);
-                Assert.Equal("10001", login.AccountInfo.LoginId);
-                Assert.Equal(held.SessionId, login.SessionId);
-                Assert.NotEmpty(login.CardInfos);
-                Assert.Equal(held.Cards.Select(c => c.CardNumber), login.CardInfos.Select(c => c.CardNumber));
-            }
-            finally
-            {
-                server.Stop();
-                // The engine as it was: no objects, no hub.
-                foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
+                Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 30f));
+                GameServer.Account held = GameServer.Account.Create("10002");
+                held.Info.FreeCash = 30;
+                foreach (int group in PersistentScene.Static.TutorialSequenceManager.GetGroupIndexList(Shared.SceneType.LandscapeBasic))
                 {
-                    if (g != null && g.transform.parent == null)
-                    {
-                        UnityEngine.Object.DestroyImmediate(g);
-                    }
+                    held.TutorialClears.Add(group, 1);
                 }
-                PersistentScene.Static = null;
-                // The Config read here (its port is not this server's) is not the one a later boot reads.
-                UnityEngine.Object.DestroyImmediate(Resources.Load("Config"));
-                Directory.Delete(save, true);
-            }
-        }
+                game.Server.Accounts.Add("10002", held);
 
-        static bool RunUntil(Func<bool> done)
-        {
-            for (int i = 0; i < 200 && !done(); i++)
-            {
-                Start.Host.Wait(0.05f);
+                StartedGame.Say("tap RegisterButton");
+                Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeRegisterAccount", 10f));
+                StartedGame.Say("type LoginIdInput 10002");
+                StartedGame.Say("tap LandscapeRegisterAccount/ConfirmButton");
+                string refused = UtilityLocalize.GetErrorMessage(Shared.BaseSocketItem.ErrorMessageKey.LOGIN_INVALID_ID);
+                Assert.True(StartedGame.RunUntil(() => StartedGame.Say("screen").Contains(refused), 5f));
+                Assert.Single(game.Server.Accounts);
+                StartedGame.Say("tap OkButton");
+
+                // Where the SDK's login reply ends on a device.
+                LoginScene.ProcessLogin("10002", string.Empty, Shared.Login.Publisher.Nortator, null);
+                TutorialProcessor tutorial = PersistentScene.Static.TutorialProcessor;
+                Assert.True(StartedGame.RunUntil(() => tutorial.IsInTutorial
+                    || (Application.loadedLevelName == "LandscapeBasic" && !PersistentScene.Static.SceneMoveManager.IsSceneMoving), 20f));
+                Assert.False(tutorial.IsInTutorial);
+                Assert.True(StartedGame.RunUntil(() => StartedGame.Say("screen").Contains("CashValueLabel: 30"), 5f));
             }
-            return done();
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
@@ -8,10 +7,52 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class StartTests
+    // The program as `dotnet run --project start` joins it, with the server stand-in in process on a
+    // free port and the shipped Resources naming that port; Dispose leaves the engine as it found it.
+    public sealed class StartedGame : IDisposable
     {
-        // Runs the game's frames until the condition holds (or the time is up).
-        static bool RunUntil(Func<bool> condition, float seconds)
+        public readonly GameServer.Server Server = new GameServer.Server();
+        readonly string _root;
+        readonly string _shipped;
+
+        public StartedGame()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            Server.Start(port);
+            _root = Path.Combine(Path.GetTempPath(), "start-test-" + port);
+            Start.Host.Setup(Path.Combine(_root, "save"), "http://127.0.0.1:" + port + "/CardRPGServer/");
+            _shipped = Resources.RootPath;
+            string resources = Path.Combine(_root, "Resources");
+            foreach (string file in Directory.GetFiles(_shipped, "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(resources, Path.GetRelativePath(_shipped, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.WriteAllText(copy, File.ReadAllText(file).Replace("127.0.0.1:10000", "127.0.0.1:" + port));
+            }
+            Resources.RootPath = resources;
+            PersistentScene.Static = null;
+            Start.Host.Boot();
+        }
+
+        public void Dispose()
+        {
+            Server.Stop();
+            foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
+            {
+                if (g != null && g.transform.parent == null)
+                {
+                    UnityEngine.Object.DestroyImmediate(g);
+                }
+            }
+            PersistentScene.Static = null;
+            Resources.RootPath = _shipped;
+            Directory.Delete(_root, true);
+        }
+
+        public static bool RunUntil(Func<bool> condition, float seconds)
         {
             for (float waited = 0f; waited < seconds && !condition(); waited += 0.05f)
             {
@@ -20,66 +61,42 @@ namespace Game.Tests
             return condition();
         }
 
-        static bool ShowsText(string text)
+        // One typed line, as the start reads it; what it prints.
+        public static string Say(string line)
         {
-            return UnityEngine.Object.FindObjectsOfType<UILabel>().Any(label => label.text == text);
+            var output = new StringWriter();
+            Start.Host.Execute(line, output);
+            return output.ToString();
         }
+    }
 
+    public class StartTests
+    {
+        // The README's typed session: the logo skipped, Update, the login scene's register button,
+        // an empty id refused with the scene's own message, then a new id registered and logged in.
         [Fact]
-        public void NewPlayerRegistersLogsInAndReachesHome()
+        public void NewPlayerSkipsTheLogoRegistersWithTypedLinesAndReachesHome()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            var server = new GameServer.Server();
-            server.Start(port);
-            string root = Path.Combine(Path.GetTempPath(), "start-test-" + port);
-            string shipped = null;
-            try
+            using (var game = new StartedGame())
             {
-                string serverHost = "http://127.0.0.1:" + port + "/CardRPGServer/";
-                Start.Host.Setup(Path.Combine(root, "save"), serverHost);
-                // The shipped Resources, with the Config naming this test's server port.
-                shipped = Resources.RootPath;
-                string resources = Path.Combine(root, "Resources");
-                foreach (string file in Directory.GetFiles(Resources.RootPath, "*", SearchOption.AllDirectories))
-                {
-                    string copy = Path.Combine(resources, Path.GetRelativePath(Resources.RootPath, file));
-                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                    File.WriteAllText(copy, File.ReadAllText(file).Replace("127.0.0.1:10000", "127.0.0.1:" + port));
-                }
-                Resources.RootPath = resources;
-                Start.Host.Boot();
+                Assert.True(StartedGame.RunUntil(() => GameObject.Find("Title/JpnLogoObject") != null, 2f));
+                StartedGame.Say("tap TouchSkip");
+                // The logo shows for 2.5 s unless skipped.
+                Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "Update", 1f), Application.loadedLevelName);
+                Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20f), Application.loadedLevelName);
+                Assert.Equal(string.Empty, StartedGame.Say("tap RegisterButton"));
+                Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeRegisterAccount", 10f));
 
-                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 30f), "reached " + Application.loadedLevelName);
-                // The login scene's register button (a button message in the scene file).
-                GameObject.Find("LandscapeLogin").SendMessage("OnClickRegisterButton");
-                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeRegisterAccount", 10f));
+                StartedGame.Say("tap LandscapeRegisterAccount/ConfirmButton");
+                Assert.True(StartedGame.RunUntil(() => StartedGame.Say("screen").Contains("아이디가 존재하지 않습니다"), 2f));
+                Assert.Empty(game.Server.Accounts);
 
-                // An empty id is refused with the scene's own message, and nothing is sent.
-                UICamera.Tap(GameObject.Find("LandscapeRegisterAccount/ConfirmButton"));
-                Assert.True(RunUntil(() => ShowsText("아이디가 존재하지 않습니다"), 2f));
-                Assert.Empty(server.Accounts);
-
-                GameObject.Find("LandscapeRegisterAccount/LoginIdInput").GetComponent<UIInput>().text = "10001";
-                UICamera.Tap(GameObject.Find("LandscapeRegisterAccount/ConfirmButton"));
-                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic", 20f), "reached " + Application.loadedLevelName);
-                Assert.True(server.Accounts.ContainsKey("10001"));
-            }
-            finally
-            {
-                server.Stop();
-                // The game leaves the engine as it found it: no objects, the shipped Resources.
-                foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
-                {
-                    if (g != null && g.transform.parent == null)
-                    {
-                        UnityEngine.Object.DestroyImmediate(g);
-                    }
-                }
-                Resources.RootPath = shipped ?? Resources.RootPath;
-                Directory.Delete(root, true);
+                StartedGame.Say("tap OkButton");
+                StartedGame.Say("type LoginIdInput 10001");
+                StartedGame.Say("tap LandscapeRegisterAccount/ConfirmButton");
+                Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeBasic", 20f), Application.loadedLevelName);
+                Assert.True(StartedGame.RunUntil(() => StartedGame.Say("screen").Contains("CardCountLabel: 3"), 5f));
+                Assert.Equal(3, game.Server.Accounts["10001"].Cards.Count);
             }
         }
     }
