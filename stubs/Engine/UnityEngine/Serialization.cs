@@ -147,8 +147,8 @@ namespace UnityEngine
                 if (elem != null)
                 {
                     if (cur is IList l && l.Count > 0) continue;
-                    // One element, as the scene file would have held; of plain values, a string named
-                    // after the field or a default value.
+                    // Elements as the scene file would have held (a list one, an array three); of plain values,
+                    // a string named after the field or a default value.
                     var one = Make(elem, f.Name, owner, depth)
                         ?? (elem == typeof(string) ? f.Name : elem.IsValueType ? Activator.CreateInstance(elem) : null);
                     if (one == null)
@@ -157,7 +157,14 @@ namespace UnityEngine
                         if (cur == null) f.SetValue(target, ft.IsArray ? Array.CreateInstance(elem, 0) : Activator.CreateInstance(ft));
                         continue;
                     }
-                    if (ft.IsArray) { var a = Array.CreateInstance(elem, 1); a.SetValue(one, 0); f.SetValue(target, a); }
+                    if (ft.IsArray)
+                    {
+                        // An array three (a fixed set a scene indexes, as icons by role), each element its own.
+                        var a = Array.CreateInstance(elem, 3);
+                        a.SetValue(one, 0);
+                        for (int i = 1; i < 3; i++) a.SetValue(Make(elem, f.Name, owner, depth) ?? one, i);
+                        f.SetValue(target, a);
+                    }
                     else { var nl = (IList)(cur ?? Activator.CreateInstance(ft)); nl.Add(one); f.SetValue(target, nl); }
                 }
                 else if (cur is Object o ? o == null : cur == null)
