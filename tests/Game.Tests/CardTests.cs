@@ -34,6 +34,10 @@ namespace Game.Tests
             {
                 Account.AddCard(number);
             }
+            // Deck 0's passive card is of another role than its leader; deck 1's two cards share one.
+            Account.Decks[0].PassiveIndices = new[] { Account.AddCard(1002).SlotIndex };
+            Account.Deck(1).ActiveIndices = new[] { Account.AddCard(1001).SlotIndex };
+            Account.Deck(1).PassiveIndices = new[] { Account.AddCard(1001).SlotIndex };
 
             Start.Host.Setup(Path.Combine(Path.GetTempPath(), "card-tests-" + port), "http://127.0.0.1:" + port + "/CardRPGServer/");
             Start.Host.Boot();
@@ -234,15 +238,23 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ChangingTheDeckMakesItTheCurrentOne()
+        public void LeaderOfAnotherRoleIsRefusedThenTheNextDecksPassiveCardLeads()
         {
-            bool changed = false;
-            DeckSettingScene.RequestChangeDeck(1, () => changed = true);
-            Start.Host.Wait(1);
+            Game.SceneMoveManager.MoveScene(SceneType.LandscapeDeckSetting);
+            Start.Host.Wait(2);
+            var scene = UnityEngine.Object.FindObjectOfType<DeckSettingScene>();
+            // Deck 0's passive card is of another role than its leader: the scene's own check refuses it.
+            Tap(scene.DeckLeaderObjects.ButtonChange);
+            Assert.Contains(": " + UtilityLocalize.GetErrorMessage(Shared.BaseSocketItem.ErrorMessageKey.CARD_LEADER_CHANGE_PASSIVE_ROLE_FAILED), Screen());
+            Tap(Game.GeneralPopupComponent.AnnouncePopup.OkButton);
 
-            Assert.True(changed);
+            // The next deck becomes the current one, and its passive card (of its leader's role) its leader.
+            Tap(scene.DeckSettingObjects.NextDeckButton);
             Assert.Equal(1, Game.AccountInfo.CurrentDeckNo);
             Assert.Equal(1, _game.Account.Info.CurrentDeckNo);
+            Tap(scene.DeckLeaderObjects.ButtonChange);
+            Assert.Equal(16, Game.AccountInfo.LeaderCardSlotIndex);
+            Assert.Equal(16, _game.Account.Info.LeaderCardSlotIndex);
         }
     }
 }

@@ -128,6 +128,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BaseMenuButtonsMoveToTheirScenes()
+        {
+            RegisterToHome("10001");
+            foreach (var (button, scene) in new[] { ("OptionButton", "LandscapeOption"), ("EggButton", "LandscapeRecoveryList"),
+                ("CardDeckButton", "LandscapeDeckSetting"), ("MyInfoButton", "LandscapeUserInfo"), ("MailButton", "LandscapeMailNew"),
+                ("FriendButton2", "LandscapeFriend"), ("InventoryButton", "LandscapeInventory"), ("HomeButton", "LandscapeBasic") })
+            {
+                Say("tap " + button);
+                Assert.True(RunUntil(() => Application.loadedLevelName == scene && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 10f), button);
+                Start.Host.Wait(0.5f);
+            }
+        }
+
+        [Fact]
         public void FullStaminaIsRefusedThenCashRecoversIt()
         {
             GameServer.Account account = RegisterToHome("10001");
