@@ -129,10 +129,13 @@ public static class UIHelper
 		{
 			return null;
 		}
-		T component = gameObject.GetComponent<T>();
-		for (Transform parent = gameObject.transform.parent; component == null && parent != null; parent = parent.parent)
+		// GetComponents, which only finds: on a blank placeholder (missing art) GetComponent would
+		// add a blank T to the button itself rather than reach the row above it.
+		T component = null;
+		for (Transform self = gameObject.transform; component == null && self != null; self = self.parent)
 		{
-			component = parent.GetComponent<T>();
+			T[] found = self.GetComponents<T>();
+			component = found.Length > 0 ? found[0] : null;
 		}
 		if (component == null)
 		{
