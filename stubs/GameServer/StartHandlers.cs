@@ -66,7 +66,7 @@ namespace GameServer
 			response.ItemInfos = account.Items.ToArray();
 			response.FriendInfos = account.Friends.ToArray();
 			response.CardCollections = account.Collections();
-			response.OptionData = OptionData.DefaultOptionData();
+			response.OptionData = account.Options ?? OptionData.DefaultOptionData();
 			response.WebSocketPort = session.Server.WebSocketPort;
 			return response;
 		}
