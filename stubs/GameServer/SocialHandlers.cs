@@ -1,5 +1,5 @@
-// Stand-in for the game's server: the handlers of the friend, message, option, ranking, item and
-// avatar screens, between the accounts this server holds.
+// Stand-in for the game's server: the handlers of the friend, message, mail, option, ranking, item
+// and avatar screens, between the accounts this server holds.
 using System.Collections.Generic;
 using System.Linq;
 using Shared.BaseSocketItem;
@@ -12,7 +12,10 @@ namespace GameServer
 		/// <summary>The login ids that asked this account to be friends.</summary>
 		public List<string> FriendRequestsReceived = new List<string>();
 		public List<MessageData> Messages = new List<MessageData>();
-		public string OptionJson;
+		/// <summary>The options last saved (OptionScene), sent back at login; null until then.</summary>
+		public OptionData Options;
+		/// <summary>The reward mail waiting in the mailbox.</summary>
+		public List<RewardBoxData> Mails = new List<RewardBoxData>();
 	}
 
 	public static class SocialHandlers
@@ -32,7 +35,14 @@ namespace GameServer
 			{
 				LoginId = account.Info.LoginId, NickName = account.Info.NickName, Level = account.Info.Level,
 				FriendCount = account.Friends.Count, FriendMaxCount = account.Info.MaxFriendCount, LastPlayedTime = Server.NowMs,
+				ShowCardInfo = ShowCard(account),
 			};
+		}
+
+		/// <summary>The card a friend row shows for the account: its first.</summary>
+		private static ShowCardInfo ShowCard(Account account)
+		{
+			return new ShowCardInfo { Number = account.Cards.Select(c => c.CardNumber).FirstOrDefault(), Level = 1 };
 		}
 
 		private static Account Other(Session session, string loginId)
@@ -148,7 +158,8 @@ namespace GameServer
 			response.FriendInfoList = session.Server.Accounts.Values
 				.Where(a => a != session.Account && (a.Info.LoginId == request.FindLoginId || a.Info.NickName == request.FindNickName))
 				.Select(FriendInfoOf).ToArray();
-			if (response.FriendInfoList.Length == 0)
+			// The Find tab opens with an empty search: an empty list, not a refusal.
+			if (response.FriendInfoList.Length == 0 && !string.IsNullOrEmpty(request.FindNickName + request.FindLoginId))
 			{
 				return Refuse(response, ErrorMessageKey.FRIEND_SEARCH_NOT_FOUND);
 			}
@@ -251,7 +262,12 @@ namespace GameServer
 			{
 				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
 			}
-			session.Account.OptionJson = request.OptionJson;
+			OptionData options;
+			if (!Shared.JsonDeserializer.ParseJsonObject(request.OptionJson, out options))
+			{
+				return Refuse(response, ErrorMessageKey.FAIL);
+			}
+			session.Account.Options = options;
 			return response;
 		}
 
@@ -280,6 +296,64 @@ namespace GameServer
 			item.Stack--;
 			response.Stack = item.Stack;
 			response.AccountFlag = session.Account.Info.AccountFlag;
+			// A stamina refill (the item table's SpRecover row) adds its first argument to SP, up to the maximum.
+			System.Collections.IDictionary row = Tables.Rows("ItemInfoScript.txt").FirstOrDefault(r => System.Convert.ToInt32(r["Number"]) == item.Number);
+			if (row != null && (string)row["ItemType"] == ItemType.SpRecover.ToString())
+			{
+				TimeStatInfoWithMax sp = session.Account.Info.Sp;
+				sp.Value = System.Math.Min(sp.MaxValue, sp.Value + System.Convert.ToInt32(((System.Collections.IList)row["FunctionArgs"])[0]));
+				response.Type = ItemType.SpRecover;
+				response.TimeStatInfo = sp;
+			}
+			return response;
+		}
+
+		[Handler]
+		public static Shared.RewardBoxList.Response RewardBoxList(Shared.RewardBoxList.Request request, Session session)
+		{
+			var response = new Shared.RewardBoxList.Response();
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			response.RewardBoxDatas = session.Account.Mails.ToArray();
+			return response;
+		}
+
+		/// <summary>Pays the money mails asked for and takes them out of the mailbox.</summary>
+		[Handler]
+		public static Shared.RewardBoxReceive.Response RewardBoxReceive(Shared.RewardBoxReceive.Request request, Session session)
+		{
+			var response = new Shared.RewardBoxReceive.Response { Cash = -1, FreeCash = -1, Fp = -1, UserRewardInfo = new UserRewardInfo() };
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			List<RewardBoxData> mails = session.Account.Mails.Where(m => (request.MailIds ?? new long[0]).Contains(m.Seq)).ToList();
+			foreach (RewardBoxData mail in mails)
+			{
+				RewardBoxDataMoney money;
+				if (mail.Type == RewardBoxType.Money && Shared.JsonDeserializer.ParseJsonObject(mail.AddedInfo, out money))
+				{
+					session.Account.Info.Money += money.Money;
+				}
+				session.Account.Mails.Remove(mail);
+			}
+			response.MailIds = mails.Select(m => m.Seq).ToArray();
+			response.Money = session.Account.Info.Money;
+			return response;
+		}
+
+		[Handler]
+		public static Shared.AvatarChange.Response AvatarChange(Shared.AvatarChange.Request request, Session session)
+		{
+			var response = new Shared.AvatarChange.Response();
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			session.Account.Info.AvatarIndex = request.AvatarIndex;
+			response.AvatarIndex = request.AvatarIndex;
 			return response;
 		}
 	}

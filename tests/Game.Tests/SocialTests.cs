@@ -1,17 +1,250 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using Shared;
+using Shared.DataClass;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    public class SocialTests
+    // The profile, friend, mail, option, ranking, inventory and avatar screens through the program as
+    // the start joins it: the server stand-in on a free port, accounts it holds, logins through
+    // LoginScene, the scenes entered from the base menu and their own buttons tapped.
+    public class SocialTests : IDisposable
     {
-        // The body as PersistentScene.RequestToServer builds it (see ServerTests); the reply read
-        // with the client's own deserializer.
+        readonly GameServer.Server _server;
+        readonly string _root;
+        readonly string _shipped;
+
+        public SocialTests()
+        {
+            int port;
+            _server = StartServer(out port);
+            _root = Path.Combine(Path.GetTempPath(), "social-test-" + port);
+            Start.Host.Setup(Path.Combine(_root, "save"), "http://127.0.0.1:" + port + "/CardRPGServer/");
+            _shipped = Resources.RootPath;
+            // The shipped Resources, with the Config naming this test's server port (as HomeTests).
+            string resources = Path.Combine(_root, "Resources");
+            foreach (string file in Directory.GetFiles(_shipped, "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(resources, Path.GetRelativePath(_shipped, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.WriteAllText(copy, File.ReadAllText(file).Replace("127.0.0.1:10000", "127.0.0.1:" + port));
+            }
+            Resources.RootPath = resources;
+            foreach (string id in new[] { "20001", "20002" })
+            {
+                _server.Accounts.Add(id, GameServer.Account.Create(id));
+            }
+            Boot();
+        }
+
+        public void Dispose()
+        {
+            _server.Stop();
+            Clear();
+            Resources.RootPath = _shipped;
+            Directory.Delete(_root, true);
+        }
+
+        static void Clear()
+        {
+            foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
+            {
+                if (g != null && g.transform.parent == null)
+                {
+                    UnityEngine.Object.DestroyImmediate(g);
+                }
+            }
+            PersistentScene.Static = null;
+        }
+
+        /// <summary>The game launched (again): the boot scene up to the login screen.</summary>
+        static void Boot()
+        {
+            Clear();
+            Start.Host.Boot();
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 30f));
+        }
+
+        static PersistentScene Game { get { return PersistentScene.Static; } }
+
+        static bool RunUntil(Func<bool> condition, float seconds)
+        {
+            for (float waited = 0f; waited < seconds && !condition(); waited += 0.05f)
+            {
+                Start.Host.Wait(0.05f);
+            }
+            return condition();
+        }
+
+        static string Say(string line)
+        {
+            var output = new StringWriter();
+            Start.Host.Execute(line, output);
+            Start.Host.Wait(0.5f);
+            return output.ToString();
+        }
+
+        static T Shown<T>(Func<T, bool> which) where T : Component
+        {
+            T found = null;
+            RunUntil(() => (found = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.gameObject.activeInHierarchy && which(c))) != null, 5f);
+            Assert.NotNull(found);
+            return found;
+        }
+
+        static void Tap(GameObject button)
+        {
+            UICamera.Tap(button);
+            Start.Host.Wait(1f);
+        }
+
+        /// <summary>The shown popup's text, then its OK.</summary>
+        static string Ok()
+        {
+            PopupMessageComponent popup = Game.GeneralPopupComponent;
+            PopupMessageComponent.PopupPanelContainer shown = null;
+            RunUntil(() => (shown = new[] { popup.AnnouncePopup, popup.MessagePopup }.FirstOrDefault(p => p.Root.activeInHierarchy)) != null, 5f);
+            Assert.True(shown != null, Say("screen"));
+            string text = shown.ActiveLabel.text;
+            Tap(shown.OkButton);
+            return text;
+        }
+
+        /// <summary>Logs the account in through the login scene, past a new player's lobby tutorial, to Home.</summary>
+        static void Login(string loginId)
+        {
+            LoginScene.ProcessLogin(loginId, string.Empty, Shared.Login.Publisher.Nortator, null);
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic", 20f), Application.loadedLevelName);
+            for (int tap = 0; tap < 20 && Game.TutorialProcessor.IsInTutorial; tap++)
+            {
+                UICamera.Tap(GameObject.Find("WholeScreenClickHandler"));
+                Start.Host.Wait(0.3f);
+            }
+            Game.SceneMoveManager.MoveToHomeScene();
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic" && !Game.SceneMoveManager.IsSceneMoving && Game.ItemDataManager.Loaded, 20f));
+            Start.Host.Wait(0.5f);
+        }
+
+        /// <summary>The base menu's button to a screen.</summary>
+        static void Open(string button, string scene)
+        {
+            Say("tap BaseMenuButton");
+            Say("tap " + button);
+            Assert.True(RunUntil(() => Application.loadedLevelName == scene && !Game.SceneMoveManager.IsSceneMoving, 10f), Application.loadedLevelName);
+            Start.Host.Wait(1f);
+        }
+
+        [Fact]
+        public void FriendRequestAndMessageReachTheOtherAccountWhichAccepts()
+        {
+            GameServer.Account first = _server.Accounts["20001"], second = _server.Accounts["20002"];
+            Login("20001");
+            Open("FriendButton", "LandscapeFriend");
+            var scene = UnityEngine.Object.FindObjectOfType<FriendScene>();
+            Tap(scene.FriendGameObjects.TabFindFriendButton.gameObject);
+            scene.FriendGameObjects.SearchInput.text = "Player20002";
+            Tap(scene.FriendGameObjects.SearchButton);
+            FriendTemplateComponent found = Shown<FriendTemplateComponent>(f => f.LoginId == "20002");
+            Tap(found.AddButton);
+            Ok();
+            Assert.True(second.FriendRequestsReceived.Contains("20001"), Say("screen"));
+            Tap(found.MessageButton.ButtonEnable);
+            Game.GeneralPopupComponent.InputPopup.Input.text = "hello";
+            Tap(Game.GeneralPopupComponent.InputPopup.OkButton);
+            Assert.Equal("hello", second.Messages.Single().Message);
+
+            Boot();
+            Login("20002");
+            Open("MailButton", "LandscapeMailNew");
+            Tap(UnityEngine.Object.FindObjectOfType<MailScene>().ListGameObjects.TabMessageBoxButton.gameObject);
+            MessageTemplateComponent message = Shown<MessageTemplateComponent>(m => m.SenderId == "20001");
+            Assert.Contains("hello", Say("screen"));
+
+            Open("FriendButton", "LandscapeFriend");
+            Tap(UnityEngine.Object.FindObjectOfType<FriendScene>().FriendGameObjects.TabReceiveRequestButton.gameObject);
+            Tap(Shown<FriendTemplateComponent>(f => f.LoginId == "20001").AddButton);
+            Ok();
+            Assert.Equal("20002", first.Friends.Single().LoginId);
+            Assert.True(Game.FriendInfoList.CheckInfoExist("20001"));
+        }
+
+        // Receiving a money mail pays it; asking to receive all with the mailbox empty is answered
+        // by the scene's own "nothing to receive".
+        [Fact]
+        public void MailRewardIsReceivedAndAnEmptyMailboxSaysSo()
+        {
+            GameServer.Account account = _server.Accounts["20001"];
+            account.Mails.Add(new RewardBoxData
+            {
+                Seq = 1, Type = RewardBoxType.Money, ReceiverId = "20001", TimeMs = GameServer.Server.NowMs,
+                AddedInfo = JsonDeserializer.EncodeJsonString(new RewardBoxDataMoney { Money = 300 }),
+            });
+            Login("20001");
+            long money = account.Info.Money;
+            Open("MailButton", "LandscapeMailNew");
+            Tap(Shown<RewardTemplateComponent>(r => true).ReceiveButton);
+            Ok();
+            Assert.Equal(money + 300, account.Info.Money);
+            Assert.Equal(money + 300, Game.AccountInfo.Money);
+            Assert.Empty(account.Mails);
+
+            Tap(UnityEngine.Object.FindObjectOfType<MailScene>().ListGameObjects.ReceiveAllButton);
+            Assert.Equal(UtilityLocalize.GetClientTextMessage(Shared.ClientTextKey.MessageKey.REWARD_RECEIVE_NONE), Ok());
+        }
+
+        [Fact]
+        public void OptionChangeIsSavedAndReadBackAfterARestart()
+        {
+            Login("20001");
+            Open("OptionButton", "LandscapeOption");
+            UnityEngine.Object.FindObjectOfType<OptionScene>().OptionObjects.BgmSlider.sliderValue = 0.25f;
+            Say("tap BackButton");
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic", 10f));
+            Assert.Equal(0.25f, _server.Accounts["20001"].Options.BgmVolume);
+
+            Boot();
+            Login("20001");
+            Open("OptionButton", "LandscapeOption");
+            Assert.Equal(0.25f, UnityEngine.Object.FindObjectOfType<OptionScene>().OptionObjects.BgmSlider.sliderValue);
+        }
+
+        [Fact]
+        public void UsedStaminaRefillCountDropsAndStaminaRises()
+        {
+            GameServer.Account account = _server.Accounts["20001"];
+            account.Items.Add(new UserItemData { Number = 204, Stack = 2 });
+            account.Info.Sp.Value = 3;
+            Login("20001");
+            Open("InventoryButton", "LandscapeInventory");
+            ItemTemplateComponent row = Shown<ItemTemplateComponent>(i => i.Data.Number == 204);
+            Tap(row.UseButton);
+            Ok();
+            Assert.True(RunUntil(() => row.StackLabel.text == "1", 5f), row.StackLabel.text);
+            Assert.Equal(1, account.Items.Single().Stack);
+            Assert.Equal(10, Game.AccountInfo.Sp.Value);
+        }
+
+        [Fact]
+        public void AvatarIsChanged()
+        {
+            GameServer.Account account = _server.Accounts["20001"];
+            account.Info.AvatarIndex = 1;
+            Login("20001");
+            Open("AvatarButton", "LandscapeSelectAvatar");
+            Tap(UnityEngine.Object.FindObjectOfType<SelectAvatarScene>().SelectAvatarObjects.PageGameObjects[0].SelectButton);
+            Assert.Equal(0, account.Info.AvatarIndex);
+            Assert.Equal(0, Game.AccountInfo.AvatarIndex);
+        }
+
+        // Used by GachaTests until it drives its scenes: a request posted as
+        // PersistentScene.RequestToServer builds it, the reply read with the client's deserializer.
         internal static TResponse Post<TRequest, TResponse>(int port, TRequest request, string loginId)
         {
             Dictionary<string, object> fields = JsonDeserializer.EncodeJsonObject(request);
@@ -38,61 +271,6 @@ namespace Game.Tests
             var server = new GameServer.Server();
             server.Start(port);
             return server;
-        }
-
-        // One account asks another to be friends and sends it a message; the other sees the
-        // request, accepts it, and both lists then hold each other and the message.
-        [Fact]
-        public void FriendRequestAndMessageReachTheOtherAccount()
-        {
-            int port;
-            GameServer.Server server = StartServer(out port);
-            try
-            {
-                Post<Shared.RegisterAccount.Request, Shared.RegisterAccount.Response>(port, new Shared.RegisterAccount.Request(), "30001");
-                Post<Shared.RegisterAccount.Request, Shared.RegisterAccount.Response>(port, new Shared.RegisterAccount.Request(), "30002");
-                Assert.Equal("30002", Post<Shared.FriendRequest.Request, Shared.FriendRequest.Response>(port, new Shared.FriendRequest.Request { RequestId = "30002" }, "30001").FriendInfo.LoginId);
-                Post<Shared.MessageSend.Request, Shared.MessageSend.Response>(port, new Shared.MessageSend.Request { TargetLoginId = "30002", Message = "hello" }, "30001");
-
-                var received = Post<Shared.FriendRequestList.Request, Shared.FriendRequestList.Response>(port, new Shared.FriendRequestList.Request { Type = Shared.FriendRequestList.RequestType.Receive }, "30002");
-                Assert.Equal("30001", received.FriendRequestInfoList.Single().LoginId);
-                var accepted = Post<Shared.FriendAccept.Request, Shared.FriendAccept.Response>(port, new Shared.FriendAccept.Request { FriendId = "30001" }, "30002");
-                Assert.Equal(Shared.BaseSocketItem.BaseErrorCode.Success, accepted.BaseErrorCode);
-
-                Assert.Equal("30002", Post<Shared.FriendList.Request, Shared.FriendList.Response>(port, new Shared.FriendList.Request(), "30001").FriendInfos.Single().LoginId);
-                var message = Post<Shared.MessageList.Request, Shared.MessageList.Response>(port, new Shared.MessageList.Request(), "30002").MessageDatas.Single();
-                Assert.Equal("hello", message.Message);
-                Assert.Equal("30001", message.SenderId);
-                Assert.False(message.IsRead());
-
-                // Asking again once friends is refused with its own message.
-                var again = Post<Shared.FriendRequest.Request, Shared.FriendRequest.Response>(port, new Shared.FriendRequest.Request { RequestId = "30002" }, "30001");
-                Assert.Equal(Shared.BaseSocketItem.ErrorMessageKey.FRIEND_REQUEST_ALREADY_FRIEND.ToString(), again.MessageKey);
-            }
-            finally
-            {
-                server.Stop();
-            }
-        }
-
-        // A used item's count drops on the server and in the reply.
-        [Fact]
-        public void UsedItemCountDrops()
-        {
-            int port;
-            GameServer.Server server = StartServer(out port);
-            try
-            {
-                Post<Shared.RegisterAccount.Request, Shared.RegisterAccount.Response>(port, new Shared.RegisterAccount.Request(), "30003");
-                server.Accounts["30003"].Items.Add(new Shared.DataClass.UserItemData { Number = 1, Stack = 2 });
-                var used = Post<Shared.ItemUse.Request, Shared.ItemUse.Response>(port, new Shared.ItemUse.Request { ItemNumber = 1 }, "30003");
-                Assert.Equal(1, used.Stack);
-                Assert.Equal(1, Post<Shared.ItemList.Request, Shared.ItemList.Response>(port, new Shared.ItemList.Request(), "30003").ItemDatas.Single().Stack);
-            }
-            finally
-            {
-                server.Stop();
-            }
         }
     }
 }
