@@ -164,7 +164,7 @@ namespace Game.Tests
             Login("20002");
             Open("MailButton", "LandscapeMailNew");
             Tap(UnityEngine.Object.FindObjectOfType<MailScene>().ListGameObjects.TabMessageBoxButton.gameObject);
-            MessageTemplateComponent message = Shown<MessageTemplateComponent>(m => m.SenderId == "20001");
+            Shown<MessageTemplateComponent>(m => m.SenderId == "20001");
             Assert.Contains("hello", Say("screen"));
 
             Open("FriendButton", "LandscapeFriend");
@@ -231,6 +231,8 @@ namespace Game.Tests
             Assert.Equal(10, Game.AccountInfo.Sp.Value);
         }
 
+        // The scene shows one heroine page here (a placeholder array holds one element), so the
+        // account starts on the second heroine and picks the first.
         [Fact]
         public void AvatarIsChanged()
         {
