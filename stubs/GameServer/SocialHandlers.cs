@@ -1,5 +1,5 @@
-// Stand-in for the game's server: the handlers of the friend, message, mail, option, ranking, item
-// and avatar screens, between the accounts this server holds.
+// Stand-in for the game's server: the handlers of the friend, message, mail, option, item and avatar
+// screens, between the accounts this server holds.
 using System.Collections.Generic;
 using System.Linq;
 using Shared.BaseSocketItem;
