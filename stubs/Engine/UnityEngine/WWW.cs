@@ -23,6 +23,8 @@ namespace UnityEngine
     {
         static readonly HttpClient client = new HttpClient(new HttpClientHandler { UseCookies = false, AllowAutoRedirect = true });
         volatile bool done;
+        // As in Unity, a request is never done in the frame that made it.
+        readonly int frame = Time.frameCount;
         byte[] data = new byte[0];
         string err;
         Dictionary<string, string> headersIn = new Dictionary<string, string>();
@@ -83,17 +85,17 @@ namespace UnityEngine
             finally { done = true; }
         }
 
-        public bool isDone => done;
-        public float progress => done ? 1f : 0f;
-        public string error => done ? err : null;
-        public byte[] bytes => done ? data : new byte[0];
+        public bool isDone => done && Time.frameCount > frame;
+        public float progress => isDone ? 1f : 0f;
+        public string error => isDone ? err : null;
+        public byte[] bytes => isDone ? data : new byte[0];
         public int size => bytes.Length;
-        public string text => done ? Files.Decode(data) : "";
-        public Dictionary<string, string> responseHeaders => done ? headersIn : new Dictionary<string, string>();
-        string responseHeadersString => done ? rawHeaders : null;
+        public string text => isDone ? Files.Decode(data) : "";
+        public Dictionary<string, string> responseHeaders => isDone ? headersIn : new Dictionary<string, string>();
+        string responseHeadersString => isDone ? rawHeaders : null;
 
         public Texture2D texture { get { var t = new Texture2D(2, 2) { name = url }; t.LoadImage(bytes); return t; } }
-        public AssetBundle assetBundle => done && err == null ? new AssetBundle { name = Path.GetFileNameWithoutExtension(Files.Local(url)) } : null;
+        public AssetBundle assetBundle => isDone && err == null ? new AssetBundle { name = Path.GetFileNameWithoutExtension(Files.Local(url)) } : null;
         public AudioClip GetAudioClip(bool threeD) => GetAudioClip(threeD, false, AudioType.UNKNOWN);
         public AudioClip GetAudioClip(bool threeD, bool stream) => GetAudioClip(threeD, stream, AudioType.UNKNOWN);
         public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType) => new AudioClip { name = Path.GetFileNameWithoutExtension(Files.Local(url)) };
