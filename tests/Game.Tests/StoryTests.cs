@@ -146,7 +146,10 @@ namespace Game.Tests
         {
             Play(server =>
             {
-                // UpdateScene starts the opening once the update reply is in and a download begins.
+                // UpdateScene starts the opening itself only when a first install downloads assets, and
+                // that download first waits for the voice-download popup's answer, which every other
+                // test's boot would then have to give; so the asset host serves patching off and the
+                // opening is started here, once the update reply is in.
                 Assert.True(RunUntil(() => PersistentScene.Static != null && PersistentScene.Static.VersionTimeMs != 0, 30f));
                 // A first install (PlayerPrefs keep an earlier boot's values in this process).
                 PersistentScene.Static.Option.SetValue("OpeningTutorialCompleted", 0);
@@ -185,24 +188,37 @@ namespace Game.Tests
             });
         }
 
+        static T Find<T>(Func<T, bool> which) where T : UnityEngine.Object
+        {
+            return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(which);
+        }
+
+        // MapTests sees zone 101's speak lines on entering it; here zone 102's script, entered the
+        // same way, ends in MOVESCENE, which takes the player back to the world map.
         [Fact]
-        public void ZonesSpeakScriptPlaysAndItsMoveSceneActs()
+        public void EnteringAZonePlaysItsSpeakScriptAndItsMoveSceneActs()
         {
             Play(server =>
             {
-                LogInNewPlayer(server);
-                // Zone 102's start script from its ZoneSpeakInfoScript row, played on the speak
-                // panel (the adventure scene plays it on its own panel when the zone opens).
-                ZoneSpeakData zone = PersistentScene.Static.ZoneSpeakDataManager.GetZoneSpeakData(102);
-                PersistentScene.Static.TutorialPanel.GetComponent<TutorialComponent>().StartSpeak(zone.StartSpeakData, true);
-                Assert.True(RunUntil(() => ShowsText("The gate is barred from the other side."), 5f));
-                // The script's last command takes the player to the area list.
-                for (int tap = 0; tap < 10 && Application.loadedLevelName == "LandscapeBasic"; tap++)
+                GameServer.Account account = LogInNewPlayer(server);
+                // Zone 101 cleared, so the world map opens zone 102.
+                account.AdventureProgress[1] = new UserAdventureDataSub { ZoneNumber = 1, ZoneIndex = 1, NewIndex = 1 };
+                UICamera.Tap(GameObject.Find("AdventureButton"));
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeAreaList" && ShowsText("Forest Gate"), 20f));
+                UICamera.Tap(GameObject.Find("LandscapeAreaList/Button1Scenario/ButtonEnter"));
+                Assert.True(RunUntil(() => Find<MiddleZoneTemplateComponent>(t => t.ZoneData != null && t.ZoneData.ZoneNumber == 1) != null, 5f));
+                UICamera.Tap(Find<MiddleZoneTemplateComponent>(t => t.ZoneData.ZoneNumber == 1).ButtonEnter);
+                Assert.True(RunUntil(() => Find<SmallZoneTemplateComponent>(t => t.ZoneNumber == 102) != null, 5f));
+                UICamera.Tap(Find<SmallZoneTemplateComponent>(t => t.ZoneNumber == 102).ButtonEnterController.ButtonEnable);
+
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeAdventure" && ShowsText("The gate is barred from the other side."), 30f));
+                for (int tap = 0; tap < 20 && Application.loadedLevelName == "LandscapeAdventure"; tap++)
                 {
                     UICamera.Tap(GameObject.Find("WholeScreenClickHandler"));
                     Start.Host.Wait(0.5f);
                 }
-                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeAreaList", 10f));
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeAreaList", 20f));
+                Assert.Equal(102, account.AreaMap.ZoneNumber);
             });
         }
     }
