@@ -1,5 +1,5 @@
-// Stand-in for the game's server: the handlers of the friend, message, mail, option, item and avatar
-// screens, between the accounts this server holds.
+// Stand-in for the game's server: the handlers of the friend, message, mail, option, item, avatar and
+// ranking screens, between the accounts this server holds.
 using System.Collections.Generic;
 using System.Linq;
 using Shared.BaseSocketItem;
@@ -16,6 +16,9 @@ namespace GameServer
 		public OptionData Options;
 		/// <summary>The reward mail waiting in the mailbox.</summary>
 		public List<RewardBoxData> Mails = new List<RewardBoxData>();
+		/// <summary>The points the world-boss and the season-event rankings order the accounts by.</summary>
+		public long WorldBossPoint;
+		public long SeasonPoint;
 	}
 
 	public static class SocialHandlers
@@ -354,6 +357,88 @@ namespace GameServer
 			}
 			session.Account.Info.AvatarIndex = request.AvatarIndex;
 			response.AvatarIndex = request.AvatarIndex;
+			return response;
+		}
+
+		/// <summary>A ranking page holds this many rows; ranks up to it show as absolute numbers.</summary>
+		private const int RankPageSize = 20;
+
+		/// <summary>The accounts by the point, highest first: the page around the caller's own rank (Mine),
+		/// from the rank asked on (Custom), or the caller and its friends (Friend).</summary>
+		private static RankData[] RankRows(Session session, System.Func<Account, long> point, RankUserType type, int from)
+		{
+			List<Account> ranked = session.Server.Accounts.Values.OrderByDescending(point).ThenBy(a => a.Info.LoginId).ToList();
+			int mine = ranked.IndexOf(session.Account);
+			IEnumerable<int> ranks = Enumerable.Range(0, ranked.Count);
+			switch (type)
+			{
+				case RankUserType.Mine:
+					ranks = ranks.Skip(System.Math.Max(0, mine - RankPageSize / 2)).Take(RankPageSize);
+					break;
+				case RankUserType.Friend:
+					ranks = ranks.Where(i => i == mine || session.Account.Friends.Any(f => f.LoginId == ranked[i].Info.LoginId));
+					break;
+				default:
+					ranks = ranks.Skip(System.Math.Max(0, from - 1)).Take(RankPageSize);
+					break;
+			}
+			return ranks.Select(i => new RankData
+			{
+				LoginId = ranked[i].Info.LoginId, NickName = ranked[i].Info.NickName, Level = ranked[i].Info.Level,
+				CardInfo = ShowCard(ranked[i]), RankInfo = new RankNumberInfo(i + 1, RankPageSize), RankPoint = point(ranked[i]),
+			}).ToArray();
+		}
+
+		/// <summary>One world-boss ranking: the accounts' world-boss points.</summary>
+		[Handler]
+		public static Shared.GetWorldBossRankKeyList.Response RankKeyList(Shared.GetWorldBossRankKeyList.Request request, Session session)
+		{
+			return new Shared.GetWorldBossRankKeyList.Response
+			{
+				RankKeyDatas = new[] { new RankKeyData { EventName = "World Boss", Type = WorldBossContributeType.SingleTotal, RankKey = "1" } },
+			};
+		}
+
+		/// <summary>Rate is taken as the rank a Custom page starts from.</summary>
+		[Handler]
+		public static Shared.GetWorldBossRankList.Response RankList(Shared.GetWorldBossRankList.Request request, Session session)
+		{
+			var response = new Shared.GetWorldBossRankList.Response();
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			response.RankDatas = RankRows(session, a => a.WorldBossPoint, request.RankType, (int)request.Rate);
+			return response;
+		}
+
+		/// <summary>The caller's season standing (no rank without points), no rewards.</summary>
+		[Handler]
+		public static Shared.SeasonEventInfo.Response SeasonEventInfo(Shared.SeasonEventInfo.Request request, Session session)
+		{
+			var response = new Shared.SeasonEventInfo.Response
+			{
+				PointRewardData = new SeasonEventPointRewardData[0], RankRewardData = new SeasonEventRankRewardData[0],
+			};
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			long point = session.Account.SeasonPoint;
+			response.TotalPoint = response.CurrDayPoint = point;
+			response.Rank = point > 0 ? 1 + session.Server.Accounts.Values.Count(a => a.SeasonPoint > point) : 0;
+			return response;
+		}
+
+		[Handler]
+		public static Shared.GetSeasonEventRankList.Response GetSeasonEventRankList(Shared.GetSeasonEventRankList.Request request, Session session)
+		{
+			var response = new Shared.GetSeasonEventRankList.Response();
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			response.RankDatas = RankRows(session, a => a.SeasonPoint, request.RankType, request.From);
 			return response;
 		}
 	}

@@ -245,6 +245,31 @@ namespace Game.Tests
             Assert.Equal(0, Game.AccountInfo.AvatarIndex);
         }
 
+        [Fact]
+        public void RankingListShowsTheAccounts()
+        {
+            _server.Accounts["20001"].WorldBossPoint = 500;
+            _server.Accounts["20002"].WorldBossPoint = 900;
+            _server.Accounts["20001"].SeasonPoint = 20000;
+            _server.Accounts["20002"].SeasonPoint = 10;
+            Login("20001");
+            Open("RankButton", "LandscapeRankingSummary");
+            Tap(UnityEngine.Object.FindObjectOfType<RankSummaryScene>().WorldBossRankObjects.ButtonRank);
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeRanking" && !Game.SceneMoveManager.IsSceneMoving, 10f), Application.loadedLevelName);
+            RankingTemplateComponent first = Shown<RankingTemplateComponent>(r => r.LoginId == "20002");
+            Assert.Equal("Player20002", first.UserNameLabel.text);
+            Assert.Equal("900", first.PointLabel.text);
+            Assert.Equal("2", Shown<RankingTemplateComponent>(r => r.LoginId == "20001").HighAbs.ValueLabel.text);
+
+            // Back on the summary, the season ranking (its button shows once the own total passes 10000).
+            Say("tap BackButton");
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeRankingSummary" && !Game.SceneMoveManager.IsSceneMoving, 10f), Application.loadedLevelName);
+            Tap(UnityEngine.Object.FindObjectOfType<RankSummaryScene>().PointRankObjects.ButtonRank);
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeRanking" && !Game.SceneMoveManager.IsSceneMoving, 10f), Application.loadedLevelName);
+            Assert.Equal("1", Shown<RankingTemplateComponent>(r => r.LoginId == "20001").HighAbs.ValueLabel.text);
+            Assert.Equal("Player20002", Shown<RankingTemplateComponent>(r => r.LoginId == "20002").UserNameLabel.text);
+        }
+
         // Used by GachaTests until it drives its scenes: a request posted as
         // PersistentScene.RequestToServer builds it, the reply read with the client's deserializer.
         internal static TResponse Post<TRequest, TResponse>(int port, TRequest request, string loginId)
