@@ -166,10 +166,18 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
+        bool HasAncestorWith(Type type)
+        {
+            for (var t = transform.parentT; t != null; t = t.parentT) if (t.go.components.Any(type.IsInstanceOfType)) return true;
+            return false;
+        }
         public Component GetComponent(Type type)
         {
             foreach (var c in components) if (type.IsInstanceOfType(c)) return c;
-            if (placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+            // Missing art carries what is asked of it; but a placeholder inside an object of the program's own
+            // component type (a list row's button) is not given a second one: the search goes on to the row.
+            if (placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract
+                && (type.Assembly == typeof(Object).Assembly || !HasAncestorWith(type)))
                 return Placeholders.AddBlank(this, type);
             return null;
         }
