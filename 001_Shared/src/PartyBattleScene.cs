@@ -219,7 +219,8 @@ public class PartyBattleScene : BaseScene
             }
             else
             {
-                component.Clear();
+                // An empty slot is hidden; Clear() resets the member it shows, which it never had.
+                UIHelper.EnableGameObject(component.gameObject, false);
             }
         }
 

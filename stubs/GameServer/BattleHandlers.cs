@@ -255,6 +255,13 @@ namespace GameServer
 			Battle battle = Open(session, BattleType.Summon, request.MonsterNumber, request.Level, request.DeckNo);
 			response.BattleDataTransfer = Transfer(battle, session.Account);
 			response.BattleHostInfo = HostInfo(battle);
+			// The summon stones are spent: one per Summon_Level_Per_Cost levels, twice that for DoubleCost.
+			UserItemData stone = session.Account.Items.FirstOrDefault(i => i.Number == request.ItemNumber);
+			if (stone != null)
+			{
+				stone.Stack -= SummonBattleCalculator.GetSummonCost(request.Level, CardTables.Common) * (request.DoubleCost ? 2 : 1);
+				response.ItemData = stone;
+			}
 			return response;
 		}
 

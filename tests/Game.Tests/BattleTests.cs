@@ -1,81 +1,290 @@
-using System.Collections.Generic;
+using System;
+using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Http;
 using System.Net.Sockets;
 using Shared;
 using Shared.DataClass;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    public class BattleTests
+    /// <summary>
+    /// The game as the start joins it, the server stand-in in this process on a free port, one account
+    /// logged in through LoginScene and past the lobby tutorial (as CardGame). Its deck holds one card
+    /// (the result screen's blank prefab has one card-exp bar, which the endless-area result fills per
+    /// deck card), raised to level 30 so the stand-in's rounds end each battle in a few seconds; it
+    /// holds three Goblin summon stones.
+    /// </summary>
+    public class BattleGame : IDisposable
     {
-        // The body as PersistentScene.RequestToServer builds it (see ServerTests).
-        static string Post<TRequest>(int port, TRequest request, string loginId)
-        {
-            Dictionary<string, object> fields = JsonDeserializer.EncodeJsonObject(request);
-            long timeMs = GameServer.Server.NowMs;
-            fields["L"] = loginId;
-            fields["R"] = timeMs.ToString();
-            string form = string.Concat(fields.Select(p => "&" + p.Key + "=" + WebSocketSharp.Net.HttpUtility.UrlEncode(p.Value.ToString())));
-            using (var client = new HttpClient())
-            {
-                var body = new ByteArrayContent(new XorCipher().EncodeBytes(form, timeMs));
-                string url = "http://127.0.0.1:" + port + "/CardRPGServer/" + JsonDeserializer.GetServiceName<TRequest>();
-                return client.PostAsync(url, body).Result.Content.ReadAsStringAsync().Result;
-            }
-        }
+        public readonly GameServer.Server Server;
+        public readonly GameServer.Account Account;
 
-        // A summoned battle, read with the client's own deserializers: the polled log comes in
-        // sequence from 1, the deck's attacks hit for the cards' attack, the monster dies and the
-        // end's reward is what the account now holds.
-        [Fact]
-        public void SummonedBattleLogPlaysInSequenceToTheReward()
+        public BattleGame()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            var server = new GameServer.Server();
-            server.Start(port);
-            try
-            {
-                Post(port, new Shared.RegisterAccount.Request(), "20001");
-                Shared.BattleRegisterBattle.Response registered;
-                JsonDeserializer.ParseJsonObject(Post(port, new Shared.BattleRegisterBattle.Request { MonsterNumber = 9001, Level = 1 }, "20001"), out registered);
-                BattleData battle = registered.BattleDataTransfer.BattleData;
-                string hashId = Shared.Helper.BattleIdCalculator.BuildBattleHashId(battle);
-                Post(port, new Shared.BattleLoadComplete.Request { BattleHashId = hashId, BattleId = battle.BattleId }, "20001");
+            Server = new GameServer.Server();
+            Server.Start(port);
+            Account = GameServer.Account.Create("50001");
+            Account.Decks[0].ActiveIndices = new[] { 3 };
+            Account.Cards[2].Level = 30;
+            Account.Items.Add(new UserItemData { Number = 401, Stack = 3 });
+            Server.Accounts["50001"] = Account;
 
-                var log = new List<BattleWebSocketLog>();
-                for (int poll = 0; poll < 50 && !log.Any(l => l.Type == BattlwWebSocketLogType.EndSummon); poll++)
+            Start.Host.Setup(Path.Combine(Path.GetTempPath(), "battle-tests-" + port), "http://127.0.0.1:" + port + "/CardRPGServer/");
+            Start.Host.Boot();
+            Start.Host.Wait(0.05f);
+            string configPort = ":" + new Uri((string)GameServer.Tables.Config()["ServerHost"]).Port + "/";
+            Func<string, string> here = url => url.Replace(configPort, ":" + port + "/");
+            PersistentScene.CurrentServerRequestUrl = PersistentScene.CurrentSslRequestUrl = "http://127.0.0.1:" + port + "/CardRPGServer/";
+            PersistentScene.AssetbundleRequestUrl = here(PersistentScene.AssetbundleRequestUrl);
+            PersistentScene.CardAssetRequestUrl = here(PersistentScene.CardAssetRequestUrl);
+            BattleTests.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20);
+            LoginScene.ProcessLogin("50001", string.Empty, Shared.Login.Publisher.Nortator, null);
+            PersistentScene.Static.AutoTutorial = true;
+            BattleTests.RunUntil(() => PersistentScene.Static.ItemDataManager.Loaded && Application.loadedLevelName == "LandscapeBasic"
+                && !PersistentScene.Static.TutorialProcessor.IsInTutorial, 30);
+            PersistentScene.Static.AutoTutorial = false;
+            Start.Host.Wait(2);
+        }
+
+        public void Dispose()
+        {
+            Server.Stop();
+            foreach (GameObject root in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
+            {
+                if (root != null && root.transform.parent == null)
                 {
-                    Shared.BattleWebSocket.Response response;
-                    var request = new Shared.BattleWebSocket.Request { BattleHashId = hashId, BattleId = battle.BattleId, LastLogIndex = log.Count };
-                    Assert.True(JsonDeserializer.ParseJsonObject(Post(port, request, "20001"), out response));
-                    log.AddRange(response.BattleLog);
+                    UnityEngine.Object.DestroyImmediate(root);
                 }
+            }
+        }
+    }
 
-                Assert.Equal(Enumerable.Range(1, log.Count), log.Select(l => l.Seq));
-                Assert.Equal(BattlwWebSocketLogType.LoadingComplete, log[0].Type);
-                GameServer.Account account = server.Accounts["20001"];
-                CardData card = GameServer.Tables.Cards().First(c => c.Number == account.Cards[0].CardNumber);
-                WebSocketNormalAttackDamage hit;
-                Assert.True(JsonDeserializer.ParseJsonObject(log[1].JsonValue, out hit, true));
-                Assert.Equal(card.GetAttack(1, 0), hit.Value);
-                Assert.Contains(log, l => l.Type == BattlwWebSocketLogType.SkillUse);
-                Assert.Equal(BattlwWebSocketLogType.Kill, log[log.Count - 2].Type);
-                WebSocketBattleEndSummon end;
-                Assert.True(JsonDeserializer.ParseJsonObject(log.Last().JsonValue, out end, true));
-                Assert.Equal(BattleResultType.Win, end.Type);
-                Assert.Equal(account.Info.Exp, end.BattleReward.Exp);
-                Assert.True(end.BattleReward.Exp > 0);
-            }
-            finally
+    [CollectionDefinition("Battle", DisableParallelization = true)]
+    public class BattleCollection : ICollectionFixture<BattleGame>
+    {
+    }
+
+    [Collection("Battle")]
+    public class BattleTests
+    {
+        private readonly BattleGame _game;
+
+        public BattleTests(BattleGame game)
+        {
+            _game = game;
+        }
+
+        private static PersistentScene Game { get { return PersistentScene.Static; } }
+
+        public static bool RunUntil(Func<bool> condition, float seconds)
+        {
+            for (float waited = 0f; waited < seconds && !condition(); waited += 0.05f)
             {
-                server.Stop();
+                Start.Host.Wait(0.05f);
             }
+            return condition();
+        }
+
+        private static string Screen()
+        {
+            var output = new StringWriter();
+            Start.Host.Execute("screen", output);
+            return output.ToString();
+        }
+
+        private static T Enter<T>(SceneType scene) where T : BaseScene
+        {
+            Game.SceneMoveManager.MoveScene(scene);
+            Assert.True(RunUntil(() => Application.loadedLevelName == scene.ToString() && !Game.SceneMoveManager.IsSceneMoving, 10));
+            Start.Host.Wait(1);
+            return GameObject.Find(scene.ToString()).GetComponent<T>();
+        }
+
+        private static PartyBattleScene BattleScene()
+        {
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapePartyBattle" && !Game.SceneMoveManager.IsSceneMoving, 10));
+            return GameObject.Find("LandscapePartyBattle").GetComponent<PartyBattleScene>();
+        }
+
+        /// <summary>
+        /// The battle the scene opened: the ready tap starts it, the polled log takes the monster's hp
+        /// from full to 0 and the player's down, the result screen shows the money won, the reward is
+        /// the account's on both sides, and tapping through the result goes back to the scene.
+        /// </summary>
+        private void PlaysToTheResultAndBack(string from)
+        {
+            long exp = _game.Account.Info.Exp;
+            long money = _game.Account.Info.Money;
+            PartyBattleScene battle = BattleScene();
+            BattlePlayerUiComponent enemy = battle.EnemyObjects.BattleUiComponentEnemy;
+            BattlePlayerUiComponent player = battle.PlayerObjects.BattleUiComponentPlayer;
+            Assert.Equal(enemy.MaxHpLabel.text, enemy.CurrentHpLabel.text);
+
+            UICamera.Tap(battle.ReadyObjects.ReadyButton);
+            Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<BattleResultComponent>() != null, 60), Screen());
+            Start.Host.Wait(1);
+            Assert.Equal("0", enemy.CurrentHpLabel.text);
+            Assert.True(long.Parse(player.CurrentHpLabel.text) < long.Parse(player.MaxHpLabel.text));
+            Assert.Contains("MoneyLabel: 100", Screen());
+            Assert.Equal(exp + 50, _game.Account.Info.Exp);
+            Assert.Equal(money + 100, _game.Account.Info.Money);
+            Assert.Equal(_game.Account.Info.Exp, Game.AccountInfo.Exp);
+            Assert.Equal(_game.Account.Info.Money, Game.AccountInfo.Money);
+
+            for (int tap = 0; tap < 30 && Application.loadedLevelName == "LandscapePartyBattle"; tap++)
+            {
+                BattleResultComponent result = UnityEngine.Object.FindObjectOfType<BattleResultComponent>();
+                if (result != null)
+                {
+                    UICamera.Tap(result.CloseButton);
+                }
+                Start.Host.Wait(0.5f);
+            }
+            Assert.True(RunUntil(() => Application.loadedLevelName == from && !Game.SceneMoveManager.IsSceneMoving, 10));
+        }
+
+        // The summon scene reopens on the page chosen last; the top arrow goes back to the first (Goblin).
+        private static void SummonGoblin()
+        {
+            var scene = Enter<SummonScene>(SceneType.LandscapeBattleSummon);
+            UICamera.Tap(scene.SummonObjects.SlideArrowTop);
+            Start.Host.Wait(0.5f);
+            Assert.Contains("MobNameLabel: Goblin", Screen());
+            UICamera.Tap(scene.SummonObjects.NormalObjects.StartBattleButton);
+            Start.Host.Wait(0.5f);
+            UICamera.Tap(Game.GeneralPopupComponent.MessagePopup.OkButton);
+        }
+
+        [Fact]
+        public void SummonedMonsterIsFoughtToItsReward()
+        {
+            int stones = Game.UserItemInfoList.GetItemCount(401);
+            SummonGoblin();
+            PlaysToTheResultAndBack("LandscapeBattleSummon");
+            Assert.Equal(BattleType.Summon, Game.BattleDataManager.BattleData.Type);
+            // Level 10 at Summon_Level_Per_Cost 10: one stone.
+            Assert.Equal(stones - 1, Game.UserItemInfoList.GetItemCount(401));
+        }
+
+        // The second page's monster (Dragon) has no summon stone in the item table: the scene's own
+        // check answers the start tap with its message and sends nothing.
+        [Fact]
+        public void SummoningWithoutTheMonstersStoneIsAnsweredWithItsMessage()
+        {
+            var scene = Enter<SummonScene>(SceneType.LandscapeBattleSummon);
+            UICamera.Tap(scene.SummonObjects.SlideArrowBottom);
+            Start.Host.Wait(0.5f);
+            Assert.Contains("MobNameLabel: Dragon", Screen());
+            GameServer.Battle before = _game.Account.Battle;
+            UICamera.Tap(scene.SummonObjects.NormalObjects.StartBattleButton);
+            Start.Host.Wait(0.5f);
+
+            Assert.Contains("ActiveLabel: " + UtilityLocalize.GetErrorMessage(Shared.BaseSocketItem.ErrorMessageKey.BATTLE_START_ITEM_NOT_VALID), Screen());
+            UICamera.Tap(Game.GeneralPopupComponent.MessagePopup.OkButton);
+            Start.Host.Wait(1);
+            Assert.Equal("LandscapeBattleSummon", Application.loadedLevelName);
+            Assert.Same(before, _game.Account.Battle);
+        }
+
+        // The raid list's scene file holds two menu tabs (battles, reports); the blank scene holds
+        // one, so this scene is built from the blank prefab with a second tab, as the file has it.
+        [Fact]
+        public void JoiningAListedRaidIsFoughtToItsReward()
+        {
+            var other = _game.Server.Accounts["50002"] = GameServer.Account.Create("50002");
+            GameServer.BattleHandlers.RegisterBattle(new Shared.BattleRegisterBattle.Request { MonsterNumber = 9002, Level = 3 },
+                new GameServer.Session { Server = _game.Server, Account = other });
+            EngineLoop.RegisterScene("LandscapeRaidList", () =>
+            {
+                var prefab = (GameObject)Resources.Load("LandscapeRaidList");
+                RaidScene.ListGameObjectContainer lists = prefab.GetComponent<RaidScene>().ListGameObjects;
+                var reports = new RaidScene.MenuGameObjectContainer
+                {
+                    MenuButton = new GameObject("ReportMenuButton"), MenuEnableBack = new GameObject("ReportMenuEnableBack"), MenuDisableBack = new GameObject("ReportMenuDisableBack"),
+                };
+                foreach (GameObject part in new[] { reports.MenuButton, reports.MenuEnableBack, reports.MenuDisableBack })
+                {
+                    part.transform.SetParent(prefab.transform);
+                }
+                lists.MenuGameObjects = new[] { lists.MenuGameObjects[0], reports };
+                UnityEngine.Object.Instantiate(prefab).name = "LandscapeRaidList";
+            });
+            Enter<RaidScene>(SceneType.LandscapeRaidList);
+            Assert.True(RunUntil(() => Screen().Contains("LeaderNameLabel: Player50002"), 5));
+
+            EncounterTemplateComponent row = UnityEngine.Object.FindObjectsOfType<EncounterTemplateComponent>().Single(t => t.LeaderNameLabel.text == "Player50002");
+            UICamera.Tap(row.JoinButtonNormal);
+            Assert.Equal("Dragon", BattleScene().EnemyObjects.BattleUiComponentEnemy.NameLabel.text);
+            PlaysToTheResultAndBack("LandscapeRaidList");
+        }
+
+        [Fact]
+        public void WorldBossAttackIsFoughtToItsReward()
+        {
+            var scene = Enter<WorldBossScene>(SceneType.LandscapeWorldBoss);
+            UICamera.Tap(scene.WorldBossObjects.ButtonAttack);
+            Start.Host.Wait(0.5f);
+            UICamera.Tap(Game.GeneralPopupComponent.MessagePopup.OkButton);
+            PlaysToTheResultAndBack("LandscapeWorldBoss");
+            Assert.Equal(BattleType.WorldBoss, Game.BattleDataManager.BattleData.Type);
+        }
+
+        [Fact]
+        public void EndlessAreaBattleIsFoughtToItsReward()
+        {
+            var scene = Enter<EndlessAreaScene>(SceneType.LandscapeEndlessArea);
+            UICamera.Tap(scene.UserInfoComponent.ButtonBattle.ButtonEnable);
+            PlaysToTheResultAndBack("LandscapeEndlessArea");
+            Assert.Equal(BattleType.EndlessArea, Game.BattleDataManager.BattleData.Type);
+        }
+
+        [Fact]
+        public void ChallengeBattleIsFoughtToItsReward()
+        {
+            var scene = Enter<ChallengeAreaScene>(SceneType.LandscapeChallengeArea);
+            UICamera.Tap(scene.BattleButton);
+            PlaysToTheResultAndBack("LandscapeChallengeArea");
+            Assert.Equal(BattleType.Challenge, Game.BattleDataManager.BattleData.Type);
+        }
+
+        private static BattleWebSocketLog Said(string hashId, int seq, string message)
+        {
+            return new BattleWebSocketLog
+            {
+                BattleHashId = hashId, Seq = seq, Type = BattlwWebSocketLogType.Message,
+                JsonValue = JsonDeserializer.EncodeJsonString(new WebSocketReceiveMessage { LoginId = "50002", NickName = "P", Message = message }),
+            };
+        }
+
+        // Entries handed to the battle's own log manager in one poll: out of order, one sequence
+        // twice (the later copy stands), one of another battle; the scene applies them in sequence,
+        // each once, and the next poll asks after the highest.
+        [Fact]
+        public void BattleLogIsAppliedInSequenceEachOnce()
+        {
+            SummonGoblin();
+            PartyBattleScene battle = BattleScene();
+            string hashId = Game.BattleDataManager.BattleHashId;
+
+            PartyBattleWebSocketManager manager = battle.BattleWebSocketManager;
+            manager.AddWebSocketLog(Said(hashId, 3, "third"));
+            manager.AddWebSocketLog(Said(hashId, 1, "first"));
+            manager.AddWebSocketLog(Said(hashId, 2, "second?"));
+            manager.AddWebSocketLog(Said("other", 4, "elsewhere"));
+            manager.AddWebSocketLog(Said(hashId, 2, "second"));
+            Start.Host.Wait(0.1f);
+
+            Assert.Equal("P: first\nP: second\nP: third", battle.CommunicateObjects.MessageLabel.text);
+            Assert.Equal(3, Game.BattleDataManager.LastBattleLogSeq);
+            Game.SceneMoveManager.MoveToHomeScene();
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic" && !Game.SceneMoveManager.IsSceneMoving, 10));
         }
     }
 }
