@@ -193,29 +193,13 @@ namespace Game.Tests
             Assert.Same(before, _game.Account.Battle);
         }
 
-        // The raid list's scene file holds two menu tabs (battles, reports); the blank scene holds
-        // one, so this scene is built from the blank prefab with a second tab, as the file has it.
+        // Another player's summoned battle is listed; its join button opens a battle of the same monster.
         [Fact]
         public void JoiningAListedRaidIsFoughtToItsReward()
         {
             var other = _game.Server.Accounts["50002"] = GameServer.Account.Create("50002");
             GameServer.BattleHandlers.RegisterBattle(new Shared.BattleRegisterBattle.Request { MonsterNumber = 9002, Level = 3 },
                 new GameServer.Session { Server = _game.Server, Account = other });
-            EngineLoop.RegisterScene("LandscapeRaidList", () =>
-            {
-                var prefab = (GameObject)Resources.Load("LandscapeRaidList");
-                RaidScene.ListGameObjectContainer lists = prefab.GetComponent<RaidScene>().ListGameObjects;
-                var reports = new RaidScene.MenuGameObjectContainer
-                {
-                    MenuButton = new GameObject("ReportMenuButton"), MenuEnableBack = new GameObject("ReportMenuEnableBack"), MenuDisableBack = new GameObject("ReportMenuDisableBack"),
-                };
-                foreach (GameObject part in new[] { reports.MenuButton, reports.MenuEnableBack, reports.MenuDisableBack })
-                {
-                    part.transform.SetParent(prefab.transform);
-                }
-                lists.MenuGameObjects = new[] { lists.MenuGameObjects[0], reports };
-                UnityEngine.Object.Instantiate(prefab).name = "LandscapeRaidList";
-            });
             Enter<RaidScene>(SceneType.LandscapeRaidList);
             Assert.True(RunUntil(() => Screen().Contains("LeaderNameLabel: Player50002"), 5));
 
