@@ -74,24 +74,6 @@ namespace Start
 					EngineLoop.RegisterScene(scene[0], type);
 				}
 			}
-			EngineLoop.RegisterScene("LandscapeRaidList", RaidListScene);
-		}
-
-		/// <summary>The raid list as its scene file holds it: two menu tabs (battles, reports), where a blank scene holds one.</summary>
-		private static void RaidListScene()
-		{
-			var prefab = (GameObject)Resources.Load("LandscapeRaidList");
-			RaidScene.ListGameObjectContainer lists = prefab.GetComponent<RaidScene>().ListGameObjects;
-			var reports = new RaidScene.MenuGameObjectContainer
-			{
-				MenuButton = new GameObject("ReportMenuButton"), MenuEnableBack = new GameObject("ReportMenuEnableBack"), MenuDisableBack = new GameObject("ReportMenuDisableBack"),
-			};
-			foreach (GameObject part in new[] { reports.MenuButton, reports.MenuEnableBack, reports.MenuDisableBack })
-			{
-				part.transform.SetParent(prefab.transform);
-			}
-			lists.MenuGameObjects = new[] { lists.MenuGameObjects[0], reports };
-			UnityEngine.Object.Instantiate(prefab).name = "LandscapeRaidList";
 		}
 
 		/// <summary>The boot scene: the GameObject "Persistent" carrying PersistentScene.</summary>
