@@ -1,7 +1,8 @@
 // Stand-in for the game's server: the gacha draw, from the shipped card table with the server's
 // own random, paid in friend points or cash (game currency; real-money purchases stay unpaid);
 // the gacha room, whose events reach its members as GachaRoomLog frames over the room's WebSocket
-// (the WebSocketSharp package's server on 127.0.0.1 at the port login reports).
+// (the WebSocketSharp package's server on 127.0.0.1 at the port login reports); the auction
+// gacha's round, its cubes bought with cash or auction mileage and their reward card.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,6 +18,7 @@ namespace GameServer
 	{
 		public const int FriendshipFpCost = 10;
 		public const int PremiumCashCost = 30;
+		public const int CubeTicketItem = 14;
 		private static readonly Random Random = new Random();
 
 		private static T Refuse<T>(T response, ErrorMessageKey key) where T : BaseResponse
@@ -37,6 +39,9 @@ namespace GameServer
 			response.Cash = session.Account.Info.Cash;
 			response.FreeCash = session.Account.Info.FreeCash;
 			response.Fp = session.Account.Info.Fp;
+			response.Vp = session.Account.Info.Vp;
+			// The cube tickets held (none are sold here).
+			response.TicketItem = new UserItemData { Number = CubeTicketItem };
 			return response;
 		}
 
@@ -98,11 +103,39 @@ namespace GameServer
 			response.PremiumRole11GachaPrice = PremiumCashCost * 10;
 			return response;
 		}
-			/// <summary>The open rooms by owner: the owner's draw and the ids watching it.</summary>
-		private static readonly Dictionary<string, GachaRoomInfo> Rooms = new Dictionary<string, GachaRoomInfo>();
-		private static readonly Dictionary<string, List<GachaRoomLog>> RoomLogs = new Dictionary<string, List<GachaRoomLog>>();
+		/// <summary>An open room: the owner's draw, the ids watching it, its log so far and how many cards were shown.</summary>
+		private class Room
+		{
+			public GachaRoomInfo Info;
+			public readonly List<GachaRoomLog> Logs = new List<GachaRoomLog>();
+			public int Shown;
+			public bool Started;
+		}
+
+		private static readonly Dictionary<string, Room> Rooms = new Dictionary<string, Room>();
 		private static readonly Dictionary<int, WebSocketServer> Sockets = new Dictionary<int, WebSocketServer>();
 
+		/// <summary>The open rooms of the caller's friends, the auction's round and the gacha prices.</summary>
+		[Handler]
+		public static Shared.CheckGahaRoom.Response CheckGachaRoom(Shared.CheckGahaRoom.Request request, Session session)
+		{
+			var response = new Shared.CheckGahaRoom.Response { GachaSubInfo = new GachaSubInfo() };
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			lock (Rooms)
+			{
+				response.GachaRoomDatas = Rooms.Keys.Where(owner => session.Account.Friends.Any(f => f.LoginId == owner))
+					.Select(owner => new GachaRoomData { LoginId = owner }).ToArray();
+				response.AuctionGachaData = Progress();
+			}
+			response.PremiumGachaPrice = PremiumCashCost;
+			response.Premium11GachaPrice = response.PremiumRole11GachaPrice = PremiumCashCost * 10;
+			return response;
+		}
+
+		/// <summary>The owner's 11 draw, kept as the room's cards to show one by one.</summary>
 		[Handler]
 		public static Shared.GachaRoom.Create.Response CreateGachaRoom(Shared.GachaRoom.Create.Request request, Session session)
 		{
@@ -115,12 +148,14 @@ namespace GameServer
 			string owner = session.Account.Info.LoginId;
 			lock (Rooms)
 			{
-				Rooms[owner] = new GachaRoomInfo
+				Rooms[owner] = new Room
 				{
-					OwnerId = owner, ObserverIds = new string[0], GachaRoleType = request.Role,
-					CardInfos = new GachaRoomCardInfo[0], MileageIndex = -1, LastBonusIndex = -1,
+					Info = new GachaRoomInfo
+					{
+						OwnerId = owner, ObserverIds = new string[0], GachaRoleType = request.Role,
+						CardInfos = draw.UserRewardInfo.AddedCardInfos.Select(c => new GachaRoomCardInfo(c)).ToArray(),
+					},
 				};
-				RoomLogs[owner] = new List<GachaRoomLog>();
 			}
 			response.GachaResponse = draw;
 			return response;
@@ -139,21 +174,39 @@ namespace GameServer
 			return response;
 		}
 
+		/// <summary>The owner's join logs the room ready; anyone else's adds a watcher and logs the join.</summary>
 		[Handler]
 		public static Shared.GachaRoom.Join.Response JoinGachaRoom(Shared.GachaRoom.Join.Request request, Session session)
 		{
 			var response = new Shared.GachaRoom.Join.Response();
-			GachaRoomInfo room;
+			Room room;
 			if (session.Account == null || !Rooms.TryGetValue(request.OwnerId ?? string.Empty, out room))
 			{
 				return Refuse(response, ErrorMessageKey.GACHA_ROOM_JOIN_FAILED);
 			}
+			AccountInfo me = session.Account.Info;
+			UserCardInfo shown = session.Account.Cards.First();
 			lock (Rooms)
 			{
-				room.ObserverIds = room.ObserverIds.Union(new[] { session.Account.Info.LoginId }).ToArray();
+				if (me.LoginId != room.Info.OwnerId)
+				{
+					room.Info.ObserverIds = room.Info.ObserverIds.Union(new[] { me.LoginId }).ToArray();
+				}
+				if (!room.Logs.Any(l => l.ActionLog != null && l.ActionLog.SenderId == me.LoginId && l.ActionLog.LogType == GachaActionType.Join))
+				{
+					Push(session, room, new GachaActionLog
+					{
+						SenderId = me.LoginId, SenderNick = me.NickName, LogType = GachaActionType.Join,
+						CardInfo = new ShowCardInfo { Number = shown.CardNumber, Level = shown.Level },
+					});
+					if (me.LoginId == room.Info.OwnerId)
+					{
+						Push(session, room, new GachaActionLog { SenderId = me.LoginId, SenderNick = me.NickName, LogType = GachaActionType.Ready });
+					}
+				}
 			}
-			response.GachaRoomInfo = room;
-			response.Fp = session.Account.Info.Fp;
+			response.GachaRoomInfo = room.Info;
+			response.Fp = me.Fp;
 			return response;
 		}
 
@@ -164,44 +217,66 @@ namespace GameServer
 			return Rooms.ContainsKey(request.OwnerId ?? string.Empty) ? response : Refuse(response, ErrorMessageKey.GACHA_ROOM_OWNER_OUT);
 		}
 
-		/// <summary>A room event (an action or an emotion) as the next GachaRoomLog, pushed to the room's members.</summary>
+		/// <summary>
+		/// A room event, logged and pushed to the room's members: the owner's Start, the owner's
+		/// SkipCard showing the next card (End after the last), a Leave, an emotion. A watcher's
+		/// Start or SkipCard changes nothing.
+		/// </summary>
 		[Handler]
 		public static Shared.GachaRoom.SendEvent.Response SendGachaRoomEvent(Shared.GachaRoom.SendEvent.Request request, Session session)
 		{
 			var response = new Shared.GachaRoom.SendEvent.Response();
-			GachaRoomInfo room;
+			Room room;
 			if (session.Account == null || !Rooms.TryGetValue(request.OwnerId ?? string.Empty, out room))
 			{
+				response.ErrorCode = Shared.GachaRoom.SendEvent.ErrorCode.NoExistGachaRoom;
 				return Refuse(response, ErrorMessageKey.GACHA_ROOM_LOG_FAILED);
 			}
 			AccountInfo sender = session.Account.Info;
-			var log = new GachaRoomLog
-			{
-				ActionLog = new GachaActionLog { SenderId = sender.LoginId, SenderNick = sender.NickName, LogType = request.GachaActionType },
-			};
-			if (!string.IsNullOrEmpty(request.Message) || request.EmotionLogType != default(EmotionLogType))
-			{
-				log.EmotionLog = new EmotionLog { SenderId = sender.LoginId, SenderNick = sender.NickName, LogType = request.EmotionLogType, Message = request.Message };
-			}
-			string frame;
+			bool owner = sender.LoginId == room.Info.OwnerId;
+			var action = new GachaActionLog { SenderId = sender.LoginId, SenderNick = sender.NickName, LogType = request.GachaActionType };
 			lock (Rooms)
 			{
-				log.Index = RoomLogs[room.OwnerId].Count + 1;
-				RoomLogs[room.OwnerId].Add(log);
-				frame = Frame(log);
-			}
-			WebSocketServer socket;
-			if (Sockets.TryGetValue(session.Server.WebSocketPort, out socket))
-			{
-				foreach (string member in room.ObserverIds.Concat(new[] { room.OwnerId }))
+				if (request.GachaActionType == GachaActionType.Start && owner && !room.Started)
 				{
-					foreach (string id in RoomSocket.SessionsOf(member))
-					{
-						socket.WebSocketServices["/"].Sessions.SendTo(frame, id);
-					}
+					room.Started = true;
+					Push(session, room, action);
+				}
+				else if (request.GachaActionType == GachaActionType.SkipCard && owner && room.Started && room.Shown <= room.Info.CardInfos.Length)
+				{
+					action.LogType = room.Shown < room.Info.CardInfos.Length ? GachaActionType.ShowCard : GachaActionType.End;
+					action.Value = room.Shown++;
+					Push(session, room, action);
+				}
+				else if (request.GachaActionType == GachaActionType.Leave)
+				{
+					room.Info.ObserverIds = room.Info.ObserverIds.Where(id => id != sender.LoginId).ToArray();
+					Push(session, room, action);
+				}
+				if (!string.IsNullOrEmpty(request.Message) || request.EmotionLogType != EmotionLogType.None)
+				{
+					Push(session, room, null, new EmotionLog { SenderId = sender.LoginId, SenderNick = sender.NickName, LogType = request.EmotionLogType, Message = request.Message });
 				}
 			}
 			return response;
+		}
+
+		/// <summary>Logs the room's next event and sends it to the members logged in on the room's socket (called under the Rooms lock).</summary>
+		private static void Push(Session session, Room room, GachaActionLog action, EmotionLog emotion = null)
+		{
+			var log = new GachaRoomLog { Index = room.Logs.Count + 1, ActionLog = action, EmotionLog = emotion };
+			room.Logs.Add(log);
+			WebSocketServer socket;
+			if (Sockets.TryGetValue(session.Server.WebSocketPort, out socket))
+			{
+				foreach (string member in room.Info.ObserverIds.Concat(new[] { room.Info.OwnerId }))
+				{
+					foreach (string id in RoomSocket.SessionsOf(member))
+					{
+						socket.WebSocketServices["/"].Sessions.SendTo(Frame(log), id);
+					}
+				}
+			}
 		}
 
 		private static string Frame<T>(T payload)
@@ -223,7 +298,11 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>One client's room socket: Login answered with LoginRes, Ping with Pong, Heartbeat accepted.</summary>
+		/// <summary>
+		/// One client's room socket: Login answered with LoginRes and the log so far of the room the
+		/// login id is in (a member who comes in late sees what happened), Ping with Pong,
+		/// Heartbeat accepted.
+		/// </summary>
 		private class RoomSocket : WebSocketBehavior
 		{
 			private static readonly Dictionary<string, string> LoginIds = new Dictionary<string, string>();
@@ -247,11 +326,20 @@ namespace GameServer
 				{
 					Shared.WebSocket.Login login;
 					JsonDeserializer.ParseJsonObject(packet.Value, out login, true);
-					lock (LoginIds)
+					lock (Rooms)
 					{
-						LoginIds[ID] = login.LoginId;
+						lock (LoginIds)
+						{
+							LoginIds[ID] = login.LoginId;
+						}
+						Send(Frame(new Shared.WebSocket.LoginRes { Success = true }));
+						Room room = Rooms.Values.FirstOrDefault(r => r.Info.ObserverIds.Contains(login.LoginId))
+							?? Rooms.Values.FirstOrDefault(r => r.Info.OwnerId == login.LoginId);
+						foreach (GachaRoomLog log in room == null ? new List<GachaRoomLog>() : room.Logs)
+						{
+							Send(Frame(log));
+						}
 					}
-					Send(Frame(new Shared.WebSocket.LoginRes { Success = true }));
 				}
 				else if (packet.Type == typeof(Shared.WebSocket.Ping).ToString())
 				{
@@ -269,5 +357,132 @@ namespace GameServer
 				}
 			}
 		}
+
+		// The auction gacha: one event of one round open for an hour, its reward a card of the
+		// shipped table; CubeCount counts the round's cubes sold (as IsBuyable reads it), 10 of
+		// them already to other players.
+		public const int AuctionId = 1;
+		public const int AuctionCubesMax = 100;
+		private static int _auctionSold = 10;
+		private static long _auctionEndMs;
+
+		private static AuctionGachaData Auction()
+		{
+			return new AuctionGachaData
+			{
+				Id = AuctionId, RoundCount = 1, RoundTimeSecond = 3600, RoundCubeCount = AuctionCubesMax, RoundCubePrice = PremiumCashCost,
+				Rewards = new[] { new AuctionGachaReward { Index = 1, Type = AuctionGachaReward.RewardType.CARD, Count = 1, RewardIndex = AuctionRewardCard() } },
+			};
+		}
+
+		public static int AuctionRewardCard()
+		{
+			return Tables.Cards().Last().Number;
+		}
+
+		private static AuctionGachaProgressData Progress()
+		{
+			if (_auctionEndMs < Server.NowMs)
+			{
+				_auctionEndMs = Server.NowMs + 3600 * 1000L;
+			}
+			return new AuctionGachaProgressData
+			{
+				Id = AuctionId, Round = 1, EndTimeMs = _auctionEndMs, CubeCount = _auctionSold, MaxCubeCount = AuctionCubesMax,
+				RewardData = "[{\"Index\":1,\"Count\":" + _auctionSold + "}]",
+			};
+		}
+
+		[Handler]
+		public static Shared.CheckAuctionGacha.Response CheckAuctionGacha(Shared.CheckAuctionGacha.Request request, Session session)
+		{
+			var response = new Shared.CheckAuctionGacha.Response { AuctionGachaData = Auction(), Cost1Price = PremiumCashCost };
+			if (session.Account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			lock (Rooms)
+			{
+				response.AuctionGachaProgressData = Progress();
+			}
+			response.PurchasedCubeCount = session.Account.AuctionCubes;
+			return response;
+		}
+
+		/// <summary>Cubes of the open round, paid in cash (free cash first) or in auction mileage.</summary>
+		[Handler]
+		public static Shared.PurchaseAuctionGacha.Response PurchaseAuctionGacha(Shared.PurchaseAuctionGacha.Request request, Session session)
+		{
+			var response = new Shared.PurchaseAuctionGacha.Response { Cost1Price = PremiumCashCost };
+			Account account = session.Account;
+			if (account == null)
+			{
+				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
+			}
+			lock (Rooms)
+			{
+				long cost = PremiumCashCost * request.CubeCount;
+				int mileage = 100 * request.CubeCount;
+				if (request.AuctionGachaId != AuctionId || request.RoundCount != 1)
+				{
+					response.ErrorCode = Shared.PurchaseAuctionGacha.ErrorCode.NotExist;
+					return Refuse(response, ErrorMessageKey.AUCTION_GACHA_NOT_EXIST);
+				}
+				if (request.CubeCount <= 0 || !Progress().IsBuyable(request.CubeCount))
+				{
+					response.ErrorCode = Shared.PurchaseAuctionGacha.ErrorCode.ExceedMaximum;
+					return Refuse(response, ErrorMessageKey.AUCTION_GACHA_EXCEED_MAXIMUM);
+				}
+				if (request.IsMileageUsing ? account.Info.AuctionVp < mileage : account.Info.Cash + account.Info.FreeCash < cost)
+				{
+					response.ErrorCode = request.IsMileageUsing ? Shared.PurchaseAuctionGacha.ErrorCode.MileageNotEnough : response.ErrorCode;
+					return Refuse(response, request.IsMileageUsing ? ErrorMessageKey.GACHA_NOT_ENOUGH_MILEAGE : ErrorMessageKey.AUCTION_GACHA_CASH_NOT_ENOUGH);
+				}
+				if (request.IsMileageUsing)
+				{
+					account.Info.AuctionVp -= mileage;
+				}
+				else
+				{
+					long fromFree = Math.Min(account.Info.FreeCash, cost);
+					account.Info.FreeCash -= fromFree;
+					account.Info.Cash -= cost - fromFree;
+				}
+				_auctionSold += request.CubeCount;
+				account.AuctionCubes += request.CubeCount;
+				response.AuctionGachaData = Auction();
+				response.AuctionGachaProgressData = Progress();
+			}
+			response.ResultCash = account.Info.Cash;
+			response.ResultFreeCash = account.Info.FreeCash;
+			response.ResultAuctionVp = account.Info.AuctionVp;
+			return response;
+		}
+
+		/// <summary>The reward of the cubes bought: the round's reward card, added to the account.</summary>
+		[Handler]
+		public static Shared.GetAuctionGachaReward.Response GetAuctionGachaReward(Shared.GetAuctionGachaReward.Request request, Session session)
+		{
+			var response = new Shared.GetAuctionGachaReward.Response();
+			Account account = session.Account;
+			if (account == null || account.AuctionCubes == 0)
+			{
+				return Refuse(response, ErrorMessageKey.AUCTION_GACHA_NOT_EXIST);
+			}
+			account.AuctionCubes = 0;
+			account.Cards.Add(new UserCardInfo
+			{
+				SlotIndex = account.Cards.Max(c => c.SlotIndex) + 1, CardNumber = AuctionRewardCard(), Level = 1, CreatedTimeMs = Server.NowMs,
+			});
+			response.RewardInfo = AuctionRewardCard().ToString();
+			response.RewardTokenInfo = "0|0";
+			return response;
+		}
+	}
+
+	public partial class Account
+	{
+		/// <summary>Auction gacha cubes bought and not yet rewarded.</summary>
+		public int AuctionCubes;
 	}
 }

@@ -1,88 +1,205 @@
+using System;
+using System.IO;
 using System.Linq;
-using Shared;
+using System.Net;
+using System.Net.Sockets;
+using Shared.DataClass;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    public class GachaTests
+    /// <summary>
+    /// The game as the start joins it, the server stand-in in this process (its room socket on a
+    /// port of its own); each test logs its accounts in through LoginScene and opens the gacha from
+    /// the scene move the home menu makes.
+    /// </summary>
+    public class GachaGame : IDisposable
     {
-        // A friend-point draw charges the points and adds a card of the shipped table to the
-        // account; with no points left the draw is refused with its own message.
-        [Fact]
-        public void DrawAddsCardsFromTheTableAndChargesFriendPoints()
+        public readonly GameServer.Server Server = new GameServer.Server();
+
+        static int FreePort()
         {
-            int port;
-            GameServer.Server server = SocialTests.StartServer(out port);
-            try
-            {
-                SocialTests.Post<Shared.RegisterAccount.Request, Shared.RegisterAccount.Response>(port, new Shared.RegisterAccount.Request(), "31001");
-                GameServer.Account account = server.Accounts["31001"];
-                account.Info.Fp = GameServer.GachaHandlers.FriendshipFpCost;
-                int before = account.Cards.Count;
-
-                var drawn = SocialTests.Post<Shared.Gacha.Request, Shared.Gacha.Response>(port, new Shared.Gacha.Request { Type = Shared.Gacha.GachaType.FriendShip }, "31001");
-                Shared.DataClass.UserCardInfo card = drawn.UserRewardInfo.AddedCardInfos.Single();
-                Assert.Contains(GameServer.Tables.Cards(), c => c.Number == card.CardNumber);
-                Assert.Equal(before + 1, account.Cards.Count);
-                Assert.Equal(0, drawn.Fp);
-
-                var refused = SocialTests.Post<Shared.Gacha.Request, Shared.Gacha.Response>(port, new Shared.Gacha.Request { Type = Shared.Gacha.GachaType.FriendShip }, "31001");
-                Assert.Equal(Shared.BaseSocketItem.ErrorMessageKey.GACHA_NOT_ENOUGH_FP.ToString(), refused.MessageKey);
-                Assert.Equal(before + 1, account.Cards.Count);
-            }
-            finally
-            {
-                server.Stop();
-            }
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
-            // A second account joins the room the first created and, logged in on the room's socket,
-        // receives the owner's room event as a GachaRoomLog frame.
-        [Fact]
-        public void JoinedAccountSeesTheOwnersRoomEventOverTheSocket()
+
+        public GachaGame()
         {
-            int port, socketPort;
-            GameServer.Server server = SocialTests.StartServer(out port);
-            SocialTests.StartServer(out socketPort).Stop();
-            server.WebSocketPort = socketPort;
-            try
+            int port = FreePort();
+            Server.WebSocketPort = FreePort();
+            Server.Start(port);
+            PersistentScene.Static = null;
+            Start.Host.Setup(Path.Combine(Path.GetTempPath(), "gacha-tests-" + port), "http://127.0.0.1:" + port + "/CardRPGServer/");
+            Start.Host.Boot();
+            // PersistentScene.Init (its first frame) takes the Config's hosts; this run's server has another port.
+            Start.Host.Wait(0.05f);
+            string configPort = ":" + new Uri((string)GameServer.Tables.Config()["ServerHost"]).Port + "/";
+            PersistentScene.CurrentServerRequestUrl = PersistentScene.CurrentSslRequestUrl = "http://127.0.0.1:" + port + "/CardRPGServer/";
+            PersistentScene.AssetbundleRequestUrl = PersistentScene.AssetbundleRequestUrl.Replace(configPort, ":" + port + "/");
+            PersistentScene.CardAssetRequestUrl = PersistentScene.CardAssetRequestUrl.Replace(configPort, ":" + port + "/");
+            GachaTests.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20f);
+        }
+
+        /// <summary>A new account logged in through LoginScene, past the lobby tutorial, on the gacha screen.</summary>
+        public GameServer.Account ToGacha(string loginId, Action<GameServer.Account> setup = null)
+        {
+            GameServer.Account account = GameServer.Account.Create(loginId);
+            Server.Accounts[loginId] = account;
+            if (setup != null)
             {
-                SocialTests.Post<Shared.RegisterAccount.Request, Shared.RegisterAccount.Response>(port, new Shared.RegisterAccount.Request(), "31002");
-                SocialTests.Post<Shared.RegisterAccount.Request, Shared.RegisterAccount.Response>(port, new Shared.RegisterAccount.Request(), "31003");
-                server.Accounts["31002"].Info.Cash = 1000;
-                var created = SocialTests.Post<Shared.GachaRoom.Create.Request, Shared.GachaRoom.Create.Response>(port, new Shared.GachaRoom.Create.Request(), "31002");
-                Assert.Equal(11, created.GachaResponse.UserRewardInfo.AddedCardInfos.Length);
-                Assert.Equal("31003", SocialTests.Post<Shared.GachaRoom.Join.Request, Shared.GachaRoom.Join.Response>(port, new Shared.GachaRoom.Join.Request { OwnerId = "31002" }, "31003").GachaRoomInfo.ObserverIds.Single());
-                string host = SocialTests.Post<Shared.GachaRoom.QueryHost.Request, Shared.GachaRoom.QueryHost.Response>(port, new Shared.GachaRoom.QueryHost.Request { OwnerId = "31002" }, "31003").Host;
+                setup(account);
+            }
+            LoginScene.ProcessLogin(loginId, string.Empty, Shared.Login.Publisher.Nortator, null);
+            PersistentScene.Static.AutoTutorial = true;
+            Assert.True(GachaTests.RunUntil(() => PersistentScene.Static.AccountInfo.LoginId == loginId && PersistentScene.Static.ItemDataManager.Loaded
+                && Application.loadedLevelName == "LandscapeBasic" && !PersistentScene.Static.TutorialProcessor.IsInTutorial
+                && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 40f), Application.loadedLevelName);
+            PersistentScene.Static.AutoTutorial = false;
+            Start.Host.Wait(1);
+            // (The home menu's gacha button goes to the screen of the login's gacha banner, which this server's login sends none of.)
+            PersistentScene.Static.SceneMoveManager.MoveScene(Shared.SceneType.LandscapeGacha);
+            Assert.True(GachaTests.RunUntil(() => UnityEngine.Object.FindObjectOfType<GachaScene>() != null && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 20f));
+            Start.Host.Wait(1);
+            return account;
+        }
 
-                var frames = new System.Collections.Concurrent.BlockingCollection<Shared.WebSocket.WebPacketData>();
-                using (var socket = new WebSocketSharp.WebSocket("ws://" + new System.Uri(host).Host + ":" + socketPort))
+        public void Dispose()
+        {
+            Server.Stop();
+            foreach (GameObject root in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
+            {
+                if (root != null && root.transform.parent == null)
                 {
-                    socket.OnMessage += (o, e) =>
-                    {
-                        Shared.WebSocket.WebPacketData packet;
-                        JsonDeserializer.ParseJsonObject(e.Data, out packet);
-                        frames.Add(packet);
-                    };
-                    socket.Connect();
-                    var login = new Shared.WebSocket.WebPacketData { Type = typeof(Shared.WebSocket.Login).ToString(), Value = JsonDeserializer.EncodeJsonString(new Shared.WebSocket.Login { LoginId = "31003" }) };
-                    socket.Send(JsonDeserializer.EncodeJsonString(login));
-                    Shared.WebSocket.WebPacketData frame;
-                    Assert.True(frames.TryTake(out frame, 15000));
-                    Assert.Equal(typeof(Shared.WebSocket.LoginRes).ToString(), frame.Type);
-
-                    SocialTests.Post<Shared.GachaRoom.SendEvent.Request, Shared.GachaRoom.SendEvent.Response>(port, new Shared.GachaRoom.SendEvent.Request { OwnerId = "31002", GachaActionType = GachaActionType.Start }, "31002");
-                    Assert.True(frames.TryTake(out frame, 15000));
-                    Assert.Equal("GachaRoomLog", frame.Type);
-                    GachaRoomLog log;
-                    Assert.True(JsonDeserializer.ParseJsonObject(frame.Value, out log, true));
-                    Assert.Equal(1, log.Index);
-                    Assert.Equal("31002", log.ActionLog.SenderId);
+                    UnityEngine.Object.DestroyImmediate(root);
                 }
             }
-            finally
+            PersistentScene.Static = null;
+        }
+    }
+
+    [CollectionDefinition("Gacha", DisableParallelization = true)]
+    public class GachaCollection : ICollectionFixture<GachaGame>
+    {
+    }
+
+    [Collection("Gacha")]
+    public class GachaTests
+    {
+        private readonly GachaGame _game;
+
+        public GachaTests(GachaGame game)
+        {
+            _game = game;
+        }
+
+        private static PersistentScene Game { get { return PersistentScene.Static; } }
+
+        public static bool RunUntil(Func<bool> condition, float seconds)
+        {
+            for (float waited = 0f; waited < seconds && !condition(); waited += 0.05f)
             {
-                server.Stop();
+                Start.Host.Wait(0.05f);
             }
+            return condition();
+        }
+
+        public static string Say(string line)
+        {
+            var output = new StringWriter();
+            Start.Host.Execute(line, output);
+            return output.ToString();
+        }
+
+        private static void Tap(GameObject button, float seconds = 1)
+        {
+            UICamera.Tap(button);
+            Start.Host.Wait(seconds);
+        }
+
+        private static void Confirm()
+        {
+            Tap(Game.GeneralPopupComponent.MessagePopup.OkButton, 2);
+        }
+
+        [Fact]
+        public void FriendPointDrawAddsItsCardToTheCardList()
+        {
+            GameServer.Account account = _game.ToGacha("50001", a => a.Info.Fp = 10);
+            int before = Game.UserCardInfoList.GetInfoCount();
+            Tap(UnityEngine.Object.FindObjectOfType<GachaScene>().GachaGameObjects.NormalButton);
+            Confirm();
+
+            Assert.Equal(before + 1, Game.UserCardInfoList.GetInfoCount());
+            UserCardInfo drawn = account.Cards.Last();
+            Assert.Equal(drawn.CardNumber, Game.UserCardInfoList.GetInfo(drawn.SlotIndex).CardNumber);
+            Assert.Equal(0, Game.AccountInfo.Fp);
+        }
+
+        private static string PopupText()
+        {
+            return Game.GeneralPopupComponent.AnnouncePopup.ActiveLabel.text;
+        }
+
+        // The first account opens a room with its 11 draw and starts the show; its friend logs in,
+        // enters the room from its gacha screen and the owner's first card arrives over its socket.
+        [Fact]
+        public void FriendEntersTheRoomAndSeesTheOwnersDrawOverTheSocket()
+        {
+            GameServer.Account owner = _game.ToGacha("50002", a =>
+            {
+                a.Info.Cash = 1000;
+                a.Friends.Add(new FriendInfo { LoginId = "50003", NickName = "Player50003", ShowCardInfo = new ShowCardInfo { Number = a.Cards[0].CardNumber } });
+            });
+            Tap(UnityEngine.Object.FindObjectOfType<GachaScene>().GachaGameObjects.Premium11OpenRoomButton);
+            Confirm();
+            Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<GachaShowScene>() != null && !Game.SceneMoveManager.IsSceneMoving, 20f));
+            var room = UnityEngine.Object.FindObjectOfType<GachaShowScene>();
+            Assert.True(RunUntil(() => room.CubeRoomObjects.StartButton.activeInHierarchy, 10f));
+
+            // The owner leaving before the show ends is answered by the scene's own check.
+            Tap(room.CubeRoomObjects.BackButton);
+            Assert.Equal("GACHA_ROOM_OWNER_OUT", Game.GeneralPopupComponent.AnnouncePopup.ActiveLabel.text);
+            Tap(Game.GeneralPopupComponent.AnnouncePopup.OkButton);
+            Tap(room.CubeRoomObjects.StartButton, 3);
+
+            _game.ToGacha("50003", a => a.Friends.Add(new FriendInfo { LoginId = "50002", NickName = "Player50002", ShowCardInfo = new ShowCardInfo { Number = a.Cards[0].CardNumber } }));
+            Tap(UnityEngine.Object.FindObjectOfType<GachaScene>().GachaGameObjects.EnterRoomButton, 0);
+            Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<GachaShowScene>() != null, 20f));
+            // The scene file holds the cover (shown over the results only) hidden; the engine's placeholder for it is shown.
+            UnityEngine.Object.FindObjectOfType<GachaShowScene>().CubeRoomObjects.CoverAllUiObject.SetActive(false);
+            Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<CardTemplateComponent>() != null, 10f));
+
+            Assert.Equal(owner.Cards[3].CardNumber, UnityEngine.Object.FindObjectOfType<CardTemplateComponent>().UserCardInfo.CardNumber);
+            Assert.Contains("NameLabel: Player50002", Say("screen"));
+        }
+
+        // A cube of the auction bought with cash; the reward notice (as the server's push would
+        // set it) fetches the reward, and the way home refreshes the card list with its card.
+        [Fact]
+        public void AuctionCubeIsBoughtAndItsRewardCardReachesTheCardList()
+        {
+            GameServer.Account account = _game.ToGacha("50004", a => a.Info.Cash = 100);
+            Tap(UnityEngine.Object.FindObjectOfType<GachaScene>().GachaGameObjects.AuctionGachaButton.ButtonEnable);
+            Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<AuctionGachaScene>() != null && !Game.SceneMoveManager.IsSceneMoving, 20f));
+            var auction = UnityEngine.Object.FindObjectOfType<AuctionGachaScene>();
+            Start.Host.Wait(1);
+            Tap(auction.GameObjects.Purchase1Button);
+            Confirm();
+            Assert.Equal(100 - GameServer.GachaHandlers.PremiumCashCost, account.Info.Cash);
+            Assert.Contains("CashOwnedLabel: " + account.Info.Cash, Say("screen"));
+            Assert.Equal("1", auction.GameObjects.MyCountLabel.text);
+
+            Game.SceneMoveManager.AuctionGachaRewardRequest = true;
+            Start.Host.Wait(3);
+            Assert.Equal("TEXT_AUCTION_GACHA_RECV_REWARD", Game.GeneralPopupComponent.AnnouncePopup.ActiveLabel.text);
+            Tap(Game.GeneralPopupComponent.AnnouncePopup.OkButton);
+            Tap(auction.GameObjects.BackButton, 0);
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic" && !Game.SceneMoveManager.IsSceneMoving, 20f));
+            Assert.Contains(Game.UserCardInfoList, c => c.CardNumber == GameServer.GachaHandlers.AuctionRewardCard() && c.SlotIndex == account.Cards.Last().SlotIndex);
         }
     }
 }
