@@ -139,11 +139,6 @@ namespace Game.Tests
             Assert.Equal(0, Game.AccountInfo.Fp);
         }
 
-        private static string PopupText()
-        {
-            return Game.GeneralPopupComponent.AnnouncePopup.ActiveLabel.text;
-        }
-
         // The first account opens a room with its 11 draw and starts the show; its friend logs in,
         // enters the room from its gacha screen and the owner's first card arrives over its socket.
         [Fact]
@@ -177,8 +172,9 @@ namespace Game.Tests
             Assert.Contains("NameLabel: Player50002", Say("screen"));
         }
 
-        // A cube of the auction bought with cash; the reward notice (as the server's push would
-        // set it) fetches the reward, and the way home refreshes the card list with its card.
+        // A cube of the auction bought with cash; the reward request flag (which nothing in the
+        // first commit sets: a notice would) fetches the reward, and the way home refreshes the
+        // card list with the reward card.
         [Fact]
         public void AuctionCubeIsBoughtAndItsRewardCardReachesTheCardList()
         {
