@@ -69,6 +69,10 @@ namespace GameServer
 			response.OptionData = account.Options ?? OptionData.DefaultOptionData();
 			response.TutorialClearDataArray = account.TutorialClears
 				.Select(clear => new TutorialClearData { SeqGroupIndex = clear.Key, TutorialResult = clear.Value }).ToArray();
+			// The home menu's gacha and battle buttons go where the banners it rotates point (no image is served:
+			// a banner without art).
+			string banners = "http://127.0.0.1:" + session.Server.Port + Server.AssetPrefix + "Banner/";
+			response.EventImageBannerInfo = new EventImageBannerData { PremiumBanner = banners + "premium.png", SummonBanner = banners + "summon.png" };
 			response.WebSocketPort = session.Server.WebSocketPort;
 			return response;
 		}

@@ -133,7 +133,8 @@ namespace Game.Tests
             RegisterToHome("10001");
             foreach (var (button, scene) in new[] { ("OptionButton", "LandscapeOption"), ("EggButton", "LandscapeRecoveryList"),
                 ("CardDeckButton", "LandscapeDeckSetting"), ("MyInfoButton", "LandscapeUserInfo"), ("MailButton", "LandscapeMailNew"),
-                ("FriendButton2", "LandscapeFriend"), ("InventoryButton", "LandscapeInventory"), ("HomeButton", "LandscapeBasic") })
+                ("FriendButton2", "LandscapeFriend"), ("InventoryButton", "LandscapeInventory"), ("GachaButton", "LandscapeGacha"),
+                ("RaidButton", "LandscapeRaidList"), ("HomeButton", "LandscapeBasic") })
             {
                 Say("tap " + button);
                 Assert.True(RunUntil(() => Application.loadedLevelName == scene && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 10f), button);
