@@ -6,7 +6,8 @@
 //                                              and due Invokes, LateUpdate, WaitForEndOfFrame coroutines, due Destroys.
 //   EngineLoop.RunFrame()                      the same with the real time elapsed since the previous frame (at most 0.25 s).
 //   EngineLoop.RegisterScene(name, typeof(C))  a scene whose content is a GameObject named `name` holding component C,
-//                                              its serialized fields filled with blank placeholders.
+//                                              its serialized fields filled with blank placeholders; when the game loads it
+//                                              (Application.LoadLevelAdditiveAsync) it also holds a UI Root with an Anchor.
 //   EngineLoop.RegisterScene(name, Action)     a scene built by the action.
 //   EngineLoop.LoadScene(name)                 loads a registered scene now (additively, as the boot scene comes in).
 //   Resources.RootPath                         the folder Resources.Load reads text assets from.
@@ -144,7 +145,7 @@ namespace UnityEngine
         static readonly List<(Object obj, float at)> destroyQueue = new List<(Object, float)>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static readonly List<Action> pendingLoads = new List<Action>();
-        internal static bool inFrame;
+        internal static bool inFrame, levelLoad;
 
         internal class Invocation { public MonoBehaviour owner; public string method; public float due; }
 
@@ -153,6 +154,15 @@ namespace UnityEngine
             var go = new GameObject(name);
             go.SetActive(false);
             Placeholders.Fill(go.AddComponent(sceneComponent), 0);
+            // A scene the game moves to holds its NGUI root beside the content (the boot scene makes its own):
+            // a UI Root on the project's scene UI layer with an Anchor.
+            if (levelLoad)
+            {
+                var ui = new GameObject("UI Root") { layer = LayerMask.NameToLayer("SceneUI") };
+                ui.AddComponent<UIRoot>();
+                ui.transform.SetParent(go.transform, false);
+                new GameObject("Anchor").AddComponent<UIAnchor>().transform.SetParent(ui.transform, false);
+            }
             go.SetActive(true);
         };
         public static void RegisterScene(string name, Action setup) => scenes[name] = setup;

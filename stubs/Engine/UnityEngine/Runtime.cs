@@ -66,7 +66,7 @@ namespace UnityEngine
         {
             bool loaded = false;
             var op = new AsyncOperation { doneCheck = () => loaded };
-            EngineLoop.pendingLoads.Add(() => { EngineLoop.LoadScene(levelName); loaded = true; });
+            EngineLoop.pendingLoads.Add(() => { EngineLoop.levelLoad = true; EngineLoop.LoadScene(levelName); EngineLoop.levelLoad = false; loaded = true; });
             return op;
         }
     }
