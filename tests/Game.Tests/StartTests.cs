@@ -61,6 +61,20 @@ namespace Game.Tests
             return condition();
         }
 
+        // What a new player closes at Home after the daily check: the first-card offer (its card list
+        // over the bonus panel), which holds back the daily bonus, then the daily bonus panel (a tap,
+        // once its stamp is shown).
+        public static void CloseNewPlayerBonusPopups()
+        {
+            ComebackBonusComponent offer = null;
+            Assert.True(RunUntil(() => (offer = UnityEngine.Object.FindObjectOfType<ComebackBonusComponent>()) != null && offer.RootPanel.activeSelf, 20f));
+            UICamera.Tap(offer.BonusCardListComponent.ButtonClose);
+            UICamera.Tap(offer.BonusCloseButton);
+            LoginBonusComponent daily = null;
+            Assert.True(RunUntil(() => (daily = UnityEngine.Object.FindObjectOfType<LoginBonusComponent>()) != null && daily.LoginBonusStamp.activeSelf, 5f));
+            UICamera.Tap(daily.RootPanel);
+        }
+
         // One typed line, as the start reads it; what it prints.
         public static string Say(string line)
         {
@@ -72,16 +86,23 @@ namespace Game.Tests
 
     public class StartTests
     {
-        // The README's typed session: the logo skipped, Update, the login scene's register button,
+        // The README's typed session: the logos skipped, Update, the login scene's register button,
         // an empty id refused with the scene's own message, then a new id registered and logged in.
         [Fact]
         public void NewPlayerSkipsTheLogoRegistersWithTypedLinesAndReachesHome()
         {
             using (var game = new StartedGame())
             {
-                Assert.True(StartedGame.RunUntil(() => GameObject.Find("Title/JpnLogoObject") != null, 2f));
-                StartedGame.Say("tap TouchSkip");
-                // The logo shows for 2.5 s unless skipped.
+                // Each logo shows for 2.5 s unless skipped; a tap skips the one showing.
+                TitleScene title = null;
+                Assert.True(StartedGame.RunUntil(() => (title = UnityEngine.Object.FindObjectOfType<TitleScene>()) != null, 2f));
+                GameObject[] logos = title.JpnLogoObject;
+                for (int i = 0; i < logos.Length; i++)
+                {
+                    // A logo shows once the one before it is hidden.
+                    Assert.True(StartedGame.RunUntil(() => i == 0 || !logos[i - 1].activeSelf, 2f));
+                    StartedGame.Say("tap TouchSkip");
+                }
                 Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "Update", 1f), Application.loadedLevelName);
                 Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20f), Application.loadedLevelName);
                 Assert.Equal(string.Empty, StartedGame.Say("tap RegisterButton"));
