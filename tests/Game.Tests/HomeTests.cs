@@ -89,8 +89,8 @@ namespace Game.Tests
             return _server.Accounts[loginId];
         }
 
-        // A new player's lobby tutorial runs on the first Home (requests held back); tapping through
-        // it and coming Home again sends the daily check.
+        // A new player's lobby tutorial runs on the first Home (requests held back); its end sends
+        // the daily check, whose popups the player closes.
         static void PassLobbyTutorial()
         {
             for (int tap = 0; tap < 20 && PersistentScene.Static.TutorialProcessor.IsInTutorial; tap++)
@@ -98,7 +98,7 @@ namespace Game.Tests
                 UICamera.Tap(GameObject.Find("WholeScreenClickHandler"));
                 Start.Host.Wait(0.3f);
             }
-            PersistentScene.Static.SceneMoveManager.MoveToHomeScene();
+            StartedGame.CloseNewPlayerBonusPopups();
             Assert.True(RunUntil(() => Label("MoneyValueLabel") == "1500" && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 20f), Label("MoneyValueLabel"));
             Start.Host.Wait(0.5f);
         }

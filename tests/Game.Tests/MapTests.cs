@@ -63,7 +63,8 @@ namespace Game.Tests
         }
 
         // Boots the game against a server of its own (as StartTests does), logs a new account in,
-        // taps through the lobby tutorial and opens the world map from the home menu; then the job.
+        // taps through the lobby tutorial, closes the daily check's popups and opens the world map
+        // from the home menu; then the job.
         static void OnWorldMap(Action<GameServer.Account> job)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -95,6 +96,7 @@ namespace Game.Tests
                     UICamera.Tap(GameObject.Find("WholeScreenClickHandler"));
                     Start.Host.Wait(0.3f);
                 }
+                StartedGame.CloseNewPlayerBonusPopups();
                 UICamera.Tap(GameObject.Find("AdventureButton"));
                 Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeAreaList" && ShowsText("Forest Path"), 20f));
                 job(account);
