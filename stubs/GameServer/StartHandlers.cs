@@ -45,7 +45,10 @@ namespace GameServer
 			{
 				return Refuse(response, ErrorMessageKey.LOGIN_INVALID_ID);
 			}
-			session.Server.Accounts.Add(loginId, Account.Create(loginId));
+			Account account = Account.Create(loginId);
+			// A registration carries only the id: the first login asks the player for a name.
+			account.Info.AccountFlag = "0";
+			session.Server.Accounts.Add(loginId, account);
 			return response;
 		}
 

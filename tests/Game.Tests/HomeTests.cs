@@ -77,13 +77,15 @@ namespace Game.Tests
             return label == null ? null : label.text;
         }
 
-        // A new player registers on the register scene and logs in to Home.
-        GameServer.Account RegisterToHome(string loginId)
+        // A new player registers on the register scene, logs in, names themselves and goes Home.
+        GameServer.Account RegisterToHome(string loginId, string nickName = "Bob")
         {
             GameObject.Find("LandscapeLogin").SendMessage("OnClickRegisterButton");
             Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeRegisterAccount", 10f));
             GameObject.Find("LandscapeRegisterAccount/LoginIdInput").GetComponent<UIInput>().text = loginId;
             UICamera.Tap(GameObject.Find("LandscapeRegisterAccount/ConfirmButton"));
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandScapeNickName", 20f), Application.loadedLevelName);
+            Say("type NickNameInput " + nickName);
             Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic", 20f), Application.loadedLevelName);
             PassLobbyTutorial();
             return _server.Accounts[loginId];
@@ -124,7 +126,7 @@ namespace Game.Tests
             Assert.Equal("1", Label("LevelValueLabel"));
             Assert.Equal("10", Label("SpValueLabel"));
             Say("tap BaseMenuButton");
-            Assert.True(RunUntil(() => Label("NickNameLabel") == "Player10001", 2f));
+            Assert.True(RunUntil(() => Label("NickNameLabel") == "Bob", 2f));
         }
 
         [Fact]
@@ -176,14 +178,7 @@ namespace Game.Tests
         [Fact]
         public void FirstLoginWithoutANameAsksForOneThenGoesHome()
         {
-            GameServer.Account account = GameServer.Account.Create("10002");
-            account.Info.AccountFlag = "0";
-            _server.Accounts.Add("10002", account);
-            LoginScene.ProcessLogin("10002", string.Empty, Shared.Login.Publisher.Nortator, null);
-            Assert.True(RunUntil(() => Application.loadedLevelName == "LandScapeNickName", 10f));
-            Say("type NickNameInput Alice");
-            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic", 10f));
-            PassLobbyTutorial();
+            GameServer.Account account = RegisterToHome("10002", "Alice");
             Assert.Equal("Alice", account.Info.NickName);
             Assert.Equal("Alice", PersistentScene.Static.AccountInfo.NickName);
         }

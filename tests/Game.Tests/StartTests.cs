@@ -115,6 +115,8 @@ namespace Game.Tests
                 StartedGame.Say("tap OkButton");
                 StartedGame.Say("type LoginIdInput 10001");
                 StartedGame.Say("tap LandscapeRegisterAccount/ConfirmButton");
+                Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandScapeNickName", 20f), Application.loadedLevelName);
+                StartedGame.Say("type NickNameInput Alice");
                 Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeBasic", 20f), Application.loadedLevelName);
                 Assert.True(StartedGame.RunUntil(() => StartedGame.Say("screen").Contains("CardCountLabel: 3"), 5f));
                 Assert.Equal(3, game.Server.Accounts["10001"].Cards.Count);
