@@ -7,6 +7,7 @@ using Shared;
 using Shared.DataClass;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.StartedGame;
 
 namespace Game.Tests
 {
@@ -44,10 +45,10 @@ namespace Game.Tests
             PersistentScene.CurrentServerRequestUrl = PersistentScene.CurrentSslRequestUrl = "http://127.0.0.1:" + port + "/CardRPGServer/";
             PersistentScene.AssetbundleRequestUrl = here(PersistentScene.AssetbundleRequestUrl);
             PersistentScene.CardAssetRequestUrl = here(PersistentScene.CardAssetRequestUrl);
-            BattleTests.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20);
+            StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20);
             LoginScene.ProcessLogin("50001", string.Empty, Shared.Login.Publisher.Nortator, null);
             PersistentScene.Static.AutoTutorial = true;
-            BattleTests.RunUntil(() => PersistentScene.Static.ItemDataManager.Loaded && Application.loadedLevelName == "LandscapeBasic"
+            StartedGame.RunUntil(() => PersistentScene.Static.ItemDataManager.Loaded && Application.loadedLevelName == "LandscapeBasic"
                 && !PersistentScene.Static.TutorialProcessor.IsInTutorial, 30);
             PersistentScene.Static.AutoTutorial = false;
             Start.Host.Wait(2);
@@ -83,20 +84,9 @@ namespace Game.Tests
 
         private static PersistentScene Game { get { return PersistentScene.Static; } }
 
-        public static bool RunUntil(Func<bool> condition, float seconds)
-        {
-            for (float waited = 0f; waited < seconds && !condition(); waited += 0.05f)
-            {
-                Start.Host.Wait(0.05f);
-            }
-            return condition();
-        }
-
         private static string Screen()
         {
-            var output = new StringWriter();
-            Start.Host.Execute("screen", output);
-            return output.ToString();
+            return StartedGame.Say("screen");
         }
 
         private static T Enter<T>(SceneType scene) where T : BaseScene

@@ -125,9 +125,7 @@ namespace Game.Tests
 
         private static string Screen()
         {
-            var output = new StringWriter();
-            Start.Host.Execute("screen", output);
-            return output.ToString();
+            return StartedGame.Say("screen");
         }
 
         [Fact]

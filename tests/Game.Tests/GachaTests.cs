@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using Shared.DataClass;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.StartedGame;
 
 namespace Game.Tests
 {
@@ -41,7 +42,7 @@ namespace Game.Tests
             PersistentScene.CurrentServerRequestUrl = PersistentScene.CurrentSslRequestUrl = "http://127.0.0.1:" + port + "/CardRPGServer/";
             PersistentScene.AssetbundleRequestUrl = PersistentScene.AssetbundleRequestUrl.Replace(configPort, ":" + port + "/");
             PersistentScene.CardAssetRequestUrl = PersistentScene.CardAssetRequestUrl.Replace(configPort, ":" + port + "/");
-            GachaTests.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20f);
+            StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20f);
         }
 
         /// <summary>A new account logged in through LoginScene, past the lobby tutorial, on the gacha screen.</summary>
@@ -55,14 +56,14 @@ namespace Game.Tests
             }
             LoginScene.ProcessLogin(loginId, string.Empty, Shared.Login.Publisher.Nortator, null);
             PersistentScene.Static.AutoTutorial = true;
-            Assert.True(GachaTests.RunUntil(() => PersistentScene.Static.AccountInfo.LoginId == loginId && PersistentScene.Static.ItemDataManager.Loaded
+            Assert.True(StartedGame.RunUntil(() => PersistentScene.Static.AccountInfo.LoginId == loginId && PersistentScene.Static.ItemDataManager.Loaded
                 && Application.loadedLevelName == "LandscapeBasic" && !PersistentScene.Static.TutorialProcessor.IsInTutorial
                 && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 40f), Application.loadedLevelName);
             PersistentScene.Static.AutoTutorial = false;
             Start.Host.Wait(1);
             // (The home menu's gacha button goes to the screen of the login's gacha banner, which this server's login sends none of.)
             PersistentScene.Static.SceneMoveManager.MoveScene(Shared.SceneType.LandscapeGacha);
-            Assert.True(GachaTests.RunUntil(() => UnityEngine.Object.FindObjectOfType<GachaScene>() != null && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 20f));
+            Assert.True(StartedGame.RunUntil(() => UnityEngine.Object.FindObjectOfType<GachaScene>() != null && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 20f));
             Start.Host.Wait(1);
             return account;
         }
@@ -97,22 +98,6 @@ namespace Game.Tests
         }
 
         private static PersistentScene Game { get { return PersistentScene.Static; } }
-
-        public static bool RunUntil(Func<bool> condition, float seconds)
-        {
-            for (float waited = 0f; waited < seconds && !condition(); waited += 0.05f)
-            {
-                Start.Host.Wait(0.05f);
-            }
-            return condition();
-        }
-
-        public static string Say(string line)
-        {
-            var output = new StringWriter();
-            Start.Host.Execute(line, output);
-            return output.ToString();
-        }
 
         private static void Tap(GameObject button, float seconds = 1)
         {

@@ -1,10 +1,8 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.StartedGame;
 
 namespace Game.Tests
 {
@@ -12,63 +10,16 @@ namespace Game.Tests
     // program as the start joins it: the start's host, the server stand-in on a free port.
     public class HomeTests : IDisposable
     {
-        readonly GameServer.Server _server = new GameServer.Server();
-        readonly string _root;
-        readonly string _shipped;
+        readonly StartedGame _game = new StartedGame();
 
         public HomeTests()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            _server.Start(port);
-            _root = Path.Combine(Path.GetTempPath(), "home-test-" + port);
-            Start.Host.Setup(Path.Combine(_root, "save"), "http://127.0.0.1:" + port + "/CardRPGServer/");
-            _shipped = Resources.RootPath;
-            // The shipped Resources, with the Config naming this test's server port (as StartTests).
-            string resources = Path.Combine(_root, "Resources");
-            foreach (string file in Directory.GetFiles(_shipped, "*", SearchOption.AllDirectories))
-            {
-                string copy = Path.Combine(resources, Path.GetRelativePath(_shipped, file));
-                Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                File.WriteAllText(copy, File.ReadAllText(file).Replace("127.0.0.1:10000", "127.0.0.1:" + port));
-            }
-            Resources.RootPath = resources;
-            PersistentScene.Static = null;
-            Start.Host.Boot();
             Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 30f));
         }
 
         public void Dispose()
         {
-            _server.Stop();
-            foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
-            {
-                if (g != null && g.transform.parent == null)
-                {
-                    UnityEngine.Object.DestroyImmediate(g);
-                }
-            }
-            PersistentScene.Static = null;
-            Resources.RootPath = _shipped;
-            Directory.Delete(_root, true);
-        }
-
-        static bool RunUntil(Func<bool> condition, float seconds)
-        {
-            for (float waited = 0f; waited < seconds && !condition(); waited += 0.05f)
-            {
-                Start.Host.Wait(0.05f);
-            }
-            return condition();
-        }
-
-        static string Say(string line)
-        {
-            var output = new StringWriter();
-            Start.Host.Execute(line, output);
-            return output.ToString();
+            _game.Dispose();
         }
 
         static string Label(string name)
@@ -88,7 +39,7 @@ namespace Game.Tests
             Say("type NickNameInput " + nickName);
             Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic", 20f), Application.loadedLevelName);
             PassLobbyTutorial();
-            return _server.Accounts[loginId];
+            return _game.Server.Accounts[loginId];
         }
 
         // A new player's lobby tutorial runs on the first Home (requests held back); its end sends

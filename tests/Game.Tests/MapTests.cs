@@ -1,10 +1,8 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.StartedGame;
 
 namespace Game.Tests
 {
@@ -43,20 +41,6 @@ namespace Game.Tests
             Assert.Equal(new[] { new Vector3(0, 0, 1), new Vector3(-1, 0, 1) }, step.PointList);
         }
 
-        static bool RunUntil(Func<bool> condition, float seconds)
-        {
-            for (float waited = 0f; waited < seconds && !condition(); waited += 0.05f)
-            {
-                Start.Host.Wait(0.05f);
-            }
-            return condition();
-        }
-
-        static bool ShowsText(string text)
-        {
-            return UnityEngine.Object.FindObjectsOfType<UILabel>().Any(label => label.text == text);
-        }
-
         static T Find<T>(Func<T, bool> which) where T : UnityEngine.Object
         {
             return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(which);
@@ -67,28 +51,10 @@ namespace Game.Tests
         // from the home menu; then the job.
         static void OnWorldMap(Action<GameServer.Account> job)
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            var server = new GameServer.Server();
-            server.Start(port);
-            string root = Path.Combine(Path.GetTempPath(), "map-test-" + port);
-            string shipped = null;
-            try
+            using (var game = new StartedGame())
             {
-                Start.Host.Setup(Path.Combine(root, "save"), "http://127.0.0.1:" + port + "/CardRPGServer/");
-                shipped = Resources.RootPath;
-                foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
-                {
-                    string copy = Path.Combine(root, "Resources", Path.GetRelativePath(shipped, file));
-                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                    File.WriteAllText(copy, File.ReadAllText(file).Replace("127.0.0.1:10000", "127.0.0.1:" + port));
-                }
-                Resources.RootPath = Path.Combine(root, "Resources");
-                Start.Host.Boot();
                 Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 30f));
-                var account = server.Accounts["30001"] = GameServer.Account.Create("30001");
+                var account = game.Server.Accounts["30001"] = GameServer.Account.Create("30001");
                 LoginScene.ProcessLogin("30001", string.Empty, Shared.Login.Publisher.Nortator, null);
                 Assert.True(RunUntil(() => PersistentScene.Static.TutorialProcessor.IsInTutorial, 20f));
                 for (int tap = 0; tap < 20 && PersistentScene.Static.TutorialProcessor.IsInTutorial; tap++)
@@ -96,23 +62,10 @@ namespace Game.Tests
                     UICamera.Tap(GameObject.Find("WholeScreenClickHandler"));
                     Start.Host.Wait(0.3f);
                 }
-                StartedGame.CloseNewPlayerBonusPopups();
+                CloseNewPlayerBonusPopups();
                 UICamera.Tap(GameObject.Find("AdventureButton"));
                 Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeAreaList" && ShowsText("Forest Path"), 20f));
                 job(account);
-            }
-            finally
-            {
-                server.Stop();
-                foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
-                {
-                    if (g != null && g.transform.parent == null)
-                    {
-                        UnityEngine.Object.DestroyImmediate(g);
-                    }
-                }
-                Resources.RootPath = shipped ?? Resources.RootPath;
-                Directory.Delete(root, true);
             }
         }
 

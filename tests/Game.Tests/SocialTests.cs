@@ -2,13 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using Shared;
 using Shared.DataClass;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.StartedGame;
 
 namespace Game.Tests
 {
@@ -17,39 +16,23 @@ namespace Game.Tests
     // LoginScene, the scenes entered from the base menu and their own buttons tapped.
     public class SocialTests : IDisposable
     {
-        readonly GameServer.Server _server;
-        readonly string _root;
-        readonly string _shipped;
+        readonly StartedGame _game = new StartedGame(server =>
+        {
+            foreach (string id in new[] { "20001", "20002" })
+            {
+                server.Accounts.Add(id, GameServer.Account.Create(id));
+            }
+        });
+        GameServer.Server _server => _game.Server;
 
         public SocialTests()
         {
-            int port;
-            _server = StartServer(out port);
-            _root = Path.Combine(Path.GetTempPath(), "social-test-" + port);
-            Start.Host.Setup(Path.Combine(_root, "save"), "http://127.0.0.1:" + port + "/CardRPGServer/");
-            _shipped = Resources.RootPath;
-            // The shipped Resources, with the Config naming this test's server port (as HomeTests).
-            string resources = Path.Combine(_root, "Resources");
-            foreach (string file in Directory.GetFiles(_shipped, "*", SearchOption.AllDirectories))
-            {
-                string copy = Path.Combine(resources, Path.GetRelativePath(_shipped, file));
-                Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                File.WriteAllText(copy, File.ReadAllText(file).Replace("127.0.0.1:10000", "127.0.0.1:" + port));
-            }
-            Resources.RootPath = resources;
-            foreach (string id in new[] { "20001", "20002" })
-            {
-                _server.Accounts.Add(id, GameServer.Account.Create(id));
-            }
-            Boot();
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 30f));
         }
 
         public void Dispose()
         {
-            _server.Stop();
-            Clear();
-            Resources.RootPath = _shipped;
-            Directory.Delete(_root, true);
+            _game.Dispose();
         }
 
         static void Clear()
@@ -73,15 +56,6 @@ namespace Game.Tests
         }
 
         static PersistentScene Game { get { return PersistentScene.Static; } }
-
-        static bool RunUntil(Func<bool> condition, float seconds)
-        {
-            for (float waited = 0f; waited < seconds && !condition(); waited += 0.05f)
-            {
-                Start.Host.Wait(0.05f);
-            }
-            return condition();
-        }
 
         static string Say(string line)
         {
@@ -287,17 +261,6 @@ namespace Game.Tests
                 Assert.True(JsonDeserializer.ParseJsonObject(client.PostAsync(url, body).Result.Content.ReadAsStringAsync().Result, out response));
                 return response;
             }
-        }
-
-        internal static GameServer.Server StartServer(out int port)
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            var server = new GameServer.Server();
-            server.Start(port);
-            return server;
         }
     }
 }

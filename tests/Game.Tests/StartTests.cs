@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
@@ -9,13 +10,14 @@ namespace Game.Tests
 {
     // The program as `dotnet run --project start` joins it, with the server stand-in in process on a
     // free port and the shipped Resources naming that port; Dispose leaves the engine as it found it.
+    // beforeBoot, if given, runs just before the boot (accounts the server holds, the platform).
     public sealed class StartedGame : IDisposable
     {
         public readonly GameServer.Server Server = new GameServer.Server();
         readonly string _root;
         readonly string _shipped;
 
-        public StartedGame()
+        public StartedGame(Action<GameServer.Server> beforeBoot = null)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -34,6 +36,7 @@ namespace Game.Tests
             }
             Resources.RootPath = resources;
             PersistentScene.Static = null;
+            beforeBoot?.Invoke(Server);
             Start.Host.Boot();
         }
 
@@ -59,6 +62,11 @@ namespace Game.Tests
                 Start.Host.Wait(0.05f);
             }
             return condition();
+        }
+
+        public static bool ShowsText(string text)
+        {
+            return UnityEngine.Object.FindObjectsOfType<UILabel>().Any(label => label.text == text);
         }
 
         // What a new player closes at Home after the daily check: the first-card offer (its card list

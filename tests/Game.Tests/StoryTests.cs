@@ -1,13 +1,11 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Xml;
 using BT;
 using Shared.DataClass;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.StartedGame;
 
 namespace Game.Tests
 {
@@ -72,59 +70,12 @@ namespace Game.Tests
             }
         }
 
-        static bool RunUntil(Func<bool> condition, float seconds)
-        {
-            for (float waited = 0f; waited < seconds && !condition(); waited += 0.05f)
-            {
-                Start.Host.Wait(0.05f);
-            }
-            return condition();
-        }
-
-        static bool ShowsText(string text)
-        {
-            return UnityEngine.Object.FindObjectsOfType<UILabel>().Any(label => label.text == text);
-        }
-
         // The game as the start joins it (as StartTests does), against a server of its own.
         static void Play(Action<GameServer.Server> job)
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            var server = new GameServer.Server();
-            server.Start(port);
-            string root = Path.Combine(Path.GetTempPath(), "story-test-" + port);
-            string shipped = null;
-            try
+            using (var game = new StartedGame())
             {
-                Start.Host.Setup(Path.Combine(root, "save"), "http://127.0.0.1:" + port + "/CardRPGServer/");
-                shipped = Resources.RootPath;
-                foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
-                {
-                    string copy = Path.Combine(root, "Resources", Path.GetRelativePath(shipped, file));
-                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                    File.WriteAllText(copy, File.ReadAllText(file).Replace("127.0.0.1:10000", "127.0.0.1:" + port));
-                }
-                Resources.RootPath = Path.Combine(root, "Resources");
-                PersistentScene.Static = null;
-                Start.Host.Boot();
-                job(server);
-            }
-            finally
-            {
-                server.Stop();
-                foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
-                {
-                    if (g != null && g.transform.parent == null)
-                    {
-                        UnityEngine.Object.DestroyImmediate(g);
-                    }
-                }
-                PersistentScene.Static = null;
-                Resources.RootPath = shipped ?? Resources.RootPath;
-                Directory.Delete(root, true);
+                job(game.Server);
             }
         }
 

@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.StartedGame;
 
 namespace Game.Tests
 {
@@ -14,65 +13,27 @@ namespace Game.Tests
     public class ThirdPartyTests : IDisposable
     {
         const string MemberNo = "7700000001";
-        readonly GameServer.Server _server = new GameServer.Server();
-        readonly string _root;
-        readonly string _shipped;
+        readonly StartedGame _game = new StartedGame(server =>
+        {
+            // The SDK's member, known to the game's server by its member number.
+            server.Accounts[MemberNo] = GameServer.Account.Create(MemberNo);
+            // The folder a first install's asset patch leaves (the asset host stand-in has patching off).
+            Directory.CreateDirectory(UpdateScene.GetAssetDownloadPath());
+            Application.platform = RuntimePlatform.Android;
+        });
 
         public ThirdPartyTests()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            _server.Start(port);
-            // The SDK's member, known to the game's server by its member number.
-            _server.Accounts[MemberNo] = GameServer.Account.Create(MemberNo);
-            _root = Path.Combine(Path.GetTempPath(), "sdk-test-" + port);
-            Start.Host.Setup(Path.Combine(_root, "save"), "http://127.0.0.1:" + port + "/CardRPGServer/");
-            // The folder a first install's asset patch leaves (the asset host stand-in has patching off).
-            Directory.CreateDirectory(UpdateScene.GetAssetDownloadPath());
-            // The shipped Resources, with the Config naming this test's server port (as HomeTests).
-            _shipped = Resources.RootPath;
-            string resources = Path.Combine(_root, "Resources");
-            foreach (string file in Directory.GetFiles(_shipped, "*", SearchOption.AllDirectories))
-            {
-                string copy = Path.Combine(resources, Path.GetRelativePath(_shipped, file));
-                Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                File.WriteAllText(copy, File.ReadAllText(file).Replace("127.0.0.1:10000", "127.0.0.1:" + port));
-            }
-            Resources.RootPath = resources;
-            PersistentScene.Static = null;
-            Application.platform = RuntimePlatform.Android;
-            Start.Host.Boot();
             Assert.True(RunUntil(() => GameObject.Find("NortatorController") != null, 5f));
         }
 
         public void Dispose()
         {
-            _server.Stop();
-            foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
-            {
-                if (g != null && g.transform.parent == null)
-                {
-                    UnityEngine.Object.DestroyImmediate(g);
-                }
-            }
+            _game.Dispose();
             // The platform and the SDK's statics as other tests expect them.
             Application.platform = RuntimePlatform.WindowsEditor;
             NortatorController.afterLoginListenerList.Clear();
             LoginScene.LoginSuccess = LoginScene.FirstLogin = false;
-            PersistentScene.Static = null;
-            Resources.RootPath = _shipped;
-            Directory.Delete(_root, true);
-        }
-
-        static bool RunUntil(Func<bool> condition, float seconds)
-        {
-            for (float waited = 0f; waited < seconds && !condition(); waited += 0.05f)
-            {
-                Start.Host.Wait(0.05f);
-            }
-            return condition();
         }
 
         static void Say(string line)
@@ -117,7 +78,7 @@ namespace Game.Tests
             Say("tap CloseButton");
             UICamera.Tap(PersistentScene.Static.GeneralPopupComponent.AnnouncePopup.OkButton);
             Start.Host.Wait(1f);
-            Assert.Null(_server.Accounts[MemberNo].SessionId);
+            Assert.Null(_game.Server.Accounts[MemberNo].SessionId);
 
             Reply("nortator_listener_afterLogin", "0|2|ok|1|" + MemberNo + "|3|Kim|0||");
             Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic" && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 20f), Application.loadedLevelName);
@@ -130,7 +91,7 @@ namespace Game.Tests
             Assert.True(PersistentScene.IsPersistentObject(GameObject.Find("NortatorController")));
             ReplyInitialized();
             LogInToHome();
-            Assert.Equal(_server.Accounts[MemberNo].SessionId, PersistentScene.SessionId);
+            Assert.Equal(_game.Server.Accounts[MemberNo].SessionId, PersistentScene.SessionId);
             Assert.Equal(MemberNo, PersistentScene.Static.AccountInfo.LoginId);
         }
 
@@ -142,7 +103,7 @@ namespace Game.Tests
             LoginScene login = UnityEngine.Object.FindObjectOfType<LoginScene>();
             Assert.True(login.Login.StartButton.activeSelf && login.Login.ContinueButton.activeSelf);
             Assert.False(login.Login.TouchAnyArea.activeSelf);
-            Assert.Null(_server.Accounts[MemberNo].SessionId);
+            Assert.Null(_game.Server.Accounts[MemberNo].SessionId);
         }
 
         [Fact]
@@ -155,7 +116,7 @@ namespace Game.Tests
             Say("tap Cash2");
             Reply("nortator_listener_purchaseItem", "1|9|cancelled|8|order-01|");
             Start.Host.Wait(1f);
-            GameServer.Account account = _server.Accounts[MemberNo];
+            GameServer.Account account = _game.Server.Accounts[MemberNo];
             Assert.Equal(0, account.Info.Cash + account.Info.FreeCash);
             Assert.Equal("0", GameObject.Find("ShopCashLabel").GetComponent<UILabel>().text);
         }
