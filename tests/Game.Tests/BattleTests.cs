@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -20,50 +19,25 @@ namespace Game.Tests
     /// </summary>
     public class BattleGame : IDisposable
     {
-        public readonly GameServer.Server Server;
-        public readonly GameServer.Account Account;
+        readonly StartedGame _started;
+        public readonly GameServer.Account Account = GameServer.Account.Create("50001");
+
+        public GameServer.Server Server { get { return _started.Server; } }
 
         public BattleGame()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            Server = new GameServer.Server();
-            Server.Start(port);
-            Account = GameServer.Account.Create("50001");
             Account.Decks[0].ActiveIndices = new[] { 3 };
             Account.Cards[2].Level = 30;
             Account.Items.Add(new UserItemData { Number = 401, Stack = 3 });
-            Server.Accounts["50001"] = Account;
-
-            Start.Host.Setup(Path.Combine(Path.GetTempPath(), "battle-tests-" + port), "http://127.0.0.1:" + port + "/CardRPGServer/");
-            Start.Host.Boot();
-            Start.Host.Wait(0.05f);
-            string configPort = ":" + new Uri((string)GameServer.Tables.Config()["ServerHost"]).Port + "/";
-            Func<string, string> here = url => url.Replace(configPort, ":" + port + "/");
-            PersistentScene.CurrentServerRequestUrl = PersistentScene.CurrentSslRequestUrl = "http://127.0.0.1:" + port + "/CardRPGServer/";
-            PersistentScene.AssetbundleRequestUrl = here(PersistentScene.AssetbundleRequestUrl);
-            PersistentScene.CardAssetRequestUrl = here(PersistentScene.CardAssetRequestUrl);
-            StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20);
-            LoginScene.ProcessLogin("50001", string.Empty, Shared.Login.Publisher.Nortator, null);
-            PersistentScene.Static.AutoTutorial = true;
-            StartedGame.RunUntil(() => PersistentScene.Static.ItemDataManager.Loaded && Application.loadedLevelName == "LandscapeBasic"
-                && !PersistentScene.Static.TutorialProcessor.IsInTutorial, 30);
-            PersistentScene.Static.AutoTutorial = false;
+            _started = new StartedGame(server => server.Accounts["50001"] = Account);
+            Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20f));
+            StartedGame.LogInPastLobbyTutorial("50001");
             Start.Host.Wait(2);
         }
 
         public void Dispose()
         {
-            Server.Stop();
-            foreach (GameObject root in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
-            {
-                if (root != null && root.transform.parent == null)
-                {
-                    UnityEngine.Object.DestroyImmediate(root);
-                }
-            }
+            _started.Dispose();
         }
     }
 

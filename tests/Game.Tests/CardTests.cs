@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -17,19 +16,13 @@ namespace Game.Tests
     /// </summary>
     public class CardGame : IDisposable
     {
-        public readonly GameServer.Server Server;
-        public readonly GameServer.Account Account;
+        readonly StartedGame _started;
+        public readonly GameServer.Account Account = GameServer.Account.Create("40001");
+
+        public GameServer.Server Server { get { return _started.Server; } }
 
         public CardGame()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            Server = new GameServer.Server();
-            Server.Start(port);
-            Account = GameServer.Account.Create("40001");
-            Server.Accounts["40001"] = Account;
             foreach (int number in new[] { 1001, 1001, 1002, 1001, 1002, 1003, 1003, 1003, 1002, 1003 })
             {
                 Account.AddCard(number);
@@ -39,43 +32,15 @@ namespace Game.Tests
             Account.Deck(1).ActiveIndices = new[] { Account.AddCard(1001).SlotIndex };
             Account.Deck(1).PassiveIndices = new[] { Account.AddCard(1001).SlotIndex };
 
-            Start.Host.Setup(Path.Combine(Path.GetTempPath(), "card-tests-" + port), "http://127.0.0.1:" + port + "/CardRPGServer/");
-            Start.Host.Boot();
-            // PersistentScene.Init (its first frame) takes the Config's hosts; this run's server has another port.
-            Start.Host.Wait(0.05f);
-            string configPort = ":" + new Uri((string)GameServer.Tables.Config()["ServerHost"]).Port + "/";
-            Func<string, string> here = url => url.Replace(configPort, ":" + port + "/");
-            PersistentScene.CurrentServerRequestUrl = PersistentScene.CurrentSslRequestUrl = "http://127.0.0.1:" + port + "/CardRPGServer/";
-            PersistentScene.AssetbundleRequestUrl = here(PersistentScene.AssetbundleRequestUrl);
-            PersistentScene.CardAssetRequestUrl = here(PersistentScene.CardAssetRequestUrl);
-            for (int i = 0; i < 40 && Application.loadedLevelName != "LandscapeLogin"; i++)
-            {
-                Start.Host.Wait(0.5f);
-            }
-            LoginScene.ProcessLogin("40001", string.Empty, Shared.Login.Publisher.Nortator, null);
-            // A new account's first visit home starts its tutorial; the game's own auto input plays it
-            // through. The full table pass goes on in the background after the login screen shows.
-            PersistentScene.Static.AutoTutorial = true;
-            for (int i = 0; i < 60 && !(PersistentScene.Static.CraftQRareDataManager.Loaded && PersistentScene.Static.ItemDataManager.Loaded
-                && Application.loadedLevelName == "LandscapeBasic" && !PersistentScene.Static.TutorialProcessor.IsInTutorial); i++)
-            {
-                Start.Host.Wait(0.5f);
-            }
-            PersistentScene.Static.AutoTutorial = false;
+            _started = new StartedGame(server => server.Accounts["40001"] = Account);
+            Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20f));
+            StartedGame.LogInPastLobbyTutorial("40001");
             Start.Host.Wait(2);
         }
 
         public void Dispose()
         {
-            Server.Stop();
-            // The engine is left as found: no objects.
-            foreach (GameObject root in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
-            {
-                if (root != null && root.transform.parent == null)
-                {
-                    UnityEngine.Object.DestroyImmediate(root);
-                }
-            }
+            _started.Dispose();
         }
     }
 

@@ -54,14 +54,8 @@ namespace Game.Tests
             {
                 setup(account);
             }
-            LoginScene.ProcessLogin(loginId, string.Empty, Shared.Login.Publisher.Nortator, null);
-            PersistentScene.Static.AutoTutorial = true;
-            Assert.True(StartedGame.RunUntil(() => PersistentScene.Static.AccountInfo.LoginId == loginId && PersistentScene.Static.ItemDataManager.Loaded
-                && Application.loadedLevelName == "LandscapeBasic" && !PersistentScene.Static.TutorialProcessor.IsInTutorial
-                && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 40f), Application.loadedLevelName);
-            PersistentScene.Static.AutoTutorial = false;
+            StartedGame.LogInPastLobbyTutorial(loginId);
             Start.Host.Wait(1);
-            // (The home menu's gacha button goes to the screen of the login's gacha banner, which this server's login sends none of.)
             PersistentScene.Static.SceneMoveManager.MoveScene(Shared.SceneType.LandscapeGacha);
             Assert.True(StartedGame.RunUntil(() => UnityEngine.Object.FindObjectOfType<GachaScene>() != null && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 20f));
             Start.Host.Wait(1);

@@ -83,6 +83,19 @@ namespace Game.Tests
             UICamera.Tap(daily.RootPanel);
         }
 
+        // A server account logged in through LoginScene (where the SDK's reply ends on a device); a new
+        // account's lobby tutorial is played through by the game's own AutoTutorial, and the tables the
+        // screens read go on loading in the background until they are in.
+        public static void LogInPastLobbyTutorial(string loginId)
+        {
+            LoginScene.ProcessLogin(loginId, string.Empty, Shared.Login.Publisher.Nortator, null);
+            PersistentScene.Static.AutoTutorial = true;
+            Assert.True(RunUntil(() => PersistentScene.Static.AccountInfo.LoginId == loginId && PersistentScene.Static.ItemDataManager.Loaded
+                && PersistentScene.Static.CraftQRareDataManager.Loaded && Application.loadedLevelName == "LandscapeBasic"
+                && !PersistentScene.Static.TutorialProcessor.IsInTutorial && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 40f), Application.loadedLevelName);
+            PersistentScene.Static.AutoTutorial = false;
+        }
+
         // One typed line, as the start reads it; what it prints.
         public static string Say(string line)
         {
