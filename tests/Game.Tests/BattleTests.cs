@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using Shared;
 using Shared.DataClass;
 using UnityEngine;
