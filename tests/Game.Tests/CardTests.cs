@@ -33,6 +33,7 @@ namespace Game.Tests
             _started = new StartedGame(server => server.Accounts["40001"] = Account);
             Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20f));
             StartedGame.LogInPastLobbyTutorial("40001");
+            StartedGame.CloseNewPlayerBonusPopups();
             Start.Host.Wait(2);
         }
 

@@ -119,6 +119,8 @@ namespace UnityEngine
     static class Placeholders
     {
         const int MaxDepth = 3;
+        // Plain serializable classes nest inside one component as deep as Unity's serializer goes (7 levels).
+        const int MaxNesting = 7;
 
         // A blank component on a placeholder GameObject (GetComponent<T>() of missing art), its own fields filled.
         internal static Component AddBlank(GameObject go, Type type, int depth = 1)
@@ -130,17 +132,19 @@ namespace UnityEngine
         }
 
         // Fills unassigned serialized fields of a component, as a scene or prefab file would have held them.
+        // Of the kit's own components only a scroll bar is filled: its foreground and background are parts no scene leaves unset.
         internal static void Fill(Component c, int depth)
         {
-            if (c.GetType().Assembly == typeof(Object).Assembly) return;
-            FillFields(c, c.gameObject, depth);
+            bool bar = c is UIScrollBar;
+            if (c.GetType().Assembly == typeof(Object).Assembly && !bar) return;
+            FillFields(c, c.gameObject, depth, 0, bar);
         }
 
-        static void FillFields(object target, GameObject owner, int depth)
+        static void FillFields(object target, GameObject owner, int depth, int nesting = 0, bool kitFields = false)
         {
             foreach (var f in Serialized.Fields(target.GetType()))
             {
-                if (f.DeclaringType.Assembly == typeof(Object).Assembly) continue;
+                if (f.DeclaringType.Assembly == typeof(Object).Assembly && !kitFields) continue;
                 var cur = f.GetValue(target);
                 var ft = f.FieldType;
                 var elem = Serialized.ListElement(ft);
@@ -149,7 +153,7 @@ namespace UnityEngine
                     if (cur is IList l && l.Count > 0) continue;
                     // Elements as the scene file would have held (a list one, an array three); of plain values,
                     // a string named after the field or a default value.
-                    var one = Make(elem, f.Name, owner, depth)
+                    var one = Make(elem, f.Name, owner, depth, nesting)
                         ?? (elem == typeof(string) ? f.Name : elem.IsValueType ? Activator.CreateInstance(elem) : null);
                     if (one == null)
                     {
@@ -162,25 +166,25 @@ namespace UnityEngine
                         // An array three (a fixed set a scene indexes, as icons by role), each element its own.
                         var a = Array.CreateInstance(elem, 3);
                         a.SetValue(one, 0);
-                        for (int i = 1; i < 3; i++) a.SetValue(Make(elem, f.Name, owner, depth) ?? one, i);
+                        for (int i = 1; i < 3; i++) a.SetValue(Make(elem, f.Name, owner, depth, nesting) ?? one, i);
                         f.SetValue(target, a);
                     }
                     else { var nl = (IList)(cur ?? Activator.CreateInstance(ft)); nl.Add(one); f.SetValue(target, nl); }
                 }
                 else if (cur is Object o ? o == null : cur == null)
                 {
-                    var v = Make(ft, f.Name, owner, depth);
+                    var v = Make(ft, f.Name, owner, depth, nesting);
                     if (v != null) f.SetValue(target, v);
                 }
-                else if (Serialized.IsContainer(ft) && depth < MaxDepth) FillFields(cur, owner, depth + 1);
+                else if (Serialized.IsContainer(ft) && nesting < MaxNesting) FillFields(cur, owner, depth, nesting + 1);
             }
         }
 
-        static object Make(Type type, string name, GameObject owner, int depth)
+        static object Make(Type type, string name, GameObject owner, int depth, int nesting)
         {
-            if (depth >= MaxDepth) return null;
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
+                if (depth >= MaxDepth) return null;
                 if (type != typeof(GameObject) && type.IsAbstract) return null;
                 var g = new GameObject(name) { placeholder = true, layer = owner.layer };
                 g.transform.SetParent(owner.transform, false);
@@ -190,15 +194,15 @@ namespace UnityEngine
             }
             if (typeof(Object).IsAssignableFrom(type))
             {
-                if (type.IsAbstract) return null;
+                if (type.IsAbstract || depth >= MaxDepth) return null;
                 var a = (Object)Activator.CreateInstance(type, true);
                 a.name = name;
                 return a;
             }
-            if (Serialized.IsContainer(type) && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+            if (Serialized.IsContainer(type) && nesting < MaxNesting && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
             {
                 var r = Activator.CreateInstance(type, true);
-                FillFields(r, owner, depth + 1);
+                FillFields(r, owner, depth, nesting + 1);
                 return r;
             }
             return null;
