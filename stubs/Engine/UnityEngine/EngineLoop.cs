@@ -198,8 +198,7 @@ namespace UnityEngine
 
                 foreach (var load in pendingLoads.ToArray()) { pendingLoads.Remove(load); load(); }
 
-                foreach (var b in behaviours.ToArray())
-                    if (!b.started && Runs(b)) { b.started = true; if (Call(b, "Start") is IEnumerator e) b.StartCoroutine(e); }
+                foreach (var b in behaviours.ToArray()) StartNow(b);
                 foreach (var b in behaviours.ToArray()) if (b.started && Runs(b)) Call(b, "Update");
                 foreach (var c in coroutines.ToArray()) if (!c.done && !c.atEndOfFrame && Live(c) && c.Ready) c.Step();
                 foreach (var i in invokes.ToArray())
@@ -214,6 +213,11 @@ namespace UnityEngine
                     if (d.at <= Time.time) { destroyQueue.Remove(d); DestroyNow(d.obj); }
             }
             finally { inFrame = false; }
+        }
+
+        internal static void StartNow(MonoBehaviour b)
+        {
+            if (!b.started && Runs(b)) { b.started = true; if (Call(b, "Start") is IEnumerator e) b.StartCoroutine(e); }
         }
 
         static bool Runs(MonoBehaviour b) => !b.destroyed && b.enabledSelf && b.go.activeInHierarchy;

@@ -109,6 +109,7 @@ namespace UnityEngine
         internal bool activeSelfFlag = true;
         internal bool placeholder; // a blank stand-in for missing art: GetComponent<T>() adds a blank T
         internal bool asset;       // a loaded prefab: not in the scene, runs nothing
+        internal readonly int bornFrame = Time.frameCount;
         public int layer;
         public string tag = "Untagged";
 
@@ -178,7 +179,12 @@ namespace UnityEngine
             // component type (a list row's button) is not given a second one: the search goes on to the row.
             if (placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract
                 && (type.Assembly == typeof(Object).Assembly || !HasAncestorWith(type)))
-                return Placeholders.AddBlank(this, type);
+            {
+                var blank = Placeholders.AddBlank(this, type);
+                // Held since an earlier frame, the scene file's component would have started by now.
+                if (blank is MonoBehaviour b && bornFrame < Time.frameCount) EngineLoop.StartNow(b);
+                return blank;
+            }
             return null;
         }
         public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
