@@ -126,6 +126,8 @@ namespace UnityEngine
         internal static Component AddBlank(GameObject go, Type type, int depth = 1)
         {
             var c = go.AddComponent(type, false);
+            // Missing art: a renderer of a placeholder carries a blank material, as the art's renderer carried its own.
+            if (c is Renderer r && r.material == null) r.material = new Material { name = go.name };
             Fill(c, depth);
             if (c is MonoBehaviour mb && go.activeInHierarchy) EngineLoop.Activate(mb);
             return c;
