@@ -1,8 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using Shared.DataClass;
 using UnityEngine;
 using Xunit;
@@ -17,32 +14,13 @@ namespace Game.Tests
     /// </summary>
     public class GachaGame : IDisposable
     {
-        public readonly GameServer.Server Server = new GameServer.Server();
+        readonly StartedGame _started = new StartedGame(server => server.WebSocketPort = FreePort());
 
-        static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
+        public GameServer.Server Server { get { return _started.Server; } }
 
         public GachaGame()
         {
-            int port = FreePort();
-            Server.WebSocketPort = FreePort();
-            Server.Start(port);
-            PersistentScene.Static = null;
-            Start.Host.Setup(Path.Combine(Path.GetTempPath(), "gacha-tests-" + port), "http://127.0.0.1:" + port + "/CardRPGServer/");
-            Start.Host.Boot();
-            // PersistentScene.Init (its first frame) takes the Config's hosts; this run's server has another port.
-            Start.Host.Wait(0.05f);
-            string configPort = ":" + new Uri((string)GameServer.Tables.Config()["ServerHost"]).Port + "/";
-            PersistentScene.CurrentServerRequestUrl = PersistentScene.CurrentSslRequestUrl = "http://127.0.0.1:" + port + "/CardRPGServer/";
-            PersistentScene.AssetbundleRequestUrl = PersistentScene.AssetbundleRequestUrl.Replace(configPort, ":" + port + "/");
-            PersistentScene.CardAssetRequestUrl = PersistentScene.CardAssetRequestUrl.Replace(configPort, ":" + port + "/");
-            StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20f);
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20f));
         }
 
         /// <summary>A new account logged in through LoginScene, past the lobby tutorial, on the gacha screen.</summary>
@@ -54,25 +32,17 @@ namespace Game.Tests
             {
                 setup(account);
             }
-            StartedGame.LogInPastLobbyTutorial(loginId);
+            LogInPastLobbyTutorial(loginId);
             Start.Host.Wait(1);
             PersistentScene.Static.SceneMoveManager.MoveScene(Shared.SceneType.LandscapeGacha);
-            Assert.True(StartedGame.RunUntil(() => UnityEngine.Object.FindObjectOfType<GachaScene>() != null && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 20f));
+            Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<GachaScene>() != null && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 20f));
             Start.Host.Wait(1);
             return account;
         }
 
         public void Dispose()
         {
-            Server.Stop();
-            foreach (GameObject root in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
-            {
-                if (root != null && root.transform.parent == null)
-                {
-                    UnityEngine.Object.DestroyImmediate(root);
-                }
-            }
-            PersistentScene.Static = null;
+            _started.Dispose();
         }
     }
 

@@ -17,12 +17,18 @@ namespace Game.Tests
         readonly string _root;
         readonly string _shipped;
 
-        public StartedGame(Action<GameServer.Server> beforeBoot = null)
+        public static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
+            return port;
+        }
+
+        public StartedGame(Action<GameServer.Server> beforeBoot = null)
+        {
+            int port = FreePort();
             Server.Start(port);
             _root = Path.Combine(Path.GetTempPath(), "start-test-" + port);
             Start.Host.Setup(Path.Combine(_root, "save"), "http://127.0.0.1:" + port + "/CardRPGServer/");
