@@ -167,10 +167,11 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        bool HasAncestorWith(Type type)
+        // The first component of the type on this object or one above it.
+        internal Component InSelfOrAbove(Type type)
         {
-            for (var t = transform.parentT; t != null; t = t.parentT) if (t.go.components.Any(type.IsInstanceOfType)) return true;
-            return false;
+            for (var t = transform; t != null; t = t.parentT) foreach (var c in t.go.components) if (type.IsInstanceOfType(c)) return c;
+            return null;
         }
         public Component GetComponent(Type type)
         {
@@ -178,7 +179,7 @@ namespace UnityEngine
             // Missing art carries what is asked of it; but a placeholder inside an object of the program's own
             // component type (a list row's button) is not given a second one: the search goes on to the row.
             if (placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract
-                && (type.Assembly == typeof(Object).Assembly || !HasAncestorWith(type)))
+                && (type.Assembly == typeof(Object).Assembly || transform.parentT?.go.InSelfOrAbove(type) == null))
             {
                 var blank = Placeholders.AddBlank(this, type);
                 // Held since an earlier frame, the scene file's component would have started by now.

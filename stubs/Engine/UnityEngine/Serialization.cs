@@ -191,9 +191,7 @@ namespace UnityEngine
                 if (type != typeof(GameObject) && type.IsAbstract) return null;
                 // A field of the program's own component type that the owner or an object above it carries points at
                 // that one (a page's link back to its scene), as the scene file's reference would, not at a second blank one.
-                if (type.Assembly != typeof(Object).Assembly)
-                    for (var t = owner.transform; t != null; t = t.parent)
-                        if (t.gameObject.GetComponents(type).FirstOrDefault() is Component up) return up;
+                if (type.Assembly != typeof(Object).Assembly && owner.InSelfOrAbove(type) is Component up) return up;
                 var g = new GameObject(name) { placeholder = true, layer = owner.layer };
                 g.transform.SetParent(owner.transform, false);
                 if (type == typeof(GameObject)) return g;
