@@ -1,11 +1,13 @@
+using System;
 using UnityEngine;
 
 /// <summary>
 /// The game's side of the Nortator SDK (002_part): creates the controller that receives the
 /// plugin's replies, registers the listeners and keeps the result of the SDK login, which
-/// LoginScene's login coroutine waits for (LoginSuccess) before it sends ProcessLogin.
+/// LoginScene's login coroutine waits for (LoginSuccess) before it sends ProcessLogin; hands a
+/// paid purchase's order id to the one who asked for the purchase (the shop).
 /// </summary>
-public class NortatorManager : NortatorSDK.IReturnModelCallback, NortatorSDK.IAfterLoginListener
+public class NortatorManager : NortatorSDK.IReturnModelCallback, NortatorSDK.IAfterLoginListener, NortatorSDK.IPurchaseItemListener
 {
 	public enum LaunchUIType
 	{
@@ -27,6 +29,8 @@ public class NortatorManager : NortatorSDK.IReturnModelCallback, NortatorSDK.IAf
 	private bool _isInitialized = false;
 	private LoginInfo _loginInfo = null;
 	private bool _isGuest = false;
+	// The purchase waiting for the SDK's reply: what to do with its order id.
+	private Action<string> _onPurchased = null;
 
 	public void Initialize()
 	{
@@ -36,6 +40,7 @@ public class NortatorManager : NortatorSDK.IReturnModelCallback, NortatorSDK.IAf
 		controller.transform.parent = PersistentScene.Static.transform;
 		controller.AddComponent<NortatorController>();
 		NortatorSDK.AddLoginListener(this);
+		NortatorSDK.AddPurchaseItemListener(this);
 		NortatorSDK.Initialize(this);
 	}
 
@@ -92,6 +97,16 @@ public class NortatorManager : NortatorSDK.IReturnModelCallback, NortatorSDK.IAf
 		}
 	}
 
+	/// <summary>
+	/// The SDK's billing for one product; onPurchased gets the order id of a successful reply, and
+	/// a failed or cancelled reply ends the purchase with nothing.
+	/// </summary>
+	public void PurchaseItem(string itemID, Action<string> onPurchased)
+	{
+		_onPurchased = onPurchased;
+		NortatorSDK.PurchaseByItemID(itemID);
+	}
+
 	public void Pause()
 	{
 		NortatorSDK.Pause();
@@ -124,5 +139,15 @@ public class NortatorManager : NortatorSDK.IReturnModelCallback, NortatorSDK.IAf
 		_loginInfo = new LoginInfo { MemberNo = model.memberNo };
 		_isGuest = (model.loginType == GuestLoginType);
 		LoginScene.LoginSuccess = true;
+	}
+
+	public void OnPurchaseItem(NortatorSDK.PurchaseItemModel model)
+	{
+		Action<string> onPurchased = _onPurchased;
+		_onPurchased = null;
+		if (model.returnCode == ReturnCodeSuccess && onPurchased != null)
+		{
+			onPurchased(model.orderID);
+		}
 	}
 }

@@ -6,9 +6,9 @@ using UnityEngine;
 
 /// <summary>
 /// The shop popup (Prefab/ShopPopupPanel) on the persistent UI: the cash products from shoplist
-/// and the account's cash. A product is bought through the Nortator SDK's
-/// billing (NortatorSDK.PurchaseByItemID); only the SDK's reply could complete it, so without the
-/// SDK nothing is paid.
+/// and the account's cash. A product is bought through the Nortator SDK's billing
+/// (NortatorManager.PurchaseItem, on a device only); the SDK's successful reply brings an order id,
+/// whose receipt (nortator_order_receipt) the server checks and answers with the account's new cash.
 /// </summary>
 public class ShopPopupComponent : MonoBehaviour
 {
@@ -78,7 +78,7 @@ public class ShopPopupComponent : MonoBehaviour
         foreach (ShopCashData cashData in (response.ShopList ?? new ShopCashData[0]).OrderBy(data => data.Order))
         {
             string text = UtilityLocalize.GetClientTextMessage(MessageKey.SHOP_CASH_AMOUNT, "value", cashData.GetTotalCashAmount());
-            AddProduct(CashProducts, "Cash" + cashData.Index, text, cashData.NortatorCashId);
+            AddProduct(CashProducts, "Cash" + cashData.Index, text, cashData);
         }
     }
 
@@ -87,7 +87,7 @@ public class ShopPopupComponent : MonoBehaviour
         UIHelper.EnableGameObject(CashProducts.Panel, menuType == MenuType.Cash);
     }
 
-    private void AddProduct(ProductListContainer list, string name, string text, string nortatorCashId)
+    private void AddProduct(ProductListContainer list, string name, string text, ShopCashData cashData)
     {
         UILabel label = UIHelper.AddListObject<UILabel>(list.Template, list.Grid, string.Empty);
         if (label == null)
@@ -96,6 +96,53 @@ public class ShopPopupComponent : MonoBehaviour
         }
         label.gameObject.name = name;
         UIHelper.SetUiLabelText(label, text);
-        UIHelper.RegisterUIButtonHandler(label.gameObject, gameObject, () => NortatorSDK.PurchaseByItemID(nortatorCashId));
+        UIHelper.RegisterUIButtonHandler(label.gameObject, gameObject, () => Purchase(cashData));
+    }
+
+    private void Purchase(ShopCashData cashData)
+    {
+        // The SDK's billing is there only on a device, as the base menu's account button.
+        if (PersistentScene.IsMobile())
+        {
+            PersistentScene.Static.NortatorManager.PurchaseItem(cashData.NortatorCashId, orderId => SendOrderReceipt(orderId, cashData));
+        }
+    }
+
+    /// <summary>
+    /// The paid order's receipt; the reply's cash, money, friend points and rewards go to the
+    /// account as the emblem purchase's reward does, with the base menu's cash purchase effect. A
+    /// refused receipt shows the server's error and changes nothing.
+    /// </summary>
+    private void SendOrderReceipt(string orderId, ShopCashData cashData)
+    {
+        var request = new Shared.NortatorOrderReceipt.Request { OrderId = orderId, ShopCashId = cashData.Index };
+        PersistentScene.RequestToServer<Shared.NortatorOrderReceipt.Request, Shared.NortatorOrderReceipt.Response>(request, response =>
+        {
+            PersistentScene.Static.SetStat(StatType.Cash, response.ResultCash);
+            PersistentScene.Static.SetStat(StatType.FreeCash, response.ResultFreeCash);
+            PersistentScene.Static.SetStat(StatType.Money, response.ResultMoney);
+            PersistentScene.Static.SetStat(StatType.Fp, response.ResultFp);
+            if (response.UserRewardInfo != null)
+            {
+                foreach (RewardItemData itemData in response.UserRewardInfo.AddedItemDatas ?? new RewardItemData[0])
+                {
+                    PersistentScene.Static.UserItemInfoList.ChangeItemStack(itemData.Number, itemData.Stack);
+                }
+                if (response.UserRewardInfo.AddedCardInfos != null)
+                {
+                    foreach (UserCardInfo cardInfo in response.UserRewardInfo.AddedCardInfos)
+                    {
+                        PersistentScene.Static.UserCardInfoList.AddInfo(cardInfo);
+                    }
+                    PersistentScene.Static.SetStat(StatType.CardCount, 0);
+                }
+            }
+            BaseMenuTemplateComponent menu = BaseMenuTemplateComponent.FindBaseMenuTemplateComponent();
+            if (menu != null)
+            {
+                menu.PlayCashPurchaseFx();
+            }
+            PersistentScene.Static.SetCashUiLabel(TopGameObjects.ShopCashLabel, false);
+        });
     }
 }

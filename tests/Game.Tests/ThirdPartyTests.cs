@@ -33,6 +33,7 @@ namespace Game.Tests
             // The platform and the SDK's statics as other tests expect them.
             Application.platform = RuntimePlatform.WindowsEditor;
             NortatorController.afterLoginListenerList.Clear();
+            NortatorController.purchaseItemListenerList.Clear();
             LoginScene.LoginSuccess = LoginScene.FirstLogin = false;
         }
 
@@ -106,19 +107,53 @@ namespace Game.Tests
             Assert.Null(_game.Server.Accounts[MemberNo].SessionId);
         }
 
-        [Fact]
-        public void UnpaidPurchaseReplyLeavesTheAccount()
+        // The member at Home buys the second product (500 cash and 50 bonus) in the shop; the SDK's
+        // billing then answers with purchaseReply.
+        GameServer.Account BuyInTheShop(string purchaseReply)
         {
             ReplyInitialized();
             LogInToHome();
             Say("tap ShopButton");
             Assert.True(RunUntil(() => GameObject.Find("Cash2") != null, 5f));
             Say("tap Cash2");
-            Reply("nortator_listener_purchaseItem", "1|9|cancelled|8|order-01|");
+            Reply("nortator_listener_purchaseItem", purchaseReply);
             Start.Host.Wait(1f);
-            GameServer.Account account = _game.Server.Accounts[MemberNo];
+            return _game.Server.Accounts[MemberNo];
+        }
+
+        static string ShopCash()
+        {
+            return GameObject.Find("ShopCashLabel").GetComponent<UILabel>().text;
+        }
+
+        [Fact]
+        public void SuccessfulPurchaseReplySendsTheReceiptWhichTheBillingRefusesUnpaid()
+        {
+            GameServer.Account account = BuyInTheShop("0|2|ok|8|order-01|");
+            Assert.True(ShowsText(UtilityLocalize.GetErrorMessage(Shared.BaseSocketItem.ErrorMessageKey.NORTATOR_INVALID_ORDER)));
             Assert.Equal(0, account.Info.Cash + account.Info.FreeCash);
-            Assert.Equal("0", GameObject.Find("ShopCashLabel").GetComponent<UILabel>().text);
+            Assert.Equal("0", ShopCash());
+        }
+
+        [Fact]
+        public void PaidOrdersReceiptBringsItsCashToTheShop()
+        {
+            // The test's own call is the store's billing paying the order.
+            _game.Server.Accounts[MemberNo].PayOrder("order-02");
+            GameServer.Account account = BuyInTheShop("0|2|ok|8|order-02|");
+            Assert.Equal(500, account.Info.Cash);
+            Assert.Equal(50, account.Info.FreeCash);
+            Assert.Equal("550", ShopCash());
+        }
+
+        [Fact]
+        public void CancelledPurchaseReplySendsNoReceipt()
+        {
+            // Were its receipt sent, this paid order would bring its cash.
+            _game.Server.Accounts[MemberNo].PayOrder("order-03");
+            GameServer.Account account = BuyInTheShop("1|9|cancelled|8|order-03|");
+            Assert.Equal(0, account.Info.Cash + account.Info.FreeCash);
+            Assert.Equal("0", ShopCash());
         }
 
         private class FriendsCallback : NortatorSDK.IGetFacebookFriendsListCallback
