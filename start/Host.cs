@@ -1,7 +1,9 @@
 // The host's part of the game: what Unity does when the game is launched (platform and paths, the
 // scenes of the build, the boot scene "Persistent" with PersistentScene, the frames), and the
-// touch screen and display as typed lines: tap NAME, type NAME TEXT, screen, wait SECONDS, quit.
+// touch screen and display as typed lines: tap PATH, hold PATH, type NAME TEXT, screen, wait SECONDS,
+// cheat, console, quit.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -35,6 +37,7 @@ namespace Start
 			new[] { "LandscapeFriend", "FriendScene" }, new[] { "LandscapeMailNew", "MailScene" },
 			new[] { "LandscapeMission", "MissionScene" }, new[] { "LandscapeUserInfo", "UserInfoScene" },
 			new[] { "LandscapeSelectAvatar", "SelectAvatarScene" }, new[] { "LandscapeOption", "OptionScene" },
+			new[] { "CheatScene", "CheatScene" },
 		};
 
 		/// <summary>The project folder (the one holding Game.sln).</summary>
@@ -136,12 +139,70 @@ namespace Start
 			return true;
 		}
 
+		/// <summary>How long a `hold` presses: past the hold times the code waits for (a card list's 1 s, the tutorial's 0.7 s).</summary>
+		public const float HoldSeconds = 1.5f;
+
+		/// <summary>
+		/// The active object at a typed path: names split by '/', the first matching an object of that name
+		/// anywhere, each next one a child of that name; every object of a name counts, not only the first.
+		/// A trailing #N picks the Nth match (from 1) in hierarchy order (roots as they were made, each
+		/// object before its children), else the first. Null, with what is wrong written to output, when
+		/// there is none.
+		/// </summary>
+		public static GameObject FindAt(string path, TextWriter output)
+		{
+			int nth = 1;
+			int hash = path.LastIndexOf('#');
+			if (hash >= 0 && int.TryParse(path.Substring(hash + 1), out int picked))
+			{
+				nth = picked;
+				path = path.Substring(0, hash).TrimEnd();
+			}
+			string[] names = path.Trim('/').Split('/');
+			var found = new List<GameObject>();
+			foreach (Transform root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null))
+			{
+				Collect(root, names, found);
+			}
+			if (found.Count == 0 || nth < 1 || nth > found.Count)
+			{
+				output.WriteLine(found.Count == 0 ? "no active object named " + (path.Length > 0 ? path : "(none)")
+					: path + " #" + nth + ": it has " + found.Count + " active match(es), #1 to #" + found.Count + " in hierarchy order");
+				return null;
+			}
+			return found[nth - 1];
+		}
+
+		private static void Collect(Transform t, string[] names, List<GameObject> found)
+		{
+			if (!t.gameObject.activeInHierarchy)
+			{
+				return;
+			}
+			Transform at = t;
+			int i = names.Length - 1;
+			while (i >= 0 && at != null && at.name == names[i])
+			{
+				at = at.parent;
+				i--;
+			}
+			if (i < 0)
+			{
+				found.Add(t.gameObject);
+			}
+			foreach (Transform child in t)
+			{
+				Collect(child, names, found);
+			}
+		}
+
 		/// <summary>Carries out one typed line; false once it is quit.</summary>
 		public static bool Execute(string line, TextWriter output)
 		{
 			string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 			string command = words.Length > 0 ? words[0] : string.Empty;
-			GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
+			// tap and hold take the rest of the line as the path, spaces included.
+			string rest = words.Length > 1 ? line.Trim().Substring(command.Length).Trim() : string.Empty;
 			switch (command)
 			{
 				case "":
@@ -159,33 +220,64 @@ namespace Start
 					}
 					break;
 				case "tap":
-				case "type":
-					if (target == null && command == "tap" && TapSceneButton(words[1]))
+				case "hold":
+				{
+					var quiet = new StringWriter();
+					GameObject target = FindAt(rest, quiet);
+					if (target == null && command == "tap" && TapSceneButton(rest))
 					{
 						break;
 					}
-					if (target == null)
-					{
-						output.WriteLine("no active object named " + (words.Length > 1 ? words[1] : "(none)"));
-					}
-					else if (command == "tap")
+					output.Write(quiet);
+					if (target != null && command == "tap")
 					{
 						UICamera.Tap(target);
 					}
-					else
+					else if (target != null)
 					{
-						UIInput input = target.GetComponent<UIInput>();
-						if (input == null)
-						{
-							output.WriteLine(words[1] + " has no input");
-							break;
-						}
-						input.text = words.Length > 2 ? words[2] : string.Empty;
-						input.Submit();
+						UICamera.Press(target);
+						Wait(HoldSeconds);
+						UICamera.Release(target);
 					}
 					break;
+				}
+				case "type":
+				{
+					GameObject target = words.Length > 1 ? FindAt(words[1], output) : null;
+					if (target == null)
+					{
+						break;
+					}
+					// What the object carries (a placeholder's GetComponent would give it a blank one).
+					UIInput input = target.GetComponents<UIInput>().FirstOrDefault();
+					UISlider slider = target.GetComponents<UISlider>().FirstOrDefault();
+					string text = words.Length > 2 ? words[2] : string.Empty;
+					float value;
+					if (input != null)
+					{
+						input.text = text;
+						input.Submit();
+					}
+					else if (slider != null && float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value))
+					{
+						// A drag sets the slider's value; the screen reads it on its next frame.
+						slider.sliderValue = value;
+					}
+					else
+					{
+						output.WriteLine(words[1] + (slider != null ? " takes a value from 0 to 1" : " has no input"));
+					}
+					break;
+				}
+				case "cheat":
+					// The cheat screen over the current scene; nothing in the game moves there.
+					EngineLoop.LoadScene("CheatScene");
+					break;
+				case "console":
+					PersistentScene.Static.GameDebugManager.ToggleConsoleWindow();
+					break;
 				default:
-					output.WriteLine("commands: tap NAME, type NAME TEXT, screen, wait SECONDS, quit");
+					output.WriteLine("commands: tap PATH[#N], hold PATH[#N], type NAME TEXT, screen, wait SECONDS, cheat, console, quit");
 					break;
 			}
 			return true;

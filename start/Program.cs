@@ -1,6 +1,7 @@
 // The host's part of the game: `dotnet run --project start` launches the game as Unity would and
-// reads typed lines (tap NAME, type NAME TEXT, screen, wait SECONDS, quit) until quit or the input
-// ends; it starts the server stand-in in this process when nothing answers on the Config's port.
+// reads typed lines (tap PATH, hold PATH, type NAME TEXT, screen, wait SECONDS, cheat, console, quit)
+// until quit or the input ends; it starts the server stand-in in this process when nothing answers on
+// the Config's port.
 using System;
 using System.Collections.Concurrent;
 using System.IO;

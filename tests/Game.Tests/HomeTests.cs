@@ -56,18 +56,17 @@ namespace Game.Tests
             Start.Host.Wait(0.5f);
         }
 
-        // The cheat screen, which no scene move reaches, loaded by its class's name.
+        // The cheat screen, which no scene move reaches, opened by the start's typed line.
         static void OpenCheatScene()
         {
-            EngineLoop.RegisterScene("CheatScene", typeof(CheatScene));
-            EngineLoop.LoadScene("CheatScene");
+            Say("cheat");
             Start.Host.Wait(1f);
         }
 
         static void Cheat(string row, string value)
         {
-            GameObject.Find("CheatScene/" + row + "/Input").GetComponent<UIInput>().text = value;
-            UICamera.Tap(GameObject.Find("CheatScene/" + row + "/Button"));
+            Say("type CheatScene/" + row + "/Input " + value);
+            Say("tap CheatScene/" + row + "/Button");
         }
 
         [Fact]
@@ -159,9 +158,8 @@ namespace Game.Tests
         public void ConsoleCheatCodeAddsACard()
         {
             GameServer.Account account = RegisterToHome("10001");
-            PersistentScene.Static.GameDebugManager.ShowConsoleWindow(true);
-            GameObject input = PersistentScene.Static.GameDebugManager.ConsoleWindow.GetComponentInChildren<UIInput>().gameObject;
-            Say("type " + input.name + " card 1002");
+            Say("console");
+            Say("type ConsoleWindow(Clone) card 1002");
             Assert.True(RunUntil(() => Label("CardCountLabel") == "4", 5f));
             Assert.Equal(4, account.Cards.Count);
         }

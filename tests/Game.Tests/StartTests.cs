@@ -149,5 +149,26 @@ namespace Game.Tests
                 Assert.Equal(3, game.Server.Accounts["10001"].Cards.Count);
             }
         }
+
+        // A new player takes the second card the first-card panel offers, by typed paths: the rows'
+        // path runs through `UI Root` (a name with a space) and #2 picks the second row's info button.
+        [Fact]
+        public void NewPlayerTakesTheSecondOfferedCardByItsRowsPath()
+        {
+            using (var game = new StartedGame(server => server.Accounts["10002"] = GameServer.Account.Create("10002")))
+            {
+                Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 30f));
+                StartedGame.LogInPastLobbyTutorial("10002");
+                ComebackBonusComponent offer = null;
+                Assert.True(StartedGame.RunUntil(() => (offer = UnityEngine.Object.FindObjectOfType<ComebackBonusComponent>()) != null && offer.RootPanel.activeSelf, 20f));
+                Assert.Equal(string.Empty, StartedGame.Say("tap UI Root/Anchor/ComebackBonusPanel(Clone)/BonusCardListComponent/Grid/Template(Clone)/ButtonInfo/ButtonEnable #2"));
+                StartedGame.Say("tap BonusCardInfoComponent/ButtonConfirm/ButtonEnable");
+                Start.Host.Wait(0.2f);
+                StartedGame.Say("tap OkButton");
+                GameServer.Account account = game.Server.Accounts["10002"];
+                Assert.True(StartedGame.RunUntil(() => account.NewUserCardReceived, 5f));
+                Assert.Equal(GameServer.Tables.Cards().ElementAt(1).Number, account.Cards.Last().CardNumber);
+            }
+        }
     }
 }

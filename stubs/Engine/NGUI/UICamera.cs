@@ -1,4 +1,4 @@
-// Stand-in for the NGUI UI kit: UICamera (delivers the host's taps as NGUI's OnPress/OnClick messages), UIEventListener and the button components (UIButtonMessage, UIButton, UIImageButton, UIButtonSound).
+// Stand-in for the NGUI UI kit: UICamera (delivers the host's taps and long presses as NGUI's OnPress/OnClick messages), UIEventListener and the button components (UIButtonMessage, UIButton, UIImageButton, UIButtonSound).
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
@@ -16,14 +16,27 @@ public class UICamera : MonoBehaviour
 	public Camera cachedCamera { get { return GetComponent<Camera>(); } }
 
 	// A tap on go, as NGUI sends it when a touch goes down and up on go's collider: OnPress(true),
-	// OnPress(false), then OnClick. The host's touch screen calls this.
+	// OnPress(false), then OnClick. The host's touch screen calls this; a long press is Press, the
+	// frames of the hold, then Release.
 	public static void Tap(GameObject go)
 	{
 		if (!NGUITools.GetActive(go)) return;
+		Press(go);
+		Release(go);
+	}
+
+	// A touch going down on go: OnPress(true).
+	public static void Press(GameObject go)
+	{
 		currentCamera = NGUITools.FindCameraForLayer(go.layer);
 		currentTouch = new MouseOrTouch();
 		if (currentCamera != null) currentTouch.pos = currentCamera.WorldToScreenPoint(go.transform.position);
 		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+	}
+
+	// The touch going up on go without having moved: OnPress(false), then OnClick, however long it was held.
+	public static void Release(GameObject go)
+	{
 		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 	}
