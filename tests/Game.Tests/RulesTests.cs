@@ -142,6 +142,32 @@ namespace Game.Tests
             Assert.Equal(0, used);
         }
 
+        // The lobby avatar's tree: a Sequence stops each child as it ends, and a Wait stopped so
+        // still waits its full time when the tree runs it again (the avatar's second sit lasted a frame).
+        [Fact]
+        public void AWaitStoppedInOneRunOfTheTreeWaitsInFullTheNextRun()
+        {
+            var document = new System.Xml.XmlDocument();
+            document.LoadXml("<Root><Sequence><Wait Duration=\"1\" /><SetPhase Phase=\"Up\" /><SetPhase Phase=\"Down\" /></Sequence></Root>");
+            var root = (BT.Root)CharacterComponent.CreateBehavior(document.DocumentElement);
+            var avatar = new UnityEngine.GameObject("Avatar");
+            var context = new BT.BehaviorContext { Component = avatar.AddComponent<UnityEngine.MonoBehaviour>(), OwnerObject = avatar };
+            var ups = new List<float>();
+            for (int frame = 0; frame < 40 && ups.Count < 2; frame++)
+            {
+                string before = context.Phase;
+                root.Update(context);
+                UnityEngine.EngineLoop.RunFrame(0.1f);
+                if (context.Phase == "Up" && before != "Up")
+                {
+                    ups.Add(UnityEngine.Time.time);
+                }
+            }
+            UnityEngine.Object.DestroyImmediate(avatar);
+            Assert.Equal(2, ups.Count);
+            Assert.True(ups[1] - ups[0] >= 1f, "second wait " + (ups[1] - ups[0]));
+        }
+
         [Fact]
         public void BuffsRatesPercentagesAndTableEntries()
         {

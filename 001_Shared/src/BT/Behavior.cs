@@ -23,8 +23,8 @@ namespace BT
         protected Behavior RunningChild = null;
         private bool _isRunning;
         /// <summary>
-        /// Stays true once set; nothing here clears it, so a stopped node reports a stop on every
-        /// later run.
+        /// Set by Stop and cleared when the node starts again, so a node stopped once still runs in
+        /// full the next time.
         /// </summary>
         private bool _stopRequested;
 
@@ -53,6 +53,7 @@ namespace BT
         public IEnumerator Start(BehaviorContext context)
         {
             _isRunning = true;
+            _stopRequested = false;
             PreRun(context);
             yield return context.Component.StartCoroutine(Run(context));
             PostRun(context);
