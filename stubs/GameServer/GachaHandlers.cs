@@ -210,11 +210,35 @@ namespace GameServer
 			return response;
 		}
 
+		/// <summary>
+		/// The room scene announces its socket once it handles the room's logs (GachaShowScene adds its
+		/// handler after the socket's login): the caller's sockets get the room's log so far and, from
+		/// then on, its events.
+		/// </summary>
 		[Handler]
 		public static Shared.GachaRoom.UseWebSocket.Response UseGachaRoomWebSocket(Shared.GachaRoom.UseWebSocket.Request request, Session session)
 		{
 			var response = new Shared.GachaRoom.UseWebSocket.Response();
-			return Rooms.ContainsKey(request.OwnerId ?? string.Empty) ? response : Refuse(response, ErrorMessageKey.GACHA_ROOM_OWNER_OUT);
+			Room room;
+			if (session.Account == null || !Rooms.TryGetValue(request.OwnerId ?? string.Empty, out room))
+			{
+				return Refuse(response, ErrorMessageKey.GACHA_ROOM_OWNER_OUT);
+			}
+			WebSocketServer socket;
+			lock (Rooms)
+			{
+				if (Sockets.TryGetValue(session.Server.WebSocketPort, out socket))
+				{
+					foreach (string id in RoomSocket.Announce(session.Account.Info.LoginId))
+					{
+						foreach (GachaRoomLog log in room.Logs)
+						{
+							socket.WebSocketServices["/"].Sessions.SendTo(Frame(log), id);
+						}
+					}
+				}
+			}
+			return response;
 		}
 
 		/// <summary>
@@ -261,7 +285,7 @@ namespace GameServer
 			return response;
 		}
 
-		/// <summary>Logs the room's next event and sends it to the members logged in on the room's socket (called under the Rooms lock).</summary>
+		/// <summary>Logs the room's next event and sends it to the members' announced room sockets (called under the Rooms lock).</summary>
 		private static void Push(Session session, Room room, GachaActionLog action, EmotionLog emotion = null)
 		{
 			var log = new GachaRoomLog { Index = room.Logs.Count + 1, ActionLog = action, EmotionLog = emotion };
@@ -299,19 +323,31 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// One client's room socket: Login answered with LoginRes and the log so far of the room the
-		/// login id is in (a member who comes in late sees what happened), Ping with Pong,
-		/// Heartbeat accepted.
+		/// One client's room socket: Login answered with LoginRes, Ping with Pong, Heartbeat accepted.
+		/// A room's logs go only to a socket announced by usegacharoomwebsocket, which the client sends
+		/// once it handles them (logs sent before that would be dropped by the client).
 		/// </summary>
 		private class RoomSocket : WebSocketBehavior
 		{
 			private static readonly Dictionary<string, string> LoginIds = new Dictionary<string, string>();
+			private static readonly HashSet<string> Announced = new HashSet<string>();
 
 			public static string[] SessionsOf(string loginId)
 			{
 				lock (LoginIds)
 				{
-					return LoginIds.Where(p => p.Value == loginId).Select(p => p.Key).ToArray();
+					return LoginIds.Where(p => p.Value == loginId && Announced.Contains(p.Key)).Select(p => p.Key).ToArray();
+				}
+			}
+
+			/// <summary>The login id's sockets not yet announced, now announced.</summary>
+			public static string[] Announce(string loginId)
+			{
+				lock (LoginIds)
+				{
+					string[] ids = LoginIds.Where(p => p.Value == loginId && !Announced.Contains(p.Key)).Select(p => p.Key).ToArray();
+					Announced.UnionWith(ids);
+					return ids;
 				}
 			}
 
@@ -326,20 +362,11 @@ namespace GameServer
 				{
 					Shared.WebSocket.Login login;
 					JsonDeserializer.ParseJsonObject(packet.Value, out login, true);
-					lock (Rooms)
+					lock (LoginIds)
 					{
-						lock (LoginIds)
-						{
-							LoginIds[ID] = login.LoginId;
-						}
-						Send(Frame(new Shared.WebSocket.LoginRes { Success = true }));
-						Room room = Rooms.Values.FirstOrDefault(r => r.Info.ObserverIds.Contains(login.LoginId))
-							?? Rooms.Values.FirstOrDefault(r => r.Info.OwnerId == login.LoginId);
-						foreach (GachaRoomLog log in room == null ? new List<GachaRoomLog>() : room.Logs)
-						{
-							Send(Frame(log));
-						}
+						LoginIds[ID] = login.LoginId;
 					}
+					Send(Frame(new Shared.WebSocket.LoginRes { Success = true }));
 				}
 				else if (packet.Type == typeof(Shared.WebSocket.Ping).ToString())
 				{
@@ -354,6 +381,7 @@ namespace GameServer
 				lock (LoginIds)
 				{
 					LoginIds.Remove(ID);
+					Announced.Remove(ID);
 				}
 			}
 		}

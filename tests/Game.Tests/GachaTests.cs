@@ -88,6 +88,25 @@ namespace Game.Tests
             Assert.Equal(0, Game.AccountInfo.Fp);
         }
 
+        // The owner's device on slow frames (0.3 s, longer than the room server takes to answer its
+        // socket's login, after which the scene adds its log handler): the room's Ready still reaches
+        // the scene, and its start button shows.
+        [Fact]
+        public void OwnerOnSlowFramesGetsTheRoomsReadyAndItsStartButton()
+        {
+            _game.ToGacha("50005", a => a.Info.Cash = 1000);
+            Tap(UnityEngine.Object.FindObjectOfType<GachaScene>().GachaGameObjects.Premium11OpenRoomButton);
+            UICamera.Tap(Game.GeneralPopupComponent.MessagePopup.OkButton);
+            GachaShowScene room = null;
+            for (int frame = 0; frame < 100 && (room == null || !room.CubeRoomObjects.StartButton.activeInHierarchy); frame++)
+            {
+                System.Threading.Thread.Sleep(300);
+                EngineLoop.RunFrame(0.3f);
+                room = UnityEngine.Object.FindObjectOfType<GachaShowScene>();
+            }
+            Assert.True(room != null && room.CubeRoomObjects.StartButton.activeInHierarchy);
+        }
+
         // The first account opens a room with its 11 draw and starts the show; its friend logs in,
         // enters the room from its gacha screen and the owner's first card arrives over its socket.
         [Fact]
