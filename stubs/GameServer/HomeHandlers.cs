@@ -146,10 +146,12 @@ namespace GameServer
 				return Refuse(response, ErrorMessageKey.FAIL);
 			}
 			account.NewUserCardReceived = true;
-			account.Cards.Add(new UserCardInfo
+			// The chosen card goes to the reward box (RewardBoxReason.NewUserBonusCard), from which the player receives it.
+			account.Mails.Add(new RewardBoxData
 			{
-				SlotIndex = account.Cards.Count == 0 ? 0 : account.Cards.Max(card => card.SlotIndex) + 1,
-				CardNumber = request.CardNumber, Level = 1, CreatedTimeMs = Server.NowMs,
+				Seq = account.Mails.Select(mail => mail.Seq).DefaultIfEmpty(0).Max() + 1, Type = RewardBoxType.Card,
+				Reason = RewardBoxReason.NewUserBonusCard, TimeMs = Server.NowMs, ReceiverId = account.Info.LoginId,
+				AddedInfo = JsonDeserializer.EncodeJsonString(new RewardBoxDataCard { CardNumber = request.CardNumber }),
 			});
 			return response;
 		}

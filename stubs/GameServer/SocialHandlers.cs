@@ -323,7 +323,7 @@ namespace GameServer
 			return response;
 		}
 
-		/// <summary>Pays the money mails asked for and takes them out of the mailbox.</summary>
+		/// <summary>Pays the money and card mails asked for and takes them out of the mailbox.</summary>
 		[Handler]
 		public static Shared.RewardBoxReceive.Response RewardBoxReceive(Shared.RewardBoxReceive.Request request, Session session)
 		{
@@ -339,6 +339,11 @@ namespace GameServer
 				if (mail.Type == RewardBoxType.Money && Shared.JsonDeserializer.ParseJsonObject(mail.AddedInfo, out money))
 				{
 					session.Account.Info.Money += money.Money;
+				}
+				RewardBoxDataCard card;
+				if (mail.Type == RewardBoxType.Card && Shared.JsonDeserializer.ParseJsonObject(mail.AddedInfo, out card))
+				{
+					response.UserRewardInfo.AddedCardInfos = (response.UserRewardInfo.AddedCardInfos ?? new UserCardInfo[0]).Concat(new[] { session.Account.AddCard(card.CardNumber) }).ToArray();
 				}
 				session.Account.Mails.Remove(mail);
 			}

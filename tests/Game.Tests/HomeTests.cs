@@ -80,6 +80,35 @@ namespace Game.Tests
             Assert.True(RunUntil(() => Label("NickNameLabel") == "Bob", 2f));
         }
 
+        // The new player's first card: a card's info, its confirm and the popups' OK put it in the
+        // reward box (RewardBoxReason.NewUserBonusCard), whose receive brings it into the card list.
+        [Fact]
+        public void FirstCardChosenFromTheOfferComesIntoTheCardListFromTheRewardBox()
+        {
+            _game.Server.Accounts["10002"] = GameServer.Account.Create("10002");
+            LogInPastLobbyTutorial("10002");
+            ComebackBonusComponent offer = null;
+            Assert.True(RunUntil(() => (offer = UnityEngine.Object.FindObjectOfType<ComebackBonusComponent>()) != null && offer.BonusCardListComponent.RootPanel.activeSelf, 20f));
+            int cards = PersistentScene.Static.UserCardInfoList.GetInfoCount();
+            NewUserBonusCardInfoComponent choice = offer.BonusCardListComponent.Grid.GetComponentsInChildren<NewUserBonusCardInfoComponent>().First();
+            UICamera.Tap(choice.ButtonInfo.ButtonEnable);
+            UICamera.Tap(offer.BonusCardInfoComponent.ButtonConfirm.ButtonEnable);
+            Start.Host.Wait(0.5f);
+            UICamera.Tap(PersistentScene.Static.GeneralPopupComponent.MessagePopup.OkButton);
+            Assert.True(RunUntil(() => Label("ActiveLabel") == UtilityLocalize.GetClientTextMessage(Shared.ClientTextKey.MessageKey.NEWUSER_BONUS_CARD_RECEIVE), 5f));
+            UICamera.Tap(PersistentScene.Static.GeneralPopupComponent.AnnouncePopup.OkButton);
+            LoginBonusComponent daily = null;
+            Assert.True(RunUntil(() => (daily = UnityEngine.Object.FindObjectOfType<LoginBonusComponent>()) != null && daily.LoginBonusStamp.activeSelf, 5f));
+            UICamera.Tap(daily.RootPanel);
+
+            Say("tap MailButton");
+            RewardTemplateComponent mail = null;
+            Assert.True(RunUntil(() => (mail = UnityEngine.Object.FindObjectOfType<RewardTemplateComponent>()) != null, 10f));
+            UICamera.Tap(mail.ReceiveButton);
+            Assert.True(RunUntil(() => PersistentScene.Static.UserCardInfoList.GetInfoCount() == cards + 1, 5f));
+            Assert.Contains(PersistentScene.Static.UserCardInfoList, c => c.CardNumber == choice.CardNumber && c.SlotIndex == _game.Server.Accounts["10002"].Cards.Last().SlotIndex);
+        }
+
         [Fact]
         public void BaseMenuButtonsMoveToTheirScenes()
         {
