@@ -50,6 +50,8 @@ namespace GameServer
 			{
 				ActiveIndices = account.Cards.Select(c => c.SlotIndex).ToArray(), PassiveIndices = new int[0],
 			});
+			// The deck screen steps through four decks (DeckSettingScene.OnClickNextDeck); the other three are empty.
+			account.Deck(3);
 			return account;
 		}
 

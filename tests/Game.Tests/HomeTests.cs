@@ -124,6 +124,18 @@ namespace Game.Tests
             }
         }
 
+        // A new player's deck screen steps to the next deck: the server's current deck and the title follow.
+        [Fact]
+        public void NextDeckButtonShowsTheNextDecksTitle()
+        {
+            GameServer.Account account = RegisterToHome("10001");
+            Say("tap CardDeckButton");
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeDeckSetting" && Label("DeckTitleValue") == DeckSettingScene.GetDeckNameText(0), 10f));
+            Say("tap NextDeckButton");
+            Assert.True(RunUntil(() => account.Info.CurrentDeckNo == 1, 5f));
+            Assert.True(RunUntil(() => Label("DeckTitleValue") == DeckSettingScene.GetDeckNameText(1), 2f), Label("DeckTitleValue"));
+        }
+
         [Fact]
         public void FullStaminaIsRefusedThenCashRecoversIt()
         {
