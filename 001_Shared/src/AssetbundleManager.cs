@@ -704,12 +704,13 @@ public class AssetbundleManager
 	}
 
 	/// <summary>
-	/// Windows players and the editor use backslashes; all other platforms use forward slashes.
+	/// Windows players and the editor use the host's separator (a backslash on Windows); all other
+	/// platforms use forward slashes.
 	/// </summary>
 	public static string ReplaceDirectorySeparator(string url)
 	{
 		if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
-			return url.Replace('/', '\\');
+			return url.Replace('/', Path.DirectorySeparatorChar);
 
 		return url.Replace('\\', '/');
 	}

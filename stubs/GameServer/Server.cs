@@ -1,5 +1,6 @@
 // Stand-in for the game's server: an HttpListener on 127.0.0.1 that answers every service of the
-// Shared protocol at /CardRPGServer/<ServiceName> and serves the asset host's files under /Asset/.
+// Shared protocol at /CardRPGServer/<ServiceName> and serves the asset host's files under /Asset/
+// (the patch built when it starts, and the files under Asset/).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -29,6 +30,7 @@ namespace GameServer
 		private readonly Dictionary<string, Service> _services = new Dictionary<string, Service>();
 		private readonly XorCipher _cipher = new XorCipher();
 		private HttpListener _listener;
+		private Dictionary<string, byte[]> _patch;
 		private Thread _thread;
 
 		/// <summary>The accounts by LoginId; handlers add and read them (requests are served one at a time).</summary>
@@ -96,6 +98,7 @@ namespace GameServer
 		public void Start(int port)
 		{
 			Port = port;
+			_patch = AssetPatch.Build(Path.Combine(RootPath, "stubs", "GameServer", "Asset", "Patch"));
 			_listener = new HttpListener();
 			_listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
 			_listener.Start();
@@ -146,13 +149,17 @@ namespace GameServer
 			byte[] body;
 			if (path.StartsWith(AssetPrefix))
 			{
-				string file = Path.Combine(RootPath, "stubs", "GameServer", "Asset", path.Substring(AssetPrefix.Length));
-				if (!File.Exists(file))
+				string name = path.Substring(AssetPrefix.Length);
+				string file = Path.Combine(RootPath, "stubs", "GameServer", "Asset", name);
+				if (!_patch.TryGetValue(name, out body))
 				{
-					context.Response.StatusCode = 404;
-					return;
+					if (!File.Exists(file))
+					{
+						context.Response.StatusCode = 404;
+						return;
+					}
+					body = File.ReadAllBytes(file);
 				}
-				body = File.ReadAllBytes(file);
 			}
 			else if (path.StartsWith(ServicePrefix) && _services.ContainsKey(path.Substring(ServicePrefix.Length)))
 			{

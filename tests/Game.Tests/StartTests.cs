@@ -11,6 +11,8 @@ namespace Game.Tests
     // The program as `dotnet run --project start` joins it, with the server stand-in in process on a
     // free port and the shipped Resources naming that port; Dispose leaves the engine as it found it.
     // beforeBoot, if given, runs just before the boot (accounts the server holds, the platform).
+    // Each is a first install (an empty save folder); unless firstInstall is false, a FirstInstallPlayer
+    // answers what a first install asks on the Update screen.
     public sealed class StartedGame : IDisposable
     {
         public readonly GameServer.Server Server = new GameServer.Server();
@@ -26,11 +28,14 @@ namespace Game.Tests
             return port;
         }
 
-        public StartedGame(Action<GameServer.Server> beforeBoot = null)
+        public StartedGame(Action<GameServer.Server> beforeBoot = null, bool firstInstall = true)
         {
             int port = FreePort();
             Server.Start(port);
             _root = Path.Combine(Path.GetTempPath(), "start-test-" + port);
+            // The engine stand-in keeps PlayerPrefs for the process; an empty save folder holds none.
+            Application.persistentDataPath = Path.Combine(_root, "save");
+            PlayerPrefs.DeleteAll();
             Start.Host.Setup(Path.Combine(_root, "save"), "http://127.0.0.1:" + port + "/CardRPGServer/");
             _shipped = Resources.RootPath;
             string resources = Path.Combine(_root, "Resources");
@@ -44,6 +49,34 @@ namespace Game.Tests
             PersistentScene.Static = null;
             beforeBoot?.Invoke(Server);
             Start.Host.Boot();
+            if (firstInstall)
+            {
+                // On the boot scene's object, which outlasts the scene moves.
+                GameObject.Find("Persistent").AddComponent<FirstInstallPlayer>();
+            }
+        }
+
+        // A player on a first install's Update screen, until the login screen: declines the voice pack
+        // when the popup asks (the option screen fetches it later), and lets the game's own AutoTutorial
+        // play through the opening tutorial that the download brings.
+        class FirstInstallPlayer : MonoBehaviour
+        {
+            void Update()
+            {
+                UpdateScene update = FindObjectOfType<UpdateScene>();
+                if (update != null && update.VoiceDownloadObjects.Root.activeSelf)
+                {
+                    UICamera.Tap(update.VoiceDownloadObjects.CancelButton);
+                }
+                if (PersistentScene.Static != null)
+                {
+                    PersistentScene.Static.AutoTutorial = update != null;
+                }
+                if (Application.loadedLevelName == "LandscapeLogin")
+                {
+                    Destroy(this);
+                }
+            }
         }
 
         public void Dispose()
@@ -109,16 +142,44 @@ namespace Game.Tests
             Start.Host.Execute(line, output);
             return output.ToString();
         }
+
+        // The game launched again on the same save: the running one gone, the boot scene anew.
+        public static void Relaunch()
+        {
+            foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
+            {
+                if (g != null && g.transform.parent == null)
+                {
+                    UnityEngine.Object.DestroyImmediate(g);
+                }
+            }
+            PersistentScene.Static = null;
+            Start.Host.Boot();
+        }
     }
 
     public class StartTests
     {
-        // The README's typed session: the logos skipped, Update, the login scene's register button,
-        // an empty id refused with the scene's own message, then a new id registered and logged in.
+        // A typed tap, again each second until what it brings shows (a tap while a line is still being
+        // written out shows the whole line first).
+        static void TapUntil(string line, Func<bool> shown)
+        {
+            for (int tap = 0; tap < 5 && !shown(); tap++)
+            {
+                StartedGame.Say(line);
+                StartedGame.RunUntil(shown, 1f);
+            }
+            Assert.True(shown(), line);
+        }
+
+        // The README's typed session: a first install (the logos skipped, the voice pack declined in the
+        // popup that asks, the opening tutorial played while the patch downloads), the login scene's
+        // register button, an empty id refused with the scene's own message, then a new id registered
+        // and logged in.
         [Fact]
         public void NewPlayerSkipsTheLogoRegistersWithTypedLinesAndReachesHome()
         {
-            using (var game = new StartedGame())
+            using (var game = new StartedGame(firstInstall: false))
             {
                 // Each logo shows for 2.5 s unless skipped; a tap skips the one showing.
                 TitleScene title = null;
@@ -131,6 +192,15 @@ namespace Game.Tests
                     StartedGame.Say("tap TouchSkip");
                 }
                 Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "Update", 1f), Application.loadedLevelName);
+                UpdateScene update = UnityEngine.Object.FindObjectOfType<UpdateScene>();
+                Assert.True(StartedGame.RunUntil(() => update.VoiceDownloadObjects.Root.activeSelf, 20f));
+                StartedGame.Say("tap CancelButton");
+                Assert.True(StartedGame.RunUntil(() => StartedGame.ShowsText("Long ago the cards held the world together."), 10f));
+                TapUntil("tap WholeScreenClickHandler", () => StartedGame.ShowsText("Welcome, summoner."));
+                // The focus step waits for a tap on the focus area.
+                TapUntil("tap WholeScreenClickHandler", () => GameObject.Find("FocusMaskRect") != null);
+                TapUntil("tap FocusMaskRect", () => StartedGame.ShowsText("Your journey begins."));
+                TapUntil("tap WholeScreenClickHandler", () => !PersistentScene.Static.TutorialProcessor.IsInOpeningTutorial);
                 Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20f), Application.loadedLevelName);
                 Assert.Equal(string.Empty, StartedGame.Say("tap RegisterButton"));
                 Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeRegisterAccount", 10f));
@@ -147,6 +217,51 @@ namespace Game.Tests
                 Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeBasic", 20f), Application.loadedLevelName);
                 Assert.True(StartedGame.RunUntil(() => StartedGame.Say("screen").Contains("CardCountLabel: 3"), 5f));
                 Assert.Equal(3, game.Server.Accounts["10001"].Cards.Count);
+            }
+        }
+
+        // The first install's patch is kept (Documents/asset.xml records it), so a second start has
+        // nothing to fetch: no voice popup to answer (this boot's player is gone), straight to login.
+        [Fact]
+        public void SecondStartHasNothingToFetchAndGoesStraightToLogin()
+        {
+            using (var game = new StartedGame())
+            {
+                Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 40f), Application.loadedLevelName);
+                Assert.True(File.Exists(UpdateScene.GetAssetDownloadPath() + "asset.xml"));
+                StartedGame.Relaunch();
+                Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "Update", 10f), Application.loadedLevelName);
+                Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20f), Application.loadedLevelName);
+            }
+        }
+
+        // The voice pack the first install declined, from the option screen by typed lines: the asset
+        // host's list and each file it names saved under Sound, the progress at 100 %; then deleted.
+        [Fact]
+        public void VoicePackDownloadsFromTheOptionScreenAndIsDeleted()
+        {
+            using (var game = new StartedGame(server => server.Accounts["30001"] = GameServer.Account.Create("30001")))
+            {
+                Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 40f), Application.loadedLevelName);
+                StartedGame.LogInPastLobbyTutorial("30001");
+                StartedGame.Say("tap BaseMenuButton");
+                StartedGame.Say("tap OptionButton");
+                Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeOption" && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 10f));
+                string voice = PersistentScene.GetAssetbundlePath("/Sound/adv_Lvup01_M.qu");
+
+                StartedGame.Say("tap SoundDownButton");
+                Assert.True(StartedGame.RunUntil(() => StartedGame.ShowsText("100.0 %"), 10f));
+                Assert.True(File.Exists(voice));
+                Assert.Equal(3, File.ReadAllLines(PersistentScene.GetAssetbundlePath("/VoiceFilesDownloaded.txt")).Length);
+
+                StartedGame.Say("tap LandscapeOption/DeleteVoiceButton/ButtonEnable");
+                PopupMessageComponent.PopupPanelContainer confirm = PersistentScene.Static.GeneralPopupComponent.MessagePopup;
+                Assert.True(StartedGame.RunUntil(() => confirm.Root.activeInHierarchy, 5f));
+                // Its OK, once the player has read it (typed, `tap OkButton` reaches the first OK of the
+                // popup panel's kinds, which may be another kind's).
+                Start.Host.Wait(0.5f);
+                UICamera.Tap(confirm.OkButton);
+                Assert.True(StartedGame.RunUntil(() => !File.Exists(voice), 5f));
             }
         }
     }

@@ -97,17 +97,10 @@ namespace Game.Tests
         {
             Play(server =>
             {
-                // UpdateScene starts the opening itself only when a first install downloads assets, and
-                // that download first waits for the voice-download popup's answer, which every other
-                // test's boot would then have to give; so the asset host serves patching off and the
-                // opening is started here, once the update reply is in.
-                Assert.True(RunUntil(() => PersistentScene.Static != null && PersistentScene.Static.VersionTimeMs != 0, 30f));
-                // A first install (PlayerPrefs keep an earlier boot's values in this process).
-                PersistentScene.Static.Option.SetValue("OpeningTutorialCompleted", 0);
-                PersistentScene.Static.AutoTutorial = true;
-                Assert.True(PersistentScene.Static.TutorialProcessor.StartOpeningTutorial());
-                Assert.True(RunUntil(() => ShowsText("Welcome, summoner."), 10f));
-                // The focus step waits for a tap on the focus area, which AutoTutorial gives too.
+                // A first install: once the boot's player answers the voice popup, the patch download
+                // starts the opening, which AutoTutorial plays through (its focus step waits for a tap
+                // on the focus area, which AutoTutorial gives too).
+                Assert.True(RunUntil(() => ShowsText("Welcome, summoner."), 40f));
                 Assert.True(RunUntil(() => ShowsText("Your journey begins."), 20f));
                 Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20f));
                 Assert.Equal(1, PersistentScene.Static.Option.GetValueInt("OpeningTutorialCompleted"));

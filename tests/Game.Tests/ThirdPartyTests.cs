@@ -17,8 +17,6 @@ namespace Game.Tests
         {
             // The SDK's member, known to the game's server by its member number.
             server.Accounts[MemberNo] = GameServer.Account.Create(MemberNo);
-            // The folder a first install's asset patch leaves (the asset host stand-in has patching off).
-            Directory.CreateDirectory(UpdateScene.GetAssetDownloadPath());
             Application.platform = RuntimePlatform.Android;
         });
 
