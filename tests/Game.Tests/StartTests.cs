@@ -82,14 +82,7 @@ namespace Game.Tests
         public void Dispose()
         {
             Server.Stop();
-            foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
-            {
-                if (g != null && g.transform.parent == null)
-                {
-                    UnityEngine.Object.DestroyImmediate(g);
-                }
-            }
-            PersistentScene.Static = null;
+            Clear();
             Resources.RootPath = _shipped;
             Directory.Delete(_root, true);
         }
@@ -146,6 +139,13 @@ namespace Game.Tests
         // The game launched again on the same save: the running one gone, the boot scene anew.
         public static void Relaunch()
         {
+            Clear();
+            Start.Host.Boot();
+        }
+
+        // The running game gone: every root object, and the boot scene's static.
+        static void Clear()
+        {
             foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
             {
                 if (g != null && g.transform.parent == null)
@@ -154,7 +154,6 @@ namespace Game.Tests
                 }
             }
             PersistentScene.Static = null;
-            Start.Host.Boot();
         }
     }
 
