@@ -136,12 +136,35 @@ namespace Start
 			return true;
 		}
 
+		/// <summary>
+		/// The active object at a name or a path from a root object; each name along a path matches every
+		/// object of that name (list rows carry their template's name, two lists their grid's), not only the
+		/// first, and a trailing #N picks the Nth match.
+		/// </summary>
+		private static GameObject FindActive(string path)
+		{
+			int pick = 1;
+			int hash = path.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(path.Substring(hash + 1), out pick))
+			{
+				path = path.Substring(0, hash);
+			}
+			string[] names = path.Trim('/').Split('/');
+			var matches = UnityEngine.Object.FindObjectsOfType<Transform>()
+				.Where(t => t.gameObject.name == names[0] && t.gameObject.activeInHierarchy && (names.Length == 1 || t.parent == null));
+			foreach (string name in names.Skip(1))
+			{
+				matches = matches.SelectMany(t => t.Cast<Transform>()).Where(t => t.gameObject.name == name && t.gameObject.activeInHierarchy).ToList();
+			}
+			return matches.Select(t => t.gameObject).Skip(pick - 1).FirstOrDefault();
+		}
+
 		/// <summary>Carries out one typed line; false once it is quit.</summary>
 		public static bool Execute(string line, TextWriter output)
 		{
 			string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 			string command = words.Length > 0 ? words[0] : string.Empty;
-			GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
+			GameObject target = words.Length > 1 ? FindActive(words[1]) : null;
 			switch (command)
 			{
 				case "":

@@ -24,8 +24,8 @@ public class LocalizeOptionManager
 	}
 
 	/// <summary>
-	/// The suffix of the localized effect resources; the base set's carry none, and it is the only
-	/// set there is.
+	/// The suffix of the localized effect resources; no localized effect art ships, so every set
+	/// uses the base set's, which carry none.
 	/// </summary>
 	public string GetCurrentLocalizeSuffix()
 	{

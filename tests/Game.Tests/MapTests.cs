@@ -121,7 +121,14 @@ namespace Game.Tests
             OnWorldMap(account =>
             {
                 TapIntoZone("Button1Scenario", 1, 101);
-                Assert.True(RunUntil(() => ShowsText("The woods are quiet today."), 30f));
+                // The zone's cut scene first, a tap a line, then its speak.
+                Assert.True(RunUntil(() => ShowsText("A path opens into the forest."), 30f));
+                for (int tap = 0; tap < 10 && PersistentScene.Static.CutSceneProcessor.IsInProgress(); tap++)
+                {
+                    UICamera.Tap(GameObject.Find("WholeScreenClickHandler"));
+                    Start.Host.Wait(0.5f);
+                }
+                Assert.True(RunUntil(() => ShowsText("The woods are quiet today."), 10f));
                 var scene = UnityEngine.Object.FindObjectOfType<AdventureScene>();
                 long money = PersistentScene.Static.AccountInfo.Money;
                 Step(scene, account);

@@ -144,6 +144,34 @@ namespace Game.Tests
             return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(which);
         }
 
+        // Zone 101's cut scene, from the Config's localized table set (only a localization has cut
+        // scenes), plays on entering the zone by typed lines, a tap a line.
+        [Fact]
+        public void EnteringZone101PlaysItsCutScene()
+        {
+            Play(server =>
+            {
+                LogInNewPlayer(server);
+                // The cut scenes are among the tables that go on loading in the background.
+                Assert.True(RunUntil(() => PersistentScene.Static.CutSceneDataManager.Loaded, 20f));
+                Say("tap AdventureButton");
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeAreaList" && ShowsText("Forest Path"), 20f));
+                Say("tap LandscapeAreaList/Button1Scenario/ButtonEnter");
+                Assert.True(RunUntil(() => Find<MiddleZoneTemplateComponent>(t => t.ZoneData != null) != null, 5f));
+                Say("tap LandscapeAreaList/Grid/TemplateButton(Clone)/ButtonEnter");
+                Assert.True(RunUntil(() => Find<SmallZoneTemplateComponent>(t => t.ZoneNumber == 101) != null, 5f));
+                Say("tap LandscapeAreaList/Grid/TemplateButton(Clone)/ButtonEnterController/ButtonEnable");
+                Assert.True(RunUntil(() => ShowsText("A path opens into the forest."), 30f));
+                // A tap while a line is still being written finishes it; the next goes on.
+                for (int tap = 0; tap < 10 && !ShowsText("Step in."); tap++)
+                {
+                    Say("tap WholeScreenClickHandler");
+                    Start.Host.Wait(0.5f);
+                }
+                Assert.True(ShowsText("Step in."));
+            });
+        }
+
         // MapTests sees zone 101's speak lines on entering it; here zone 102's script, entered the
         // same way, ends in MOVESCENE, which takes the player back to the world map.
         [Fact]
