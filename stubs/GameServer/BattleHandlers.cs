@@ -324,6 +324,7 @@ namespace GameServer
 				BattleDatas = Battles.Values.Where(b => !b.Ended && b != own && b.Data.Type == BattleType.Summon).Select(row).ToArray(),
 				EliteBattles = new BattleDataWithLeader[0],
 				OpenBattleDatas = new BattleDataWithLeader[0],
+				WorldBossData = WorldBoss(session),
 			};
 		}
 
@@ -333,25 +334,30 @@ namespace GameServer
 			return new Shared.GetReportList.Response { ReportDatas = new ReportDataWithLeader[0] };
 		}
 
-		/// <summary>The world boss is the last monster of the table.</summary>
-		[Handler]
-		public static Shared.BattleWorldBossInfo.Response WorldBossInfo(Shared.BattleWorldBossInfo.Request request, Session session)
+		/// <summary>The world boss, always on (the battle list's row, the world boss screen): the last monster of the table.</summary>
+		private static BattleDataWorldBoss WorldBoss(Session session)
 		{
 			MonsterData boss = Monsters().Last();
 			long now = Server.NowMs;
+			return new BattleDataWorldBoss
+			{
+				LeftAttackCount = 3,
+				BattleData = new BattleData
+				{
+					Type = BattleType.WorldBoss, MonsterNumber = boss.Number, Level = 1, CurHp = boss.NormalHpv1, MaxHp = boss.NormalHpv1,
+					RegisterTimeMs = now, LimitTimeMs = now + 3600 * 1000L, RoleCount = new short[3], BattleImage = string.Empty,
+					Host = string.Format("http://127.0.0.1:{0}{1}", session.Server.Port, Server.ServicePrefix),
+				},
+				AppearData = new EventWorldBossAppearData[0],
+			};
+		}
+
+		[Handler]
+		public static Shared.BattleWorldBossInfo.Response WorldBossInfo(Shared.BattleWorldBossInfo.Request request, Session session)
+		{
 			return new Shared.BattleWorldBossInfo.Response
 			{
-				WorldBossData = new BattleDataWorldBoss
-				{
-					LeftAttackCount = 3,
-					BattleData = new BattleData
-					{
-						Type = BattleType.WorldBoss, MonsterNumber = boss.Number, Level = 1, CurHp = boss.NormalHpv1, MaxHp = boss.NormalHpv1,
-						RegisterTimeMs = now, LimitTimeMs = now + 3600 * 1000L, RoleCount = new short[3], BattleImage = string.Empty,
-						Host = string.Format("http://127.0.0.1:{0}{1}", session.Server.Port, Server.ServicePrefix),
-					},
-					AppearData = new EventWorldBossAppearData[0],
-				},
+				WorldBossData = WorldBoss(session),
 				DailyRank = new RankNumberInfo(),
 				SeasonRank = new RankNumberInfo(),
 				BuffItems = new int[0],
@@ -403,6 +409,9 @@ namespace GameServer
 		}
 
 		/// <summary>One mission, against the first monster, without rules.</summary>
+		/// <summary>The one challenge mission; the area list lists it under each challenge middle zone.</summary>
+		public static readonly ChallengeMissionMiniData ChallengeMission = new ChallengeMissionMiniData { Index = 1, Name = "Challenge", LimitLevel = 1 };
+
 		[Handler]
 		public static Shared.BattleChallengeInfo.Response BattleChallengeInfo(Shared.BattleChallengeInfo.Request request, Session session)
 		{
@@ -410,7 +419,7 @@ namespace GameServer
 			{
 				MissionData = new ChallengeMissionRefineData
 				{
-					Index = 1, Name = "Challenge", LimitLevel = 1, MonsterIndex = Monsters().First().Number,
+					Index = ChallengeMission.Index, Name = ChallengeMission.Name, LimitLevel = ChallengeMission.LimitLevel, MonsterIndex = Monsters().First().Number,
 					MonsterSkill = new int[0], Reward = new ChallengeRewardData[0], Rule = new ChallengeRuleRefineData[0],
 				},
 			};

@@ -57,7 +57,10 @@ namespace GameServer
 						ZoneNumber = z.ZoneNumber, EndTimeMs = now + TriggerEventTimeMs, Type = EventTriggerByType.None,
 						EventKey = "rift" + z.ZoneNumber,
 					}).ToArray(),
-				ChallengeMission = new ChallengeMissionListData[0],
+				IsActivedEndlessArea = true,
+				// Each challenge middle zone lists the one mission battlechallengeinfo describes.
+				ChallengeMission = middleZones.Where(z => z.ZoneSubType == (int)ZoneSubType.Challenge)
+					.Select(z => new ChallengeMissionListData { MiddleZone = z.ZoneNumber, List = new[] { BattleHandlers.ChallengeMission } }).ToArray(),
 				CompletedChallengeIndex = new int[0],
 				DailyZoneInfo = new DailyZoneEnterCountInfo[0],
 				BlockButton = new int[0],

@@ -90,7 +90,7 @@ namespace GameServer
 		[Handler]
 		public static Shared.MainMenuState.Response MainMenuState(Shared.MainMenuState.Request request, Session session)
 		{
-			return new Shared.MainMenuState.Response { FriendRequestCount = 0, RecoveryData = new EggData[0] };
+			return new Shared.MainMenuState.Response { FriendRequestCount = 0, RecoveryData = new EggData[0], WorldBossExist = true };
 		}
 
 		[Handler]

@@ -64,9 +64,21 @@ namespace Game.Tests
         private static T Enter<T>(SceneType scene) where T : BaseScene
         {
             Game.SceneMoveManager.MoveScene(scene);
+            return Arrive<T>(scene);
+        }
+
+        private static T Arrive<T>(SceneType scene) where T : BaseScene
+        {
             Assert.True(RunUntil(() => Application.loadedLevelName == scene.ToString() && !Game.SceneMoveManager.IsSceneMoving, 10));
             Start.Host.Wait(1);
             return GameObject.Find(scene.ToString()).GetComponent<T>();
+        }
+
+        // A tap as the start's typed line; it prints nothing when the object is there.
+        private static void Tap(string path)
+        {
+            Assert.Equal(string.Empty, StartedGame.Say("tap " + path));
+            Start.Host.Wait(0.5f);
         }
 
         private static PartyBattleScene BattleScene()
@@ -171,10 +183,17 @@ namespace Game.Tests
             PlaysToTheResultAndBack("LandscapeRaidList");
         }
 
+        // The world boss is on: Home's alert (the base menu's home button leads there) opens it.
         [Fact]
         public void WorldBossAttackIsFoughtToItsReward()
         {
-            var scene = Enter<WorldBossScene>(SceneType.LandscapeWorldBoss);
+            if (Application.loadedLevelName != "LandscapeBasic")
+            {
+                Tap("HomeButton");
+                Arrive<HomeScene>(SceneType.LandscapeBasic);
+            }
+            Tap("WorldBossAlertObject");
+            var scene = Arrive<WorldBossScene>(SceneType.LandscapeWorldBoss);
             UICamera.Tap(scene.WorldBossObjects.ButtonAttack);
             Start.Host.Wait(0.5f);
             UICamera.Tap(Game.GeneralPopupComponent.MessagePopup.OkButton);
@@ -182,19 +201,32 @@ namespace Game.Tests
             Assert.Equal(BattleType.WorldBoss, Game.BattleDataManager.BattleData.Type);
         }
 
+        // The world map (the base menu's adventure button) shows the endless area's button.
         [Fact]
         public void EndlessAreaBattleIsFoughtToItsReward()
         {
-            var scene = Enter<EndlessAreaScene>(SceneType.LandscapeEndlessArea);
+            Tap("AdventureButton");
+            Arrive<AreaListScene>(SceneType.LandscapeAreaList);
+            Tap("LandscapeAreaList/Button9EndlessArea/ButtonEnter");
+            var scene = Arrive<EndlessAreaScene>(SceneType.LandscapeEndlessArea);
             UICamera.Tap(scene.UserInfoComponent.ButtonBattle.ButtonEnable);
             PlaysToTheResultAndBack("LandscapeEndlessArea");
             Assert.Equal(BattleType.EndlessArea, Game.BattleDataManager.BattleData.Type);
         }
 
+        // The world map's challenge button, its menu's challenge entry, the challenge middle zone
+        // (the first list's row) and its mission (the second list's row).
         [Fact]
         public void ChallengeBattleIsFoughtToItsReward()
         {
-            var scene = Enter<ChallengeAreaScene>(SceneType.LandscapeChallengeArea);
+            Tap("AdventureButton");
+            Arrive<AreaListScene>(SceneType.LandscapeAreaList);
+            Tap("LandscapeAreaList/Button10ChallengeArea/ButtonEnter");
+            Tap("LandscapeAreaList/ChallengeButtonController/ButtonEnable");
+            Tap("LandscapeAreaList/Grid/TemplateButton(Clone)/ButtonEnter");
+            Assert.Contains("AreaNameLabel: Challenge", Screen());
+            Tap("LandscapeAreaList/Grid/TemplateButton(Clone)/ButtonEnterController/ButtonEnable");
+            var scene = Arrive<ChallengeAreaScene>(SceneType.LandscapeChallengeArea);
             UICamera.Tap(scene.BattleButton);
             PlaysToTheResultAndBack("LandscapeChallengeArea");
             Assert.Equal(BattleType.Challenge, Game.BattleDataManager.BattleData.Type);
