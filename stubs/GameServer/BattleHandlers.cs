@@ -112,6 +112,13 @@ namespace GameServer
 			return battle;
 		}
 
+		/// <summary>A map's monster met on a step: a solo battle against it with the current deck, as the step's event value.</summary>
+		public static string Encounter(Session session, int monsterNumber)
+		{
+			Battle battle = Open(session, BattleType.Solo, monsterNumber, 1, session.Account.Info.CurrentDeckNo);
+			return JsonDeserializer.EncodeJsonString(Transfer(battle, session.Account), true);
+		}
+
 		private static BattleHostInfo HostInfo(Battle battle)
 		{
 			return new BattleHostInfo(battle.Data, battle.HashId);
@@ -223,7 +230,14 @@ namespace GameServer
 					battle.Add(BattlwWebSocketLogType.ChallengeEnd, new WebSocketBattleEndChallenge { Type = BattleResultType.Win, BattleReward = reward, Data = new UserChallengeRuleData[0] });
 					break;
 				default:
-					battle.Add(BattlwWebSocketLogType.EndSolo, new WebSocketBattleEndSolo { Type = BattleResultType.Win, BattleReward = reward });
+					// A map's monster: the map the player goes back to, with the new totals.
+					UserAreaMapData map = account.AreaMap;
+					if (map != null)
+					{
+						map.Exp = account.Info.Exp;
+						map.Money = account.Info.Money;
+					}
+					battle.Add(BattlwWebSocketLogType.EndSolo, new WebSocketBattleEndSolo { Type = BattleResultType.Win, BattleReward = reward, UserAreaMapData = map });
 					break;
 			}
 		}

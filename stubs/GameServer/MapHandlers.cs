@@ -151,7 +151,7 @@ namespace GameServer
 			if (met != null)
 			{
 				response.MapEvenType = met.Type;
-				response.MapEvenValue = Apply(account, met);
+				response.MapEvenValue = met.Type == MapEventType.EncounterMonster ? BattleHandlers.Encounter(session, met.Value) : Apply(account, met);
 			}
 			if (!area.HasTile(cellX, cellY + 1))
 			{
@@ -241,6 +241,14 @@ namespace GameServer
 					return StatUp(met.Value, account.Info.Sp.Value);
 				case MapEventType.Speak:
 					return MiniJSON.Json.Serialize(new Dictionary<string, object> { { "EventValue", met.Value } });
+				case MapEventType.GetItem:
+					UserItemData item = account.Items.FirstOrDefault(i => i.Number == met.Value);
+					if (item == null)
+					{
+						account.Items.Add(item = new UserItemData { Number = met.Value });
+					}
+					item.Stack++;
+					return JsonDeserializer.EncodeJsonString(new RewardItemData { Number = item.Number, Stack = item.Stack, Count = 1 }, true);
 			}
 			return string.Empty;
 		}

@@ -116,7 +116,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void StepsAlongThePathMeetTheirEventsAndTheClearReturnsToTheMap()
+        public void StepsAlongThePathMeetTheirEvents()
         {
             OnWorldMap(account =>
             {
@@ -138,9 +138,54 @@ namespace Game.Tests
                 Step(scene, account);
                 Assert.True(RunUntil(() => ShowsText("Something glints under the leaves."), 10f));
                 Step(scene, account);
+            });
+        }
 
-                // The last cell clears the zone; its complete button leads back to the world map,
-                // where the next small zone is now open.
+        // Taken up where the player left zone 101 (the server's map at cell 4): the map's monster
+        // (cell 5) leads to a battle fought to its result and back to the map, its chest (cell 6)
+        // gives a Goblin stone; that last cell clears the zone, whose complete button leads back to
+        // the world map, where the next small zone is now open.
+        [Fact]
+        public void MapsMonsterIsFoughtAndItsChestOpenedOnTheWayToTheClear()
+        {
+            OnWorldMap(account =>
+            {
+                account.AreaMap = new Shared.DataClass.UserAreaMapData { ZoneNumber = 101, CellY = 4, ActiveTriggerEvents = new int[0], PrevLevel = 1, PostLevel = 1 };
+                // Cards strong enough that the stand-in's rounds end the battle in a few seconds.
+                account.Cards.ForEach(card => card.Level = 30);
+                TapIntoZone("Button1Scenario", 1, 101);
+                // An unfinished zone is taken up once the game's notice of it is closed.
+                string reEnter = UtilityLocalize.GetClientTextMessage(Shared.ClientTextKey.MessageKey.ADVENTURE_ENTER_ALREADY_ENTERED);
+                Assert.True(RunUntil(() => ShowsText(reEnter), 10f));
+                UICamera.Tap(PersistentScene.Static.GeneralPopupComponent.MessagePopup.OkButton);
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeAdventure" && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 30f));
+                var scene = UnityEngine.Object.FindObjectOfType<AdventureScene>();
+                for (int tap = 0; tap < 60 && account.AreaMap.CellY == 4; tap++)
+                {
+                    UICamera.Tap(scene.SpeakProcessorManager.IsSpeakProcessorExist() ? GameObject.Find("WholeScreenClickHandler") : scene.gameObject);
+                    Start.Host.Wait(0.5f);
+                }
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapePartyBattle" && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 30f));
+                var battle = GameObject.Find("LandscapePartyBattle").GetComponent<PartyBattleScene>();
+                Assert.Equal("Goblin", battle.EnemyObjects.BattleUiComponentEnemy.NameLabel.text);
+                UICamera.Tap(battle.ReadyObjects.ReadyButton);
+                Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<BattleResultComponent>() != null, 60f));
+                for (int tap = 0; tap < 30 && Application.loadedLevelName == "LandscapePartyBattle"; tap++)
+                {
+                    BattleResultComponent result = UnityEngine.Object.FindObjectOfType<BattleResultComponent>();
+                    if (result != null)
+                    {
+                        UICamera.Tap(result.CloseButton);
+                    }
+                    Start.Host.Wait(0.5f);
+                }
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeAdventure" && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 30f));
+
+                scene = UnityEngine.Object.FindObjectOfType<AdventureScene>();
+                int stones = PersistentScene.Static.UserItemInfoList.GetItemCount(401);
+                Step(scene, account);
+                Assert.True(RunUntil(() => PersistentScene.Static.UserItemInfoList.GetItemCount(401) == stones + 1, 10f));
+
                 for (int tap = 0; tap < 40 && !scene.IsComplete; tap++)
                 {
                     UICamera.Tap(GameObject.Find("WholeScreenClickHandler"));
