@@ -57,7 +57,10 @@ namespace GameServer
 						ZoneNumber = z.ZoneNumber, EndTimeMs = now + TriggerEventTimeMs, Type = EventTriggerByType.None,
 						EventKey = "rift" + z.ZoneNumber,
 					}).ToArray(),
-				ChallengeMission = new ChallengeMissionListData[0],
+				IsActivedEndlessArea = true,
+				// Each challenge middle zone lists the one mission battlechallengeinfo describes.
+				ChallengeMission = middleZones.Where(z => z.ZoneSubType == (int)ZoneSubType.Challenge)
+					.Select(z => new ChallengeMissionListData { MiddleZone = z.ZoneNumber, List = new[] { BattleHandlers.ChallengeMission } }).ToArray(),
 				CompletedChallengeIndex = new int[0],
 				DailyZoneInfo = new DailyZoneEnterCountInfo[0],
 				BlockButton = new int[0],
@@ -148,7 +151,7 @@ namespace GameServer
 			if (met != null)
 			{
 				response.MapEvenType = met.Type;
-				response.MapEvenValue = Apply(account, met);
+				response.MapEvenValue = met.Type == MapEventType.EncounterMonster ? BattleHandlers.Encounter(session, met.Value) : Apply(account, met);
 			}
 			if (!area.HasTile(cellX, cellY + 1))
 			{
@@ -238,6 +241,14 @@ namespace GameServer
 					return StatUp(met.Value, account.Info.Sp.Value);
 				case MapEventType.Speak:
 					return MiniJSON.Json.Serialize(new Dictionary<string, object> { { "EventValue", met.Value } });
+				case MapEventType.GetItem:
+					UserItemData item = account.Items.FirstOrDefault(i => i.Number == met.Value);
+					if (item == null)
+					{
+						account.Items.Add(item = new UserItemData { Number = met.Value });
+					}
+					item.Stack++;
+					return JsonDeserializer.EncodeJsonString(new RewardItemData { Number = item.Number, Stack = item.Stack, Count = 1 }, true);
 			}
 			return string.Empty;
 		}
