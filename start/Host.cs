@@ -74,6 +74,7 @@ namespace Start
 					EngineLoop.RegisterScene(scene[0], type);
 				}
 			}
+			SceneFiles.Declare();
 		}
 
 		/// <summary>The boot scene: the GameObject "Persistent" carrying PersistentScene.</summary>

@@ -90,6 +90,7 @@ public class CardEnhanceScene : BaseScene
 
         // Set card info.
         if ((PersistentScene.Static.CardListSetupData.Type == CardListScene.CardListInfoSubType.None) ||
+            (PersistentScene.Static.CardListSetupData.Type == CardListScene.CardListInfoSubType.EnhanceBase) ||
             (PersistentScene.Static.CardListSetupData.Type == CardListScene.CardListInfoSubType.EnhanceBurn))
         {
             if (PersistentScene.Static.CardListSetupData.BaseCard != null)

@@ -29,6 +29,8 @@ namespace Game.Tests
             Account.Decks[0].PassiveIndices = new[] { Account.AddCard(1002).SlotIndex };
             Account.Deck(1).ActiveIndices = new[] { Account.AddCard(1001).SlotIndex };
             Account.Deck(1).PassiveIndices = new[] { Account.AddCard(1001).SlotIndex };
+            // A card in no deck, for the grow-card egg.
+            Account.AddCard(1001);
 
             _started = new StartedGame(server => server.Accounts["40001"] = Account);
             Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20f));
@@ -60,20 +62,48 @@ namespace Game.Tests
 
         private static PersistentScene Game { get { return PersistentScene.Static; } }
 
-        /// <summary>Opens the scene as the card picker returns to it, with these slots chosen.</summary>
-        private static T Open<T>(SceneType scene, CardListScene.CardListInfoSubType type, int baseSlot, params int[] chosen) where T : BaseScene
+        /// <summary>Opens the card screen from the card menu, as the player does.</summary>
+        private static T Open<T>(string menuButton) where T : BaseScene
         {
-            CardListSetupData setup = Game.CardListSetupData;
-            setup.Type = type;
-            if (baseSlot >= 0)
-            {
-                setup.BaseCard = new CardSlotInfo(Game.UserCardInfoList.GetInfo(baseSlot));
-            }
-            setup.SelectedCardList.Clear();
-            setup.SelectedCardList.AddRange(chosen.Select(slot => new CardSlotInfo(Game.UserCardInfoList.GetInfo(slot))));
-            Game.SceneMoveManager.MoveScene(scene);
-            Start.Host.Wait(2);
+            StartedGame.Say("tap CardMenuButton");
+            StartedGame.Say("tap " + menuButton);
+            Assert.True(StartedGame.RunUntil(() => UnityEngine.Object.FindObjectOfType<T>() != null && !Game.SceneMoveManager.IsSceneMoving, 10f), Application.loadedLevelName);
+            Start.Host.Wait(1);
             return UnityEngine.Object.FindObjectOfType<T>();
+        }
+
+        /// <summary>Taps the scene's button that opens the card picker, the rows of these slots in its list, then its confirm button; the scene it returns to.</summary>
+        private static T Pick<T>(Func<T, GameObject> button, params int[] slots) where T : MonoBehaviour
+        {
+            Tap(button(UnityEngine.Object.FindObjectOfType<T>()));
+            Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeCardList" && !Game.SceneMoveManager.IsSceneMoving, 10f), Application.loadedLevelName);
+            Start.Host.Wait(1);
+            CardListSelectController list = UnityEngine.Object.FindObjectOfType<CardListScene>().CardListSelectController;
+            foreach (int slot in slots)
+            {
+                // The list shows the rows around its focus; a row off the screen is reached by tapping toward it.
+                for (int far = 0; far < 3 && list.GetCardComponent(slot) == null; far++)
+                {
+                    Tap(list.GetSortedUserCardList().Select(c => list.GetCardComponent(c.UserCardInfo.SlotIndex)).Last(c => c != null).gameObject, 1);
+                }
+                Tap(list.GetCardComponent(slot).gameObject, 0.5f);
+            }
+            Tap(UnityEngine.Object.FindObjectOfType<CardListScene>().CardCardListObjects.ConfirmButton.ButtonEnable);
+            Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName != "LandscapeCardList" && !Game.SceneMoveManager.IsSceneMoving, 10f));
+            Start.Host.Wait(1);
+            return UnityEngine.Object.FindObjectOfType<T>();
+        }
+
+        /// <summary>The base menu's egg button, then the first egg slot's empty button (its grow and recover buttons).</summary>
+        private static RecoverySlotTemplateComponent OpenEmptyEggSlot()
+        {
+            StartedGame.Say("tap BaseMenuButton");
+            StartedGame.Say("tap EggButton");
+            RecoverySlotTemplateComponent slot = null;
+            Assert.True(StartedGame.RunUntil(() => (slot = UnityEngine.Object.FindObjectsOfType<RecoverySlotTemplateComponent>().FirstOrDefault(s => s.Data != null && s.Data.EggSlot == 1)) != null, 10f), Application.loadedLevelName);
+            Start.Host.Wait(1);
+            Tap(slot.EmptySlotButton, 0.5f);
+            return slot;
         }
 
         private static void Tap(GameObject button, float seconds = 2)
@@ -96,7 +126,9 @@ namespace Game.Tests
         public void EnhanceRaisesTheBaseByItsCopyAndCostsTheEnhanceMoney()
         {
             long money = Game.AccountInfo.Money;
-            var scene = Open<CardEnhanceScene>(SceneType.LandscapeEnhance, CardListScene.CardListInfoSubType.EnhanceBurn, 4, 5);
+            var scene = Open<CardEnhanceScene>("CardEnhanceButton");
+            scene = Pick<CardEnhanceScene>(s => s.CardEnhanceInfos.BaseCardButton, 4);
+            scene = Pick<CardEnhanceScene>(s => s.CardEnhanceInfos.BurnCardButton, 5);
             Tap(scene.CardEnhanceInfos.OkButton.ButtonEnable);
 
             UserCardInfo enhanced = Game.UserCardInfoList.GetInfo(4);
@@ -111,7 +143,9 @@ namespace Game.Tests
         public void EvolveGivesTheBurnedCardsExperienceForTheEvolveMoney()
         {
             long money = Game.AccountInfo.Money;
-            var scene = Open<CardEvolveScene>(SceneType.LandscapeEvolve, CardListScene.CardListInfoSubType.EvolveBurn, 6, 8);
+            var scene = Open<CardEvolveScene>("CardEvolveButton");
+            scene = Pick<CardEvolveScene>(s => s.CardEvolveInfos.BaseCardButton, 6);
+            scene = Pick<CardEvolveScene>(s => s.CardEvolveInfos.BurnCardAddButton, 8);
             Tap(scene.CardEvolveInfos.OkButton.ButtonEnable);
 
             Assert.Equal(2, Game.UserCardInfoList.GetInfo(6).Level);
@@ -123,7 +157,8 @@ namespace Game.Tests
         public void SellingTwoCardsPaysTheirValue()
         {
             long money = Game.AccountInfo.Money;
-            var scene = Open<CardSellScene>(SceneType.LandscapeSell, CardListScene.CardListInfoSubType.Sell, -1, 10, 11);
+            var scene = Open<CardSellScene>("CardSellButton");
+            scene = Pick<CardSellScene>(s => s.CardSellInfos.ManualAddButton, 10, 11);
             Tap(scene.CardSellInfos.OkButton.ButtonEnable);
 
             Assert.Null(Game.UserCardInfoList.GetInfo(10));
@@ -135,15 +170,15 @@ namespace Game.Tests
         [Fact]
         public void StoredCardLeavesTheListAndComesBack()
         {
-            var scene = Open<CardStorageScene>(SceneType.LandscapeCardStorage, CardListScene.CardListInfoSubType.GetInStorage, -1, 13);
+            var scene = Open<CardStorageScene>("CardStorageButton");
+            scene = Pick<CardStorageScene>(s => s.CardStorageInfos.CardGetInButton.ButtonEnable, 13);
             Tap(scene.CardStorageInfos.GetInOkButton.ButtonEnable);
             Confirm();
             Confirm();
             Assert.Null(Game.UserCardInfoList.GetInfo(13));
             Assert.Equal(13, _game.Account.Storage.Single().UserCardInfo.SlotIndex);
 
-            Game.CardStorageListSetupData.SelectedCardList.Add(new CardSlotInfo(Game.UserCardStorageInfoList.GetInfo(13).UserCardInfo));
-            scene = Open<CardStorageScene>(SceneType.LandscapeCardStorage, CardListScene.CardListInfoSubType.GetOutStorage, -1);
+            scene = Pick<CardStorageScene>(s => s.CardStorageInfos.CardGetOutButton.ButtonEnable, 13);
             Tap(scene.CardStorageInfos.GetOutOkButton.ButtonEnable);
             Confirm();
             Confirm();
@@ -167,8 +202,11 @@ namespace Game.Tests
         {
             long money = Game.AccountInfo.Money;
             CraftUniqueData recipe = Game.CraftQRareDataManager.GetData(1);
-            Game.CardListSetupData.BaseCard = new CardSlotInfo(Game.CardDataManager.GetCardData(recipe.CardNumber), recipe);
-            var scene = Open<CardSynthesizeScene>(SceneType.LandscapeSynthesize, CardListScene.CardListInfoSubType.SynthesizeNormal, -1, 2, 12, 3);
+            var scene = Open<CardSynthesizeScene>("CardSynthesizeButton");
+            scene = Pick<CardSynthesizeScene>(s => s.CardSynthesizeInfos.ButtonTargetCard, recipe.Index);
+            scene = Pick<CardSynthesizeScene>(s => s.CardSynthesizeInfos.CardPrime.ButtonSelect, 2);
+            scene = Pick<CardSynthesizeScene>(s => s.CardSynthesizeInfos.CardSub1.ButtonSelect, 12);
+            scene = Pick<CardSynthesizeScene>(s => s.CardSynthesizeInfos.CardSub2.ButtonSelect, 3);
             Tap(scene.CardSynthesizeInfos.OkButton.ButtonEnable);
 
             Assert.Contains(Game.UserCardInfoList, c => c.CardNumber == recipe.CardNumber);
@@ -179,7 +217,8 @@ namespace Game.Tests
         [Fact]
         public void CraftBreakTurnsTheCardIntoMaterial()
         {
-            var scene = Open<CraftBreakScene>(SceneType.LandscapeCraftBreak, CardListScene.CardListInfoSubType.CraftBreak, -1, 9);
+            var scene = Open<CraftBreakScene>("CraftBreakButton");
+            scene = Pick<CraftBreakScene>(s => s.SceneInfos.CardAddButton, 9);
             Tap(scene.SceneInfos.OkButton.ButtonEnable);
             Confirm();
 
@@ -190,12 +229,13 @@ namespace Game.Tests
         [Fact]
         public void GrowCardEggIsAddedAndReceivedOneLevelUp()
         {
-            Game.RecoverySceneContext.EggSlot = 1;
-            Open<RecoveryListScene>(SceneType.LandscapeRecoveryList, CardListScene.CardListInfoSubType.GrowCard, 1);
-            Assert.Equal("LandscapeRecovery", Application.loadedLevelName);
+            RecoverySlotTemplateComponent slot = OpenEmptyEggSlot();
+            Pick<RecoveryListScene>(s => slot.GrowCardButton, 17);
+            Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeRecovery" && !Game.SceneMoveManager.IsSceneMoving, 10f), Screen());
+            Start.Host.Wait(1);
             Tap(UnityEngine.Object.FindObjectOfType<RecoveryScene>().OwnerObjects.ReceiveButton);
 
-            Assert.Equal(2, Game.UserCardInfoList.GetInfo(1).Level);
+            Assert.Equal(2, Game.UserCardInfoList.GetInfo(17).Level);
             Assert.True(_game.Account.Eggs[0].IsEmpty());
         }
 

@@ -9,6 +9,9 @@
 //                                              its serialized fields filled with blank placeholders; when the game loads it
 //                                              (Application.LoadLevelAdditiveAsync) it also holds a UI Root with an Anchor.
 //   EngineLoop.RegisterScene(name, Action)     a scene built by the action.
+//   EngineLoop.Declare(file, path, types)      what the scene or prefab file (a registered scene's name, or a Resources path)
+//   EngineLoop.Declare(file, path, length)     holds at a field path ("Type.Field.Field") that a blank can't guess: an array
+//                                              of one placeholder component of each type, in order, or of that many elements.
 //   EngineLoop.LoadScene(name)                 loads a registered scene now (additively, as the boot scene comes in).
 //   Resources.RootPath                         the folder Resources.Load reads text assets from.
 //   Application.platform / dataPath / persistentDataPath / streamingAssetsPath are settable.
@@ -151,7 +154,7 @@ namespace UnityEngine
 
         public static void RegisterScene(string name, Type sceneComponent) => scenes[name] = () =>
         {
-            var go = new GameObject(name);
+            var go = new GameObject(name) { file = name };
             go.SetActive(false);
             Placeholders.Fill(go.AddComponent(sceneComponent), 0);
             // A scene the game moves to holds its NGUI root beside the content (the boot scene makes its own):
@@ -166,6 +169,11 @@ namespace UnityEngine
             go.SetActive(true);
         };
         public static void RegisterScene(string name, Action setup) => scenes[name] = setup;
+
+        // What a scene or prefab file holds that a blank can't guess, by file name and field path (Type.Field...).
+        internal static readonly Dictionary<(string file, string path), object> declared = new Dictionary<(string, string), object>();
+        public static void Declare(string file, string fieldPath, params Type[] componentTypes) => declared[(file, fieldPath)] = componentTypes;
+        public static void Declare(string file, string fieldPath, int length) => declared[(file, fieldPath)] = length;
         public static bool IsSceneRegistered(string name) => name != null && scenes.ContainsKey(name);
 
         public static void LoadScene(string name)

@@ -109,6 +109,7 @@ namespace UnityEngine
         internal bool activeSelfFlag = true;
         internal bool placeholder; // a blank stand-in for missing art: GetComponent<T>() adds a blank T
         internal bool asset;       // a loaded prefab: not in the scene, runs nothing
+        internal string file;      // the scene or prefab whose root this is (what EngineLoop.Declare names)
         internal readonly int bornFrame = Time.frameCount;
         public int layer;
         public string tag = "Untagged";

@@ -209,8 +209,8 @@ namespace UnityEngine
         {
             var name = Path.GetFileNameWithoutExtension(path.Replace('\\', '/'));
             if (type == typeof(Object) || type == typeof(GameObject))
-                return new GameObject(name) { placeholder = true, asset = true };
-            if (typeof(Component).IsAssignableFrom(type)) return new GameObject(name) { placeholder = true, asset = true }.GetComponent(type);
+                return new GameObject(name) { placeholder = true, asset = true, file = path };
+            if (typeof(Component).IsAssignableFrom(type)) return new GameObject(name) { placeholder = true, asset = true, file = path }.GetComponent(type);
             if (type.IsAbstract) type = type == typeof(Texture) ? typeof(Texture2D) : null;
             if (type == null) return null;
             var a = (Object)Activator.CreateInstance(type, true);

@@ -66,7 +66,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map, Transform parent = null)
         {
-            var g = new GameObject(src.name, false) { layer = src.layer, tag = src.tag, placeholder = src.placeholder, activeSelfFlag = src.activeSelf };
+            var g = new GameObject(src.name, false) { layer = src.layer, tag = src.tag, placeholder = src.placeholder, file = src.file, activeSelfFlag = src.activeSelf };
             map[src] = g;
             var st = src.transform;
             var t = new Transform { go = g, localPosition = st.localPosition, localRotation = st.localRotation, localScale = st.localScale, parentT = parent };
@@ -139,11 +139,13 @@ namespace UnityEngine
         {
             bool bar = c is UIScrollBar;
             if (c.GetType().Assembly == typeof(Object).Assembly && !bar) return;
-            FillFields(c, c.gameObject, depth, 0, bar);
+            FillFields(c, c.gameObject, depth, 0, bar, c.GetType().Name);
         }
 
-        static void FillFields(object target, GameObject owner, int depth, int nesting = 0, bool kitFields = false)
+        static void FillFields(object target, GameObject owner, int depth, int nesting = 0, bool kitFields = false, string path = null)
         {
+            string file = null;
+            for (var t = owner.transform; file == null && t != null; t = t.parentT) file = t.go.file;
             foreach (var f in Serialized.Fields(target.GetType()))
             {
                 if (f.DeclaringType.Assembly == typeof(Object).Assembly && !kitFields) continue;
@@ -153,6 +155,15 @@ namespace UnityEngine
                 if (elem != null)
                 {
                     if (cur is IList l && l.Count > 0) continue;
+                    // Declared by the start for this scene or prefab file: one of each component type, or that many elements.
+                    if (ft.IsArray && file != null && path != null && EngineLoop.declared.TryGetValue((file, path + "." + f.Name), out var held))
+                    {
+                        var types = held as Type[] ?? Enumerable.Repeat(elem, (int)held).ToArray();
+                        var d = Array.CreateInstance(elem, types.Length);
+                        for (int i = 0; i < types.Length; i++) d.SetValue(Make(types[i], f.Name, owner, depth, nesting), i);
+                        f.SetValue(target, d);
+                        continue;
+                    }
                     // Elements as the scene file would have held (a list one, an array three); of plain values,
                     // a string named after the field or a default value.
                     var one = Make(elem, f.Name, owner, depth, nesting)
@@ -175,14 +186,14 @@ namespace UnityEngine
                 }
                 else if (cur is Object o ? o == null : cur == null)
                 {
-                    var v = Make(ft, f.Name, owner, depth, nesting);
+                    var v = Make(ft, f.Name, owner, depth, nesting, path == null ? null : path + "." + f.Name);
                     if (v != null) f.SetValue(target, v);
                 }
-                else if (Serialized.IsContainer(ft) && nesting < MaxNesting) FillFields(cur, owner, depth, nesting + 1);
+                else if (Serialized.IsContainer(ft) && nesting < MaxNesting) FillFields(cur, owner, depth, nesting + 1, false, path + "." + f.Name);
             }
         }
 
-        static object Make(Type type, string name, GameObject owner, int depth, int nesting)
+        static object Make(Type type, string name, GameObject owner, int depth, int nesting, string path = null)
         {
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
@@ -208,7 +219,7 @@ namespace UnityEngine
             if (Serialized.IsContainer(type) && nesting < MaxNesting && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
             {
                 var r = Activator.CreateInstance(type, true);
-                FillFields(r, owner, depth, nesting + 1);
+                FillFields(r, owner, depth, nesting + 1, false, path);
                 return r;
             }
             return null;
