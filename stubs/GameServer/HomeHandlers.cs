@@ -320,6 +320,32 @@ namespace GameServer
 		}
 
 		[Handler]
+		public static Shared.AnnounceList.Response AnnounceList(Shared.AnnounceList.Request request, Session session)
+		{
+			// One page; its banner is on the asset host, with no art behind it.
+			string banner = "http://127.0.0.1:" + session.Server.Port + Server.AssetPrefix + "Banner/announce.png";
+			return new Shared.AnnounceList.Response
+			{
+				Title = request.PageIndex == 0 ? new[] { new AnnounceTitle { Index = 1, PostTime = 20261201, Title = "Maintenance", BannerImageURL = banner } } : new AnnounceTitle[0],
+				TotalPageCount = 1,
+			};
+		}
+
+		[Handler]
+		public static Shared.AnnounceDetail.Response AnnounceDetail(Shared.AnnounceDetail.Request request, Session session)
+		{
+			if (request.AnnounceIndex != 1)
+			{
+				return Refuse(new Shared.AnnounceDetail.Response(), ErrorMessageKey.FAIL);
+			}
+			return new Shared.AnnounceDetail.Response
+			{
+				AnnounceIndex = request.AnnounceIndex,
+				Contents = new[] { new AnnounceContent { Index = 1, Content = "The server is closed for maintenance on Tuesday at 4:00.", FontSize = 20 } },
+			};
+		}
+
+		[Handler]
 		public static Shared.UseCoupon.Response UseCoupon(Shared.UseCoupon.Request request, Session session)
 		{
 			var response = new Shared.UseCoupon.Response { CouponCode = request.CouponCode };

@@ -29,8 +29,9 @@ namespace Game.Tests
             Account.Decks[0].PassiveIndices = new[] { Account.AddCard(1002).SlotIndex };
             Account.Deck(1).ActiveIndices = new[] { Account.AddCard(1001).SlotIndex };
             Account.Deck(1).PassiveIndices = new[] { Account.AddCard(1001).SlotIndex };
-            // A card in no deck, for the grow-card egg.
+            // A card in no deck, for the grow-card egg, and a worn card to recover.
             Account.AddCard(1001);
+            Account.Items.Add(new UserItemData { Number = 5001, Stack = 1 });
 
             _started = new StartedGame(server => server.Accounts["40001"] = Account);
             Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20f));
@@ -236,6 +237,25 @@ namespace Game.Tests
             Tap(UnityEngine.Object.FindObjectOfType<RecoveryScene>().OwnerObjects.ReceiveButton);
 
             Assert.Equal(2, Game.UserCardInfoList.GetInfo(17).Level);
+            Assert.True(_game.Account.Eggs[0].IsEmpty());
+        }
+
+        [Fact]
+        public void WornCardPickedFromTheItemListIsRecoveredAsItsCard()
+        {
+            int cards = _game.Account.Cards.Count;
+            RecoverySlotTemplateComponent slot = OpenEmptyEggSlot();
+            Tap(slot.RecoveryButton);
+            Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeItemList" && !Game.SceneMoveManager.IsSceneMoving, 10f), Application.loadedLevelName);
+            Start.Host.Wait(1);
+            var picker = UnityEngine.Object.FindObjectOfType<ItemListScene>();
+            Tap(picker.ItemListSelectController.GetCardComponent(5001).gameObject, 0.5f);
+            Tap(picker.ItemListObjects.ConfirmButton.gameObject);
+
+            // The worn card's egg takes no time: it is received at once, as the card the item names.
+            Assert.True(StartedGame.RunUntil(() => _game.Account.Cards.Count == cards + 1, 10f));
+            Assert.Equal(1001, _game.Account.Cards.Last().CardNumber);
+            Assert.Equal(0, Game.UserItemInfoList.GetItemCount(5001));
             Assert.True(_game.Account.Eggs[0].IsEmpty());
         }
 

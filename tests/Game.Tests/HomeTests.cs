@@ -81,6 +81,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HelpListsItsTitlesTheAnnouncementOpensAndTheCodeEntryShowsItsPanel()
+        {
+            RegisterToHome("10001");
+            Say("tap BaseMenuButton");
+            Say("tap HelpButton");
+            Assert.True(RunUntil(() => ShowsText("Stamina") && ShowsText("Missions"), 5f));
+            Say("tap ExitButton");
+            Say("tap AnnounceButton");
+            Assert.True(RunUntil(() => ShowsText("Maintenance"), 5f));
+            Say("tap AnnounceTemplate(Clone)");
+            Assert.True(RunUntil(() => ShowsText("The server is closed for maintenance on Tuesday at 4:00."), 5f));
+            Say("tap ExitButton");
+            Say("tap CodeButton");
+            Assert.True(BaseScene.GetAnnounceManager().Panels[(int)JPBasicPopupPanelManager.UiType.eCode].gameObject.activeSelf);
+        }
+
+        [Fact]
         public void BaseMenuButtonsMoveToTheirScenes()
         {
             RegisterToHome("10001");
