@@ -9,8 +9,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// The game as the start joins it, with the server stand-in in this process on a free port and
-    /// one account logged in through LoginScene; each card screen is opened as its picker leaves it
-    /// and its own buttons are tapped.
+    /// one account logged in through LoginScene; each card screen is opened from the card menu, its
+    /// cards chosen through its picker, and its own buttons are tapped.
     /// </summary>
     public class CardGame : IDisposable
     {
@@ -64,13 +64,12 @@ namespace Game.Tests
         private static PersistentScene Game { get { return PersistentScene.Static; } }
 
         /// <summary>Opens the card screen from the card menu, as the player does.</summary>
-        private static T Open<T>(string menuButton) where T : BaseScene
+        private static void Open<T>(string menuButton) where T : BaseScene
         {
             StartedGame.Say("tap CardMenuButton");
             StartedGame.Say("tap " + menuButton);
             Assert.True(StartedGame.RunUntil(() => UnityEngine.Object.FindObjectOfType<T>() != null && !Game.SceneMoveManager.IsSceneMoving, 10f), Application.loadedLevelName);
             Start.Host.Wait(1);
-            return UnityEngine.Object.FindObjectOfType<T>();
         }
 
         /// <summary>Taps the scene's button that opens the card picker, the rows of these slots in its list, then its confirm button; the scene it returns to.</summary>
@@ -127,9 +126,9 @@ namespace Game.Tests
         public void EnhanceRaisesTheBaseByItsCopyAndCostsTheEnhanceMoney()
         {
             long money = Game.AccountInfo.Money;
-            var scene = Open<CardEnhanceScene>("CardEnhanceButton");
-            scene = Pick<CardEnhanceScene>(s => s.CardEnhanceInfos.BaseCardButton, 4);
-            scene = Pick<CardEnhanceScene>(s => s.CardEnhanceInfos.BurnCardButton, 5);
+            Open<CardEnhanceScene>("CardEnhanceButton");
+            Pick<CardEnhanceScene>(s => s.CardEnhanceInfos.BaseCardButton, 4);
+            var scene = Pick<CardEnhanceScene>(s => s.CardEnhanceInfos.BurnCardButton, 5);
             Tap(scene.CardEnhanceInfos.OkButton.ButtonEnable);
 
             UserCardInfo enhanced = Game.UserCardInfoList.GetInfo(4);
@@ -144,9 +143,9 @@ namespace Game.Tests
         public void EvolveGivesTheBurnedCardsExperienceForTheEvolveMoney()
         {
             long money = Game.AccountInfo.Money;
-            var scene = Open<CardEvolveScene>("CardEvolveButton");
-            scene = Pick<CardEvolveScene>(s => s.CardEvolveInfos.BaseCardButton, 6);
-            scene = Pick<CardEvolveScene>(s => s.CardEvolveInfos.BurnCardAddButton, 8);
+            Open<CardEvolveScene>("CardEvolveButton");
+            Pick<CardEvolveScene>(s => s.CardEvolveInfos.BaseCardButton, 6);
+            var scene = Pick<CardEvolveScene>(s => s.CardEvolveInfos.BurnCardAddButton, 8);
             Tap(scene.CardEvolveInfos.OkButton.ButtonEnable);
 
             Assert.Equal(2, Game.UserCardInfoList.GetInfo(6).Level);
@@ -158,8 +157,8 @@ namespace Game.Tests
         public void SellingTwoCardsPaysTheirValue()
         {
             long money = Game.AccountInfo.Money;
-            var scene = Open<CardSellScene>("CardSellButton");
-            scene = Pick<CardSellScene>(s => s.CardSellInfos.ManualAddButton, 10, 11);
+            Open<CardSellScene>("CardSellButton");
+            var scene = Pick<CardSellScene>(s => s.CardSellInfos.ManualAddButton, 10, 11);
             Tap(scene.CardSellInfos.OkButton.ButtonEnable);
 
             Assert.Null(Game.UserCardInfoList.GetInfo(10));
@@ -171,8 +170,8 @@ namespace Game.Tests
         [Fact]
         public void StoredCardLeavesTheListAndComesBack()
         {
-            var scene = Open<CardStorageScene>("CardStorageButton");
-            scene = Pick<CardStorageScene>(s => s.CardStorageInfos.CardGetInButton.ButtonEnable, 13);
+            Open<CardStorageScene>("CardStorageButton");
+            var scene = Pick<CardStorageScene>(s => s.CardStorageInfos.CardGetInButton.ButtonEnable, 13);
             Tap(scene.CardStorageInfos.GetInOkButton.ButtonEnable);
             Confirm();
             Confirm();
@@ -203,11 +202,11 @@ namespace Game.Tests
         {
             long money = Game.AccountInfo.Money;
             CraftUniqueData recipe = Game.CraftQRareDataManager.GetData(1);
-            var scene = Open<CardSynthesizeScene>("CardSynthesizeButton");
-            scene = Pick<CardSynthesizeScene>(s => s.CardSynthesizeInfos.ButtonTargetCard, recipe.Index);
-            scene = Pick<CardSynthesizeScene>(s => s.CardSynthesizeInfos.CardPrime.ButtonSelect, 2);
-            scene = Pick<CardSynthesizeScene>(s => s.CardSynthesizeInfos.CardSub1.ButtonSelect, 12);
-            scene = Pick<CardSynthesizeScene>(s => s.CardSynthesizeInfos.CardSub2.ButtonSelect, 3);
+            Open<CardSynthesizeScene>("CardSynthesizeButton");
+            Pick<CardSynthesizeScene>(s => s.CardSynthesizeInfos.ButtonTargetCard, recipe.Index);
+            Pick<CardSynthesizeScene>(s => s.CardSynthesizeInfos.CardPrime.ButtonSelect, 2);
+            Pick<CardSynthesizeScene>(s => s.CardSynthesizeInfos.CardSub1.ButtonSelect, 12);
+            var scene = Pick<CardSynthesizeScene>(s => s.CardSynthesizeInfos.CardSub2.ButtonSelect, 3);
             Tap(scene.CardSynthesizeInfos.OkButton.ButtonEnable);
 
             Assert.Contains(Game.UserCardInfoList, c => c.CardNumber == recipe.CardNumber);
@@ -218,8 +217,8 @@ namespace Game.Tests
         [Fact]
         public void CraftBreakTurnsTheCardIntoMaterial()
         {
-            var scene = Open<CraftBreakScene>("CraftBreakButton");
-            scene = Pick<CraftBreakScene>(s => s.SceneInfos.CardAddButton, 9);
+            Open<CraftBreakScene>("CraftBreakButton");
+            var scene = Pick<CraftBreakScene>(s => s.SceneInfos.CardAddButton, 9);
             Tap(scene.SceneInfos.OkButton.ButtonEnable);
             Confirm();
 
