@@ -424,7 +424,7 @@ public class CardSynthesizeScene : BaseScene
 	void OnClickTargetCard()
 	{
 		PersistentScene.Static.CardListSetupData.Type	= CardListScene.CardListInfoSubType.SynthesizeTarget;
-		PersistentScene.Static.CardListSetupData.BaseCard	= new CardSlotInfo(_baseCardData, _recipeData);
+		PersistentScene.Static.CardListSetupData.BaseCard	= (_recipeData != null)? new CardSlotInfo(_baseCardData, _recipeData): null;
 		PersistentScene.Static.SceneMoveManager.MoveScene(SceneType.LandscapeCardList, true);
 	}
 	

@@ -29,8 +29,11 @@ namespace Game.Tests
             Account.Decks[0].PassiveIndices = new[] { Account.AddCard(1002).SlotIndex };
             Account.Deck(1).ActiveIndices = new[] { Account.AddCard(1001).SlotIndex };
             Account.Deck(1).PassiveIndices = new[] { Account.AddCard(1001).SlotIndex };
-            // A card in no deck, for the grow-card egg, and a worn card to recover.
-            Account.AddCard(1001);
+            // Cards in no deck, for the grow-card egg and two synthesize materials, and a worn card to recover.
+            foreach (int number in new[] { 1001, 1002, 1003 })
+            {
+                Account.AddCard(number);
+            }
             Account.Items.Add(new UserItemData { Number = 5001, Stack = 1 });
 
             _started = new StartedGame(server => server.Accounts["40001"] = Account);
@@ -204,13 +207,13 @@ namespace Game.Tests
             CraftUniqueData recipe = Game.CraftQRareDataManager.GetData(1);
             Open<CardSynthesizeScene>("CardSynthesizeButton");
             Pick<CardSynthesizeScene>(s => s.CardSynthesizeInfos.ButtonTargetCard, recipe.Index);
-            Pick<CardSynthesizeScene>(s => s.CardSynthesizeInfos.CardPrime.ButtonSelect, 2);
+            Pick<CardSynthesizeScene>(s => s.CardSynthesizeInfos.CardPrime.ButtonSelect, 18);
             Pick<CardSynthesizeScene>(s => s.CardSynthesizeInfos.CardSub1.ButtonSelect, 12);
-            var scene = Pick<CardSynthesizeScene>(s => s.CardSynthesizeInfos.CardSub2.ButtonSelect, 3);
+            var scene = Pick<CardSynthesizeScene>(s => s.CardSynthesizeInfos.CardSub2.ButtonSelect, 19);
             Tap(scene.CardSynthesizeInfos.OkButton.ButtonEnable);
 
             Assert.Contains(Game.UserCardInfoList, c => c.CardNumber == recipe.CardNumber);
-            Assert.Null(Game.UserCardInfoList.GetInfo(2));
+            Assert.Null(Game.UserCardInfoList.GetInfo(18));
             Assert.Equal(money - recipe.Price, Game.AccountInfo.Money);
         }
 
