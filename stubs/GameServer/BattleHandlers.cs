@@ -252,16 +252,20 @@ namespace GameServer
 			{
 				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
 			}
+			// The summon stones are spent: one per Summon_Level_Per_Cost levels, twice that for DoubleCost; too few
+			// (or none of the monster's stone) is refused with the message SummonScene's own check shows.
+			UserItemData stone = session.Account.Items.FirstOrDefault(i => i.Number == request.ItemNumber);
+			ItemData stoneData = CardTables.Item(request.ItemNumber);
+			int cost = SummonBattleCalculator.GetSummonCost(request.Level, CardTables.Common) * (request.DoubleCost ? 2 : 1);
+			if (stone == null || stone.Stack < cost || stoneData == null || stoneData.GetFunctionArgValue(0) != request.MonsterNumber)
+			{
+				return Refuse(response, ErrorMessageKey.BATTLE_START_ITEM_NOT_VALID);
+			}
 			Battle battle = Open(session, BattleType.Summon, request.MonsterNumber, request.Level, request.DeckNo);
 			response.BattleDataTransfer = Transfer(battle, session.Account);
 			response.BattleHostInfo = HostInfo(battle);
-			// The summon stones are spent: one per Summon_Level_Per_Cost levels, twice that for DoubleCost.
-			UserItemData stone = session.Account.Items.FirstOrDefault(i => i.Number == request.ItemNumber);
-			if (stone != null)
-			{
-				stone.Stack -= SummonBattleCalculator.GetSummonCost(request.Level, CardTables.Common) * (request.DoubleCost ? 2 : 1);
-				response.ItemData = stone;
-			}
+			stone.Stack -= cost;
+			response.ItemData = stone;
 			return response;
 		}
 

@@ -155,19 +155,46 @@ namespace Game.Tests
             Assert.Same(before, _game.Account.Battle);
         }
 
+        // With no Goblin stone left on the server the scene still lets the start tap through (its pages were
+        // costed at level 0, before the level was set): the stand-in refuses it with the scene's own message.
+        [Fact]
+        public void SummonWithoutStonesIsRefusedByTheServer()
+        {
+            UserItemData stone = _game.Account.Items.Single(i => i.Number == 401);
+            int held = stone.Stack;
+            stone.Stack = 0;
+            GameServer.Battle before = _game.Account.Battle;
+            try
+            {
+                SummonGoblin();
+                Start.Host.Wait(1);
+                Assert.Contains("ActiveLabel: " + UtilityLocalize.GetErrorMessage(Shared.BaseSocketItem.ErrorMessageKey.BATTLE_START_ITEM_NOT_VALID), Screen());
+                UICamera.Tap(Game.GeneralPopupComponent.MessagePopup.OkButton);
+                Start.Host.Wait(1);
+                Assert.Equal("LandscapeBattleSummon", Application.loadedLevelName);
+                Assert.Same(before, _game.Account.Battle);
+                Assert.Equal(0, stone.Stack);
+            }
+            finally
+            {
+                stone.Stack = held;
+            }
+        }
+
         // Another player's summoned battle is listed; its join button opens a battle of the same monster.
         [Fact]
         public void JoiningAListedRaidIsFoughtToItsReward()
         {
             var other = _game.Server.Accounts["50002"] = GameServer.Account.Create("50002");
-            GameServer.BattleHandlers.RegisterBattle(new Shared.BattleRegisterBattle.Request { MonsterNumber = 9002, Level = 3 },
+            other.Items.Add(new UserItemData { Number = 401, Stack = 1 });
+            GameServer.BattleHandlers.RegisterBattle(new Shared.BattleRegisterBattle.Request { MonsterNumber = 9001, ItemNumber = 401, Level = 3 },
                 new GameServer.Session { Server = _game.Server, Account = other });
             Enter<RaidScene>(SceneType.LandscapeRaidList);
             Assert.True(RunUntil(() => Screen().Contains("LeaderNameLabel: Player50002"), 5));
 
             EncounterTemplateComponent row = UnityEngine.Object.FindObjectsOfType<EncounterTemplateComponent>().Single(t => t.LeaderNameLabel.text == "Player50002");
             UICamera.Tap(row.JoinButtonNormal);
-            Assert.Equal("Dragon", BattleScene().EnemyObjects.BattleUiComponentEnemy.NameLabel.text);
+            Assert.Equal("Goblin", BattleScene().EnemyObjects.BattleUiComponentEnemy.NameLabel.text);
             PlaysToTheResultAndBack("LandscapeRaidList");
         }
 
