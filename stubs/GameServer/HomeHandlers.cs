@@ -25,8 +25,9 @@ namespace GameServer
 	public static class HomeHandlers
 	{
 		public const int BasicEggAccelCount = 3;
-		/// <summary>Fp an egg acceleration costs, by the tries left (index 0: none left).</summary>
-		public static readonly int[] EggAccelFpCosts = { 0, 30, 20, 10 };
+		/// <summary>Fp an egg acceleration costs, by the tries used (index 0: the first try), the last serving beyond
+		/// its end, as EventEggAccelDataManager reads it.</summary>
+		public static readonly int[] EggAccelFpCosts = { 10, 20, 30 };
 		public const int RecoverCashCost = 10;
 		public const int DailyCheckMission = 1;
 		public const int RecoverSpMission = 2;
@@ -182,16 +183,17 @@ namespace GameServer
 				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
 			}
 			int remain = account.Info.RemainEggAccelCount;
+			int cost = EggAccelFpCosts[Math.Min(Math.Max(BasicEggAccelCount - remain, 0), EggAccelFpCosts.Length - 1)];
 			response.BasicEggAccelCount = BasicEggAccelCount;
 			response.MaxEggAccelCount = BasicEggAccelCount;
-			if (remain <= 0 || account.Info.Fp < EggAccelFpCosts[remain])
+			if (remain <= 0 || account.Info.Fp < cost)
 			{
 				response.ErrorCode = Shared.AccelEgg.ErrorCode.PopupErrorMsg;
 				Refuse(response, remain <= 0 ? ErrorMessageKey.RECOVERY_ACCEL_ALL_USE : ErrorMessageKey.RECOVERY_ACCEL_NOT_ENOUGH_FP);
 			}
 			else
 			{
-				account.Info.Fp -= EggAccelFpCosts[remain];
+				account.Info.Fp -= cost;
 				account.Info.RemainEggAccelCount = --remain;
 				response.AccelTimeMin = 30;
 			}
