@@ -342,7 +342,8 @@ namespace GameServer
 				return Refuse(response, ErrorMessageKey.RECOMMENDER_OVER_USECOUNT);
 			}
 			account.UsedCoupons.Add(code);
-			account.Info.FreeCash += 100;
+			// The coupon's goods go to the mailbox (USECOUPON_SUCCESS: "check the mailbox").
+			account.Deliver(RewardBoxReason.Give, RewardBoxType.Cash, new RewardBoxDataCash { FreeCash = 100 }, Coupon);
 			return response;
 		}
 

@@ -19,6 +19,16 @@ namespace GameServer
 		/// <summary>The points the world-boss and the season-event rankings order the accounts by.</summary>
 		public long WorldBossPoint;
 		public long SeasonPoint;
+
+		/// <summary>Puts one reward into the mailbox (RewardBoxData: Type names the payload AddedInfo carries).</summary>
+		public void Deliver<T>(RewardBoxReason reason, RewardBoxType type, T payload, string message) where T : RewardBoxDataSub
+		{
+			Mails.Add(new RewardBoxData
+			{
+				Type = type, Reason = reason, Seq = Mails.Select(m => m.Seq).DefaultIfEmpty(0).Max() + 1, TimeMs = Server.NowMs,
+				ReceiverId = Info.LoginId, Message = message, AddedInfo = Shared.JsonDeserializer.EncodeJsonString(payload),
+			});
+		}
 	}
 
 	public static class SocialHandlers
@@ -323,7 +333,7 @@ namespace GameServer
 			return response;
 		}
 
-		/// <summary>Pays the money mails asked for and takes them out of the mailbox.</summary>
+		/// <summary>Pays the money, cash, Fp and item mails asked for and takes them out of the mailbox.</summary>
 		[Handler]
 		public static Shared.RewardBoxReceive.Response RewardBoxReceive(Shared.RewardBoxReceive.Request request, Session session)
 		{
@@ -333,17 +343,44 @@ namespace GameServer
 				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
 			}
 			List<RewardBoxData> mails = session.Account.Mails.Where(m => (request.MailIds ?? new long[0]).Contains(m.Seq)).ToList();
+			var items = new List<RewardItemData>();
 			foreach (RewardBoxData mail in mails)
 			{
 				RewardBoxDataMoney money;
+				RewardBoxDataCash cash;
+				RewardBoxDataFp fp;
+				RewardBoxDataItem item;
 				if (mail.Type == RewardBoxType.Money && Shared.JsonDeserializer.ParseJsonObject(mail.AddedInfo, out money))
 				{
 					session.Account.Info.Money += money.Money;
+				}
+				else if (mail.Type == RewardBoxType.Cash && Shared.JsonDeserializer.ParseJsonObject(mail.AddedInfo, out cash))
+				{
+					session.Account.Info.FreeCash += cash.FreeCash;
+					session.Account.Info.Cash += cash.Cash;
+				}
+				else if (mail.Type == RewardBoxType.Fp && Shared.JsonDeserializer.ParseJsonObject(mail.AddedInfo, out fp))
+				{
+					session.Account.Info.Fp += fp.Fp;
+				}
+				else if (mail.Type == RewardBoxType.Item && Shared.JsonDeserializer.ParseJsonObject(mail.AddedInfo, out item))
+				{
+					UserItemData held = session.Account.Items.FirstOrDefault(i => i.Number == item.ItemNumber);
+					if (held == null)
+					{
+						session.Account.Items.Add(held = new UserItemData { Number = item.ItemNumber });
+					}
+					held.Stack += item.ItemCount;
+					items.Add(new RewardItemData(held) { Count = item.ItemCount });
 				}
 				session.Account.Mails.Remove(mail);
 			}
 			response.MailIds = mails.Select(m => m.Seq).ToArray();
 			response.Money = session.Account.Info.Money;
+			response.FreeCash = session.Account.Info.FreeCash;
+			response.Cash = session.Account.Info.Cash;
+			response.Fp = session.Account.Info.Fp;
+			response.UserRewardInfo.AddedItemDatas = items.ToArray();
 			return response;
 		}
 

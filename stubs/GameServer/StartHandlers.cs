@@ -48,6 +48,10 @@ namespace GameServer
 			Account account = Account.Create(loginId);
 			// A registration carries only the id: the first login asks the player for a name.
 			account.Info.AccountFlag = "0";
+			// The registration's reward (RewardBoxReason.Register) waits in the mailbox: stamina potions and a worn card.
+			account.Deliver(RewardBoxReason.Register, RewardBoxType.Item, new RewardBoxDataItem { ItemNumber = (int)ItemIconEnum.PotionSp, ItemCount = 3 }, "Welcome");
+			account.Deliver(RewardBoxReason.Register, RewardBoxType.Item,
+				new RewardBoxDataItem { ItemNumber = CardTables.Items.First(i => i.ItemType == ItemType.Worn).Number, ItemCount = 1 }, "Welcome");
 			session.Server.Accounts.Add(loginId, account);
 			return response;
 		}
@@ -90,7 +94,17 @@ namespace GameServer
 		[Handler]
 		public static Shared.MainMenuState.Response MainMenuState(Shared.MainMenuState.Request request, Session session)
 		{
-			return new Shared.MainMenuState.Response { FriendRequestCount = 0, RecoveryData = new EggData[0] };
+			Account account = session.Account;
+			if (account == null)
+			{
+				return Refuse(new Shared.MainMenuState.Response(), ErrorMessageKey.SESSION_EXPIRED);
+			}
+			// What the account holds: unreceived rewards, unread messages, friend requests and its eggs.
+			return new Shared.MainMenuState.Response
+			{
+				RewardCount = account.Mails.Count, MessageCount = account.Messages.Count(m => !m.IsRead()),
+				FriendRequestCount = account.FriendRequestsReceived.Count, RecoveryData = account.Eggs.ToArray(),
+			};
 		}
 
 		[Handler]

@@ -115,6 +115,38 @@ namespace Game.Tests
             Assert.Equal(100 - GameServer.HomeHandlers.RecoverCashCost, account.Info.FreeCash);
         }
 
+        // A new account's registration reward waits in the mailbox: Home's mail mark is lit and leads there;
+        // receiving it all puts the mark out and its stamina potions in the inventory, where one refills
+        // the stamina.
+        [Fact]
+        public void RegistrationRewardIsReceivedFromTheMailAndItsPotionUsed()
+        {
+            GameServer.Account account = RegisterToHome("10001");
+            HomeScene home = UnityEngine.Object.FindObjectOfType<HomeScene>();
+            Assert.True(RunUntil(() => home.AlertGameObjects.MailAlertObject.activeSelf, 5f));
+            UICamera.Tap(home.AlertGameObjects.MailAlertObject);
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeMailNew" && Label("TitleLabel") == "Stamina potion x3", 10f));
+            Say("tap ReceiveAllButton");
+            Assert.True(RunUntil(() => PersistentScene.Static.UserItemInfoList.GetItemCount(1) == 3, 5f));
+            Assert.Empty(account.Mails);
+            UICamera.Tap(PersistentScene.Static.GeneralPopupComponent.AnnouncePopup.OkButton);
+            Say("tap HomeButton");
+            Assert.True(RunUntil(() => (home = UnityEngine.Object.FindObjectOfType<HomeScene>()) != null && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 10f));
+            Assert.True(RunUntil(() => !home.AlertGameObjects.MailAlertObject.activeSelf, 5f));
+
+            OpenCheatScene();
+            Cheat("Sp", "3");
+            Assert.True(RunUntil(() => Label("SpValueLabel") == "3", 5f));
+            Say("tap InventoryButton");
+            ItemTemplateComponent potion = null;
+            Assert.True(RunUntil(() => (potion = UnityEngine.Object.FindObjectsOfType<ItemTemplateComponent>().FirstOrDefault(i => i.Data != null && i.Data.Number == 1)) != null, 10f));
+            UICamera.Tap(potion.UseButton);
+            Start.Host.Wait(0.2f);
+            UICamera.Tap(PersistentScene.Static.GeneralPopupComponent.MessagePopup.OkButton);
+            Assert.True(RunUntil(() => Label("SpValueLabel") == "10", 5f));
+            Assert.Equal(2, account.Items.Single(i => i.Number == 1).Stack);
+        }
+
         [Fact]
         public void MissionRewardIsTakenFromTheMissionScreen()
         {
