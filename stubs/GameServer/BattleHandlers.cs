@@ -279,7 +279,10 @@ namespace GameServer
 			{
 				return Refuse(response, ErrorMessageKey.FAIL);
 			}
-			Battle battle = Open(session, listed.Data.Type, listed.Data.MonsterNumber, listed.Data.Level, request.DeckNo);
+			// The caller's own unfinished battle (a login's BattleHostInfo) is rejoined as it stands: Current.
+			bool own = listed == session.Account.Battle;
+			Battle battle = own ? listed : Open(session, listed.Data.Type, listed.Data.MonsterNumber, listed.Data.Level, request.DeckNo);
+			response.ErrorCode = own ? Shared.BattleRegisterUser.ErrorCode.Current : Shared.BattleRegisterUser.ErrorCode.None;
 			response.BattleDataTransfer = Transfer(battle, session.Account);
 			response.BattleData = battle.Data;
 			response.BattleHostInfo = HostInfo(battle);

@@ -81,6 +81,10 @@ namespace GameServer
 			string banners = "http://127.0.0.1:" + session.Server.Port + Server.AssetPrefix + "Banner/";
 			response.EventImageBannerInfo = new EventImageBannerData { PremiumBanner = banners + "premium.png", SummonBanner = banners + "summon.png" };
 			response.WebSocketPort = session.Server.WebSocketPort;
+			// An unfinished battle: LoginScene takes the player back into it.
+			Shared.GetBattleState.Response battle = BattleHandlers.GetBattleState(null, session);
+			response.BattleExist = battle.BattleExist;
+			response.BattleHostInfo = battle.BattleHostInfo;
 			return response;
 		}
 

@@ -260,4 +260,32 @@ namespace Game.Tests
             Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic" && !Game.SceneMoveManager.IsSceneMoving, 10));
         }
     }
+
+    // An account left in an unfinished summon: its login reports the battle, and LoginScene takes the
+    // player back into that same battle (the re-enter popup, then the party battle).
+    public class BattleAtLoginTests
+    {
+        [Fact]
+        public void UnfinishedBattleIsReenteredAtLogin()
+        {
+            var account = GameServer.Account.Create("50003");
+            account.Items.Add(new UserItemData { Number = 401, Stack = 1 });
+            using (new StartedGame(server =>
+            {
+                server.Accounts["50003"] = account;
+                GameServer.BattleHandlers.RegisterBattle(new Shared.BattleRegisterBattle.Request { MonsterNumber = 9001, ItemNumber = 401, Level = 10 },
+                    new GameServer.Session { Server = server, Account = account });
+            }))
+            {
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20f));
+                LoginScene.ProcessLogin("50003", string.Empty, Shared.Login.Publisher.Nortator, null);
+                string reenter = UtilityLocalize.GetClientTextMessage(Shared.ClientTextKey.MessageKey.BATTLE_RE_ENTER);
+                Assert.True(RunUntil(() => ShowsText(reenter), 20f), StartedGame.Say("screen"));
+                Start.Host.Wait(0.5f);
+                UICamera.Tap(PersistentScene.Static.GeneralPopupComponent.AnnouncePopup.OkButton);
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapePartyBattle" && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 20f), Application.loadedLevelName);
+                Assert.Equal(account.Battle.HashId, PersistentScene.Static.BattleDataManager.BattleHashId);
+            }
+        }
+    }
 }
