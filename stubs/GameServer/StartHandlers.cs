@@ -48,10 +48,12 @@ namespace GameServer
 			Account account = Account.Create(loginId);
 			// A registration carries only the id: the first login asks the player for a name.
 			account.Info.AccountFlag = "0";
-			// The registration's reward (RewardBoxReason.Register) waits in the mailbox: stamina potions and a worn card.
+			// The registration's reward (RewardBoxReason.Register) waits in the mailbox: stamina potions, a worn card and
+			// the Fp of a first egg speed-up.
 			account.Deliver(RewardBoxReason.Register, RewardBoxType.Item, new RewardBoxDataItem { ItemNumber = (int)ItemIconEnum.PotionSp, ItemCount = 3 }, "Welcome");
 			account.Deliver(RewardBoxReason.Register, RewardBoxType.Item,
 				new RewardBoxDataItem { ItemNumber = CardTables.Items.First(i => i.ItemType == ItemType.Worn).Number, ItemCount = 1 }, "Welcome");
+			account.Deliver(RewardBoxReason.Register, RewardBoxType.Fp, new RewardBoxDataFp { Fp = HomeHandlers.EggAccelFpCosts[0] }, "Welcome");
 			session.Server.Accounts.Add(loginId, account);
 			return response;
 		}

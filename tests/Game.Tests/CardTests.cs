@@ -218,5 +218,33 @@ namespace Game.Tests
             Assert.Equal(16, Game.AccountInfo.LeaderCardSlotIndex);
             Assert.Equal(16, _game.Account.Info.LeaderCardSlotIndex);
         }
+
+        // Home's egg speed-up (the base menu's home button back from another screen), its cost read from the
+        // list by the tries used: with too little Fp the popup's own check refuses it; with enough, one try
+        // is spent and its cost paid.
+        [Fact]
+        public void EggSpeedUpIsRefusedWithoutTheFpThenDone()
+        {
+            Game.SceneMoveManager.MoveScene(SceneType.LandscapeDeckSetting);
+            Start.Host.Wait(2);
+            StartedGame.Say("tap HomeButton");
+            Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeBasic" && !Game.SceneMoveManager.IsSceneMoving, 10));
+            HomeScene.EggAccelObjectContainer accel = UnityEngine.Object.FindObjectOfType<HomeScene>().EggAccelObjects;
+            Assert.True(StartedGame.RunUntil(() => accel.ButtonEggAccel.activeSelf, 5));
+            _game.Account.Info.RemainEggAccelCount = GameServer.HomeHandlers.BasicEggAccelCount;
+            _game.Account.Info.Fp = 5;
+            Tap(accel.ButtonEggAccel);
+            Assert.Equal("10", accel.CostFpLabel.text);
+            Tap(accel.ButtonOk);
+            Assert.Equal(UtilityLocalize.GetErrorMessage(Shared.BaseSocketItem.ErrorMessageKey.RECOVERY_ACCEL_NOT_ENOUGH_FP), accel.ErrorMessageLabel.text);
+            Tap(accel.ButtonCancel);
+
+            _game.Account.Info.Fp = 25;
+            Tap(accel.ButtonEggAccel);
+            Tap(accel.ButtonOk);
+            Assert.Equal(15, _game.Account.Info.Fp);
+            Assert.Equal(15, Game.AccountInfo.Fp);
+            Assert.Equal(GameServer.HomeHandlers.BasicEggAccelCount - 1, _game.Account.Info.RemainEggAccelCount);
+        }
     }
 }
