@@ -105,11 +105,11 @@ namespace GameServer
 			{
 				return Refuse(new Shared.MainMenuState.Response(), ErrorMessageKey.SESSION_EXPIRED);
 			}
-			// What the account holds: unreceived rewards, unread messages, friend requests and its eggs.
+			// What the account holds: unreceived rewards, unread messages, friend requests and its eggs; the world boss is on.
 			return new Shared.MainMenuState.Response
 			{
 				RewardCount = account.Mails.Count, MessageCount = account.Messages.Count(m => !m.IsRead()),
-				FriendRequestCount = account.FriendRequestsReceived.Count, RecoveryData = account.Eggs.ToArray(),
+				FriendRequestCount = account.FriendRequestsReceived.Count, RecoveryData = account.Eggs.ToArray(), WorldBossExist = true,
 			};
 		}
 
