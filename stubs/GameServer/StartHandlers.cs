@@ -48,6 +48,12 @@ namespace GameServer
 			Account account = Account.Create(loginId);
 			// A registration carries only the id: the first login asks the player for a name.
 			account.Info.AccountFlag = "0";
+			// The registration's reward (RewardBoxReason.Register) waits in the mailbox: stamina potions, a worn card and
+			// the Fp of a first egg speed-up.
+			account.Deliver(RewardBoxReason.Register, RewardBoxType.Item, new RewardBoxDataItem { ItemNumber = (int)ItemIconEnum.PotionSp, ItemCount = 3 }, "Welcome");
+			account.Deliver(RewardBoxReason.Register, RewardBoxType.Item,
+				new RewardBoxDataItem { ItemNumber = CardTables.Items.First(i => i.ItemType == ItemType.Worn).Number, ItemCount = 1 }, "Welcome");
+			account.Deliver(RewardBoxReason.Register, RewardBoxType.Fp, new RewardBoxDataFp { Fp = HomeHandlers.EggAccelFpCosts[0] }, "Welcome");
 			session.Server.Accounts.Add(loginId, account);
 			return response;
 		}
@@ -77,6 +83,10 @@ namespace GameServer
 			string banners = "http://127.0.0.1:" + session.Server.Port + Server.AssetPrefix + "Banner/";
 			response.EventImageBannerInfo = new EventImageBannerData { PremiumBanner = banners + "premium.png", SummonBanner = banners + "summon.png" };
 			response.WebSocketPort = session.Server.WebSocketPort;
+			// An unfinished battle: LoginScene takes the player back into it.
+			Shared.GetBattleState.Response battle = BattleHandlers.GetBattleState(null, session);
+			response.BattleExist = battle.BattleExist;
+			response.BattleHostInfo = battle.BattleHostInfo;
 			return response;
 		}
 
@@ -90,7 +100,17 @@ namespace GameServer
 		[Handler]
 		public static Shared.MainMenuState.Response MainMenuState(Shared.MainMenuState.Request request, Session session)
 		{
-			return new Shared.MainMenuState.Response { FriendRequestCount = 0, RecoveryData = new EggData[0], WorldBossExist = true };
+			Account account = session.Account;
+			if (account == null)
+			{
+				return Refuse(new Shared.MainMenuState.Response(), ErrorMessageKey.SESSION_EXPIRED);
+			}
+			// What the account holds: unreceived rewards, unread messages, friend requests and its eggs; the world boss is on.
+			return new Shared.MainMenuState.Response
+			{
+				RewardCount = account.Mails.Count, MessageCount = account.Messages.Count(m => !m.IsRead()),
+				FriendRequestCount = account.FriendRequestsReceived.Count, RecoveryData = account.Eggs.ToArray(), WorldBossExist = true,
+			};
 		}
 
 		[Handler]

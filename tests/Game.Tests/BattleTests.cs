@@ -167,19 +167,46 @@ namespace Game.Tests
             Assert.Same(before, _game.Account.Battle);
         }
 
+        // With no Goblin stone left on the server the scene still lets the start tap through (its pages were
+        // costed at level 0, before the level was set): the stand-in refuses it with the scene's own message.
+        [Fact]
+        public void SummonWithoutStonesIsRefusedByTheServer()
+        {
+            UserItemData stone = _game.Account.Items.Single(i => i.Number == 401);
+            int held = stone.Stack;
+            stone.Stack = 0;
+            GameServer.Battle before = _game.Account.Battle;
+            try
+            {
+                SummonGoblin();
+                Start.Host.Wait(1);
+                Assert.Contains("ActiveLabel: " + UtilityLocalize.GetErrorMessage(Shared.BaseSocketItem.ErrorMessageKey.BATTLE_START_ITEM_NOT_VALID), Screen());
+                UICamera.Tap(Game.GeneralPopupComponent.MessagePopup.OkButton);
+                Start.Host.Wait(1);
+                Assert.Equal("LandscapeBattleSummon", Application.loadedLevelName);
+                Assert.Same(before, _game.Account.Battle);
+                Assert.Equal(0, stone.Stack);
+            }
+            finally
+            {
+                stone.Stack = held;
+            }
+        }
+
         // Another player's summoned battle is listed; its join button opens a battle of the same monster.
         [Fact]
         public void JoiningAListedRaidIsFoughtToItsReward()
         {
             var other = _game.Server.Accounts["50002"] = GameServer.Account.Create("50002");
-            GameServer.BattleHandlers.RegisterBattle(new Shared.BattleRegisterBattle.Request { MonsterNumber = 9002, Level = 3 },
+            other.Items.Add(new UserItemData { Number = 401, Stack = 1 });
+            GameServer.BattleHandlers.RegisterBattle(new Shared.BattleRegisterBattle.Request { MonsterNumber = 9001, ItemNumber = 401, Level = 3 },
                 new GameServer.Session { Server = _game.Server, Account = other });
             Enter<RaidScene>(SceneType.LandscapeRaidList);
             Assert.True(RunUntil(() => Screen().Contains("LeaderNameLabel: Player50002"), 5));
 
             EncounterTemplateComponent row = UnityEngine.Object.FindObjectsOfType<EncounterTemplateComponent>().Single(t => t.LeaderNameLabel.text == "Player50002");
             UICamera.Tap(row.JoinButtonNormal);
-            Assert.Equal("Dragon", BattleScene().EnemyObjects.BattleUiComponentEnemy.NameLabel.text);
+            Assert.Equal("Goblin", BattleScene().EnemyObjects.BattleUiComponentEnemy.NameLabel.text);
             PlaysToTheResultAndBack("LandscapeRaidList");
         }
 
@@ -263,6 +290,34 @@ namespace Game.Tests
             Assert.Equal(3, Game.BattleDataManager.LastBattleLogSeq);
             Game.SceneMoveManager.MoveToHomeScene();
             Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic" && !Game.SceneMoveManager.IsSceneMoving, 10));
+        }
+    }
+
+    // An account left in an unfinished summon: its login reports the battle, and LoginScene takes the
+    // player back into that same battle (the re-enter popup, then the party battle).
+    public class BattleAtLoginTests
+    {
+        [Fact]
+        public void UnfinishedBattleIsReenteredAtLogin()
+        {
+            var account = GameServer.Account.Create("50003");
+            account.Items.Add(new UserItemData { Number = 401, Stack = 1 });
+            using (new StartedGame(server =>
+            {
+                server.Accounts["50003"] = account;
+                GameServer.BattleHandlers.RegisterBattle(new Shared.BattleRegisterBattle.Request { MonsterNumber = 9001, ItemNumber = 401, Level = 10 },
+                    new GameServer.Session { Server = server, Account = account });
+            }))
+            {
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20f));
+                LoginScene.ProcessLogin("50003", string.Empty, Shared.Login.Publisher.Nortator, null);
+                string reenter = UtilityLocalize.GetClientTextMessage(Shared.ClientTextKey.MessageKey.BATTLE_RE_ENTER);
+                Assert.True(RunUntil(() => ShowsText(reenter), 20f), StartedGame.Say("screen"));
+                Start.Host.Wait(0.5f);
+                UICamera.Tap(PersistentScene.Static.GeneralPopupComponent.AnnouncePopup.OkButton);
+                Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapePartyBattle" && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 20f), Application.loadedLevelName);
+                Assert.Equal(account.Battle.HashId, PersistentScene.Static.BattleDataManager.BattleHashId);
+            }
         }
     }
 }
