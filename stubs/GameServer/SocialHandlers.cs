@@ -44,12 +44,39 @@ namespace GameServer
 
 		public static FriendInfo FriendInfoOf(Account account)
 		{
-			return new FriendInfo
+			return FriendInfoOf(account, new FriendInfo());
+		}
+
+		/// <summary>Fills a friend row (or a detail, which is one) with the account's fields.</summary>
+		private static T FriendInfoOf<T>(Account account, T info) where T : FriendInfo
+		{
+			info.LoginId = account.Info.LoginId;
+			info.NickName = account.Info.NickName;
+			info.Level = account.Info.Level;
+			info.FriendCount = account.Friends.Count;
+			info.FriendMaxCount = account.Info.MaxFriendCount;
+			info.LastPlayedTime = Server.NowMs;
+			info.ShowCardInfo = ShowCard(account);
+			return info;
+		}
+
+		/// <summary>Another player's detail (the user info screen): its row, and whether the two are friends or one asked the other.</summary>
+		[Handler]
+		public static Shared.FriendInfoDetail.Response FriendInfoDetail(Shared.FriendInfoDetail.Request request, Session session)
+		{
+			var response = new Shared.FriendInfoDetail.Response();
+			Account target = Other(session, request.FriendId);
+			if (session.Account == null || target == null)
 			{
-				LoginId = account.Info.LoginId, NickName = account.Info.NickName, Level = account.Info.Level,
-				FriendCount = account.Friends.Count, FriendMaxCount = account.Info.MaxFriendCount, LastPlayedTime = Server.NowMs,
-				ShowCardInfo = ShowCard(account),
-			};
+				return Refuse(response, ErrorMessageKey.FRIEND_DETAIL_FAILED);
+			}
+			response.FriendInfo = FriendInfoOf(target, new FriendInfoDetail
+			{
+				IsFriend = session.Account.Friends.Any(f => f.LoginId == request.FriendId),
+				IsFriendRequestSent = target.FriendRequestsReceived.Contains(session.Account.Info.LoginId),
+				IsFriendRequestRecv = session.Account.FriendRequestsReceived.Contains(request.FriendId),
+			});
+			return response;
 		}
 
 		/// <summary>The card a friend row shows for the account: its first.</summary>

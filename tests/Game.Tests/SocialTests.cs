@@ -115,8 +115,9 @@ namespace Game.Tests
             Start.Host.Wait(1f);
         }
 
+        // The Config's localization (KO_KR) opens messages to friends only, from the friend's detail.
         [Fact]
-        public void FriendRequestAndMessageReachTheOtherAccountWhichAccepts()
+        public void FriendRequestIsAcceptedAndAMessageReachesTheFriend()
         {
             GameServer.Account first = _server.Accounts["20001"], second = _server.Accounts["20002"];
             Login("20001");
@@ -126,27 +127,35 @@ namespace Game.Tests
             scene.FriendGameObjects.SearchInput.text = "Player20002";
             Tap(scene.FriendGameObjects.SearchButton);
             FriendTemplateComponent found = Shown<FriendTemplateComponent>(f => f.LoginId == "20002");
+            Assert.False(found.MessageButton.ButtonEnable.activeInHierarchy);
             Tap(found.AddButton);
             Ok();
             Assert.True(second.FriendRequestsReceived.Contains("20001"), Say("screen"));
-            Tap(found.MessageButton.ButtonEnable);
-            Game.GeneralPopupComponent.InputPopup.Input.text = "hello";
-            Tap(Game.GeneralPopupComponent.InputPopup.OkButton);
-            Assert.Equal("hello", second.Messages.Single().Message);
 
             Boot();
             Login("20002");
-            Open("MailButton", "LandscapeMailNew");
-            Tap(UnityEngine.Object.FindObjectOfType<MailScene>().ListGameObjects.TabMessageBoxButton.gameObject);
-            Shown<MessageTemplateComponent>(m => m.SenderId == "20001");
-            Assert.Contains("hello", Say("screen"));
-
             Open("FriendButton", "LandscapeFriend");
-            Tap(UnityEngine.Object.FindObjectOfType<FriendScene>().FriendGameObjects.TabReceiveRequestButton.gameObject);
+            scene = UnityEngine.Object.FindObjectOfType<FriendScene>();
+            Tap(scene.FriendGameObjects.TabReceiveRequestButton.gameObject);
             Tap(Shown<FriendTemplateComponent>(f => f.LoginId == "20001").AddButton);
             Ok();
             Assert.Equal("20002", first.Friends.Single().LoginId);
             Assert.True(Game.FriendInfoList.CheckInfoExist("20001"));
+            Tap(scene.FriendGameObjects.TabFriendListButton.gameObject);
+            Tap(Shown<FriendTemplateComponent>(f => f.LoginId == "20001").FriendDetailButton);
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeUserInfo" && !Game.SceneMoveManager.IsSceneMoving, 10f), Application.loadedLevelName);
+            Start.Host.Wait(1f);
+            Tap(UnityEngine.Object.FindObjectOfType<UserInfoScene>().FriendInfoObjects.ButtonMessage.ButtonEnable);
+            Game.GeneralPopupComponent.InputPopup.Input.text = "hello";
+            Tap(Game.GeneralPopupComponent.InputPopup.OkButton);
+            Assert.Equal("hello", first.Messages.Single().Message);
+
+            Boot();
+            Login("20001");
+            Open("MailButton", "LandscapeMailNew");
+            Tap(UnityEngine.Object.FindObjectOfType<MailScene>().ListGameObjects.TabMessageBoxButton.gameObject);
+            Shown<MessageTemplateComponent>(m => m.SenderId == "20002");
+            Assert.Contains("hello", Say("screen"));
         }
 
         // Receiving a money mail pays it; asking to receive all with the mailbox empty is answered
