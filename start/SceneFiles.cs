@@ -37,6 +37,8 @@ namespace Start
 			EngineLoop.Declare("LandscapeBasic", "HomeScene.EggAccelObjects.EggAccelTimePanel", 7);
 			// CardEnhanceScene.RefreshGauge: a cell per enhance count (the card table's EnhanceCount is 5) and the over cell last.
 			EngineLoop.Declare("LandscapeEnhance", "CardEnhanceScene.CardEnhanceInfos.EnhanceGaugeButtons", 6);
+			// CardDetailPopupComponent.RefreshGauge: the same gauge on the card detail popup (a hold on a card).
+			EngineLoop.Declare("Prefab/CardDetailPopup", "CardDetailPopupComponent.CardDetailObjects.EnhanceGaugeButtons", 6);
 		}
 	}
 }
