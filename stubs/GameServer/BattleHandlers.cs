@@ -422,10 +422,10 @@ namespace GameServer
 			return response;
 		}
 
-		/// <summary>One mission, against the first monster, without rules.</summary>
 		/// <summary>The one challenge mission; the area list lists it under each challenge middle zone.</summary>
 		public static readonly ChallengeMissionMiniData ChallengeMission = new ChallengeMissionMiniData { Index = 1, Name = "Challenge", LimitLevel = 1 };
 
+		/// <summary>One mission, against the first monster, without rules.</summary>
 		[Handler]
 		public static Shared.BattleChallengeInfo.Response BattleChallengeInfo(Shared.BattleChallengeInfo.Request request, Session session)
 		{

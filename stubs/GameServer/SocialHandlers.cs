@@ -42,6 +42,29 @@ namespace GameServer
 			};
 		}
 
+		/// <summary>A player's page (UserInfoScene): the player's friend row and where the caller stands with the player.</summary>
+		[Handler]
+		public static Shared.FriendInfoDetail.Response FriendDetail(Shared.FriendInfoDetail.Request request, Session session)
+		{
+			var response = new Shared.FriendInfoDetail.Response();
+			Account other = Other(session, request.FriendId);
+			if (session.Account == null || other == null)
+			{
+				return Refuse(response, ErrorMessageKey.FAIL);
+			}
+			FriendInfo row = FriendInfoOf(other);
+			string me = session.Account.Info.LoginId;
+			response.FriendInfo = new FriendInfoDetail
+			{
+				LoginId = row.LoginId, NickName = row.NickName, Level = row.Level, FriendCount = row.FriendCount,
+				FriendMaxCount = row.FriendMaxCount, LastPlayedTime = row.LastPlayedTime, ShowCardInfo = row.ShowCardInfo,
+				IsFriend = session.Account.Friends.Any(f => f.LoginId == row.LoginId),
+				IsFriendRequestSent = other.FriendRequestsReceived.Contains(me),
+				IsFriendRequestRecv = session.Account.FriendRequestsReceived.Contains(row.LoginId),
+			};
+			return response;
+		}
+
 		/// <summary>The card a friend row shows for the account: its first.</summary>
 		private static ShowCardInfo ShowCard(Account account)
 		{

@@ -156,8 +156,14 @@ namespace Game.Tests
                 TapIntoZone("Button1Scenario", 1, 101);
                 // An unfinished zone is taken up once the game's notice of it is closed.
                 string reEnter = UtilityLocalize.GetClientTextMessage(Shared.ClientTextKey.MessageKey.ADVENTURE_ENTER_ALREADY_ENTERED);
-                Assert.True(RunUntil(() => ShowsText(reEnter), 10f));
-                UICamera.Tap(PersistentScene.Static.GeneralPopupComponent.MessagePopup.OkButton);
+                PopupMessageComponent popups = PersistentScene.Static.GeneralPopupComponent;
+                PopupMessageComponent.PopupPanelContainer notice = null;
+                Assert.True(RunUntil(() => (notice = new[] { popups.AnnouncePopup, popups.MessagePopup }.FirstOrDefault(p => p.Root.activeInHierarchy)) != null && ShowsText(reEnter), 10f));
+                for (int tap = 0; tap < 10 && notice.Root.activeInHierarchy; tap++)
+                {
+                    UICamera.Tap(notice.OkButton);
+                    Start.Host.Wait(0.5f);
+                }
                 Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeAdventure" && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 30f));
                 var scene = UnityEngine.Object.FindObjectOfType<AdventureScene>();
                 for (int tap = 0; tap < 60 && account.AreaMap.CellY == 4; tap++)

@@ -116,7 +116,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FriendRequestAndMessageReachTheOtherAccountWhichAccepts()
+        public void FriendRequestIsAcceptedAndTheFriendsMessageReachesTheRequester()
         {
             GameServer.Account first = _server.Accounts["20001"], second = _server.Accounts["20002"];
             Login("20001");
@@ -129,24 +129,32 @@ namespace Game.Tests
             Tap(found.AddButton);
             Ok();
             Assert.True(second.FriendRequestsReceived.Contains("20001"), Say("screen"));
-            Tap(found.MessageButton.ButtonEnable);
-            Game.GeneralPopupComponent.InputPopup.Input.text = "hello";
-            Tap(Game.GeneralPopupComponent.InputPopup.OkButton);
-            Assert.Equal("hello", second.Messages.Single().Message);
+            // A search row's message button is on only at LocalizeIndex 1 (FriendScene); at the
+            // Config's index a friend is messaged from the friend's page.
 
             Boot();
             Login("20002");
-            Open("MailButton", "LandscapeMailNew");
-            Tap(UnityEngine.Object.FindObjectOfType<MailScene>().ListGameObjects.TabMessageBoxButton.gameObject);
-            Shown<MessageTemplateComponent>(m => m.SenderId == "20001");
-            Assert.Contains("hello", Say("screen"));
-
             Open("FriendButton", "LandscapeFriend");
             Tap(UnityEngine.Object.FindObjectOfType<FriendScene>().FriendGameObjects.TabReceiveRequestButton.gameObject);
             Tap(Shown<FriendTemplateComponent>(f => f.LoginId == "20001").AddButton);
             Ok();
             Assert.Equal("20002", first.Friends.Single().LoginId);
             Assert.True(Game.FriendInfoList.CheckInfoExist("20001"));
+            Tap(UnityEngine.Object.FindObjectOfType<FriendScene>().FriendGameObjects.TabFriendListButton.gameObject);
+            Tap(Shown<FriendTemplateComponent>(f => f.LoginId == "20001").FriendDetailButton);
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeUserInfo" && !Game.SceneMoveManager.IsSceneMoving, 10f));
+            Start.Host.Wait(1f);
+            Tap(UnityEngine.Object.FindObjectOfType<UserInfoScene>().FriendInfoObjects.ButtonMessage.ButtonEnable);
+            Game.GeneralPopupComponent.InputPopup.Input.text = "hello";
+            Tap(Game.GeneralPopupComponent.InputPopup.OkButton);
+            Assert.Equal("hello", first.Messages.Single().Message);
+
+            Boot();
+            Login("20001");
+            Open("MailButton", "LandscapeMailNew");
+            Tap(UnityEngine.Object.FindObjectOfType<MailScene>().ListGameObjects.TabMessageBoxButton.gameObject);
+            Shown<MessageTemplateComponent>(m => m.SenderId == "20002");
+            Assert.Contains("hello", Say("screen"));
         }
 
         // Receiving a money mail pays it; asking to receive all with the mailbox empty is answered
