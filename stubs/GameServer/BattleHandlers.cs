@@ -9,6 +9,7 @@ using Shared;
 using Shared.BaseSocketItem;
 using Shared.DataClass;
 using Shared.Helper;
+using static GameServer.Reply;
 
 namespace GameServer
 {
@@ -58,13 +59,6 @@ namespace GameServer
 
 		private static readonly Dictionary<string, Battle> Battles = new Dictionary<string, Battle>();
 		private static long _lastBattleId;
-
-		private static T Refuse<T>(T response, ErrorMessageKey key) where T : BaseResponse
-		{
-			response.BaseErrorCode = BaseErrorCode.Fail;
-			response.MessageKey = key.ToString();
-			return response;
-		}
 
 		public static IEnumerable<MonsterData> Monsters()
 		{

@@ -11,6 +11,7 @@ using Shared.BaseSocketItem;
 using Shared.DataClass;
 using WebSocketSharp;
 using WebSocketSharp.Server;
+using static GameServer.Reply;
 
 namespace GameServer
 {
@@ -20,13 +21,6 @@ namespace GameServer
 		public const int PremiumCashCost = 30;
 		public const int CubeTicketItem = 14;
 		private static readonly Random Random = new Random();
-
-		private static T Refuse<T>(T response, ErrorMessageKey key) where T : BaseResponse
-		{
-			response.BaseErrorCode = BaseErrorCode.Fail;
-			response.MessageKey = key.ToString();
-			return response;
-		}
 
 		[Handler]
 		public static Shared.CheckGachaState.Response CheckGachaState(Shared.CheckGachaState.Request request, Session session)

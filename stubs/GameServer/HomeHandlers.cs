@@ -8,6 +8,7 @@ using Shared;
 using Shared.BaseSocketItem;
 using Shared.DataClass;
 using Shared.Helper;
+using static GameServer.Reply;
 
 namespace GameServer
 {
@@ -46,13 +47,6 @@ namespace GameServer
 			DailyBasicBonusTypes = new int[0],
 			DailyBasicBonusValues = new int[0],
 		};
-
-		private static T Refuse<T>(T response, ErrorMessageKey key) where T : BaseResponse
-		{
-			response.BaseErrorCode = BaseErrorCode.Fail;
-			response.MessageKey = key.ToString();
-			return response;
-		}
 
 		private static long TakeCash(Account account, long cost)
 		{

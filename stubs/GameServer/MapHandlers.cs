@@ -8,6 +8,7 @@ using System.Linq;
 using Shared;
 using Shared.BaseSocketItem;
 using Shared.DataClass;
+using static GameServer.Reply;
 
 namespace GameServer
 {
@@ -24,13 +25,6 @@ namespace GameServer
 		/// <summary>How long a trigger zone (a dimension) stays open from the area list that shows it.</summary>
 		public const long TriggerEventTimeMs = 24L * 60 * 60 * 1000;
 		public const int ReviewRewardCash = 50;
-
-		private static T Refuse<T>(T response, ErrorMessageKey key) where T : BaseResponse
-		{
-			response.BaseErrorCode = BaseErrorCode.Fail;
-			response.MessageKey = key.ToString();
-			return response;
-		}
 
 		[Handler]
 		public static Shared.AreaList.Response AreaList(Shared.AreaList.Request request, Session session)

@@ -254,4 +254,15 @@ namespace GameServer
 		public Account Account;
 		public string ServiceName;
 	}
+
+	/// <summary>A handler's refusal: the response failed, with the error key the client shows.</summary>
+	public static class Reply
+	{
+		public static T Refuse<T>(T response, ErrorMessageKey key) where T : BaseResponse
+		{
+			response.BaseErrorCode = BaseErrorCode.Fail;
+			response.MessageKey = key.ToString();
+			return response;
+		}
+	}
 }

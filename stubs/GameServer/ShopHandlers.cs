@@ -6,6 +6,7 @@ using System.Linq;
 using Shared;
 using Shared.BaseSocketItem;
 using Shared.DataClass;
+using static GameServer.Reply;
 
 namespace GameServer
 {
@@ -23,13 +24,6 @@ namespace GameServer
 
 	public static class ShopHandlers
 	{
-		private static T Refuse<T>(T response, ErrorMessageKey key) where T : BaseResponse
-		{
-			response.BaseErrorCode = BaseErrorCode.Fail;
-			response.MessageKey = key.ToString();
-			return response;
-		}
-
 		/// <summary>A paid order's receipt, once: the product's cash paid, its bonus free; any other is an invalid order.</summary>
 		[Handler]
 		public static Shared.NortatorOrderReceipt.Response NortatorOrderReceipt(Shared.NortatorOrderReceipt.Request request, Session session)

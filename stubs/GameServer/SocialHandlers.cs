@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Shared.BaseSocketItem;
 using Shared.DataClass;
+using static GameServer.Reply;
 
 namespace GameServer
 {
@@ -34,13 +35,6 @@ namespace GameServer
 	public static class SocialHandlers
 	{
 		private static int _lastMessageId;
-
-		private static T Refuse<T>(T response, ErrorMessageKey key) where T : BaseResponse
-		{
-			response.BaseErrorCode = BaseErrorCode.Fail;
-			response.MessageKey = key.ToString();
-			return response;
-		}
 
 		public static FriendInfo FriendInfoOf(Account account)
 		{

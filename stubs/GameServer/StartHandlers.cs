@@ -7,19 +7,13 @@ using Shared.BaseSocketItem;
 using Shared.ContentsSwitchStatus;
 using Shared.DataClass;
 using Shared.Helper;
+using static GameServer.Reply;
 
 namespace GameServer
 {
 	public static class StartHandlers
 	{
 		private static readonly long VersionTimeMs = Server.NowMs;
-
-		private static T Refuse<T>(T response, ErrorMessageKey key) where T : BaseResponse
-		{
-			response.BaseErrorCode = BaseErrorCode.Fail;
-			response.MessageKey = key.ToString();
-			return response;
-		}
 
 		[Handler]
 		public static Shared.Update.Response Update(Shared.Update.Request request, Session session)
