@@ -132,8 +132,6 @@ namespace Game.Tests
             _game.ToGacha("50003", a => a.Friends.Add(new FriendInfo { LoginId = "50002", NickName = "Player50002", ShowCardInfo = new ShowCardInfo { Number = a.Cards[0].CardNumber } }));
             Tap(UnityEngine.Object.FindObjectOfType<GachaScene>().GachaGameObjects.EnterRoomButton, 0);
             Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<GachaShowScene>() != null, 20f));
-            // The scene file holds the cover (shown over the results only) hidden; the engine's placeholder for it is shown.
-            UnityEngine.Object.FindObjectOfType<GachaShowScene>().CubeRoomObjects.CoverAllUiObject.SetActive(false);
             Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<CardTemplateComponent>() != null, 10f));
 
             Assert.Equal(owner.Cards[3].CardNumber, UnityEngine.Object.FindObjectOfType<CardTemplateComponent>().UserCardInfo.CardNumber);

@@ -170,10 +170,11 @@ namespace UnityEngine
         };
         public static void RegisterScene(string name, Action setup) => scenes[name] = setup;
 
-        // What a scene or prefab file holds that a blank can't guess, by file name and field path (Type.Field...).
+        // What a scene or prefab file holds that a blank can't guess, by file name and field path (Type.Field...): component types, a length, or an object's active state.
         internal static readonly Dictionary<(string file, string path), object> declared = new Dictionary<(string, string), object>();
         public static void Declare(string file, string fieldPath, params Type[] componentTypes) => declared[(file, fieldPath)] = componentTypes;
         public static void Declare(string file, string fieldPath, int length) => declared[(file, fieldPath)] = length;
+        public static void Declare(string file, string fieldPath, bool active) => declared[(file, fieldPath)] = active;
         public static bool IsSceneRegistered(string name) => name != null && scenes.ContainsKey(name);
 
         public static void LoadScene(string name)

@@ -188,6 +188,8 @@ namespace UnityEngine
                 {
                     var v = Make(ft, f.Name, owner, depth, nesting, path == null ? null : path + "." + f.Name);
                     if (v != null) f.SetValue(target, v);
+                    // Declared by the start as held hidden in this scene or prefab file.
+                    if (v is GameObject g && file != null && path != null && EngineLoop.declared.TryGetValue((file, path + "." + f.Name), out var shown) && shown is bool active) g.SetActive(active);
                 }
                 else if (Serialized.IsContainer(ft) && nesting < MaxNesting) FillFields(cur, owner, depth, nesting + 1, false, path + "." + f.Name);
             }
