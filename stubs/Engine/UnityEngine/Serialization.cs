@@ -139,7 +139,8 @@ namespace UnityEngine
         {
             bool bar = c is UIScrollBar;
             if (c.GetType().Assembly == typeof(Object).Assembly && !bar) return;
-            FillFields(c, c.gameObject, depth, 0, bar, c.GetType().Name);
+            // A scroll bar's parts are there at any depth of the scene (a results list's bar sits deep in its prefab).
+            FillFields(c, c.gameObject, bar ? Math.Min(depth, MaxDepth - 1) : depth, 0, bar, c.GetType().Name);
         }
 
         static void FillFields(object target, GameObject owner, int depth, int nesting = 0, bool kitFields = false, string path = null)
