@@ -56,13 +56,19 @@ namespace Game.Tests
             }
         }
 
-        // A player on a first install's Update screen, until the login screen: declines the voice pack
-        // when the popup asks (the option screen fetches it later), and lets the game's own AutoTutorial
-        // play through the opening tutorial that the download brings.
+        // A player on a first install's Title and Update screens, until the login screen: skips the
+        // title's logos (a tap each), declines the voice pack when the popup asks (the option screen
+        // fetches it later), and lets the game's own AutoTutorial play through the opening tutorial that
+        // the download brings.
         class FirstInstallPlayer : MonoBehaviour
         {
             void Update()
             {
+                TitleScene title = FindObjectOfType<TitleScene>();
+                if (title != null)
+                {
+                    UICamera.Tap(title.TouchSkip);
+                }
                 UpdateScene update = FindObjectOfType<UpdateScene>();
                 if (update != null && update.VoiceDownloadObjects.Root.activeSelf)
                 {
