@@ -16,6 +16,11 @@ namespace Start
 			string serverHost = (string)GameServer.Tables.Config()["ServerHost"];
 			Host.EnsureServer(serverHost);
 			Host.Setup(Path.Combine(Path.GetTempPath(), "card-rpg-start"), serverHost);
+			if (args.Length > 0 && args[0] == "android")
+			{
+				// The Android device: the SDK's login and billing through its plugin's stand-in.
+				UnityEngine.Application.platform = UnityEngine.RuntimePlatform.Android;
+			}
 			Host.Boot();
 
 			var lines = new BlockingCollection<string>();

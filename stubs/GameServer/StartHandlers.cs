@@ -39,6 +39,13 @@ namespace GameServer
 			{
 				return Refuse(response, ErrorMessageKey.LOGIN_INVALID_ID);
 			}
+			Register(session, loginId);
+			return response;
+		}
+
+		/// <summary>A new account as registration makes it; a Nortator member's first login makes one too.</summary>
+		private static Account Register(Session session, string loginId)
+		{
 			Account account = Account.Create(loginId);
 			// A registration carries only the id: the first login asks the player for a name.
 			account.Info.AccountFlag = "0";
@@ -49,7 +56,7 @@ namespace GameServer
 				new RewardBoxDataItem { ItemNumber = CardTables.Items.First(i => i.ItemType == ItemType.Worn).Number, ItemCount = 1 }, "Welcome");
 			account.Deliver(RewardBoxReason.Register, RewardBoxType.Fp, new RewardBoxDataFp { Fp = HomeHandlers.EggAccelFpCosts[0] }, "Welcome");
 			session.Server.Accounts.Add(loginId, account);
-			return response;
+			return account;
 		}
 
 		[Handler]
@@ -57,6 +64,11 @@ namespace GameServer
 		{
 			var response = new Shared.Login.Response();
 			Account account = session.Account;
+			// A device's first login has no register screen: the SDK's member the server has never seen gets its account.
+			if (account == null && request.Publisher == Shared.Login.Publisher.Nortator && !string.IsNullOrEmpty(request.LoginId))
+			{
+				account = Register(session, request.LoginId);
+			}
 			if (account == null)
 			{
 				return Refuse(response, ErrorMessageKey.LOGIN_INVALID_ID);

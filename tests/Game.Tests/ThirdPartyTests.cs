@@ -8,17 +8,11 @@ using static Game.Tests.StartedGame;
 namespace Game.Tests
 {
     // The Nortator SDK bridge (002_part) and NortatorManager on a device reported as Android, through
-    // the program as the start joins it; the plugin's replies come in as on a device, by SendMessage to
-    // the controller's GameObject by name.
+    // the program as the start joins it; the SDK's Java plugin is its stand-in, which answers by
+    // SendMessage to the controller's GameObject by name, as on a device, and pays only when told to.
     public class ThirdPartyTests : IDisposable
     {
-        const string MemberNo = "7700000001";
-        readonly StartedGame _game = new StartedGame(server =>
-        {
-            // The SDK's member, known to the game's server by its member number.
-            server.Accounts[MemberNo] = GameServer.Account.Create(MemberNo);
-            Application.platform = RuntimePlatform.Android;
-        });
+        readonly StartedGame _game = new StartedGame(server => Application.platform = RuntimePlatform.Android);
 
         public ThirdPartyTests()
         {
@@ -30,6 +24,13 @@ namespace Game.Tests
             _game.Dispose();
             // The platform and the SDK's statics as other tests expect them.
             Application.platform = RuntimePlatform.WindowsEditor;
+            Quit();
+            NortatorPlugin.NortatorPluginActivity.PayNextPurchase(null);
+        }
+
+        // What the process ending clears: the SDK's listeners and the login's statics.
+        static void Quit()
+        {
             NortatorController.afterLoginListenerList.Clear();
             NortatorController.purchaseItemListenerList.Clear();
             LoginScene.LoginSuccess = LoginScene.FirstLogin = false;
@@ -41,82 +42,56 @@ namespace Game.Tests
             Start.Host.Wait(0.3f);
         }
 
-        // The plugin's reply, as UnitySendMessage delivers it.
-        static void Reply(string method, string message)
+        static bool AtScene(string name)
         {
-            GameObject.Find("NortatorController").SendMessage(method, message);
-            Start.Host.Wait(0.1f);
+            return Application.loadedLevelName == name && !PersistentScene.Static.SceneMoveManager.IsSceneMoving;
         }
 
-        // Initialize's reply echoes the callback number the SDK gave the plugin: numbers grow by one, so
-        // it is the one before the next. The title then asks for the SDK's login (loginReply answers it)
-        // and goes on to the login screen.
-        static void ReplyInitialized(string loginReply = null)
+        // A device with no member saved: the title's SDK login fails, so the login screen offers the
+        // first login and the continue buttons; the first login (after the agreement's two marks, its
+        // close and the notice's OK) makes the device's member, whose account the server makes as
+        // registration does: the nickname step, then Home.
+        GameServer.Account FirstLoginToHome()
         {
-            int next = NortatorHelper.PutCallbackObject(new object());
-            NortatorHelper.GetCallbckObject(next);
-            Reply("nortator_message_initialize", (next - 1) + "|0|2|ok|");
-            if (loginReply != null)
-            {
-                Reply("nortator_listener_afterLogin", loginReply);
-            }
-            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 30f), Application.loadedLevelName);
-        }
-
-        // Touch to start, the agreement's two marks and close, its notice's OK; the SDK's login then
-        // replies with the member (login type 1, not a guest).
-        void LogInToHome()
-        {
-            Say("tap TouchAnyArea");
-            LoginScene login = UnityEngine.Object.FindObjectOfType<LoginScene>();
-            // Close shows only with both marks ticked (the placeholders start ticked; a tap toggles).
-            Assert.True(login.Agreement.Root.activeSelf);
-            UICamera.Tap(login.Agreement.CheckButton1);
-            Assert.False(login.Agreement.CloseButton.activeSelf);
-            UICamera.Tap(login.Agreement.CheckButton1);
-            Say("tap CloseButton");
-            UICamera.Tap(PersistentScene.Static.GeneralPopupComponent.AnnouncePopup.OkButton);
-            Start.Host.Wait(1f);
-            Assert.Null(_game.Server.Accounts[MemberNo].SessionId);
-
-            Reply("nortator_listener_afterLogin", "0|2|ok|1|" + MemberNo + "|3|Kim|0||");
-            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic" && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 20f), Application.loadedLevelName);
-        }
-
-        [Fact]
-        public void SdkLoginReplyLogsTheMemberInToHome()
-        {
-            Assert.NotNull(PersistentScene.Static.NortatorManager);
-            Assert.True(PersistentScene.IsPersistentObject(GameObject.Find("NortatorController")));
-            ReplyInitialized();
-            LogInToHome();
-            Assert.Equal(_game.Server.Accounts[MemberNo].SessionId, PersistentScene.SessionId);
-            Assert.Equal(MemberNo, PersistentScene.Static.AccountInfo.LoginId);
-        }
-
-        [Fact]
-        public void MalformedLoginReplyLeavesTheFirstLoginButtons()
-        {
-            // No separators: the helper's readers leave the failure defaults, so no login is made.
-            ReplyInitialized("login failed");
+            Assert.True(RunUntil(() => AtScene("LandscapeLogin"), 40f), Application.loadedLevelName);
             LoginScene login = UnityEngine.Object.FindObjectOfType<LoginScene>();
             Assert.True(login.Login.StartButton.activeSelf && login.Login.ContinueButton.activeSelf);
             Assert.False(login.Login.TouchAnyArea.activeSelf);
-            Assert.Null(_game.Server.Accounts[MemberNo].SessionId);
+            Say("tap StartButton");
+            // Close shows only with both marks ticked (the placeholders start ticked; a tap toggles).
+            Say("tap CheckButton1");
+            Assert.False(login.Agreement.CloseButton.activeSelf);
+            Say("tap CheckButton1");
+            Say("tap CloseButton");
+            Say("tap OkButton");
+            Assert.True(RunUntil(() => AtScene("LandScapeNickName"), 10f), Application.loadedLevelName);
+            GameServer.Account account = Assert.Single(_game.Server.Accounts.Values);
+            Assert.Equal(account.SessionId, PersistentScene.SessionId);
+            Say("type NickNameInput Alice");
+            Assert.True(RunUntil(() => AtScene("LandscapeBasic"), 20f), Application.loadedLevelName);
+            return account;
         }
 
-        // The member at Home buys the second product (500 cash and 50 bonus) in the shop; the SDK's
-        // billing then answers with purchaseReply.
-        GameServer.Account BuyInTheShop(string purchaseReply)
+        [Fact]
+        public void FirstLoginMakesTheDevicesMemberWhoseNextStartLogsStraightBackIn()
         {
-            ReplyInitialized();
-            LogInToHome();
-            Say("tap ShopButton");
-            Assert.True(RunUntil(() => GameObject.Find("Cash2") != null, 5f));
-            Say("tap Cash2");
-            Reply("nortator_listener_purchaseItem", purchaseReply);
-            Start.Host.Wait(1f);
-            return _game.Server.Accounts[MemberNo];
+            string memberNo = FirstLoginToHome().Info.LoginId;
+
+            // The game launched again on the same device: the title's SDK login answers the saved
+            // member, so the login screen's touch logs straight in.
+            Quit();
+            Relaunch();
+            Assert.True(RunUntil(() =>
+            {
+                Say("tap TouchSkip");
+                return AtScene("LandscapeLogin");
+            }, 40f), Application.loadedLevelName);
+            LoginScene login = UnityEngine.Object.FindObjectOfType<LoginScene>();
+            Assert.False(login.Login.StartButton.activeSelf);
+            Say("tap TouchAnyArea");
+            Assert.True(RunUntil(() => AtScene("LandscapeBasic"), 20f), Application.loadedLevelName);
+            Assert.Equal(memberNo, PersistentScene.Static.AccountInfo.LoginId);
+            Assert.Equal(memberNo, Assert.Single(_game.Server.Accounts.Keys));
         }
 
         static string ShopCash()
@@ -124,34 +99,39 @@ namespace Game.Tests
             return GameObject.Find("ShopCashLabel").GetComponent<UILabel>().text;
         }
 
-        [Fact]
-        public void SuccessfulPurchaseReplySendsTheReceiptWhichTheBillingRefusesUnpaid()
+        static string RefusedOrder()
         {
-            GameServer.Account account = BuyInTheShop("0|2|ok|8|order-01|");
-            Assert.True(ShowsText(UtilityLocalize.GetErrorMessage(Shared.BaseSocketItem.ErrorMessageKey.NORTATOR_INVALID_ORDER)));
-            Assert.Equal(0, account.Info.Cash + account.Info.FreeCash);
-            Assert.Equal("0", ShopCash());
+            return UtilityLocalize.GetErrorMessage(Shared.BaseSocketItem.ErrorMessageKey.NORTATOR_INVALID_ORDER);
         }
 
+        // The member at Home buys the second product (500 cash and 50 bonus) in the shop: the SDK's
+        // billing answers unpaid, which sends no receipt; paid by the test's own call, it sends the
+        // order's receipt, which the server's billing refuses unless that order was paid there too.
         [Fact]
-        public void PaidOrdersReceiptBringsItsCashToTheShop()
+        public void ShopPurchaseIsUnpaidUnlessTheTestPays()
         {
-            // The test's own call is the store's billing paying the order.
-            _game.Server.Accounts[MemberNo].PayOrder("order-02");
-            GameServer.Account account = BuyInTheShop("0|2|ok|8|order-02|");
+            GameServer.Account account = FirstLoginToHome();
+            Say("tap ShopButton");
+            Assert.True(RunUntil(() => GameObject.Find("Cash2") != null, 5f));
+
+            Say("tap Cash2");
+            Start.Host.Wait(1f);
+            Assert.False(ShowsText(RefusedOrder()));
+            Assert.Equal(0, account.Info.Cash + account.Info.FreeCash);
+
+            NortatorPlugin.NortatorPluginActivity.PayNextPurchase("order-01");
+            Say("tap Cash2");
+            Assert.True(RunUntil(() => ShowsText(RefusedOrder()), 5f));
+            Assert.Equal(0, account.Info.Cash + account.Info.FreeCash);
+            Assert.Equal("0", ShopCash());
+            Say("tap OkButton");
+
+            account.PayOrder("order-02");
+            NortatorPlugin.NortatorPluginActivity.PayNextPurchase("order-02");
+            Say("tap Cash2");
+            Assert.True(RunUntil(() => ShopCash() == "550", 5f), ShopCash());
             Assert.Equal(500, account.Info.Cash);
             Assert.Equal(50, account.Info.FreeCash);
-            Assert.Equal("550", ShopCash());
-        }
-
-        [Fact]
-        public void CancelledPurchaseReplySendsNoReceipt()
-        {
-            // Were its receipt sent, this paid order would bring its cash.
-            _game.Server.Accounts[MemberNo].PayOrder("order-03");
-            GameServer.Account account = BuyInTheShop("1|9|cancelled|8|order-03|");
-            Assert.Equal(0, account.Info.Cash + account.Info.FreeCash);
-            Assert.Equal("0", ShopCash());
         }
 
         private class FriendsCallback : NortatorSDK.IGetFacebookFriendsListCallback
@@ -167,13 +147,14 @@ namespace Game.Tests
         }
 
         // The one JSON reply: the controller's (long) casts and key reads hold only if MiniJSON gives
-        // objects, lists, long integers and strings.
+        // objects, lists, long integers and strings. No call of the game asks for the friend list, so
+        // the plugin's stand-in answers none: the reply comes as UnitySendMessage delivers it.
         [Fact]
         public void FriendListReplyParsesThroughMiniJson()
         {
             var callback = new FriendsCallback();
             int number = NortatorHelper.PutCallbackObject(callback);
-            Reply("nortator_message_GetFacebookFriendsList",
+            GameObject.Find("NortatorController").SendMessage("nortator_message_GetFacebookFriendsList",
                 "{\"CallbackNumber\":" + number + ",\"ReturnCode\":0,\"ReturnMessage\":\"ok \\\"fine\\\"\"," +
                 "\"FriendList\":[{\"MemberNo\":9007199254740993,\"FbNickName\":\"Kim\",\"FbMemberNo\":null}," +
                 "{\"MemberNo\":2,\"FbNickName\":\"\\uAC00\",\"FbMemberNo\":77}]}");

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): AndroidJavaClass/AndroidJavaObject on a device without the SDK's Java plugin: calls reach nothing and return defaults.
+// Stand-in for the Unity engine (UnityEngine): AndroidJavaClass/AndroidJavaObject on a device: calls reach nothing and return defaults,
+// except the static calls on the Nortator SDK's Java plugin class, which reach its stand-in (NortatorPlugin/).
 using System;
 
 namespace UnityEngine
@@ -15,8 +16,10 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) { }
         public T Call<T>(string methodName, params object[] args) => Default<T>(methodName);
-        public void CallStatic(string methodName, params object[] args) { }
-        public T CallStatic<T>(string methodName, params object[] args) => Default<T>(methodName);
+        object Plugin(string methodName, object[] args) => className == NortatorPlugin.NortatorPluginActivity.ClassName ? NortatorPlugin.NortatorPluginActivity.CallStatic(methodName, args) : null;
+
+        public void CallStatic(string methodName, params object[] args) => Plugin(methodName, args);
+        public T CallStatic<T>(string methodName, params object[] args) => Plugin(methodName, args) is T result ? result : Default<T>(methodName);
         public T Get<T>(string fieldName) => Default<T>(fieldName);
         public T GetStatic<T>(string fieldName) => Default<T>(fieldName);
         public void Set<T>(string fieldName, T value) { }
