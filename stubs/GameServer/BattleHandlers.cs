@@ -19,7 +19,8 @@ namespace GameServer
 		public Battle Battle;
 	}
 
-	/// <summary>One battle and its log; sequence numbers start at 1, so a new battle's log count is 0.</summary>
+	/// <summary>One battle and its log; sequence numbers start at 1, so a new battle's log count is 0. A member who
+	/// joins a raid gets a seat of its own (Owner, Deck, hp), which shares the opener's Data, monster, log and party.</summary>
 	public class Battle
 	{
 		public BattleData Data;
@@ -27,7 +28,11 @@ namespace GameServer
 		public Account Owner;
 		public MonsterData Monster;
 		public List<UserCardInfo> Deck = new List<UserCardInfo>();
-		public readonly List<BattleWebSocketLog> Log = new List<BattleWebSocketLog>();
+		public List<BattleWebSocketLog> Log = new List<BattleWebSocketLog>();
+		/// <summary>The members' seats, the opener's first.</summary>
+		public List<Battle> Party = new List<Battle>();
+		/// <summary>The entries (by sequence) that only one member gets: each member's own end and reward.</summary>
+		public Dictionary<int, Account> Addressed = new Dictionary<int, Account>();
 		public bool Started;
 		public bool Ended;
 		public long UserHp;
@@ -97,13 +102,55 @@ namespace GameServer
 				BattleImage = string.Empty,
 			};
 			battle.HashId = BattleIdCalculator.BuildBattleHashId(battle.Data);
+			Seat(battle, account, deckNo);
+			Battles[battle.HashId] = battle;
+			return battle;
+		}
+
+		/// <summary>The account takes the seat with its deck (its hp the deck's), which is its battle from now on.</summary>
+		private static void Seat(Battle battle, Account account, int deckNo)
+		{
 			CardDeckInfo deck = account.Decks[Math.Min(Math.Max(deckNo, 0), account.Decks.Count - 1)];
 			battle.Deck = deck.ActiveIndices.Select(i => account.Cards.First(c => c.SlotIndex == i)).ToList();
 			battle.UserMaxHp = battle.Deck.Sum(c => (long)Tables.Cards().First(d => d.Number == c.CardNumber).GetHp(c.Level, c.EnhanceCount));
 			battle.UserHp = battle.UserMaxHp;
-			Battles[battle.HashId] = battle;
+			battle.Party.Add(battle);
 			account.Battle = battle;
-			return battle;
+		}
+
+		/// <summary>A member joins the raid: a seat of the listed battle with the member's deck; the others get its member change entry.</summary>
+		private static Battle Join(Battle listed, Account account, int deckNo)
+		{
+			var seat = new Battle
+			{
+				Owner = account, Monster = listed.Monster, Data = listed.Data, HashId = listed.HashId, Log = listed.Log,
+				Party = listed.Party, Addressed = listed.Addressed, Started = listed.Started,
+			};
+			Seat(seat, account, deckNo);
+			listed.Data.UserCount = listed.Party.Count;
+			string me = account.Info.LoginId;
+			seat.Add(BattlwWebSocketLogType.MemberChange, new WebSocketPartyMemberChange { LoginId = me, TargetLoginId = me, UserData = Member(seat), GreetMessage = string.Empty, NewOwnerFp = -1 });
+			return seat;
+		}
+
+		/// <summary>The battle's end reaches every member: each seat's own end entry, with its reward, for that member alone.</summary>
+		private static void EndParty(Battle battle)
+		{
+			foreach (Battle seat in battle.Party)
+			{
+				int from = battle.Log.Count;
+				End(seat);
+				for (int seq = from + 1; seq <= battle.Log.Count; seq++)
+				{
+					battle.Addressed[seq] = seat.Owner;
+				}
+			}
+		}
+
+		/// <summary>The running raids (summons) that the account's friends opened.</summary>
+		public static IEnumerable<Battle> FriendBattles(Account account)
+		{
+			return Battles.Values.Where(b => !b.Ended && b.Data.Type == BattleType.Summon && account.Friends.Any(f => f.LoginId == b.Owner.Info.LoginId));
 		}
 
 		/// <summary>A map's monster met on a step: a solo battle against it with the current deck, as the step's event value.</summary>
@@ -118,22 +165,25 @@ namespace GameServer
 			return new BattleHostInfo(battle.Data, battle.HashId);
 		}
 
-		/// <summary>The battle as a joining client syncs it: the account's side, the monster and the deck.</summary>
+		/// <summary>A member's side as the client reads it.</summary>
+		private static UserBattleDataTransfer Member(Battle seat)
+		{
+			AccountInfo info = seat.Owner.Info;
+			return new UserBattleDataTransfer
+			{
+				LoginId = info.LoginId, NickName = info.NickName, Level = info.Level, CurHp = seat.UserHp, MaxHp = seat.UserMaxHp,
+				CardInfo = new ShowCardInfo { Number = seat.Deck[0].CardNumber, Level = seat.Deck[0].Level },
+				UserBuffData = new UserBuffData[0], UserSkillData = new UserSkillData[0], UserSkillDataGroup = new UserSkillData[0],
+			};
+		}
+
+		/// <summary>The battle as a joining client syncs it: the account's side first, then the other members, the monster and the deck.</summary>
 		private static BattleDataTransfer Transfer(Battle battle, Account account)
 		{
 			return new BattleDataTransfer
 			{
 				BattleData = battle.Data,
-				UserData = new[]
-				{
-					new UserBattleDataTransfer
-					{
-						LoginId = account.Info.LoginId, NickName = account.Info.NickName, Level = account.Info.Level,
-						CurHp = battle.UserHp, MaxHp = battle.UserMaxHp,
-						CardInfo = new ShowCardInfo { Number = battle.Deck[0].CardNumber, Level = battle.Deck[0].Level },
-						UserBuffData = new UserBuffData[0], UserSkillData = new UserSkillData[0], UserSkillDataGroup = new UserSkillData[0],
-					},
-				},
+				UserData = battle.Party.OrderBy(s => s != battle).Select(Member).ToArray(),
 				EnemyData = new UserBattleDataTransfer
 				{
 					LoginId = string.Empty, NickName = battle.Monster.GivenName, Level = battle.Data.Level,
@@ -178,12 +228,14 @@ namespace GameServer
 				if (battle.Data.CurHp <= 0)
 				{
 					battle.Add(BattlwWebSocketLogType.Kill, new WebSocketKill { LoginId = me, TargetLoginId = string.Empty });
-					End(battle);
+					EndParty(battle);
 					return;
 				}
 			}
 			battle.UserHp = Math.Max(battle.UserHp - UserDamage, 1);
 			battle.Add(BattlwWebSocketLogType.NormalAttackDamage, new WebSocketNormalAttackDamage { LoginId = string.Empty, TargetLoginId = me, Value = UserDamage, TargetHp = battle.UserHp });
+			// The client shows a monster's normal attack as a hit on its own player: it goes to that member alone.
+			battle.Addressed[battle.Log.Count] = battle.Owner;
 		}
 
 		/// <summary>The win: the account gets exp and money and each deck card exp; the end entry of the battle's type carries the new totals.</summary>
@@ -236,10 +288,16 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>The caller's own seat of the battle, else the battle by its hash, else the caller's battle.</summary>
 		private static Battle Find(Session session, string hashId)
 		{
 			Battle battle;
-			return hashId != null && Battles.TryGetValue(hashId, out battle) ? battle : session.Account != null ? session.Account.Battle : null;
+			Battle own = session.Account != null ? session.Account.Battle : null;
+			if (own != null && own.HashId == hashId)
+			{
+				return own;
+			}
+			return hashId != null && Battles.TryGetValue(hashId, out battle) ? battle : own;
 		}
 
 		[Handler]
@@ -277,7 +335,7 @@ namespace GameServer
 			return response;
 		}
 
-		/// <summary>Joining a listed battle gives the joiner a battle of its own against the same monster.</summary>
+		/// <summary>Joining a listed battle makes the joiner one of its members (at most four); a finished one is gone.</summary>
 		[Handler]
 		public static Shared.BattleRegisterUser.Response RegisterUser(Shared.BattleRegisterUser.Request request, Session session)
 		{
@@ -287,9 +345,20 @@ namespace GameServer
 			{
 				return Refuse(response, ErrorMessageKey.FAIL);
 			}
-			// The caller's own unfinished battle (a login's BattleHostInfo) is rejoined as it stands: Current.
+			if (listed.Ended)
+			{
+				response.ErrorCode = Shared.BattleRegisterUser.ErrorCode.NoBattle;
+				return Refuse(response, ErrorMessageKey.BATTLE_JOIN_NON_EXIST);
+			}
+			// The caller's own unfinished battle (a login's BattleHostInfo, a raid it is in) is rejoined as it stands: Current.
 			bool own = listed == session.Account.Battle;
-			Battle battle = own ? listed : Open(session, listed.Data.Type, listed.Data.MonsterNumber, listed.Data.Level, request.DeckNo);
+			if (!own && listed.Party.Count >= 4)
+			{
+				response.ErrorCode = Shared.BattleRegisterUser.ErrorCode.Full;
+				response.BattleData = listed.Data;
+				return Refuse(response, ErrorMessageKey.BATTLE_JOIN_FULL);
+			}
+			Battle battle = own ? listed : Join(listed, session.Account, request.DeckNo);
 			response.ErrorCode = own ? Shared.BattleRegisterUser.ErrorCode.Current : Shared.BattleRegisterUser.ErrorCode.None;
 			response.BattleDataTransfer = Transfer(battle, session.Account);
 			response.BattleData = battle.Data;
@@ -327,16 +396,16 @@ namespace GameServer
 			return response;
 		}
 
-		/// <summary>The raid list: other players' running battles, and the caller's own.</summary>
+		/// <summary>The raid list: the caller's friends' running raids, and the caller's own battle (its opener named); no battle is opened to all here.</summary>
 		[Handler]
 		public static Shared.GetBattleList.Response GetBattleList(Shared.GetBattleList.Request request, Session session)
 		{
-			Func<Battle, BattleDataWithLeader> row = b => new BattleDataWithLeader { NickName = b.Owner.Info.NickName, BattleData = b.Data };
+			Func<Battle, BattleDataWithLeader> row = b => new BattleDataWithLeader { NickName = b.Party[0].Owner.Info.NickName, BattleData = b.Data };
 			Battle own = session.Account != null ? session.Account.Battle : null;
 			return new Shared.GetBattleList.Response
 			{
 				MyBattle = own != null ? row(own) : null,
-				BattleDatas = Battles.Values.Where(b => !b.Ended && b != own && b.Data.Type == BattleType.Summon).Select(row).ToArray(),
+				BattleDatas = session.Account == null ? new BattleDataWithLeader[0] : FriendBattles(session.Account).Where(b => own == null || b.HashId != own.HashId).Select(row).ToArray(),
 				EliteBattles = new BattleDataWithLeader[0],
 				OpenBattleDatas = new BattleDataWithLeader[0],
 				WorldBossData = WorldBoss(session),
@@ -461,7 +530,7 @@ namespace GameServer
 			Battle battle = Find(session, request.BattleHashId);
 			if (battle != null && !battle.Started)
 			{
-				battle.Started = true;
+				battle.Party.ForEach(seat => seat.Started = true);
 				battle.Add(BattlwWebSocketLogType.LoadingComplete, new WebSocketLoadingComplete { LoginId = string.Empty, TargetLoginId = string.Empty, LimitTimeMs = battle.Data.LimitTimeMs });
 				PlayRound(battle);
 			}
@@ -490,7 +559,7 @@ namespace GameServer
 			if (battle.Data.CurHp <= 0)
 			{
 				battle.Add(BattlwWebSocketLogType.Kill, new WebSocketKill { LoginId = me, TargetLoginId = string.Empty });
-				End(battle);
+				EndParty(battle);
 			}
 			return new Shared.BattleSkillUse.Response();
 		}
@@ -519,9 +588,10 @@ namespace GameServer
 			{
 				PlayRound(battle);
 			}
+			Account to;
 			return new Shared.BattleWebSocket.Response
 			{
-				BattleLog = battle.Log.Where(l => l.Seq > request.LastLogIndex).ToArray(),
+				BattleLog = battle.Log.Where(l => l.Seq > request.LastLogIndex && (!battle.Addressed.TryGetValue(l.Seq, out to) || to == session.Account)).ToArray(),
 				Started = battle.Started,
 			};
 		}

@@ -109,6 +109,15 @@ namespace GameServer
 		private static readonly Dictionary<string, Room> Rooms = new Dictionary<string, Room>();
 		private static readonly Dictionary<int, WebSocketServer> Sockets = new Dictionary<int, WebSocketServer>();
 
+		/// <summary>The owners of the account's friends' open rooms.</summary>
+		public static string[] FriendRooms(Account account)
+		{
+			lock (Rooms)
+			{
+				return Rooms.Keys.Where(owner => account.Friends.Any(f => f.LoginId == owner)).ToArray();
+			}
+		}
+
 		/// <summary>The open rooms of the caller's friends, the auction's round and the gacha prices.</summary>
 		[Handler]
 		public static Shared.CheckGahaRoom.Response CheckGachaRoom(Shared.CheckGahaRoom.Request request, Session session)
@@ -120,8 +129,7 @@ namespace GameServer
 			}
 			lock (Rooms)
 			{
-				response.GachaRoomDatas = Rooms.Keys.Where(owner => session.Account.Friends.Any(f => f.LoginId == owner))
-					.Select(owner => new GachaRoomData { LoginId = owner }).ToArray();
+				response.GachaRoomDatas = FriendRooms(session.Account).Select(owner => new GachaRoomData { LoginId = owner }).ToArray();
 				response.AuctionGachaData = Progress();
 			}
 			response.PremiumGachaPrice = PremiumCashCost;

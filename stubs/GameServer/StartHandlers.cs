@@ -99,11 +99,16 @@ namespace GameServer
 			{
 				return Refuse(new Shared.MainMenuState.Response(), ErrorMessageKey.SESSION_EXPIRED);
 			}
+			// The account's friends' running raids and open gacha rooms (Home's alerts name one friend).
+			Battle[] raids = BattleHandlers.FriendBattles(account).ToArray();
+			string room = GachaHandlers.FriendRooms(account).FirstOrDefault();
 			// What the account holds: unreceived rewards, unread messages, friend requests and its eggs; the world boss is on.
 			return new Shared.MainMenuState.Response
 			{
 				RewardCount = account.Mails.Count, MessageCount = account.Messages.Count(m => !m.IsRead()),
 				FriendRequestCount = account.FriendRequestsReceived.Count, RecoveryData = account.Eggs.ToArray(), WorldBossExist = true,
+				BattleCount = raids.Length, BattleNickName = raids.Select(b => b.Owner.Info.NickName).FirstOrDefault(),
+				GachaRoomExist = room != null, GachaRoomNickName = room != null ? session.Server.Accounts[room].Info.NickName : null,
 			};
 		}
 

@@ -90,9 +90,10 @@ namespace Game.Tests
         /// <summary>
         /// The battle the scene opened: the ready tap starts it, the polled log takes the monster's hp
         /// from full to 0 and the player's down, the result screen shows the money won, the reward is
-        /// the account's on both sides, and tapping through the result goes back to the scene.
+        /// the account's on both sides, and tapping through the result goes back to the scene. A member's
+        /// battle is started by its owner (<paramref name="ready"/>) instead.
         /// </summary>
-        private void PlaysToTheResultAndBack(string from)
+        private void PlaysToTheResultAndBack(string from, Action ready = null)
         {
             long exp = _game.Account.Info.Exp;
             long money = _game.Account.Info.Money;
@@ -101,7 +102,7 @@ namespace Game.Tests
             BattlePlayerUiComponent player = battle.PlayerObjects.BattleUiComponentPlayer;
             Assert.Equal(enemy.MaxHpLabel.text, enemy.CurrentHpLabel.text);
 
-            UICamera.Tap(battle.ReadyObjects.ReadyButton);
+            (ready ?? (() => UICamera.Tap(battle.ReadyObjects.ReadyButton)))();
             Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<BattleResultComponent>() != null, 60), Screen());
             Start.Host.Wait(1);
             Assert.Equal("0", enemy.CurrentHpLabel.text);
@@ -193,21 +194,36 @@ namespace Game.Tests
             }
         }
 
-        // Another player's summoned battle is listed; its join button opens a battle of the same monster.
+        // A friend's summon: Home's alert names the friend and leads to the raid list, whose join makes the
+        // player a member of that one battle (the friend's side beside its own, one monster); the friend
+        // starts it, the end reaches both members with their rewards, and the finished battle leaves the list.
         [Fact]
-        public void JoiningAListedRaidIsFoughtToItsReward()
+        public void JoiningAFriendsRaidMakesTheJoinerAMemberOfItsBattle()
         {
             var other = _game.Server.Accounts["50002"] = GameServer.Account.Create("50002");
             other.Items.Add(new UserItemData { Number = 401, Stack = 1 });
-            GameServer.BattleHandlers.RegisterBattle(new Shared.BattleRegisterBattle.Request { MonsterNumber = 9001, ItemNumber = 401, Level = 3 },
-                new GameServer.Session { Server = _game.Server, Account = other });
-            Enter<RaidScene>(SceneType.LandscapeRaidList);
-            Assert.True(RunUntil(() => Screen().Contains("LeaderNameLabel: Player50002"), 5));
+            other.Friends.Add(new FriendInfo { LoginId = "50001", NickName = _game.Account.Info.NickName });
+            _game.Account.Friends.Add(new FriendInfo { LoginId = "50002", NickName = other.Info.NickName });
+            var otherSession = new GameServer.Session { Server = _game.Server, Account = other };
+            GameServer.BattleHandlers.RegisterBattle(new Shared.BattleRegisterBattle.Request { MonsterNumber = 9001, ItemNumber = 401, Level = 3 }, otherSession);
+            GameServer.Battle raid = other.Battle;
+            Tap("HomeButton");
+            Arrive<HomeScene>(SceneType.LandscapeBasic);
+            Assert.Contains("BattleFriendNameLabel: Player50002", Screen());
+            Tap("BattleFriendAlertObject");
+            Arrive<RaidScene>(SceneType.LandscapeRaidList);
+            Assert.Contains("LeaderNameLabel: Player50002", Screen());
 
-            EncounterTemplateComponent row = UnityEngine.Object.FindObjectsOfType<EncounterTemplateComponent>().Single(t => t.LeaderNameLabel.text == "Player50002");
-            UICamera.Tap(row.JoinButtonNormal);
-            Assert.Equal("Goblin", BattleScene().EnemyObjects.BattleUiComponentEnemy.NameLabel.text);
-            PlaysToTheResultAndBack("LandscapeRaidList");
+            Tap("JoinButtonNormal");
+            PartyBattleScene battle = BattleScene();
+            Assert.Equal("Goblin", battle.EnemyObjects.BattleUiComponentEnemy.NameLabel.text);
+            Assert.Equal("Player50002", battle.PartyObjects.BattleUiComponentParty[0].NameLabel.text);
+            Assert.Same(raid.Data, _game.Account.Battle.Data);
+            long money = other.Info.Money;
+            PlaysToTheResultAndBack("LandscapeRaidList", () => GameServer.BattleHandlers.LoadComplete(new Shared.BattleLoadComplete.Request { BattleHashId = raid.HashId }, otherSession));
+            Assert.Equal(money + 100, other.Info.Money);
+            Start.Host.Wait(1);
+            Assert.DoesNotContain("LeaderNameLabel: Player50002", Screen());
         }
 
         // The world boss is on: Home's alert (the base menu's home button leads there) opens it.

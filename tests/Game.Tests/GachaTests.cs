@@ -23,8 +23,8 @@ namespace Game.Tests
             Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 20f));
         }
 
-        /// <summary>A new account logged in through LoginScene, past the lobby tutorial, on the gacha screen.</summary>
-        public GameServer.Account ToGacha(string loginId, Action<GameServer.Account> setup = null)
+        /// <summary>A new account logged in through LoginScene, past the lobby tutorial, on the gacha screen (or through Home's alert of a friend's room).</summary>
+        public GameServer.Account ToGacha(string loginId, Action<GameServer.Account> setup = null, bool byRoomAlert = false)
         {
             GameServer.Account account = GameServer.Account.Create(loginId);
             Server.Accounts[loginId] = account;
@@ -34,7 +34,15 @@ namespace Game.Tests
             }
             LogInPastLobbyTutorial(loginId);
             Start.Host.Wait(1);
-            PersistentScene.Static.SceneMoveManager.MoveScene(Shared.SceneType.LandscapeGacha);
+            if (byRoomAlert)
+            {
+                Assert.Contains("GachaFriendNameLabel: Player50002", Say("screen"));
+                Assert.Equal(string.Empty, Say("tap GachaRoomAlertObject"));
+            }
+            else
+            {
+                PersistentScene.Static.SceneMoveManager.MoveScene(Shared.SceneType.LandscapeGacha);
+            }
             Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<GachaScene>() != null && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 20f));
             Start.Host.Wait(1);
             return account;
@@ -107,8 +115,9 @@ namespace Game.Tests
             Assert.True(room != null && room.CubeRoomObjects.StartButton.activeInHierarchy);
         }
 
-        // The first account opens a room with its 11 draw and starts the show; its friend logs in,
-        // enters the room from its gacha screen and the owner's first card arrives over its socket.
+        // The first account opens a room with its 11 draw and starts the show; its friend logs in, goes
+        // from Home's alert of the room to its gacha screen, enters the room and the owner's first card
+        // arrives over its socket.
         [Fact]
         public void FriendEntersTheRoomAndSeesTheOwnersDrawOverTheSocket()
         {
@@ -129,7 +138,7 @@ namespace Game.Tests
             Tap(Game.GeneralPopupComponent.AnnouncePopup.OkButton);
             Tap(room.CubeRoomObjects.StartButton, 3);
 
-            _game.ToGacha("50003", a => a.Friends.Add(new FriendInfo { LoginId = "50002", NickName = "Player50002", ShowCardInfo = new ShowCardInfo { Number = a.Cards[0].CardNumber } }));
+            _game.ToGacha("50003", a => a.Friends.Add(new FriendInfo { LoginId = "50002", NickName = "Player50002", ShowCardInfo = new ShowCardInfo { Number = a.Cards[0].CardNumber } }), true);
             Tap(UnityEngine.Object.FindObjectOfType<GachaScene>().GachaGameObjects.EnterRoomButton, 0);
             Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<GachaShowScene>() != null, 20f));
             Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<CardTemplateComponent>() != null, 10f));
