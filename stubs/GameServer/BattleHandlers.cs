@@ -184,10 +184,14 @@ namespace GameServer
 			}
 			battle.UserHp = Math.Max(battle.UserHp - UserDamage, 1);
 			battle.Add(BattlwWebSocketLogType.NormalAttackDamage, new WebSocketNormalAttackDamage { LoginId = string.Empty, TargetLoginId = me, Value = UserDamage, TargetHp = battle.UserHp });
+			if (battle.Data.Type == BattleType.WorldBoss && battle.Round >= Points.WorldBossRounds)
+			{
+				End(battle, BattleResultType.TimeOver);
+			}
 		}
 
-		/// <summary>The win: the account gets exp and money and each deck card exp; the end entry of the battle's type carries the new totals.</summary>
-		private static void End(Battle battle)
+		/// <summary>The win (or a world-boss attack's last round: TimeOver): the account gets exp and money and each deck card exp, and the battle's points; the end entry of the battle's type carries the new totals.</summary>
+		private static void End(Battle battle, BattleResultType result = BattleResultType.Win)
 		{
 			Account account = battle.Owner;
 			battle.Ended = true;
@@ -205,6 +209,7 @@ namespace GameServer
 				DeckCardInfos = battle.Deck.Select(c => new ExpRewardUserCardInfo { CardInfo = c }).ToArray(),
 				RewardCardInfos = new UserCardInfo[0], RewardItemDatas = new RewardItemData[0],
 			};
+			long points = Points.Credit(account, battle, reward);
 			switch (battle.Data.Type)
 			{
 				case BattleType.Summon:
@@ -215,7 +220,11 @@ namespace GameServer
 					battle.Add(BattlwWebSocketLogType.EndElite, new WebSocketBattleEndElite { Type = BattleResultType.Win, BattleReward = reward });
 					break;
 				case BattleType.WorldBoss:
-					battle.Add(BattlwWebSocketLogType.EndWorldBoss, new WebSocketBattleEndWorldBoss { Type = BattleResultType.Win, BattleReward = reward, BuffNumber = new int[0] });
+					battle.Add(BattlwWebSocketLogType.EndWorldBoss, new WebSocketBattleEndWorldBoss
+					{
+						Type = result, BattleReward = reward, BuffNumber = new int[0],
+						GainContPoint = points, ResultContPoint = account.WorldBossPoint, RankData = Points.WorldBossRecord(account),
+					});
 					break;
 				case BattleType.EndlessArea:
 					battle.Add(BattlwWebSocketLogType.EndEndlessArea, new WebSocketBattleEndEndlessArea { Type = BattleResultType.Win, BattleReward = reward });
@@ -359,7 +368,7 @@ namespace GameServer
 				LeftAttackCount = 3,
 				BattleData = new BattleData
 				{
-					Type = BattleType.WorldBoss, MonsterNumber = boss.Number, Level = 1, CurHp = boss.NormalHpv1, MaxHp = boss.NormalHpv1,
+					Type = BattleType.WorldBoss, MonsterNumber = boss.Number, Level = 1, CurHp = Points.BossHp, MaxHp = boss.NormalHpv1,
 					RegisterTimeMs = now, LimitTimeMs = now + 3600 * 1000L, RoleCount = new short[3], BattleImage = string.Empty,
 					Host = string.Format("http://127.0.0.1:{0}{1}", session.Server.Port, Server.ServicePrefix),
 				},
@@ -373,8 +382,10 @@ namespace GameServer
 			return new Shared.BattleWorldBossInfo.Response
 			{
 				WorldBossData = WorldBoss(session),
-				DailyRank = new RankNumberInfo(),
-				SeasonRank = new RankNumberInfo(),
+				Point = session.Account != null ? session.Account.WorldBossPoint : 0,
+				DailyRank = session.Account != null ? Points.WorldBossRank(session) : new RankNumberInfo(),
+				SeasonRank = session.Account != null ? Points.WorldBossRank(session) : new RankNumberInfo(),
+				RankData = session.Account != null ? Points.WorldBossRecord(session.Account) : null,
 				BuffItems = new int[0],
 				PointReward = new WorldBossRewardPointData[0],
 				DailyReward = new WorldBossRewardRankData[0],
@@ -391,6 +402,7 @@ namespace GameServer
 				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
 			}
 			Battle battle = Open(session, BattleType.WorldBoss, Monsters().Last().Number, 1, request.DeckNo);
+			Points.Face(battle);
 			response.BattleDataTransfer = Transfer(battle, session.Account);
 			response.BattleHostInfo = HostInfo(battle);
 			response.Money = session.Account.Info.Money;

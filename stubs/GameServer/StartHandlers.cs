@@ -81,6 +81,9 @@ namespace GameServer
 			Shared.GetBattleState.Response battle = BattleHandlers.GetBattleState(null, session);
 			response.BattleExist = battle.BattleExist;
 			response.BattleHostInfo = battle.BattleHostInfo;
+			// The skins bought (the worn ones are AccountInfo's AvatarSkinIndics) and the token the skin list sells for.
+			response.AvatarSkins = account.AvatarSkins.ToArray();
+			response.TokenItemNumber = AvatarSkinHandlers.TokenItemNumber;
 			return response;
 		}
 

@@ -90,9 +90,10 @@ namespace Game.Tests
         /// <summary>
         /// The battle the scene opened: the ready tap starts it, the polled log takes the monster's hp
         /// from full to 0 and the player's down, the result screen shows the money won, the reward is
-        /// the account's on both sides, and tapping through the result goes back to the scene.
+        /// the account's on both sides, and tapping through the result goes back to the scene (a world-boss
+        /// attack ends at its last round with the boss standing); the result's screen is returned.
         /// </summary>
-        private void PlaysToTheResultAndBack(string from)
+        private string PlaysToTheResultAndBack(string from, bool monsterFalls = true)
         {
             long exp = _game.Account.Info.Exp;
             long money = _game.Account.Info.Money;
@@ -104,9 +105,10 @@ namespace Game.Tests
             UICamera.Tap(battle.ReadyObjects.ReadyButton);
             Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<BattleResultComponent>() != null, 60), Screen());
             Start.Host.Wait(1);
-            Assert.Equal("0", enemy.CurrentHpLabel.text);
+            Assert.Equal(monsterFalls, enemy.CurrentHpLabel.text == "0");
             Assert.True(long.Parse(player.CurrentHpLabel.text) < long.Parse(player.MaxHpLabel.text));
-            Assert.Contains("MoneyLabel: 100", Screen());
+            string shown = Screen();
+            Assert.Contains("MoneyLabel: 100", shown);
             Assert.Equal(exp + 50, _game.Account.Info.Exp);
             Assert.Equal(money + 100, _game.Account.Info.Money);
             Assert.Equal(_game.Account.Info.Exp, Game.AccountInfo.Exp);
@@ -122,6 +124,7 @@ namespace Game.Tests
                 Start.Host.Wait(0.5f);
             }
             Assert.True(RunUntil(() => Application.loadedLevelName == from && !Game.SceneMoveManager.IsSceneMoving, 10));
+            return shown;
         }
 
         // The summon scene reopens on the page chosen last; the top arrow goes back to the first (Goblin).
@@ -140,8 +143,13 @@ namespace Game.Tests
         public void SummonedMonsterIsFoughtToItsReward()
         {
             int stones = Game.UserItemInfoList.GetItemCount(401);
+            long season = _game.Account.SeasonPoint;
             SummonGoblin();
-            PlaysToTheResultAndBack("LandscapeBattleSummon");
+            string result = PlaysToTheResultAndBack("LandscapeBattleSummon");
+            // The damage dealt is the season ranking's points, the gain and the new total on the result.
+            Assert.True(_game.Account.SeasonPoint > season);
+            Assert.Contains("EventPointLabel: +" + (_game.Account.SeasonPoint - season).ToString("N0"), result);
+            Assert.Contains("TotalEventPointLabel: " + _game.Account.SeasonPoint.ToString("N0"), result);
             Assert.Equal(BattleType.Summon, Game.BattleDataManager.BattleData.Type);
             // Level 10 at Summon_Level_Per_Cost 10: one stone.
             Assert.Equal(stones - 1, Game.UserItemInfoList.GetItemCount(401));
@@ -210,10 +218,13 @@ namespace Game.Tests
             PlaysToTheResultAndBack("LandscapeRaidList");
         }
 
-        // The world boss is on: Home's alert (the base menu's home button leads there) opens it.
+        // The world boss is on: Home's alert (the base menu's home button leads there) opens it. The attack's
+        // damage stays off the boss's HP (its screen shows it after) and is the player's world-boss points.
         [Fact]
         public void WorldBossAttackIsFoughtToItsReward()
         {
+            long hp = GameServer.Points.BossHp;
+            long points = _game.Account.WorldBossPoint;
             if (Application.loadedLevelName != "LandscapeBasic")
             {
                 Tap("HomeButton");
@@ -224,8 +235,13 @@ namespace Game.Tests
             UICamera.Tap(scene.WorldBossObjects.ButtonAttack);
             Start.Host.Wait(0.5f);
             UICamera.Tap(Game.GeneralPopupComponent.MessagePopup.OkButton);
-            PlaysToTheResultAndBack("LandscapeWorldBoss");
+            string result = PlaysToTheResultAndBack("LandscapeWorldBoss", false);
             Assert.Equal(BattleType.WorldBoss, Game.BattleDataManager.BattleData.Type);
+            long gain = _game.Account.WorldBossPoint - points;
+            Assert.True(gain > 0 && gain < hp);
+            Assert.Contains("GetPointLabel: + " + gain.ToString("N0"), result);
+            Assert.Equal(hp - gain, GameServer.Points.BossHp);
+            Assert.Equal((hp - gain).ToString(), Arrive<WorldBossScene>(SceneType.LandscapeWorldBoss).BossInfoObjects.HpLabel.text);
         }
 
         // The world map (the base menu's adventure button) shows the endless area's button.

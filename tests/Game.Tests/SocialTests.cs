@@ -228,6 +228,30 @@ namespace Game.Tests
             Assert.Equal(0, Game.AccountInfo.AvatarIndex);
         }
 
+        // The table's second skin sells for 10 of the current token: bought from the first heroine's skin list
+        // (the tokens paid), then worn by its row's button; the account's skins and worn skin on both sides.
+        [Fact]
+        public void AvatarSkinIsBoughtWithTokensAndWorn()
+        {
+            GameServer.Account account = _server.Accounts["20001"];
+            var tokens = new UserItemData { Number = GameServer.AvatarSkinHandlers.TokenItemNumber, Stack = 12 };
+            account.Items.Add(tokens);
+            Login("20001");
+            Open("AvatarButton", "LandscapeSelectAvatar");
+            Say("tap AvatarSkinButton");
+            AvatarItemComponent festival = Shown<AvatarItemComponent>(a => a.AvatarSkinData.Index == 2);
+            Tap(festival.ButtonPurchase.ButtonEnable);
+            Ok();
+            Assert.Equal(UtilityLocalize.GetClientTextMessage(Shared.ClientTextKey.MessageKey.AVATAR_PURCHASE_SUCCESS, "name", "Miu (festival)"), Ok());
+            Assert.Equal(2, tokens.Stack);
+            Assert.Equal(new[] { 2 }, account.AvatarSkins);
+            Assert.Contains(2, Game.AvatarSkins);
+
+            Tap(festival.Button.ButtonEnable);
+            Assert.Equal(2, account.Info.AvatarSkinIndics[0]);
+            Assert.Equal(2, Game.AccountInfo.AvatarSkinIndics[0]);
+        }
+
         [Fact]
         public void RankingListShowsTheAccounts()
         {
