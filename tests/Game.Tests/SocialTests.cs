@@ -250,6 +250,12 @@ namespace Game.Tests
             Tap(festival.Button.ButtonEnable);
             Assert.Equal(2, account.Info.AvatarSkinIndics[0]);
             Assert.Equal(2, Game.AccountInfo.AvatarSkinIndics[0]);
+
+            // A later login reports the skins bought and the one worn.
+            Boot();
+            Login("20001");
+            Assert.Contains(2, Game.AvatarSkins);
+            Assert.Equal(2, Game.AccountInfo.AvatarSkinIndics[0]);
         }
 
         [Fact]
