@@ -508,8 +508,7 @@ public class PopupMessageComponent : MonoBehaviour
 
     /// <summary>
     /// The text is copied now so the handler receives what was typed at the click, even if the
-    /// field changes before the callback runs. Unlike OnClickOk, this path never calls
-    /// RunNextPopup.
+    /// field changes before the callback runs.
     /// </summary>
     void OnClickInputSubmit()
     {
@@ -531,6 +530,8 @@ public class PopupMessageComponent : MonoBehaviour
                 {
                     SubmitAction(inputTxt);
                 }
+
+                RunNextPopup();
             }, null);
     }
 

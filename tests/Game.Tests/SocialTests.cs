@@ -145,10 +145,19 @@ namespace Game.Tests
             Tap(Shown<FriendTemplateComponent>(f => f.LoginId == "20001").FriendDetailButton);
             Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeUserInfo" && !Game.SceneMoveManager.IsSceneMoving, 10f), Application.loadedLevelName);
             Start.Host.Wait(1f);
-            Tap(UnityEngine.Object.FindObjectOfType<UserInfoScene>().FriendInfoObjects.ButtonMessage.ButtonEnable);
-            Game.GeneralPopupComponent.InputPopup.Input.text = "hello";
-            Tap(Game.GeneralPopupComponent.InputPopup.OkButton);
-            Assert.Equal("hello", first.Messages.Single().Message);
+            // A second message opens the input again; an empty one is refused, then the next is sent.
+            PopupMessageComponent.PopupPanelContainer input = Game.GeneralPopupComponent.InputPopup;
+            foreach (string text in new[] { "hello", "", "again" })
+            {
+                Tap(UnityEngine.Object.FindObjectOfType<UserInfoScene>().FriendInfoObjects.ButtonMessage.ButtonEnable);
+                input.Input.text = text;
+                Tap(input.OkButton);
+                if (text == "")
+                {
+                    Assert.Equal(UtilityLocalize.GetClientTextMessage(Shared.ClientTextKey.MessageKey.MESSAGE_FORM_TITLE), Ok());
+                }
+            }
+            Assert.Equal(new[] { "hello", "again" }, first.Messages.Select(m => m.Message));
 
             Boot();
             Login("20001");
