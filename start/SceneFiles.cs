@@ -19,10 +19,14 @@ namespace Start
 				typeof(CardListInfoQRareBurn));
 			// ItemListScene.SetItemListSubType the same by ItemListInfoSubType (WornCard = 0).
 			EngineLoop.Declare("LandscapeItemList", "ItemListScene.ItemListObjects.CardListInfoSubList", typeof(ItemListInfoRecoveryWorn));
-			// JPBasicPopupPanelManager indexes Panels by UiType (inquiry, help, announce, code: no class of its own)
+			// JPBasicPopupPanelManager indexes Panels by UiType (inquiry, help, announce, code: the coupon and referrer entry)
 			// and Popups by the same values (cash check, then the four rule popups, set up as PopupAgreementComponent).
 			EngineLoop.Declare("Prefab/JPBasicPopupPanel", "JPBasicPopupPanelManager.Panels",
-				typeof(PopupInquiryComponent), typeof(PopupHelpComponent), typeof(PopupAnnounceComponent), typeof(MonoBehaviour));
+				typeof(PopupInquiryComponent), typeof(PopupHelpComponent), typeof(PopupAnnounceComponent), typeof(PopupRecommenderComponent));
+			// PopupRecommenderComponent.Update enables a code's button only when its spaced text fills the input's maxChars:
+			// a coupon of seven characters ("WELC OME"), a user code of six digits ("100 001").
+			EngineLoop.Declare("Prefab/JPBasicPopupPanel", "PopupRecommenderComponent.CouponCodeLabel.maxChars", 8);
+			EngineLoop.Declare("Prefab/JPBasicPopupPanel", "PopupRecommenderComponent.RecommenderCodeLabel.maxChars", 7);
 			EngineLoop.Declare("Prefab/JPBasicPopupPanel", "JPBasicPopupPanelManager.Popups",
 				typeof(MonoBehaviour), typeof(PopupAgreementComponent), typeof(PopupAgreementComponent), typeof(PopupAgreementComponent),
 				typeof(PopupAgreementComponent));

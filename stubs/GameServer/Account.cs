@@ -19,6 +19,9 @@ namespace GameServer
 		public List<UserItemData> Items = new List<UserItemData>();
 		public List<FriendInfo> Friends = new List<FriendInfo>();
 
+		/// <summary>The last user code given: each account made gets the next (six digits, from 100001).</summary>
+		static int lastUserCode = 100000;
+
 		/// <summary>A new player: level 1, a name set, the first cards of the shipped card table in deck 0, in slots from 1 (the client reads slot 0 as no card).</summary>
 		public static Account Create(string loginId)
 		{
@@ -28,6 +31,7 @@ namespace GameServer
 				Info = new AccountInfo
 				{
 					LoginId = loginId,
+					UserCode = System.Threading.Interlocked.Increment(ref lastUserCode),
 					NickName = "Player" + loginId,
 					Level = 1,
 					Money = 1000,

@@ -167,6 +167,43 @@ namespace Game.Tests
             Assert.Contains("hello", Say("screen"));
         }
 
+        // The base menu's code entry: a coupon's goods go to the mailbox; a referrer's code is refused when unknown or
+        // the player's own, taken from a friend (its box hidden), and refused as a second one after a relaunch.
+        [Fact]
+        public void CodeEntryRedeemsACouponAndRegistersAReferrerOnce()
+        {
+            GameServer.Account account = _server.Accounts["20001"], friend = _server.Accounts["20002"];
+            Login("20001");
+            Say("tap BaseMenuButton");
+            Say("tap CodeButton");
+            PopupRecommenderComponent entry = Shown<PopupRecommenderComponent>(p => true);
+            Assert.Equal(PopupRecommenderComponent.GetUserCodeFormatString(account.Info.UserCode.ToString()), entry.MyIDLabel.text);
+            Say("type CouponCodeLabel WELCOMX");
+            Say("tap CouponCodeButton");
+            Assert.Equal(UtilityLocalize.GetErrorMessage(Shared.BaseSocketItem.ErrorMessageKey.RECOMMENDER_INCORRECT_COUPON), Ok());
+            Say("type CouponCodeLabel welcome");
+            Say("tap CouponCodeButton");
+            Assert.Equal(UtilityLocalize.GetClientTextMessage(Shared.ClientTextKey.MessageKey.USECOUPON_SUCCESS), Ok());
+            Assert.Equal(RewardBoxType.Cash, account.Mails.Last().Type);
+            foreach (var (code, shown) in new[] { (999999, UtilityLocalize.GetErrorMessage(Shared.BaseSocketItem.ErrorMessageKey.FRIEND_SEARCH_NOT_FOUND)),
+                (account.Info.UserCode, UtilityLocalize.GetErrorMessage(Shared.BaseSocketItem.ErrorMessageKey.RECOMMENDER_INSERT_MYCODE)),
+                (friend.Info.UserCode, UtilityLocalize.GetClientTextMessage(Shared.ClientTextKey.MessageKey.RECOMMENDER_REGISTRY_SUCCESS)) })
+            {
+                Say("type RecommenderCodeLabel " + code);
+                Say("tap RecommenderCodeButton");
+                Assert.Equal(shown, Ok());
+            }
+            Assert.False(entry.RecommenderCodeBox.activeSelf);
+
+            Boot();
+            Login("20001");
+            Say("tap BaseMenuButton");
+            Say("tap CodeButton");
+            Say("type RecommenderCodeLabel " + friend.Info.UserCode);
+            Say("tap RecommenderCodeButton");
+            Assert.Equal(UtilityLocalize.GetErrorMessage(Shared.BaseSocketItem.ErrorMessageKey.RECOMMENDER_ALREADYRECOMMEND), Ok());
+        }
+
         // Receiving a money mail pays it; asking to receive all with the mailbox empty is answered
         // by the scene's own "nothing to receive".
         [Fact]

@@ -191,6 +191,10 @@ namespace UnityEngine
                     if (v != null) f.SetValue(target, v);
                     // Declared by the start as held hidden in this scene or prefab file.
                     if (v is GameObject g && file != null && path != null && EngineLoop.declared.TryGetValue((file, path + "." + f.Name), out var shown) && shown is bool active) g.SetActive(active);
+                    // Declared by the start as a value this scene or prefab file sets on the component (an input's maxChars).
+                    if (v is Component k && file != null && path != null)
+                        foreach (var m in k.GetType().GetFields())
+                            if (EngineLoop.declared.TryGetValue((file, path + "." + f.Name + "." + m.Name), out var set) && set.GetType() == m.FieldType) m.SetValue(k, set);
                 }
                 else if (Serialized.IsContainer(ft) && nesting < MaxNesting) FillFields(cur, owner, depth, nesting + 1, false, path + "." + f.Name);
             }
