@@ -157,7 +157,7 @@ namespace Game.Tests
         {
             GameServer.Account account = RegisterToHome("10001");
             Say("tap SpButton");
-            Assert.True(RunUntil(() => Label("ActiveLabel") == "CASH_RECOVER_SP_MAX", 2f));
+            Assert.True(RunUntil(() => Label("ActiveLabel") == UtilityLocalize.GetErrorMessage(Shared.BaseSocketItem.ErrorMessageKey.CASH_RECOVER_SP_MAX), 2f));
             Start.Host.Wait(0.2f);
             UICamera.Tap(PersistentScene.Static.GeneralPopupComponent.AnnouncePopup.OkButton);
 
