@@ -46,6 +46,7 @@ namespace GameServer
 		{
 			info.LoginId = account.Info.LoginId;
 			info.NickName = account.Info.NickName;
+			info.UserCode = account.Info.UserCode;
 			info.Level = account.Info.Level;
 			info.FriendCount = account.Friends.Count;
 			info.FriendMaxCount = account.Info.MaxFriendCount;
