@@ -219,6 +219,11 @@ namespace Start
 					{
 						output.WriteLine("  " + label.gameObject.name + ": " + label.text);
 					}
+					// A slider shows its knob where its value sits (the option screen's volumes).
+					foreach (UISlider slider in UnityEngine.Object.FindObjectsOfType<UISlider>())
+					{
+						output.WriteLine("  " + slider.gameObject.name + ": " + slider.sliderValue.ToString(System.Globalization.CultureInfo.InvariantCulture));
+					}
 					break;
 				case "tap":
 				case "hold":
