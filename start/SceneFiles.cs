@@ -39,6 +39,9 @@ namespace Start
 			EngineLoop.Declare("LandscapeEnhance", "CardEnhanceScene.CardEnhanceInfos.EnhanceGaugeButtons", 6);
 			// CardDetailPopupComponent.RefreshGauge: the same gauge on the card detail popup (a hold on a card).
 			EngineLoop.Declare("Prefab/CardDetailPopup", "CardDetailPopupComponent.CardDetailObjects.EnhanceGaugeButtons", 6);
+			// DeckSettingScene.Awake: five active and five passive deck slots, each card built under its slot's panel (GetDeckPanel).
+			EngineLoop.Declare("LandscapeDeckSetting", "DeckSettingScene.DeckSettingObjects.DeckPanelList1", 5);
+			EngineLoop.Declare("LandscapeDeckSetting", "DeckSettingScene.DeckSettingObjects.DeckPanelList2", 5);
 			// GachaShowScene.IsUiCoveredAll: the cover over the whole UI is held hidden, shown only over the owner's results
 			// (BuildGachaResultComponent); shown, no card of the show is ever built.
 			EngineLoop.Declare("LandscapeGachaShow", "GachaShowScene.CubeRoomObjects.CoverAllUiObject", false);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Shared;
 using Shared.DataClass;
@@ -31,6 +32,11 @@ namespace Game.Tests
             Account.Deck(1).PassiveIndices = new[] { Account.AddCard(1001).SlotIndex };
             // Cards in no deck, for the grow-card egg and two synthesize materials, and a worn card to recover.
             foreach (int number in new[] { 1001, 1002, 1003 })
+            {
+                Account.AddCard(number);
+            }
+            // Cards for the deck's free places (20, 23) and two evolve materials (21, 22).
+            foreach (int number in new[] { 7001, 1004, 1004, 1004 })
             {
                 Account.AddCard(number);
             }
@@ -84,10 +90,18 @@ namespace Game.Tests
             CardListSelectController list = UnityEngine.Object.FindObjectOfType<CardListScene>().CardListSelectController;
             foreach (int slot in slots)
             {
-                // The list shows the rows around its focus; a row off the screen is reached by tapping toward it.
+                // The list shows the rows around its focus; a row off the screen is reached by tapping the shown row
+                // nearest it, tapped again to let it go where the tap chose it.
                 for (int far = 0; far < 3 && list.GetCardComponent(slot) == null; far++)
                 {
-                    Tap(list.GetSortedUserCardList().Select(c => list.GetCardComponent(c.UserCardInfo.SlotIndex)).Last(c => c != null).gameObject, 1);
+                    List<int> sorted = list.GetSortedUserCardList().Select(c => c.UserCardInfo.SlotIndex).ToList();
+                    int near = sorted.Where(s => list.GetCardComponent(s) != null).OrderBy(s => Math.Abs(sorted.IndexOf(s) - sorted.IndexOf(slot))).First();
+                    bool chosen = list.GetSelectedUserCardIndices().Contains(near);
+                    Tap(list.GetCardComponent(near).gameObject, 1);
+                    if (!chosen && list.GetSelectedUserCardIndices().Contains(near))
+                    {
+                        Tap(list.GetCardComponent(near).gameObject, 0.5f);
+                    }
                 }
                 Tap(list.GetCardComponent(slot).gameObject, 0.5f);
             }
@@ -142,18 +156,27 @@ namespace Game.Tests
             Assert.Contains("CurrLevelLabel: 2", Screen());
         }
 
+        // The burned cards' experience, and an evolve material's evolve points (half the first step's), for the evolve
+        // money; a second material fills the step, and the evolve count rises.
         [Fact]
-        public void EvolveGivesTheBurnedCardsExperienceForTheEvolveMoney()
+        public void EvolveGivesTheBurnedCardsExperienceAndTheMaterialsEvolvePointsForTheEvolveMoney()
         {
             long money = Game.AccountInfo.Money;
             Open<CardEvolveScene>("CardEvolveButton");
             Pick<CardEvolveScene>(s => s.CardEvolveInfos.BaseCardButton, 6);
-            var scene = Pick<CardEvolveScene>(s => s.CardEvolveInfos.BurnCardAddButton, 8);
+            var scene = Pick<CardEvolveScene>(s => s.CardEvolveInfos.BurnCardAddButton, 8, 21);
             Tap(scene.CardEvolveInfos.OkButton.ButtonEnable);
 
             Assert.Equal(2, Game.UserCardInfoList.GetInfo(6).Level);
             Assert.Null(Game.UserCardInfoList.GetInfo(8));
-            Assert.Equal(money - Game.CommonDataManager.CommonTableData.CardEvolve_Money_Cost[0], Game.AccountInfo.Money);
+            Assert.Equal(money - 2 * Game.CommonDataManager.CommonTableData.CardEvolve_Money_Cost[0], Game.AccountInfo.Money);
+            Assert.Contains("EvolvePointLabel: 50.00%", Screen());
+
+            scene = Pick<CardEvolveScene>(s => s.CardEvolveInfos.BurnCardAddButton, 22);
+            Tap(scene.CardEvolveInfos.OkButton.ButtonEnable);
+            Assert.Equal(1, Game.UserCardInfoList.GetInfo(6).EvolveCount);
+            Assert.Equal(1, _game.Account.Card(6).EvolveCount);
+            Assert.Contains("CurEvolveCountLabel: 1 / 2", Screen());
         }
 
         [Fact]
@@ -229,14 +252,30 @@ namespace Game.Tests
             Assert.True(Game.UserItemInfoList.GetItemCount(2001) >= 1);
         }
 
+        // A grow egg takes minutes (15 for a level 1 card); the recovery screen's finish-now, a cash a minute left, is
+        // refused by the server without the cash, then done with it, and the egg received.
         [Fact]
-        public void GrowCardEggIsAddedAndReceivedOneLevelUp()
+        public void GrowCardEggIsFinishedNowForItsCashAndReceivedOneLevelUp()
         {
             RecoverySlotTemplateComponent slot = OpenEmptyEggSlot();
             Pick<RecoveryListScene>(s => slot.GrowCardButton, 17);
             Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeRecovery" && !Game.SceneMoveManager.IsSceneMoving, 10f), Screen());
             Start.Host.Wait(1);
-            Tap(UnityEngine.Object.FindObjectOfType<RecoveryScene>().OwnerObjects.ReceiveButton);
+            RecoveryScene recovery = UnityEngine.Object.FindObjectOfType<RecoveryScene>();
+            Assert.StartsWith("00:14:", recovery.RecoveryObjects.TimeLeftValueLabel.text);
+            Assert.Equal("15 " + UtilityLocalize.GetClientTextMessage(Shared.ClientTextKey.MessageKey.STAT_CASH), recovery.OwnerObjects.FinishPriceValueLabel.text);
+            _game.Account.Info.Cash = _game.Account.Info.FreeCash = 5;
+            Tap(recovery.OwnerObjects.FinishNowButton.ButtonEnable);
+            Confirm();
+            Assert.Contains(": " + UtilityLocalize.GetErrorMessage(Shared.BaseSocketItem.ErrorMessageKey.RECOVERY_INSTANT_CASH_NOT_ENOUGH), Screen());
+            Tap(Game.GeneralPopupComponent.AnnouncePopup.OkButton);
+
+            _game.Account.Info.Cash = 20;
+            Tap(recovery.OwnerObjects.FinishNowButton.ButtonEnable);
+            Confirm();
+            Assert.Equal(10, _game.Account.Info.Cash + _game.Account.Info.FreeCash);
+            Assert.Equal("00:00:00", recovery.RecoveryObjects.TimeLeftValueLabel.text);
+            Tap(recovery.OwnerObjects.ReceiveButton);
 
             Assert.Equal(2, Game.UserCardInfoList.GetInfo(17).Level);
             Assert.True(_game.Account.Eggs[0].IsEmpty());
@@ -259,6 +298,40 @@ namespace Game.Tests
             Assert.Equal(1001, _game.Account.Cards.Last().CardNumber);
             Assert.Equal(0, Game.UserItemInfoList.GetItemCount(5001));
             Assert.True(_game.Account.Eggs[0].IsEmpty());
+        }
+
+        // The deck screen's edit on deck 0 (cards 1 to 3, passive 14): its third card taken out, three list cards put in
+        // up to the fifth place, saved on the server; without its leader the scene's own check refuses the save.
+        [Fact]
+        public void DeckEditedUpToTheFifthCardIsSavedAndWithoutItsLeaderRefused()
+        {
+            Open<DeckSettingScene>("CardDeckButton");
+            var scene = UnityEngine.Object.FindObjectOfType<DeckSettingScene>();
+            while (Game.AccountInfo.CurrentDeckNo != 0)
+            {
+                Tap(scene.DeckSettingObjects.NextDeckButton);
+            }
+            Func<int, GameObject> deckCard = place => scene.DeckSettingObjects.DeckPanelList1[place].DeckCardPosition.GetComponentsInChildren<ThumbnailTemplateComponent>().Single().gameObject;
+            Func<string, long> total = label => long.Parse(Screen().Split('\n').Single(l => l.StartsWith("  " + label + ": ")).Split(':')[1]);
+            long atk = total("TotalAtkOriginal");
+            Tap(scene.DeckSettingObjects.EditButtonAllSlot);
+            Tap(deckCard(2), 0.5f);
+            Assert.Equal(atk - 120, total("TotalAtkNew"));
+            foreach (int slot in new[] { 20, 23, 3 })
+            {
+                Tap(scene.CardListSelectController.GetCardComponent(slot).gameObject, 0.5f);
+            }
+            Tap(scene.DeckSettingObjects.SaveButtonAllSlot);
+            Assert.Equal(new[] { 1, 2, 20, 23, 3 }, _game.Account.Decks[0].ActiveIndices);
+            Assert.Equal(atk + 300 + 50, total("TotalAtkOriginal"));
+
+            Tap(scene.DeckSettingObjects.EditButtonAllSlot);
+            Tap(deckCard(0), 0.5f);
+            Tap(scene.DeckSettingObjects.SaveButtonAllSlot);
+            Assert.Contains(": " + UtilityLocalize.GetErrorMessage(Shared.BaseSocketItem.ErrorMessageKey.CARD_DECK_SETTING_NOLEADERCARD), Screen());
+            Tap(Game.GeneralPopupComponent.AnnouncePopup.OkButton);
+            Tap(scene.DeckSettingObjects.CancelButtonAllSlot);
+            Assert.Equal(1, _game.Account.Decks[0].ActiveIndices[0]);
         }
 
         [Fact]

@@ -201,8 +201,15 @@ namespace UnityEngine
                 foreach (var g in ch.go.SelfAndDescendants(includeInactive)) yield return g;
         }
 
-        // Missing art: a placeholder's own blank T when nothing below it has one (as GetComponent<T>()).
-        public T GetComponentInChildren<T>() { foreach (var g in SelfAndDescendants(false)) foreach (var c in g.components) if (c is T t) return t; return placeholder ? GetComponent<T>() : default; }
+        // Missing art: a placeholder's own blank T when nothing below it has one (as GetComponent<T>()); but one that
+        // already carries a behaviour of the program's own is that behaviour's object, and its art is searched, not
+        // added to, for another of the program's types (a deck's card thumbnail holds no CardTemplateComponent).
+        public T GetComponentInChildren<T>()
+        {
+            foreach (var g in SelfAndDescendants(false)) foreach (var c in g.components) if (c is T t) return t;
+            if (!placeholder || typeof(T).Assembly != typeof(Object).Assembly && components.Any(c => c is MonoBehaviour && c.GetType().Assembly != typeof(Object).Assembly)) return default;
+            return GetComponent<T>();
+        }
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => SelfAndDescendants(includeInactive).SelectMany(g => g.components.OfType<T>()).ToArray();
         public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
