@@ -99,16 +99,24 @@ namespace GameServer
 			return rows;
 		}
 
-		public static IEnumerable<CardData> Cards()
+		/// <summary>The rows of a table file read into its data class; a row that doesn't read is passed over.</summary>
+		public static List<T> Parse<T>(string fileName)
 		{
-			foreach (IDictionary row in Rows("CardInfoScript.txt"))
+			var list = new List<T>();
+			foreach (IDictionary row in Rows(fileName))
 			{
-				CardData card;
-				if (JsonDeserializer.ParseJsonObject(row, out card, false))
+				T data;
+				if (JsonDeserializer.ParseJsonObject(row, out data, false))
 				{
-					yield return card;
+					list.Add(data);
 				}
 			}
+			return list;
+		}
+
+		public static IEnumerable<CardData> Cards()
+		{
+			return Parse<CardData>("CardInfoScript.txt");
 		}
 	}
 }

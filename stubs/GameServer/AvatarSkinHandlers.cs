@@ -23,15 +23,7 @@ namespace GameServer
 
 		public static AvatarSkinData Skin(int index)
 		{
-			foreach (IDictionary row in Tables.Rows("AvatarSkinInfoScript.txt"))
-			{
-				AvatarSkinData skin;
-				if (JsonDeserializer.ParseJsonObject(row, out skin, false) && skin.Index == index)
-				{
-					return skin;
-				}
-			}
-			return null;
+			return Tables.Parse<AvatarSkinData>("AvatarSkinInfoScript.txt").FirstOrDefault(s => s.Index == index);
 		}
 
 		/// <summary>The worn skin of each character (by CharacterId, the skin owner's AvatarType), with the skin put on its owner;

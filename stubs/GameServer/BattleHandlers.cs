@@ -67,14 +67,7 @@ namespace GameServer
 
 		public static IEnumerable<MonsterData> Monsters()
 		{
-			foreach (IDictionary row in Tables.Rows("MonsterInfoScript.txt"))
-			{
-				MonsterData monster;
-				if (JsonDeserializer.ParseJsonObject(row, out monster, false))
-				{
-					yield return monster;
-				}
-			}
+			return Tables.Parse<MonsterData>("MonsterInfoScript.txt");
 		}
 
 		/// <summary>A new battle of the account's deck against the monster; the account's battle from now on.</summary>

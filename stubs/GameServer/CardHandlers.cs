@@ -105,13 +105,13 @@ namespace GameServer
 	public static class CardTables
 	{
 		private static readonly Lazy<CommonTableData> _common = new Lazy<CommonTableData>(() =>
-			CommonTableDataBuilder.BuildCommonTableData(Parse<CommonData>("CommonInfoScript.txt").ToDictionary(d => d.ElementId)));
+			CommonTableDataBuilder.BuildCommonTableData(Tables.Parse<CommonData>("CommonInfoScript.txt").ToDictionary(d => d.ElementId)));
 		private static readonly Lazy<List<CardData>> _cards = new Lazy<List<CardData>>(() => Tables.Cards().ToList());
-		private static readonly Lazy<List<CardExpData>> _exp = new Lazy<List<CardExpData>>(() => Parse<CardExpData>("CardExpInfoScript.txt"));
-		private static readonly Lazy<List<ItemData>> _items = new Lazy<List<ItemData>>(() => Parse<ItemData>("ItemInfoScript.txt"));
-		private static readonly Lazy<List<CraftBreakRateData>> _breakRates = new Lazy<List<CraftBreakRateData>>(() => Parse<CraftBreakRateData>("CraftBreakRateInfoScript.txt"));
+		private static readonly Lazy<List<CardExpData>> _exp = new Lazy<List<CardExpData>>(() => Tables.Parse<CardExpData>("CardExpInfoScript.txt"));
+		private static readonly Lazy<List<ItemData>> _items = new Lazy<List<ItemData>>(() => Tables.Parse<ItemData>("ItemInfoScript.txt"));
+		private static readonly Lazy<List<CraftBreakRateData>> _breakRates = new Lazy<List<CraftBreakRateData>>(() => Tables.Parse<CraftBreakRateData>("CraftBreakRateInfoScript.txt"));
 		private static readonly Lazy<List<CraftUniqueData>> _recipes = new Lazy<List<CraftUniqueData>>(() =>
-			Parse<CraftUniqueRawData>("CraftUniqueInfoScript.txt").Select(raw => new CraftUniqueData(raw)).ToList());
+			Tables.Parse<CraftUniqueRawData>("CraftUniqueInfoScript.txt").Select(raw => new CraftUniqueData(raw)).ToList());
 
 		public static CommonTableData Common { get { return _common.Value; } }
 		public static List<ItemData> Items { get { return _items.Value; } }
@@ -121,20 +121,6 @@ namespace GameServer
 		public static ItemData Item(int number) { return _items.Value.FirstOrDefault(i => i.Number == number); }
 		public static CraftBreakRateData BreakRate(int level) { return _breakRates.Value.FirstOrDefault(r => r.Level == level); }
 		public static CraftUniqueData Recipe(int index) { return _recipes.Value.FirstOrDefault(r => r.Index == index); }
-
-		private static List<T> Parse<T>(string fileName)
-		{
-			var rows = new List<T>();
-			foreach (IDictionary row in Tables.Rows(fileName))
-			{
-				T data;
-				if (JsonDeserializer.ParseJsonObject(row, out data, false))
-				{
-					rows.Add(data);
-				}
-			}
-			return rows;
-		}
 	}
 
 	public static class CardHandlers

@@ -417,15 +417,7 @@ namespace GameServer
 
 		private static MissionData Mission(int missionId)
 		{
-			foreach (IDictionary row in Tables.Rows("MissionInfoScript.txt"))
-			{
-				MissionData mission;
-				if (JsonDeserializer.ParseJsonObject(row, out mission, false) && mission.Index == missionId)
-				{
-					return mission;
-				}
-			}
-			return null;
+			return Tables.Parse<MissionData>("MissionInfoScript.txt").FirstOrDefault(m => m.Index == missionId);
 		}
 
 		/// <summary>Gives a finished mission's reward and marks it rewarded; null when it has none to give.</summary>

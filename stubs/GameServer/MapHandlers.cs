@@ -34,7 +34,7 @@ namespace GameServer
 			{
 				return Refuse(new Shared.AreaList.Response(), ErrorMessageKey.SESSION_EXPIRED);
 			}
-			List<MiddleZoneData> middleZones = Rows<MiddleZoneData>("MiddlezoneInfoScript.txt");
+			List<MiddleZoneData> middleZones = Tables.Parse<MiddleZoneData>("MiddlezoneInfoScript.txt");
 			foreach (MiddleZoneData middleZone in middleZones.Where(z => !z.IsTriggerZone()))
 			{
 				Progress(account, middleZone.ZoneNumber);
@@ -45,7 +45,7 @@ namespace GameServer
 				UserAreaMapData = account.AreaMap,
 				AreaInfo = new UserAdventureData { SubDatas = account.AdventureProgress.Values.ToArray() },
 				InactiveSmallzoneIds = new int[0],
-				TriggerEvent = Rows<SmallZoneData>("SmallzoneInfoScript.txt").Where(z => z.IsTriggerZone())
+				TriggerEvent = Tables.Parse<SmallZoneData>("SmallzoneInfoScript.txt").Where(z => z.IsTriggerZone())
 					.Select(z => new TriggerEventAdventureData
 					{
 						ZoneNumber = z.ZoneNumber, EndTimeMs = now + TriggerEventTimeMs, Type = EventTriggerByType.None,
@@ -262,7 +262,7 @@ namespace GameServer
 			account.Info.Exp += zone.ClearExp;
 			account.Info.Money += zone.ClearMoney;
 
-			MiddleZoneData middleZone = Rows<MiddleZoneData>("MiddlezoneInfoScript.txt").FirstOrDefault(z => z.ZoneNumber == zone.ParentZoneNumber);
+			MiddleZoneData middleZone = Tables.Parse<MiddleZoneData>("MiddlezoneInfoScript.txt").FirstOrDefault(z => z.ZoneNumber == zone.ParentZoneNumber);
 			if (middleZone != null && !middleZone.IsTriggerZone())
 			{
 				UserAdventureDataSub progress = Progress(account, middleZone.ZoneNumber);
@@ -290,21 +290,7 @@ namespace GameServer
 
 		private static SmallZoneData SmallZone(int zoneNumber)
 		{
-			return Rows<SmallZoneData>("SmallzoneInfoScript.txt").FirstOrDefault(z => z.ZoneNumber == zoneNumber);
-		}
-
-		private static List<T> Rows<T>(string fileName) where T : class
-		{
-			var list = new List<T>();
-			foreach (IDictionary row in Tables.Rows(fileName))
-			{
-				T data;
-				if (JsonDeserializer.ParseJsonObject(row, out data, false))
-				{
-					list.Add(data);
-				}
-			}
-			return list;
+			return Tables.Parse<SmallZoneData>("SmallzoneInfoScript.txt").FirstOrDefault(z => z.ZoneNumber == zoneNumber);
 		}
 
 		/// <summary>A small zone's map file (Area/&lt;MapFileName&gt; beside the tables): its tiles and events.</summary>
