@@ -150,7 +150,7 @@ namespace GameServer
 		public static string Encounter(Session session, int monsterNumber)
 		{
 			Battle battle = Open(session, BattleType.Solo, monsterNumber, 1, session.Account.Info.CurrentDeckNo);
-			return JsonDeserializer.EncodeJsonString(Transfer(battle, session.Account), true);
+			return JsonDeserializer.EncodeJsonString(Transfer(battle), true);
 		}
 
 		private static BattleHostInfo HostInfo(Battle battle)
@@ -171,7 +171,7 @@ namespace GameServer
 		}
 
 		/// <summary>The battle as a joining client syncs it: the account's side first, then the other members, the monster and the deck.</summary>
-		private static BattleDataTransfer Transfer(Battle battle, Account account)
+		private static BattleDataTransfer Transfer(Battle battle)
 		{
 			return new BattleDataTransfer
 			{
@@ -330,7 +330,7 @@ namespace GameServer
 				return Refuse(response, ErrorMessageKey.BATTLE_START_ITEM_NOT_VALID);
 			}
 			Battle battle = Open(session, BattleType.Summon, request.MonsterNumber, request.Level, request.DeckNo);
-			response.BattleDataTransfer = Transfer(battle, session.Account);
+			response.BattleDataTransfer = Transfer(battle);
 			response.BattleHostInfo = HostInfo(battle);
 			stone.Stack -= cost;
 			response.ItemData = stone;
@@ -362,7 +362,7 @@ namespace GameServer
 			}
 			Battle battle = own ? listed : Join(listed, session.Account, request.DeckNo);
 			response.ErrorCode = own ? Shared.BattleRegisterUser.ErrorCode.Current : Shared.BattleRegisterUser.ErrorCode.None;
-			response.BattleDataTransfer = Transfer(battle, session.Account);
+			response.BattleDataTransfer = Transfer(battle);
 			response.BattleData = battle.Data;
 			response.BattleHostInfo = HostInfo(battle);
 			return response;
@@ -377,7 +377,7 @@ namespace GameServer
 				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
 			}
 			Battle battle = Open(session, BattleType.Elite, request.MonsterNumber, 1, 0);
-			response.BattleDataTransfer = Transfer(battle, session.Account);
+			response.BattleDataTransfer = Transfer(battle);
 			response.BattleHostInfo = HostInfo(battle);
 			return response;
 		}
@@ -392,7 +392,7 @@ namespace GameServer
 				return Refuse(response, ErrorMessageKey.FAIL);
 			}
 			Battle battle = Open(session, BattleType.Elite, listed.Data.MonsterNumber, listed.Data.Level, request.DeckNo);
-			response.BattleDataTransfer = Transfer(battle, session.Account);
+			response.BattleDataTransfer = Transfer(battle);
 			response.BattleData = battle.Data;
 			response.BattleHostInfo = HostInfo(battle);
 			return response;
@@ -423,7 +423,7 @@ namespace GameServer
 		/// <summary>The world boss, always on (the battle list's row, the world boss screen): the last monster of the table.</summary>
 		private static BattleDataWorldBoss WorldBoss(Session session)
 		{
-			MonsterData boss = Monsters().Last();
+			MonsterData boss = Points.Boss();
 			long now = Server.NowMs;
 			return new BattleDataWorldBoss
 			{
@@ -463,9 +463,9 @@ namespace GameServer
 			{
 				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
 			}
-			Battle battle = Open(session, BattleType.WorldBoss, Monsters().Last().Number, 1, request.DeckNo);
+			Battle battle = Open(session, BattleType.WorldBoss, Points.Boss().Number, 1, request.DeckNo);
 			Points.Face(battle);
-			response.BattleDataTransfer = Transfer(battle, session.Account);
+			response.BattleDataTransfer = Transfer(battle);
 			response.BattleHostInfo = HostInfo(battle);
 			response.Money = session.Account.Info.Money;
 			return response;
@@ -491,7 +491,7 @@ namespace GameServer
 				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
 			}
 			Battle battle = Open(session, BattleType.EndlessArea, Monsters().First().Number, 1, request.DeckNo);
-			response.BattleDataTransfer = Transfer(battle, session.Account);
+			response.BattleDataTransfer = Transfer(battle);
 			response.BattleHostInfo = HostInfo(battle);
 			response.UserInfo = new EndlessAreaUserInfo { Index = 1, LifeCount = 3 };
 			return response;
@@ -523,7 +523,7 @@ namespace GameServer
 				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
 			}
 			Battle battle = Open(session, BattleType.Challenge, Monsters().First().Number, 1, 0);
-			response.BattleDataTransfer = Transfer(battle, session.Account);
+			response.BattleDataTransfer = Transfer(battle);
 			response.BattleHostInfo = HostInfo(battle);
 			return response;
 		}
