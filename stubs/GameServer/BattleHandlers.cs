@@ -76,7 +76,7 @@ namespace GameServer
 			Account account = session.Account;
 			MonsterData monster = Monsters().FirstOrDefault(m => m.Number == monsterNumber) ?? Monsters().First();
 			long now = Server.NowMs;
-			long maxHp = monster.NormalHpv1 + monster.NormalHpv2 * Math.Max(level, 1);
+			long maxHp = monster.GetHp(Math.Max(level, 1));
 			var battle = new Battle { Owner = account, Monster = monster };
 			battle.Data = new BattleData
 			{
@@ -430,7 +430,7 @@ namespace GameServer
 				LeftAttackCount = 3,
 				BattleData = new BattleData
 				{
-					Type = BattleType.WorldBoss, MonsterNumber = boss.Number, Level = 1, CurHp = Points.BossHp, MaxHp = boss.NormalHpv1,
+					Type = BattleType.WorldBoss, MonsterNumber = boss.Number, Level = 1, CurHp = Points.BossHp, MaxHp = boss.GetHp(1),
 					RegisterTimeMs = now, LimitTimeMs = now + 3600 * 1000L, RoleCount = new short[3], BattleImage = string.Empty,
 					Host = string.Format("http://127.0.0.1:{0}{1}", session.Server.Port, Server.ServicePrefix),
 				},

@@ -17,16 +17,16 @@ namespace GameServer
 		/// <summary>Each world-boss battle's HP at its start, by hash id (other battles start at full).</summary>
 		private static readonly Dictionary<string, long> StartHp = new Dictionary<string, long>();
 
-		/// <summary>The world boss: the last monster of the table, its table HP its full HP.</summary>
+		/// <summary>The world boss: the last monster of the table, its HP at level 1 (the level it is fought at) its full HP.</summary>
 		public static MonsterData Boss()
 		{
 			return BattleHandlers.Monsters().Last();
 		}
 
-		/// <summary>The boss's HP as it stands: the table's until the first attack, lowered by each.</summary>
+		/// <summary>The boss's HP as it stands: full until the first attack, lowered by each.</summary>
 		public static long BossHp
 		{
-			get { return _bossHp < 0 ? Boss().NormalHpv1 : _bossHp; }
+			get { return _bossHp < 0 ? Boss().GetHp(1) : _bossHp; }
 		}
 
 		/// <summary>A world-boss battle starts from the boss's HP as it stands; a fallen boss is back at full for the next attack.</summary>
@@ -34,9 +34,9 @@ namespace GameServer
 		{
 			if (BossHp <= 0)
 			{
-				_bossHp = Boss().NormalHpv1;
+				_bossHp = Boss().GetHp(1);
 			}
-			battle.Data.MaxHp = Boss().NormalHpv1;
+			battle.Data.MaxHp = Boss().GetHp(1);
 			battle.Data.CurHp = BossHp;
 			StartHp[battle.HashId] = BossHp;
 		}

@@ -129,15 +129,18 @@ namespace Game.Tests
         }
 
         // The summon scene reopens on the page chosen last; the top arrow goes back to the first (Goblin).
-        private static void SummonGoblin()
+        // The HP the scene shows is returned.
+        private static string SummonGoblin()
         {
             var scene = Enter<SummonScene>(SceneType.LandscapeBattleSummon);
             UICamera.Tap(scene.SummonObjects.SlideArrowTop);
             Start.Host.Wait(0.5f);
             Assert.Contains("MobNameLabel: Goblin", Screen());
+            string hp = scene.SummonObjects.NormalObjects.MobHpLabel.text;
             UICamera.Tap(scene.SummonObjects.NormalObjects.StartBattleButton);
             Start.Host.Wait(0.5f);
             UICamera.Tap(Game.GeneralPopupComponent.MessagePopup.OkButton);
+            return hp;
         }
 
         [Fact]
@@ -145,7 +148,8 @@ namespace Game.Tests
         {
             int stones = Game.UserItemInfoList.GetItemCount(401);
             long season = _game.Account.SeasonPoint;
-            SummonGoblin();
+            // The summon screen's HP is the battle's.
+            Assert.Equal(SummonGoblin(), BattleScene().EnemyObjects.BattleUiComponentEnemy.MaxHpLabel.text);
             string result = PlaysToTheResultAndBack("LandscapeBattleSummon");
             // The damage dealt is the season ranking's points, the gain and the new total on the result.
             Assert.True(_game.Account.SeasonPoint > season);
