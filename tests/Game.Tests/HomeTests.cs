@@ -182,7 +182,7 @@ namespace Game.Tests
             HomeScene home = UnityEngine.Object.FindObjectOfType<HomeScene>();
             Assert.True(RunUntil(() => home.AlertGameObjects.MailAlertObject.activeSelf, 5f));
             UICamera.Tap(home.AlertGameObjects.MailAlertObject);
-            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeMailNew" && ShowsText("Stamina potion x3"), 10f));
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeMailNew" && ShowsText("Stamina potion x3") && ShowsText("10 Friendship points"), 10f));
             Say("tap ReceiveAllButton");
             Assert.True(RunUntil(() => PersistentScene.Static.UserItemInfoList.GetItemCount(1) == 3, 5f));
             Assert.Empty(account.Mails);
