@@ -245,8 +245,8 @@ namespace GameServer
 
 		/// <summary>
 		/// A room event, logged and pushed to the room's members: the owner's Start, the owner's
-		/// SkipCard showing the next card (End after the last), a Leave, an emotion. A watcher's
-		/// Start or SkipCard changes nothing.
+		/// SkipCard showing the next card (End after the last), a Leave (the owner's, sent as its
+		/// result screen closes, closes the room), an emotion. A watcher's Start or SkipCard changes nothing.
 		/// </summary>
 		[Handler]
 		public static Shared.GachaRoom.SendEvent.Response SendGachaRoomEvent(Shared.GachaRoom.SendEvent.Request request, Session session)
@@ -278,6 +278,10 @@ namespace GameServer
 				{
 					room.Info.ObserverIds = room.Info.ObserverIds.Where(id => id != sender.LoginId).ToArray();
 					Push(session, room, action);
+					if (owner)
+					{
+						Rooms.Remove(room.Info.OwnerId);
+					}
 				}
 				if (!string.IsNullOrEmpty(request.Message) || request.EmotionLogType != EmotionLogType.None)
 				{

@@ -145,6 +145,21 @@ namespace Game.Tests
 
             Assert.Equal(owner.Cards[3].CardNumber, UnityEngine.Object.FindObjectOfType<CardTemplateComponent>().UserCardInfo.CardNumber);
             Assert.Contains("NameLabel: Player50002", Say("screen"));
+
+            // The friend's Back leaves the room open: its gacha screen still offers it. The owner's Leave
+            // (sent as its result screen closes) closes it: that offer's join is refused, Home shows no alert.
+            Tap(UnityEngine.Object.FindObjectOfType<GachaShowScene>().CubeRoomObjects.BackButton, 0);
+            Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<GachaScene>() != null && !Game.SceneMoveManager.IsSceneMoving, 20f));
+            Start.Host.Wait(1);
+            Assert.Contains("EnterRoomLabel: Player50002", Say("screen"));
+            GameServer.GachaHandlers.SendGachaRoomEvent(new Shared.GachaRoom.SendEvent.Request { OwnerId = "50002", GachaActionType = GachaActionType.Leave }, new GameServer.Session { Server = _game.Server, Account = owner });
+            Tap(UnityEngine.Object.FindObjectOfType<GachaScene>().GachaGameObjects.EnterRoomButton);
+            Assert.Contains("ActiveLabel: GACHA_ROOM_OWNER_OUT", Say("screen"));
+            Tap(Game.GeneralPopupComponent.AnnouncePopup.OkButton);
+            Assert.Equal(string.Empty, Say("tap HomeButton"));
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic" && !Game.SceneMoveManager.IsSceneMoving, 20f));
+            Start.Host.Wait(1);
+            Assert.DoesNotContain("GachaFriendNameLabel: Player50002", Say("screen"));
         }
 
         // A cube of the auction bought with cash; the reward request flag (which nothing in the
