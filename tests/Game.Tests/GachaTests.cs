@@ -134,7 +134,7 @@ namespace Game.Tests
 
             // The owner leaving before the show ends is answered by the scene's own check.
             Tap(room.CubeRoomObjects.BackButton);
-            Assert.Equal("GACHA_ROOM_OWNER_OUT", Game.GeneralPopupComponent.AnnouncePopup.ActiveLabel.text);
+            Assert.Equal("방장이 밖으로 나갔습니다.", Game.GeneralPopupComponent.AnnouncePopup.ActiveLabel.text);
             Tap(Game.GeneralPopupComponent.AnnouncePopup.OkButton);
             Tap(room.CubeRoomObjects.StartButton, 3);
 
@@ -154,7 +154,7 @@ namespace Game.Tests
             Assert.Contains("EnterRoomLabel: Player50002", Say("screen"));
             GameServer.GachaHandlers.SendGachaRoomEvent(new Shared.GachaRoom.SendEvent.Request { OwnerId = "50002", GachaActionType = GachaActionType.Leave }, new GameServer.Session { Server = _game.Server, Account = owner });
             Tap(UnityEngine.Object.FindObjectOfType<GachaScene>().GachaGameObjects.EnterRoomButton);
-            Assert.Contains("ActiveLabel: GACHA_ROOM_OWNER_OUT", Say("screen"));
+            Assert.Contains("ActiveLabel: 방장이 밖으로 나갔습니다.", Say("screen"));
             Tap(Game.GeneralPopupComponent.AnnouncePopup.OkButton);
             Assert.Equal(string.Empty, Say("tap HomeButton"));
             Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic" && !Game.SceneMoveManager.IsSceneMoving, 20f));
