@@ -17,6 +17,9 @@ namespace GameServer
 	{
 		/// <summary>The battle this account is in, or null.</summary>
 		public Battle Battle;
+		/// <summary>The world-boss attacks made on WorldBossDay (the server's day): the day's first three are free.</summary>
+		public int WorldBossAttacks;
+		public DateTime WorldBossDay;
 	}
 
 	/// <summary>One battle and its log; sequence numbers start at 1, so a new battle's log count is 0. A member who
@@ -61,6 +64,8 @@ namespace GameServer
 		private const int UserDamage = 30;
 		private const int ExpReward = 50;
 		private const int MoneyReward = 100;
+		/// <summary>The world-boss attacks a day gives free; each one after them costs the cash item WorldBossRetry's price.</summary>
+		public const int FreeWorldBossAttacks = 3;
 
 		private static readonly Dictionary<string, Battle> Battles = new Dictionary<string, Battle>();
 		private static long _lastBattleId;
@@ -427,7 +432,7 @@ namespace GameServer
 			long now = Server.NowMs;
 			return new BattleDataWorldBoss
 			{
-				LeftAttackCount = 3,
+				LeftAttackCount = session.Account != null ? Math.Max(FreeWorldBossAttacks - WorldBossAttacks(session.Account), 0) : FreeWorldBossAttacks,
 				BattleData = new BattleData
 				{
 					Type = BattleType.WorldBoss, MonsterNumber = boss.Number, Level = 1, CurHp = Points.BossHp, MaxHp = boss.NormalHpv1,
@@ -438,9 +443,22 @@ namespace GameServer
 			};
 		}
 
+		/// <summary>The account's world-boss attacks made today; a new day starts the count again.</summary>
+		private static int WorldBossAttacks(Account account)
+		{
+			if (account.WorldBossDay != DateTime.UtcNow.Date)
+			{
+				account.WorldBossDay = DateTime.UtcNow.Date;
+				account.WorldBossAttacks = 0;
+			}
+			return account.WorldBossAttacks;
+		}
+
+		/// <summary>With the day's free attacks used, the info names the next paid attack (1 for the first) and its cost.</summary>
 		[Handler]
 		public static Shared.BattleWorldBossInfo.Response WorldBossInfo(Shared.BattleWorldBossInfo.Request request, Session session)
 		{
+			int paid = session.Account != null ? WorldBossAttacks(session.Account) - FreeWorldBossAttacks + 1 : 0;
 			return new Shared.BattleWorldBossInfo.Response
 			{
 				WorldBossData = WorldBoss(session),
@@ -449,6 +467,8 @@ namespace GameServer
 				SeasonRank = session.Account != null ? Points.WorldBossRank(session) : new RankNumberInfo(),
 				RankData = session.Account != null ? Points.WorldBossRecord(session.Account) : null,
 				BuffItems = new int[0],
+				CashAttackCount = Math.Max(paid, 0),
+				CashItemCost = paid > 0 ? CardTables.Item(CashItemNumber.WorldBossRetry).Cash : 0,
 				PointReward = new WorldBossRewardPointData[0],
 				DailyReward = new WorldBossRewardRankData[0],
 				SeasonReward = new WorldBossRewardRankData[0],
@@ -463,11 +483,33 @@ namespace GameServer
 			{
 				return Refuse(response, ErrorMessageKey.SESSION_EXPIRED);
 			}
+			// Past the day's free attacks the tickets pay when they cover the cost, else cash (as WorldBossScene's confirm said).
+			Account account = session.Account;
+			int attacks = WorldBossAttacks(account);
+			if (attacks >= FreeWorldBossAttacks)
+			{
+				int cost = CardTables.Item(CashItemNumber.WorldBossRetry).Cash;
+				UserItemData ticket = account.Items.FirstOrDefault(i => i.Number == (int)ItemGroupType.Cash);
+				response.UseTicket = ticket != null && ticket.Stack >= cost;
+				if (response.UseTicket)
+				{
+					ticket.Stack -= cost;
+					response.Ticket = ticket;
+				}
+				else if (!account.PayCash(cost))
+				{
+					response.ErrorCode = Shared.BattleRegisterWorldBoss.ErrorCode.NoCash;
+					return Refuse(response, ErrorMessageKey.CASH_NOT_ENOUGH_CASH);
+				}
+			}
+			account.WorldBossAttacks = attacks + 1;
 			Battle battle = Open(session, BattleType.WorldBoss, Points.Boss().Number, 1, request.DeckNo);
 			Points.Face(battle);
 			response.BattleDataTransfer = Transfer(battle);
 			response.BattleHostInfo = HostInfo(battle);
-			response.Money = session.Account.Info.Money;
+			response.Cash = account.Info.Cash;
+			response.FreeCash = account.Info.FreeCash;
+			response.Money = account.Info.Money;
 			return response;
 		}
 

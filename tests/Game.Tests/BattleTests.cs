@@ -260,6 +260,58 @@ namespace Game.Tests
             Assert.Equal((hp - gain).ToString(), Arrive<WorldBossScene>(SceneType.LandscapeWorldBoss).BossInfoObjects.HpLabel.text);
         }
 
+        // The day's last free attack (its battle left as it starts, as the paid one's: a fight would wear down the
+        // boss the other world-boss test attacks), then the fourth asks to pay: without cash the server refuses it
+        // (the shop's offer), with the cheat screen's cash it is paid; a new day gives three again.
+        [Fact]
+        public void WorldBossAttackPastTheDaysFreeOnesIsPaid()
+        {
+            GameServer.Account account = _game.Account;
+            account.WorldBossDay = DateTime.UtcNow.Date;
+            account.WorldBossAttacks = GameServer.BattleHandlers.FreeWorldBossAttacks - 1;
+            int cost = GameServer.CardTables.Item(CashItemNumber.WorldBossRetry).Cash;
+            if (Application.loadedLevelName != "LandscapeBasic")
+            {
+                Tap("HomeButton");
+                Arrive<HomeScene>(SceneType.LandscapeBasic);
+            }
+            Tap("WorldBossAlertObject");
+            var scene = Arrive<WorldBossScene>(SceneType.LandscapeWorldBoss);
+            Assert.Equal("1회", scene.WorldBossObjects.AttackCountLabel.text);
+            UICamera.Tap(scene.WorldBossObjects.ButtonAttack);
+            Start.Host.Wait(0.5f);
+            UICamera.Tap(Game.GeneralPopupComponent.MessagePopup.OkButton);
+            BattleScene();
+
+            scene = Enter<WorldBossScene>(SceneType.LandscapeWorldBoss);
+            Assert.Equal("0회", scene.WorldBossObjects.AttackCountLabel.text);
+            UICamera.Tap(scene.WorldBossObjects.ButtonAttack);
+            Start.Host.Wait(0.5f);
+            Assert.True(ShowsText(UtilityLocalize.GetClientTextMessage(Shared.ClientTextKey.MessageKey.WORLDBOSS_USEGEM_CHECK, "battle", 1, "count", cost, "value", 0)), Screen());
+            UICamera.Tap(Game.GeneralPopupComponent.MessagePopup.OkButton);
+            Start.Host.Wait(0.5f);
+            Assert.True(ShowsText(UtilityLocalize.GetClientTextMessage(Shared.ClientTextKey.MessageKey.WORLDBOSS_USEGEM_NOTENOUGH)), Screen());
+            Assert.Equal(GameServer.BattleHandlers.FreeWorldBossAttacks, account.WorldBossAttacks);
+            UICamera.Tap(Game.GeneralPopupComponent.MessagePopup.CancelButton);
+
+            Say("cheat");
+            Start.Host.Wait(1f);
+            Say("type CheatScene/Cash/Input 100");
+            Say("tap CheatScene/Cash/Button");
+            Assert.True(RunUntil(() => Game.AccountInfo.GetTotalCash() == 100, 5));
+            UICamera.Tap(scene.WorldBossObjects.ButtonAttack);
+            Start.Host.Wait(0.5f);
+            Assert.True(ShowsText(UtilityLocalize.GetClientTextMessage(Shared.ClientTextKey.MessageKey.WORLDBOSS_USEGEM_CHECK, "battle", 1, "count", cost, "value", 100)), Screen());
+            UICamera.Tap(Game.GeneralPopupComponent.MessagePopup.OkButton);
+            BattleScene();
+            Assert.Equal(100 - cost, account.Info.FreeCash);
+            Assert.Equal(100 - cost, Game.AccountInfo.GetTotalCash());
+
+            account.WorldBossDay = account.WorldBossDay.AddDays(-1);
+            Assert.Equal("3회", Enter<WorldBossScene>(SceneType.LandscapeWorldBoss).WorldBossObjects.AttackCountLabel.text);
+            account.Battle = null; // the left battle, which the raid list would show as the player's own
+        }
+
         // The world map (the base menu's adventure button) shows the endless area's button.
         [Fact]
         public void EndlessAreaBattleIsFoughtToItsReward()
