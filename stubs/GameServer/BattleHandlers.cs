@@ -70,9 +70,11 @@ namespace GameServer
 		private static readonly Dictionary<string, Battle> Battles = new Dictionary<string, Battle>();
 		private static long _lastBattleId;
 
+		private static readonly Lazy<List<MonsterData>> _monsters = new Lazy<List<MonsterData>>(() => Tables.Parse<MonsterData>("MonsterInfoScript.txt"));
+
 		public static IEnumerable<MonsterData> Monsters()
 		{
-			return Tables.Parse<MonsterData>("MonsterInfoScript.txt");
+			return _monsters.Value;
 		}
 
 		/// <summary>A new battle of the account's deck against the monster; the account's battle from now on.</summary>

@@ -29,14 +29,14 @@ namespace GameServer
 			get { return _bossHp < 0 ? Boss().GetHp(1) : _bossHp; }
 		}
 
-		/// <summary>A world-boss battle starts from the boss's HP as it stands; a fallen boss is back at full for the next attack.</summary>
+		/// <summary>A world-boss battle (opened at the boss's full HP, level 1) starts from the boss's HP as it stands; a fallen
+		/// boss is back at full for the next attack.</summary>
 		public static void Face(Battle battle)
 		{
 			if (BossHp <= 0)
 			{
 				_bossHp = Boss().GetHp(1);
 			}
-			battle.Data.MaxHp = Boss().GetHp(1);
 			battle.Data.CurHp = BossHp;
 			StartHp[battle.HashId] = BossHp;
 		}
