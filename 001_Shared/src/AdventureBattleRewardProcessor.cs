@@ -36,9 +36,9 @@ public class AdventureBattleRewardProcessor : AdventureProcessor
 
             if (rewardInfo != null)
             {
-                // The lengths are read before the null checks below, so a null array fails here
-                // first.
-                if (rewardInfo.AddedCardInfos.Length > 0 || rewardInfo.AddedItemDatas.Length > 0)
+                // The lengths are read before the null checks below, so a null array counts as
+                // empty here.
+                if ((rewardInfo.AddedCardInfos?.Length ?? 0) > 0 || (rewardInfo.AddedItemDatas?.Length ?? 0) > 0)
                 {
                     if (rewardInfo.AddedCardInfos != null)
                     {
