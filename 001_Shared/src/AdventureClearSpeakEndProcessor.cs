@@ -103,8 +103,8 @@ public class AdventureClearSpeakEndProcessor : AdventureProcessor
 
         UIHelper.EnableGameObject(Scene.CompleteObjects.CompleteButton.ButtonEnable, true);
         UIHelper.EnableGameObject(Scene.CompleteObjects.NextZoneButton.ButtonEnable, true);
-        // Here areaInfo is used without a null check, unlike the next-zone check above.
-        UIHelper.EnableGameObject(Scene.CompleteObjects.PlayAgainButton.ButtonEnable, areaInfo.IsPlayAgain());
+        // As in the next-zone check above, areaInfo may be null here.
+        UIHelper.EnableGameObject(Scene.CompleteObjects.PlayAgainButton.ButtonEnable, areaInfo != null && areaInfo.IsPlayAgain());
         Scene.IsComplete = true;
 
         var buttonAlphaTimer = new ClientNormalTimeManager(TimeToAlphaMs);
@@ -114,7 +114,7 @@ public class AdventureClearSpeakEndProcessor : AdventureProcessor
             float alpha = buttonAlphaTimer.GetDeltaTimeMs(true) / (float)TimeToAlphaMs;
             UIHelper.SetUiWidgetAlpha(Scene.CompleteObjects.CompleteButton.ButtonEnable, alpha);
             UIHelper.SetUiWidgetAlpha(Scene.CompleteObjects.NextZoneButton.ButtonEnable, alpha);
-            if (areaInfo.IsPlayAgain())
+            if (areaInfo != null && areaInfo.IsPlayAgain())
             {
                 UIHelper.SetUiWidgetAlpha(Scene.CompleteObjects.PlayAgainButton.ButtonEnable, alpha);
             }
@@ -126,7 +126,7 @@ public class AdventureClearSpeakEndProcessor : AdventureProcessor
         UIHelper.SetUiWidgetAlpha(Scene.CompleteObjects.NextZoneButton.ButtonEnable, 1f);
         Scene.CompleteObjects.CompleteButton.SetButtonEnable(true);
         Scene.CompleteObjects.NextZoneButton.SetButtonEnable(true);
-        if (areaInfo.IsPlayAgain())
+        if (areaInfo != null && areaInfo.IsPlayAgain())
         {
             UIHelper.SetUiWidgetAlpha(Scene.CompleteObjects.PlayAgainButton.ButtonEnable, 1f);
             Scene.CompleteObjects.PlayAgainButton.SetButtonEnable(true);
