@@ -102,7 +102,7 @@ public class AdventureEncounterEffectProcessor : AdventureProcessor
     protected override void OnEnd()
     {
         // If ended before the effect finished, the scene is told no scene move will happen.
-        if (_isEnd == false)
+        if (_isEnd == false && Scene != null)
             Scene.SceneMoveExist = false;
     }
 }
