@@ -13,6 +13,7 @@ public class AdventureEventRecoverEffectProcessor : AdventureEventProcessor
 
     private GameObject _untouchedEffectObject;
     private GameObject _touchedEffectObject;
+    private Vector3 _effectPosition;
 
     public AdventureEventRecoverEffectProcessor(AdventureScene scene, string untouched, string touched, float duration)
     {
@@ -60,6 +61,7 @@ public class AdventureEventRecoverEffectProcessor : AdventureEventProcessor
     public IEnumerator InitEffectObjectCoroutine()
     {
         Vector3 effectPosition = GetEffectPosition();
+        _effectPosition = effectPosition;
 
         // Clears any earlier untouched effect so a second init never leaves two on screen.
         DestroyUntouchedEffect();
@@ -155,17 +157,15 @@ public class AdventureEventRecoverEffectProcessor : AdventureEventProcessor
             yield break;
         }
 
-        // Wait untill effect generated
-        while (_untouchedEffectObject == null)
-        {
-            yield return null;
-        }
+        // Both loads have finished here; when no untouched effect exists, the stored effect
+        // position is watched instead.
 
         while (true)
         {
 
             Vector3 playerPosition = Scene.PlayerComponent.transform.position;
-            Vector3 effectDirectionFromPlayer = _untouchedEffectObject.transform.position - playerPosition;
+            Vector3 effectPosition = _untouchedEffectObject != null ? _untouchedEffectObject.transform.position : _effectPosition;
+            Vector3 effectDirectionFromPlayer = effectPosition - playerPosition;
             float effectDistanceFromPlayer = effectDirectionFromPlayer.magnitude;
 
             // Stops when the player stands on the effect; this also keeps the division below from
