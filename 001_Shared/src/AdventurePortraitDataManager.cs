@@ -18,7 +18,9 @@ public class AdventurePortraitDataManager : TableManager, IEnumerable<AvatarAdve
 
 	public IEnumerator<AvatarAdventurePortraitInfo> GetEnumerator()
 	{
-		return _dataStorage.Values.GetEnumerator();
+		lock ( _dataStorage ) {
+			return new List<AvatarAdventurePortraitInfo>( _dataStorage.Values ).GetEnumerator();
+		}
 	}
 
 	public void LoadDataFromFile( string fileName )
