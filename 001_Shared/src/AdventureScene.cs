@@ -1084,7 +1084,7 @@ public class AdventureScene : BaseScene
 					{ 
 						AudioObjects.JumpStartAudioSource,
 						AudioObjects.JumpEndAudioSource,
-						_runSoundList[0],
+						_runSoundList.Count > 0 ? _runSoundList[0] : null,
 					};
 				}
 				if(PlayerComponent.RunHappySoundSequence != null)
@@ -1093,7 +1093,7 @@ public class AdventureScene : BaseScene
 					{ 
 						AudioObjects.JumpStartAudioSource,
 						AudioObjects.JumpEndAudioSource,
-						_runSoundList[0],
+						_runSoundList.Count > 0 ? _runSoundList[0] : null,
 					};
 				}
 
@@ -1928,8 +1928,8 @@ public class AdventureScene : BaseScene
 			var userRewardInfo = response.AreaMapData.LevelUpInfo.UserRewardInfo;
 			if (userRewardInfo != null)
 			{
-				if (userRewardInfo.AddedCardInfos.Length > 0 ||
-				    userRewardInfo.AddedItemDatas.Length > 0)
+				if ((userRewardInfo.AddedCardInfos != null && userRewardInfo.AddedCardInfos.Length > 0) ||
+				    (userRewardInfo.AddedItemDatas != null && userRewardInfo.AddedItemDatas.Length > 0))
 				{
 					if (userRewardInfo.AddedCardInfos != null)
 					{
