@@ -467,7 +467,8 @@ public class AssetbundleManager
 				}
 				foreach (var reservedRequest in reservedSameRequestList)
 				{
-					reservedRequest.OnLoaded(null, "Assetbundle not exist : " + name);
+					if (reservedRequest.OnLoaded != null)
+						reservedRequest.OnLoaded(null, "Assetbundle not exist : " + name);
 				}
 				yield break;
 			}
@@ -513,7 +514,8 @@ public class AssetbundleManager
 				{
 					foreach (var reservedRequest in reservedSameRequestList)
 					{
-						reservedRequest.OnLoaded(null, error);
+						if (reservedRequest.OnLoaded != null)
+							reservedRequest.OnLoaded(null, error);
 					}
 
 					return;
@@ -530,7 +532,8 @@ public class AssetbundleManager
 
 				foreach (var req in reservedSameRequestList)
 				{
-					req.OnLoaded(w.assetBundle, null);
+					if (req.OnLoaded != null)
+						req.OnLoaded(w.assetBundle, null);
 				}
 
 				www.Dispose();
@@ -539,7 +542,25 @@ public class AssetbundleManager
 			{
 				DebugWrapper.LogWarning(e.ToString());
 			}
-		}, null, float.MaxValue), true);
+		}, () =>
+		{
+			_loadingWwwList.Remove(www);
+
+			List<ReservedRequest> failedRequestList = null;
+			lock (_reservedRequestList)
+			{
+				failedRequestList = _reservedRequestList.Where(reservedRequest => reservedRequest.Name == name).ToList();
+				foreach (var reservedRequest in failedRequestList)
+				{
+					_reservedRequestList.Remove(reservedRequest);
+				}
+			}
+			foreach (var reservedRequest in failedRequestList)
+			{
+				if (reservedRequest.OnLoaded != null)
+					reservedRequest.OnLoaded(null, "Load failed : " + name);
+			}
+		}, float.MaxValue), true);
 	}
 
 	#region LoadText
