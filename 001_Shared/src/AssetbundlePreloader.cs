@@ -28,13 +28,13 @@ public class AssetbundlePreloader : AssetbundleConverter
 	/// whether or not the request fails.
 	/// </summary>
 	protected override void Load()
-    {	if(BundleFilename.StartsWith("Default"))
+    {	if(BundleFilename != null && BundleFilename.StartsWith("Default"))
 		{
 			_isLoadComplete = true;
 			return;
 		}
-        // Runs after the "Default" prefix check, so a null BundleFilename reaches StartsWith
-        // first.
+        // Runs after the "Default" prefix check, which passes a null BundleFilename through
+        // to here.
         if (string.IsNullOrEmpty(BundleFilename))
         {   // 애셋이름이 없으면 할 수 있는 것이 없으므로 바로 상태 전환
             DebugWrapper.LogWarning(name + " : Empty BundleFilename");
