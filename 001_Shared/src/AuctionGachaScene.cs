@@ -1102,10 +1102,14 @@ public class AuctionGachaScene : BaseScene
                 {
                     UIHelper.EnableGameObject(template.RandomCardImage, false);
 
-                    BuildCardInfo info = new BuildCardInfo(new UserCardInfo(cardData), cardData, Vector3.one * template.CardSize, template.CardPosition);
-                    var cardObject = Static.BuildCardThumbnailImage(info);
+                    // A reused template keeps the thumbnail built when it was created.
+                    if (rewardChange)
+                    {
+                        BuildCardInfo info = new BuildCardInfo(new UserCardInfo(cardData), cardData, Vector3.one * template.CardSize, template.CardPosition);
+                        var cardObject = Static.BuildCardThumbnailImage(info);
 
-                    UIHelper.RegisterUIButtonHandler(cardObject, gameObject, OnClickRewardCard);
+                        UIHelper.RegisterUIButtonHandler(cardObject, gameObject, OnClickRewardCard);
+                    }
 
                     UIHelper.SetUiLabelText(template.NameLabel, cardData.GetFullName());
                 } // カード指定がない場合はレアリティ名を設定
