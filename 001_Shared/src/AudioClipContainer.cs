@@ -124,8 +124,11 @@ public class AudioClipContainer
 						CoroutineManager.StartCoroutine(StreamAudioClipCoroutine(waiter, audioClip =>
 						{
 							// The WWW is stored with the BGM entry because the streamed clip reads
-							// from it; it is disposed only when the entry is removed.
-							OnLoadNewAudioClip(audioClip, www, name, true);
+							// from it; it is disposed only when the entry is removed. A cancelled or
+							// failed stream has already disposed it, so its null result is not kept.
+							var cancelled = waiter.Www == null;
+							OnLoadNewAudioClip(audioClip, cancelled ? null : www, name, true);
+							if (cancelled) _audioClipDictionary.Remove(name);
 						}), true);
 					}
 					else
