@@ -481,6 +481,7 @@ public class BaseScene : MonoBehaviour, IStatObserver
 		else if (GetAnnounceManager().IsShow())
 		{
 			GetAnnounceManager().OnClickExit();
+			return;
 		}
 
 		if (onCommonUiManagerPopup)
