@@ -373,12 +373,11 @@ public class BattleDataManager
                 }
                 else if (slotIndex < 4)
                 {
-                    // Missing slots below slotIndex are padded with null entries, so iterating
-                    // members after this (Update, CheckEliteSummonAble, the lookups) can reach a
-                    // null actor until those slots are filled in turn.
+                    // Missing slots below slotIndex are padded with blank actors that have no
+                    // login id, so they count as empty seats until those slots are filled in turn.
                     for (int emptySlot = _partyMemberData.Count; emptySlot <= slotIndex; ++emptySlot)
                     {
-                        _partyMemberData.Add(null);
+                        _partyMemberData.Add(new BattleBaseActor());
                     }
                     _partyMemberData[slotIndex] = new BattleBaseActor();
                     _partyMemberData[slotIndex].SynchonizeWithServerData(userBattleDataTransfer);
