@@ -153,6 +153,7 @@ public class BattlePopupComponent : MonoBehaviour
 		UIHelper.RegisterUIButtonHandler(EliteUserInfoPopup.DismissButton, gameObject, OnClickExit, true);
 		UIHelper.RegisterUIButtonHandler(EliteUserInfoPopup.ExitButton, gameObject, OnClickExit, true);
 		UIHelper.RegisterUIButtonHandler(UserDeckInfoPopup.OkButton, gameObject, OnClickOk, true);
+		UIHelper.RegisterUIButtonHandler(UserDeckInfoPopup.ExitButton, gameObject, OnClickExit, true);
 	}
 
 	private void Update()
