@@ -75,7 +75,7 @@ public class BattleResultShowCardRewardProcessor : BattleResultProcessor
 	public override IEnumerator Process()
 	{
 		// パネルのオブジェクトを無効化しておく
-		UIHelper.EnableGameObject(this.BattleResultComponent.BattleRewardPanel, false);
+		if (this.BattleResultComponent != null) { UIHelper.EnableGameObject(this.BattleResultComponent.BattleRewardPanel, false); }
 		// The UI anchor is hidden before the null check on BattleResultComponent, so that early
 		// exit only clears UiDisabledMode and leaves the anchor disabled.
 		UIHelper.EnableGameObject(PersistentScene.Static.UIAnchor, false);
