@@ -249,10 +249,10 @@ public class BattleResultShowEvolveProcessor : BattleResultProcessor
 					fxComponent.StartGauge();
 				}
 
-				if ( IllustChange == false )
+				if ( IllustChange == false && cardComp != null )
 				{
-					// Stat counting runs only for level changes; cardComp is used without a null
-					// check here.
+					// Stat counting runs only for level changes, and only when the card has a
+					// template component.
 					cardComp.StartStatValueChange(userCardInfo, 1.2f);
 				}
 
