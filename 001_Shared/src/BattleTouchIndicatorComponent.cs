@@ -129,7 +129,8 @@ public class BattleTouchIndicatorComponent : MonoBehaviour
 	/// </summary>
 	public void Stop()
 	{
-		_recievedStopCommand = true;
+		if (_isCoroutineActive)
+			_recievedStopCommand = true;
 	}
 
 	public void StartTimer()
