@@ -282,13 +282,14 @@ public class CardListInfoCraftBreak : CardListInfoSubBase
     /// <returns>true が帰ると、UIの選択状態を許可。falseは不許可。</returns>
     public override bool OnSelectCard(int cardSlotIndex, ICardListController cardListUIController, bool isInitial = false)
     {
-        // Selection is capped at 30; above the cap nothing is added, yet true is still returned.
+        // Selection is capped at 30; above the cap nothing is added and false is returned.
         if (cardListUIController.GetSelectedUserCardCount() < 30)
         {
             cardListUIController.AddUserCardSelected(cardSlotIndex);
             RefreshInfo(cardListUIController);
+            return true;
         }
-        return true;
+        return false;
     }
 
     /// <summary>
