@@ -24,9 +24,10 @@ public class CardListInfoGetOutStorage : CardListInfoSubBase
         {
             cardListUIController.AddUserCardSelected(cardSlotIndex);
             RefreshInfo(cardListUIController);
+            return true;
         }
 
-        return true;
+        return false;
     }
     
     public override bool OnDeSelectCard(int cardSlotIndex, ICardListController cardListUIController)
@@ -81,7 +82,7 @@ public class CardListInfoGetOutStorage : CardListInfoSubBase
     }
 
     /// <summary>
-    /// Totals are looked up in UserCardInfoList by slot index, so a stored card missing there is
+    /// Totals are looked up in UserCardStorageInfoList by slot index, so a card missing there is
     /// skipped and adds nothing.
     /// </summary>
     private void RefreshInfo(ICardListController cardListUIController)
@@ -91,7 +92,7 @@ public class CardListInfoGetOutStorage : CardListInfoSubBase
         List<int> cardIndex = cardListUIController.GetSelectedUserCardIndices();
         foreach (int slotIndex in cardIndex)
         {
-            UserCardInfo userCardInfo = PersistentScene.Static.UserCardInfoList.GetInfo(slotIndex);
+            UserCardInfo userCardInfo = GetStoredUserCardInfo(slotIndex);
             if (userCardInfo == null)
             {
                 continue;
@@ -113,7 +114,7 @@ public class CardListInfoGetOutStorage : CardListInfoSubBase
 
     public override void OnFocusCard(int cardSlotIndex, ICardListController cardListUIController)
     {
-        UserCardInfo userCardInfo = PersistentScene.Static.UserCardInfoList.GetInfo(cardSlotIndex);
+        UserCardInfo userCardInfo = GetStoredUserCardInfo(cardSlotIndex);
         CardData cardData = (userCardInfo != null) ? PersistentScene.Static.CardDataManager.GetCardData(userCardInfo.CardNumber) : null;
 
         if (userCardInfo == null || cardData == null)
@@ -173,6 +174,19 @@ public class CardListInfoGetOutStorage : CardListInfoSubBase
         }
 
         return ValidType.Enable;
+    }
+
+    private UserCardInfo GetStoredUserCardInfo(int slotIndex)
+    {
+        foreach (var userCardStorageInfo in PersistentScene.Static.UserCardStorageInfoList)
+        {
+            if (userCardStorageInfo.UserCardInfo != null && userCardStorageInfo.UserCardInfo.SlotIndex == slotIndex)
+            {
+                return userCardStorageInfo.UserCardInfo;
+            }
+        }
+
+        return null;
     }
 
     private int GetMaxSelectableCardCount()
