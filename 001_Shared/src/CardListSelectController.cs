@@ -437,9 +437,18 @@ public class CardListSelectController : MonoBehaviour, ICardListController, ICar
     public void Clear()
     {
         _sortedUserCardList.Clear();
-        // Cached objects are dropped from the stack without being destroyed, and visible objects
-        // are forgotten while they stay active in the scene.
+        // Cached and visible card objects are destroyed before their references are dropped.
+        foreach (var cachedCardObject in _cachedCardStack)
+        {
+            if (cachedCardObject != null)
+                Destroy(cachedCardObject);
+        }
         _cachedCardStack.Clear();
+        foreach (var visibleCardComponent in _visibleCardComponentDic.Values)
+        {
+            if (visibleCardComponent != null)
+                Destroy(visibleCardComponent.gameObject);
+        }
         _visibleCardComponentDic.Clear();
     }
 
@@ -968,12 +977,16 @@ public class CardListSelectController : MonoBehaviour, ICardListController, ICar
 
         //파괴해야될 카드들 찾기
         var destroyTargetCardList = new List<CardTemplateComponent>();
+        var nullTargetSlotIndexList = new List<int>();
         foreach (var visibleCardSlotIndex in _visibleCardComponentDic)
         {
             // 현재 보여줘야 하는 카드들 중 visibleCardSlotindex 가 존재하지 않는 경우만 파괴
             if (createTargetMixCardList.Exists((mixCardData)=>(mixCardData.UserCardInfo.SlotIndex == visibleCardSlotIndex.Key)) == false)
             {
-                destroyTargetCardList.Add(visibleCardSlotIndex.Value);
+                if (visibleCardSlotIndex.Value == null)
+                    nullTargetSlotIndexList.Add(visibleCardSlotIndex.Key);
+                else
+                    destroyTargetCardList.Add(visibleCardSlotIndex.Value);
             }
         }
 
@@ -986,6 +999,11 @@ public class CardListSelectController : MonoBehaviour, ICardListController, ICar
             // and the object is not cached a second time. Passing false keeps the card data in the
             // sorted list.
             RemoveCard(destroyTargetCard.CardSlotIndex, false);
+        }
+
+        foreach (var nullTargetSlotIndex in nullTargetSlotIndexList)
+        {
+            _visibleCardComponentDic.Remove(nullTargetSlotIndex);
         }
 
         //생성해야될 cardObject 들을 만들어준다.
@@ -1104,9 +1122,9 @@ public class CardListSelectController : MonoBehaviour, ICardListController, ICar
                     }
 
                 }
-                component.transform.localPosition += focusCardPosition;
 
             }
+            component.transform.localPosition += focusCardPosition;
         }
     }
 
