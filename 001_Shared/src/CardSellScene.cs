@@ -255,6 +255,11 @@ public class CardSellScene : BaseScene
         }
         
         BuildBurnCardImage(matchUserCards);
+        PersistentScene.Static.CardListSetupData.SelectedCardList.Clear();
+        foreach (ThumbnailTemplateComponent burnCardTemplate in _burnCardTemplateList)
+        {
+            PersistentScene.Static.CardListSetupData.SelectedCardList.Add(new CardSlotInfo(burnCardTemplate.UserCardInfo));
+        }
         RefreshDataInfo();
     }
 
