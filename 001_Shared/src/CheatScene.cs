@@ -121,6 +121,7 @@ public class CheatScene : BaseScene {
         UIHelper.RegisterUIButtonHandler(CheatStatGameObjects.Exp.Button, gameObject, OnExp, true);
         UIHelper.RegisterUIButtonHandler(CheatStatGameObjects.Fp.Button, gameObject, OnFP, true);
         UIHelper.RegisterUIButtonHandler(CheatStatGameObjects.Cash.Button, gameObject, OnCash, true);
+        UIHelper.RegisterUIButtonHandler(CheatStatGameObjects.Nortator.Button, gameObject, OnNortator, true);
         UIHelper.RegisterUIButtonHandler(CheatStatGameObjects.Localize.Button, gameObject, OnLocalize, true);
 
         UIHelper.RegisterUIButtonHandler(CheatGameObjects.RecoverSpButton, gameObject, OnRecoverSp, true);
@@ -616,7 +617,7 @@ public class CheatScene : BaseScene {
         // The list is never cleared here, so running again replays the same queued entries; the
         // label counts down from the list size as each popup is shown, so with 3 entries it reads
         // 3, 2, 1 and ends at 0.
-        foreach (var info in _popupTestList) {
+        foreach (var info in new List<PopupTestInfo>(_popupTestList)) {
             
             UIHelper.SetUiLabelText(CheatGameObjects.PopupCountLabel, "Register\nRandom\nPopup (" + lastCount + ")");
             
