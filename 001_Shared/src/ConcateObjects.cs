@@ -217,6 +217,10 @@ public class ConcateObjects : MonoBehaviour {
 
 		Vector3	distance	= new Vector3( horizonDistance, verticalDistance, 0.0f );
 		PivotObject.transform.localPosition	+= distance;
+		LeftEndPosition		+= horizonDistance;
+		RightEndPosition	+= horizonDistance;
+		TopEndPosition		+= verticalDistance;
+		BottomEndPosition	+= verticalDistance;
 		if( AddObjects == null ) return;
 		foreach( GameObject addObject in AddObjects ){
 			if( addObject == null ) continue;
@@ -324,8 +328,8 @@ public class ConcateObjects : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Returns the edge of an object in local space. Widget size is taken from localScale, which is
-	/// how widgets are sized here, so any other scale in the object gives wrong edges.
+	/// Returns the edge of an object in local space. Widget size is taken from GetWidth and GetHeight,
+	/// which use localScale (times relativeSize for labels), so any other scale in the object gives wrong edges.
 	/// </summary>
 	protected float	GetPosition( GameObject obj, Direction dir )
 	{
@@ -333,6 +337,7 @@ public class ConcateObjects : MonoBehaviour {
 
 		Vector3		position	= obj.transform.localPosition;
 		Vector3		scale		= obj.transform.localScale;
+		scale		= new Vector3( GetWidth( obj ), GetHeight( obj ), scale.z );
 		UIWidget	widget		= obj.GetComponent<UIWidget>();
 		if( widget != null ){
 			switch( dir ){
