@@ -50,13 +50,12 @@ public class ContentsSwitchStatusManager
                         // Any value containing the character "0" anywhere counts as switched off,
                         // so "10" is off as well as "0".
                         bool isActivated = !response.ContentsValues[i].Contains("0");
-                        // Matching ignores case. A name that is not in ContentsType throws here,
-                        // which leaves the dictionary partly filled.
-                        ContentsType key = (ContentsType)System.Enum.Parse(
-                            typeof(ContentsType),
-                            response.ContentsNames[i],
-                            true
-                        );
+                        // Matching ignores case. A name that is not in ContentsType is skipped.
+                        ContentsType key;
+                        if (!System.Enum.TryParse<ContentsType>(response.ContentsNames[i], true, out key))
+                        {
+                            continue;
+                        }
                         // Add throws on a duplicate name, so the server must list each content
                         // only once.
                         _dataStorage.Add(key, isActivated);
