@@ -303,9 +303,10 @@ public class DressRoomScene : BaseScene
         _avatarEffect = instantiateGameObject;
 
         // 카메라 세팅
-        _dressRoomCameraComponent = instantiateGameObject.GetComponentInChildren<DressRoomCameraComponent>();
-        if(_dressRoomCameraComponent != null)
+        DressRoomCameraComponent effectCameraComponent = instantiateGameObject.GetComponentInChildren<DressRoomCameraComponent>();
+        if(effectCameraComponent != null)
         {
+            _dressRoomCameraComponent = effectCameraComponent;
             _dressRoomCameraComponent.Camera = CameraObjects.UiCamera3D;
         }
     }
