@@ -137,6 +137,7 @@ public class EasyTweener : MonoBehaviour
 
         _startTime = Time.time;
         _elaspedTime = 0f;
+        Finished = false;
         Started = true;
     }
 
