@@ -42,7 +42,7 @@ public class EventBaseDataManager<T> : TableManager, IEnumerable where T : Event
              // searchTime becomes the earliest future boundary: the end of any active event or the
              // start of any pending one.
              long searchTime = Time.ToTimeMs(System.DateTime.MaxValue);
-             _currentEvent = null;
+             T found = null;
              foreach (T Data in DataStorage)
              {
                  bool start = currentTime >= Data.StartTime;
@@ -51,7 +51,7 @@ public class EventBaseDataManager<T> : TableManager, IEnumerable where T : Event
                  if (start && !end)
                  {                     
                      // When several events overlap, the last active one in list order is returned.
-                     _currentEvent = Data;
+                     found = Data;
                      if (searchTime > Data.EndTime)
                      {
                          searchTime = Data.EndTime;
@@ -63,10 +63,10 @@ public class EventBaseDataManager<T> : TableManager, IEnumerable where T : Event
                  }
              }            
 
+             _currentEvent = found;
              ReloadTime = searchTime;
+             return found;
          }
-
-         return _currentEvent;
     }
 
     public IEnumerator<T> GetEnumerator()
