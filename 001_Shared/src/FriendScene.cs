@@ -869,14 +869,14 @@ public class FriendScene : BaseScene
 	}
 
 	/// <summary>
-	/// This request is not stored in _currentProcess, so CurrentProcessExist stays false while the
-	/// friend list loads and tab switches or other actions are not blocked by it.
+	/// This request is stored in _currentProcess, so CurrentProcessExist stays true while the
+	/// friend list loads and tab switches or other actions are blocked by it.
 	/// </summary>
 	private void RequestFriendList()
 	{
 		// Each friend is added both as a grid row and to Static.FriendInfoList; the count label
 		// and the message-all button read the cached list, so the two must stay in step.
-		RequestToServer<FriendList.Request, FriendList.Response>(null, delegate(FriendList.Response response)
+		_currentProcess = RequestToServer<FriendList.Request, FriendList.Response>(null, delegate(FriendList.Response response)
 		{
 			foreach (FriendInfo friendInfo in response.FriendInfos)
 			{
