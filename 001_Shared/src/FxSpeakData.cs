@@ -18,7 +18,7 @@ public class FxSpeakData : CustomSpeakData {
         }
 
         // "all" runs the effect three times, once each for L, M and R.
-        if (Orientation.ToLower() == "all") {//allを追加
+        if (Orientation != null && Orientation.ToLower() == "all") {//allを追加
             SpeakProcessorManager.InitFx( Command ,"L");
             SpeakProcessorManager.InitFx( Command ,"M");
             SpeakProcessorManager.InitFx( Command ,"R");
