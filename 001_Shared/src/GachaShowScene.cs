@@ -1603,11 +1603,12 @@ public class GachaShowScene : BaseScene
 
     private void BuildGachaResultComponent()
     {
-        // With one card or none, no result screen is shown and the list is only cleared. Owners
-        // who drew a single card then get no results screen from here.
+        // With one card or none, no result screen is shown; the list is cleared and the room is
+        // left. Owners who drew a single card then get no results screen from here.
         if (_gacha11ResultList.Count <= 1)
         {
             _gacha11ResultList.Clear();
+            MoveToPrevScene();
             return;
         }
 
