@@ -394,9 +394,9 @@ public class InventoryScene : BaseScene
 
                 if(response.BoosterInfo != null && response.BoosterInfo.EndTimeMs > 0)
                 {
-                    // Builds the span from the absolute tick count of the end time, not from the
-                    // remaining time, and fills the {time} placeholder of the error text.
-                    System.TimeSpan duration = new System.TimeSpan(Shared.Helper.Time.ToDateTime(response.BoosterInfo.EndTimeMs).Ticks);
+                    // Builds the span from the time remaining until the end time, and fills the
+                    // {time} placeholder of the error text.
+                    System.TimeSpan duration = System.TimeSpan.FromMilliseconds(response.BoosterInfo.EndTimeMs - PersistentScene.Static.GetServerTimeMs());
                     messageArg = WorldBossTemplateComponent.GetTimeText(duration);
                 }
                 
