@@ -367,6 +367,13 @@ public class ItemListSelectController : MonoBehaviour, ICardListController
 	{
 		this._sortedUserItemDataList.Clear();
 		this._cachedGameObjectStack.Clear();
+		foreach (var card in this._visibleComponentDic.Values)
+		{
+			if (card != null)
+			{
+				Destroy(card.gameObject);
+			}
+		}
 		this._visibleComponentDic.Clear();
 	}
 	
@@ -780,6 +787,10 @@ public class ItemListSelectController : MonoBehaviour, ICardListController
 
 		foreach (var removeComponent in removeCardComponents)
 		{
+			if (removeComponent == null)
+			{
+				continue;
+			}
 			this.CacheCardObject(removeComponent.gameObject);
 			this._visibleComponentDic.Remove(removeComponent.CardSlotIndex);
 			this.RemoveItem(removeComponent.CardSlotIndex, false, false);
@@ -865,8 +876,9 @@ public class ItemListSelectController : MonoBehaviour, ICardListController
 					}
 				}
 				
-				card.transform.localPosition += globalPosition;
 			}
+
+			card.transform.localPosition += globalPosition;
 		}
 	}
 
