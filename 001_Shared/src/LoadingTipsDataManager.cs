@@ -147,9 +147,9 @@ public class LoadingTipsDataManager : TableManager, IEnumerable<LoadingTipData>
             var key = pair.Key;
             var weight = pair.Value;
             currWeightFloat += weight;
-            // The running sum is compared with >=. With weights 4 and 1, a roll of 0 to 4 picks
-            // the first tip and only the second tip is skipped over.
-            if (currWeightFloat >= random)
+            // The running sum is compared with >. With weights 4 and 1, a roll of 0 to 3 picks
+            // the first tip and a roll of 4 picks the second.
+            if (currWeightFloat > random)
             {
                 return GetData(key);
             }
