@@ -612,10 +612,10 @@ public class LoginScene : MonoBehaviour {
                         string urlscheme = new string(chSB);
                         urlscheme = urlscheme.ToLower();
                         string[] sSceneName = {"premiumscene",  "limitscene",   "battlescene",      "bossscene",        "couponscene",      "communityscene",   "announcescene",    "helpscene",    "accountscene",     "recommenderscene"};
-                        // sSceneName has ten entries but bType has nine, so a "recommenderscene"
-                        // scheme reads past the end of bType at the lookup below.
+                        // sSceneName has ten entries but bType has nine, so the loop stops at the
+                        // end of bType and a "recommenderscene" scheme matches no type.
                         BannerUrlType[] bType = { BannerUrlType.Print, BannerUrlType.LimitPrint, BannerUrlType.Battle, BannerUrlType.WorldBattle, BannerUrlType.Coupon, BannerUrlType.Community, BannerUrlType.Announce, BannerUrlType.Help, BannerUrlType.Account };
-                        for(int loop = 0; loop < sSceneName.Length; loop++){
+                        for(int loop = 0; loop < sSceneName.Length && loop < bType.Length; loop++){
                             if(String.Compare(urlscheme,sSceneName[loop]) == 0){
                                 gameNotice.BannerType = bType[loop];
                                 url = url.Remove(0,sepIndex);
