@@ -69,12 +69,20 @@ public class MiddleZoneTemplateComponent : MonoBehaviour
 
     public void SetTriggerEventData(TriggerEventAdventureData eventData)
     {
-        // A null event clears the key and type, but _endTimeMs keeps its earlier value, so a
-        // running countdown goes on.
+        // A null event clears the key, type and end time, so any running countdown stops.
         if (eventData == null)
         {
             EventKey = string.Empty;
             EventType = EventTriggerByType.None;
+            if (_endTimeMs > 0)
+                UIHelper.SetUiLabelText(ZoneInfoLabel, string.Empty);
+            _endTimeMs = 0;
+            if (_expired)
+            {
+                _expired = false;
+                UIHelper.SetUiWidgetColor(ZoneNameLabel, Color.white);
+                UIHelper.SetUiWidgetColor(ZoneInfoLabel, Color.white);
+            }
             return;
         }
 
