@@ -199,11 +199,11 @@ public class MissionTemplateComponent : MonoBehaviour
             case MissionRewardType.Card:
                 // Card text is "<card name> <type>", and both parts share the budget of 6. For
                 // example, a 2-character type leaves room for a 3-character card name plus "..".
-                // If the type text alone is 5 characters or longer, the Substring length is
-                // negative and the call throws.
+                // If the type text alone is 5 characters or longer, no card name is kept and
+                // only ".." remains.
                 if ((rewardValue.Length + rewardName.Length) >= REWARD_NAME_TRIM_LENGTH)
                 {
-                    rewardValue = rewardValue.Substring(0, (REWARD_NAME_TRIM_LENGTH - 1) - rewardName.Length).Trim() +
+                    rewardValue = rewardValue.Substring(0, Math.Max(0, (REWARD_NAME_TRIM_LENGTH - 1) - rewardName.Length)).Trim() +
                                   "..";
                 }
                 UIHelper.SetUiLabelText(RewardNameLabel, string.Format("{0} {1}", rewardValue, rewardName));
@@ -224,6 +224,7 @@ public class MissionTemplateComponent : MonoBehaviour
             default:
                 UIHelper.SetUiLabelText(RewardNameLabel, rewardName);
                 UIHelper.SetUiLabelText(RewardValueLabel, rewardValue);
+                UIHelper.EnableGameObject(RewardValueLabel, true);
                 // The value label is placed right after the name label with a gap of 8.
                 UIHelper.ConcateUiLabelPosition(RewardNameLabel, 8, RewardValueLabel);
                 break;
