@@ -142,8 +142,8 @@ public class NGUIAssetBundleConverter : AssetbundleConverter
     }
 
     /// <summary>
-    /// Called with another widget, this adds a converter there if it has none; the cache path still
-    /// comes from this instance's BundleFilename, not from bundleFileName.
+    /// Called with another widget, this adds a converter there if it has none; the cache path
+    /// comes from bundleFileName.
     /// </summary>
     public void SetTexture(UIWidget uiWidget, string bundleFileName)
     {
@@ -155,21 +155,23 @@ public class NGUIAssetBundleConverter : AssetbundleConverter
         }
         // Reset before the work starts so anyone watching waits for the new texture.
         converter._isLoadComplete = false;
+        converter.BundleFilename = bundleFileName;
 
         Action<UIWidget, Texture> bindAction = (w, a) => w.mainTexture = a;
 
         // 캐싱되어 있으면 바로 종료
-        if (BindCachedAsset<UIWidget, Texture>(uiWidget, bindAction))
+        if (converter.BindCachedAsset<UIWidget, Texture>(uiWidget, bindAction))
         {
             if(converter != null) converter._isLoadComplete = true;
             return;
         }
 
-        // On Windows the texture is set here but the completion flag is not set again.
+        // On Windows the texture is set here and the completion flag is set again.
         if (PersistentScene.IsWindows == true)
         {   // 파일 폴더 테스트
             string assetResPath = "Assets/AssetbundleSource/iPhone4/General/" + bundleFileName + ".png";
             uiWidget.mainTexture = Resources.LoadAssetAtPath<Texture>(assetResPath);
+            if (converter != null) converter._isLoadComplete = true;
         }
         else
         {   // 기타 (iOS, Android)
@@ -180,7 +182,7 @@ public class NGUIAssetBundleConverter : AssetbundleConverter
                 return;
             }
 
-            var pathName = GetAssetbundlePathAndName();
+            var pathName = converter.GetAssetbundlePathAndName();
             PersistentScene.Static.AssetbundleManager.GetAssetbundle(pathName.Path,
                 null,
                 (assetbundle, error) =>
@@ -199,7 +201,7 @@ public class NGUIAssetBundleConverter : AssetbundleConverter
                         return;
                     }
 
-                    BindAndSaveCachedAssetFromAssetbundle<UIWidget, Texture>(assetbundle, uiWidget, bindAction);
+                    converter.BindAndSaveCachedAssetFromAssetbundle<UIWidget, Texture>(assetbundle, uiWidget, bindAction);
                 });
         }
     }
@@ -213,17 +215,18 @@ public class NGUIAssetBundleConverter : AssetbundleConverter
             converter = uiWidget.gameObject.AddComponent<NGUIAssetBundleConverter>();
         }
         converter._isLoadComplete = false;
+        converter.BundleFilename = bundleFileName;
 
         Action<UIWidget, Material> bindAction = (w, a) => w.material = a;
 
         // 캐싱되어 있으면 바로 종료
-        if (BindCachedAsset<UIWidget, Material>(uiWidget, bindAction))
+        if (converter.BindCachedAsset<UIWidget, Material>(uiWidget, bindAction))
         {
             if(converter != null) converter._isLoadComplete = true;
             return;
         }
 
-        // Same order as SetTexture, except that the Windows branch also flags completion.
+        // Same order as SetTexture.
         if (PersistentScene.IsWindows == true)
         {   // 파일 폴더 테스트
             string assetResPath = "Assets/AssetbundleSource/iPhone4/General/" + bundleFileName + ".mat";
@@ -239,7 +242,7 @@ public class NGUIAssetBundleConverter : AssetbundleConverter
                 return;
             }
 
-            var pathName = GetAssetbundlePathAndName();
+            var pathName = converter.GetAssetbundlePathAndName();
             PersistentScene.Static.AssetbundleManager.GetAssetbundle(pathName.Path,
                 null,
                 (assetbundle, error) =>
@@ -256,7 +259,7 @@ public class NGUIAssetBundleConverter : AssetbundleConverter
                         return;
                     }
 
-                    BindAndSaveCachedAssetFromAssetbundle<UIWidget, Material>(assetbundle, uiWidget, bindAction);
+                    converter.BindAndSaveCachedAssetFromAssetbundle<UIWidget, Material>(assetbundle, uiWidget, bindAction);
                 });
         }
     }
