@@ -144,7 +144,7 @@ public class PartyBattleWebSocketManager
             //처음부터 루프를 돌아서 지워도 되는 개수를 확보
             foreach (BattleWebSocketLogClient webSocketLog in _webSocketLogList)
             {
-                if (webSocketLog.Seq < lastSeq)
+                if (webSocketLog == null || webSocketLog.Seq < lastSeq)
                 {
                     eraseCount++;   //지워도 되면 개수 추가
                     continue;
