@@ -73,6 +73,6 @@ public class PopupInquiryComponent : MonoBehaviour {
     {
         // The category argument is drawn at random from 0 to 7, because Random.Range with int
         // bounds excludes the upper bound.
-        PersistentLog.SendMail(this.EmailEditBox.ToString(), PersistentScene.Static.AccountInfo.NickName, Random.Range(0, 8), "Inquiry Test Title", ContentEditBox.ToString());
+        PersistentLog.SendMail(this.EmailEditBox.text, PersistentScene.Static.AccountInfo.NickName, Random.Range(0, 8), "Inquiry Test Title", ContentEditBox.text);
     }
 }
