@@ -437,6 +437,11 @@ public class PopupMessageComponent : MonoBehaviour
             CancelAction();
         }
 
+        if (IsPopupOn())
+        {
+            return;
+        }
+
         if (_currentPopupInfo.RestorePreviousOnCancel)
         {
             if (false == RestorePreviousPopup())
@@ -546,6 +551,11 @@ public class PopupMessageComponent : MonoBehaviour
             CancelAction();
         }
 
+        if (IsPopupOn())
+        {
+            return;
+        }
+
         if (_currentPopupInfo.RestorePreviousOnCancel)
         {
             if (false == RestorePreviousPopup())
@@ -650,7 +660,7 @@ public class PopupMessageComponent : MonoBehaviour
         // An entry with no text is never shown; the next one is tried in its place.
         if (string.IsNullOrEmpty(_currentPopupInfo.MessageText))
         {
-            _infoStack.Pop();
+            _currentPopupInfo = null;
             RunNextPopup();
             return;
         }
@@ -726,6 +736,9 @@ public class PopupMessageComponent : MonoBehaviour
         }
 
         _currentPopupInfo = currInfo;
+        OkAction = _currentPopupInfo.OkAction;
+        SubmitAction = _currentPopupInfo.SubmitAction;
+        CancelAction = _currentPopupInfo.CancelAction;
         
         SetPopupType(_currentPopupInfo.PopupType, _currentPopupInfo.IsNegative);
         
