@@ -108,7 +108,8 @@ public class PrefabAssetConverter : AssetbundleConverter
 
                 // The bundle prefab is created at this object's position and rotation, and only
                 // its children are kept.
-                GameObject loadedObject = Instantiate(assetbundle.Load(pathName.Name, typeof(GameObject)), transform.position, transform.rotation) as GameObject;
+                UnityEngine.Object loadedAsset = assetbundle.Load(pathName.Name, typeof(GameObject));
+                GameObject loadedObject = loadedAsset == null ? null : Instantiate(loadedAsset, transform.position, transform.rotation) as GameObject;
                 if(loadedObject == null)
                 {   // 어셋번들 안의 어셋이 로드 실패.
                     DebugWrapper.LogWarning("AssetBundle Loaded, Asset not exists.");
