@@ -23,16 +23,17 @@ public class PropContainer : IPropContainer
 	private string[] _visiblePropNameList = null;
 	private readonly Dictionary<string, PropAssetbundleInfo> _propDictionary = new Dictionary<string, PropAssetbundleInfo>();
 	/// <summary>
-	/// A name is added as an empty placeholder before its load finishes, so later requests skip it.
-	/// If the load returns null, the placeholder stays.
+	/// A name is added as an empty placeholder before its load finishes, so later requests wait for
+	/// that load and then skip it. If the load returns null, the placeholder stays.
 	/// </summary>
 	private readonly Dictionary<string, AssetBundle> _commonAssetbundleDictionary = new Dictionary<string, AssetBundle>();
     private readonly List<ReservedLoadPropRequest> _reservedLoadPropRequestList = new List<ReservedLoadPropRequest>();
     /// <summary>
-    /// Entries are only ever added. A later LoadPropAsync for a removed or failed prop starts no
-    /// new load, and its request waits until AddProp supplies the object.
+    /// Entries are removed when a prop is removed or its load fails, so a later LoadPropAsync
+    /// starts a new load.
     /// </summary>
     private readonly List<string> _loadingOrLoadedPropNameList = new List<string>();
+    private readonly List<string> _loadingCommonAssetNameList = new List<string>();
     
     private class ReservedLoadPropRequest
     {
@@ -117,6 +118,7 @@ public class PropContainer : IPropContainer
 
         // Remove on an unknown name does nothing.
         _propDictionary.Remove(propName);
+        _loadingOrLoadedPropNameList.Remove(propName);
     }
 
 
@@ -156,6 +158,10 @@ public class PropContainer : IPropContainer
         // Replaces any existing entry, destroying the old object, so Add never sees a duplicate
         // key.
         RemoveProp(propName);
+        if(_loadingOrLoadedPropNameList.Contains(propName) == false)
+        {
+            _loadingOrLoadedPropNameList.Add(propName);
+        }
 
 		_propDictionary.Add(propName, new PropAssetbundleInfo{ Name= propName, PropObject= propObject });
 	}
@@ -256,6 +262,7 @@ public class PropContainer : IPropContainer
             // On failure, all waiting requests for this prop are dropped and their callbacks never
             // run.
             _reservedLoadPropRequestList.RemoveAll(request => request.PropName == propName);
+            _loadingOrLoadedPropNameList.Remove(propName);
             yield break;
         }
 
@@ -263,6 +270,7 @@ public class PropContainer : IPropContainer
         {
             DebugWrapper.LogError("Load prop error : " + propName + " : null assetbundle");
             _reservedLoadPropRequestList.RemoveAll(request => request.PropName == propName);
+            _loadingOrLoadedPropNameList.Remove(propName);
             yield break;
         }
 
@@ -279,6 +287,7 @@ public class PropContainer : IPropContainer
         {
             DebugWrapper.LogWarning("Prop not found in assetbundle : " + propName);
             _reservedLoadPropRequestList.RemoveAll(request => request.PropName == propName);
+            _loadingOrLoadedPropNameList.Remove(propName);
         }
 
         // Passing false frees the bundle but keeps the loaded GameObject held in _propDictionary
@@ -327,13 +336,17 @@ public class PropContainer : IPropContainer
 
     private IEnumerator LoadCommonAssetCoroutine(string name)
     {
-        // Also skips a name that is still loading, so a second prop may proceed before that shared
-        // bundle is ready.
+        // Waits for a name that is still loading, then skips it.
         if(_commonAssetbundleDictionary.ContainsKey(name))
         {
+            while(_loadingCommonAssetNameList.Contains(name))
+            {
+                yield return null;
+            }
             yield break;
         }
         _commonAssetbundleDictionary.Add(name, new AssetBundle());
+        _loadingCommonAssetNameList.Add(name);
 
         bool loaded = false;
         AssetBundle assetbundle = null;
@@ -347,6 +360,7 @@ public class PropContainer : IPropContainer
         {
             yield return null;
         }
+        _loadingCommonAssetNameList.Remove(name);
         if(assetbundle != null)
         {
             DebugWrapper.Log("Common assetbundle loaded : " + name);
