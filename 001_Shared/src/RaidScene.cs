@@ -880,9 +880,8 @@ public class RaidScene : BaseScene
         switch (_menuType)
         {
             case MenuType.Battle:
-                // Refresh always requests offset 1, unlike switching menus, which requests offset
-                // 0.
-                RequestBattleList(offset:1);
+                // Refresh reloads the current page offset.
+                RequestBattleList(offset:_currentOffset);
                 // The click time starts the 3000 ms cooldown checked every frame in
                 // UpdateRefreshTimer.
                 _refreshClickedMs = Shared.Helper.Time.ToTimeMs(DateTime.Now);
