@@ -298,6 +298,12 @@ public class RankScene : BaseScene
             UIHelper.EnableGameObject(ListGameObjects.MenuGameObjects[1].MenuEnableBack, _menuType == MenuType.UpperList);
             UIHelper.EnableGameObject(ListGameObjects.MenuGameObjects[2].MenuEnableBack, _menuType == MenuType.FriendList);
 
+            if (ServiceRequest.IsProgressing(_currentRequest))
+            {
+                _currentRequest.Dispose();
+                _currentRequest = null;
+            }
+
             ChangePage();
         }
     }
