@@ -225,8 +225,10 @@ public class RecoveryListScene : BaseScene
                 // more are written back.
                 if (0 <= resultCash || 0 <= resultFreeCash)
                 {
-                    PersistentScene.Static.AccountInfo.Cash = resultCash;
-                    PersistentScene.Static.AccountInfo.FreeCash = resultFreeCash;
+                    if (0 <= resultCash)
+                        PersistentScene.Static.AccountInfo.Cash = resultCash;
+                    if (0 <= resultFreeCash)
+                        PersistentScene.Static.AccountInfo.FreeCash = resultFreeCash;
                     PersistentScene.Static.SetCashUiLabel(TopBottomMenuObjects.CashLabel);
                 }
 
