@@ -447,7 +447,8 @@ public class RecoveryScene : BaseScene
               // For a grown card, the result screen gets the card as it was before the update. The
               // server's copy is used if the slot had none locally. UpdateInfo must come after the
               // clone, or the old state would be lost.
-              var prevCard = PersistentScene.Static.UserCardInfoList.GetInfo(response.RewardCard.SlotIndex).GetClone();
+              var localCard = PersistentScene.Static.UserCardInfoList.GetInfo(response.RewardCard.SlotIndex);
+              var prevCard = localCard != null ? localCard.GetClone() : null;
               if (prevCard == null)
               {
                 prevCard = response.RewardCard;
