@@ -41,6 +41,7 @@ namespace Shared.DataClass
             CurHp = battleData.CurHp;
             MaxHp = battleData.MaxHp;
             LimitTimeMs = battleData.LimitTimeMs;
+            RoleCount = new short[4];
         }
 
 
