@@ -38,10 +38,10 @@ namespace Shared
         }
         public static bool ParseJsonObject(string jsonString, out BattleLoadComplete.Request deserializedObject, bool isShorten = true)
         {
-            // Input that is not a JSON object becomes null and throws on Count; "{}" returns false
+            // Input that is not a JSON object, or "{}", returns false
             // with a default request.
             var d = MiniJSON.Json.Deserialize(jsonString) as IDictionary;
-            if (d.Count == 0)
+            if (d == null || d.Count == 0)
             {
                 deserializedObject = new BattleLoadComplete.Request();
                 return false;
