@@ -60,13 +60,13 @@ namespace Shared
         }
 
         /// <summary>
-        /// Returns false with an empty Response when the JSON holds an empty object. If the text is
-        /// not a JSON object, d is null and d.Count throws.
+        /// Returns false with an empty Response when the JSON holds an empty object or the text is
+        /// not a JSON object.
         /// </summary>
         public static bool ParseJsonObject(string jsonString, out Response deserializedObject, bool isShorten = true)
         {
             System.Collections.IDictionary d = MiniJSON.Json.Deserialize(jsonString) as System.Collections.IDictionary;
-            if (d.Count == 0)
+            if (d == null || d.Count == 0)
             {
                 deserializedObject = new Response();
                 return false;
