@@ -72,12 +72,12 @@ public static class JsonDeserializer_Shared_ChangeAvatarSkin_Response
 
     public static bool ParseJsonObject(string jsonString, out Shared.ChangeAvatarSkin.Response deserializedObject, bool isShorten = true)
     {
-        // The input must parse to a JSON object. For anything else the "as" cast yields null, and
-        // reading Count then throws.
+        // The input must parse to a JSON object. For anything else the "as" cast yields null, which
+        // is handled the same way as an empty object.
         var dict = MiniJSON.Json.Deserialize(jsonString) as IDictionary;
         // An empty object such as "{}" gives a default Response and false. Any non-empty object is
         // always reported as success.
-        if (dict.Count <= 0)
+        if (dict == null || dict.Count <= 0)
         {
             deserializedObject = new Shared.ChangeAvatarSkin.Response();
             return false;
