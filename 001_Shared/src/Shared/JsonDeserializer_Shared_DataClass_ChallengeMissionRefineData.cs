@@ -42,11 +42,11 @@ namespace Shared
         public static bool ParseJsonObject(string jsonString, out Shared.DataClass.ChallengeMissionRefineData deserializedObject, bool isShorten = true)
         {
             // The as-cast yields null when the text is not a JSON object, for example a top-level
-            // array or number. The Count check below relies on a dictionary being present.
+            // array or number. The check below treats that the same as an empty object.
             var d = (Json.Deserialize(jsonString) as IDictionary);
             // An empty object "{}" is reported as a failed parse, but the out value is still a
             // usable new instance rather than null.
-            if (d.Count == 0)
+            if (d == null || d.Count == 0)
             {
                 deserializedObject = new Shared.DataClass.ChallengeMissionRefineData();
                 return false;
