@@ -45,8 +45,8 @@ namespace Shared
 
             IDictionary jsonDictionary = Json.Deserialize(jsonString) as IDictionary;
             // Empty object yields a blank record and false. Non-dictionary JSON leaves the cast
-            // null, and Count then throws.
-            if (jsonDictionary.Count == 0)
+            // null, and it too yields a blank record and false.
+            if (jsonDictionary == null || jsonDictionary.Count == 0)
             {
                 deserializedObject = new LoadingTipData();
                 return false;
