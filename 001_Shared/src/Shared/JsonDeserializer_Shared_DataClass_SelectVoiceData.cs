@@ -47,8 +47,8 @@ namespace Shared
 
             IDictionary jsonDictionary = Json.Deserialize(jsonString) as IDictionary;
             // An empty object, such as "{}", yields a blank record and false. If Json.Deserialize
-            // returns something other than a dictionary, the cast gives null and Count throws.
-            if (jsonDictionary.Count == 0)
+            // returns something other than a dictionary, the cast gives null and the same applies.
+            if (jsonDictionary == null || jsonDictionary.Count == 0)
             {
                 deserializedObject = new SelectVoiceData();
                 return false;
