@@ -43,9 +43,9 @@ namespace Shared
         {
 
             IDictionary jsonDictionary = Json.Deserialize(jsonString) as IDictionary;
-            // Returns false only for an empty object. Any non-empty object, even one with none of
+            // Returns false only for an empty object or input that is not a JSON object. Any non-empty object, even one with none of
             // the expected keys, goes on and reports true.
-            if (jsonDictionary.Count == 0)
+            if (jsonDictionary == null || jsonDictionary.Count == 0)
             {
                 deserializedObject = new ServerStatusData();
                 return false;
