@@ -44,8 +44,8 @@ namespace Shared
 
             IDictionary jsonDictionary = Json.Deserialize(jsonString) as IDictionary;
             // Empty input object gives a new blank record and false. A non-object JSON value makes
-            // the cast null and Count throws before this branch.
-            if (jsonDictionary.Count == 0)
+            // the cast null and also takes this branch.
+            if (jsonDictionary == null || jsonDictionary.Count == 0)
             {
                 deserializedObject = new SwapNumberData();
                 return false;
