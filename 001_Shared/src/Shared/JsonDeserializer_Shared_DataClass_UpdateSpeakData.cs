@@ -43,7 +43,7 @@ namespace Shared
 
             IDictionary jsonDictionary = Json.Deserialize(jsonString) as IDictionary;
             // An empty object returns false with a blank record.
-            if (jsonDictionary.Count == 0)
+            if (jsonDictionary == null || jsonDictionary.Count == 0)
             {
                 deserializedObject = new UpdateSpeakData();
                 return false;
