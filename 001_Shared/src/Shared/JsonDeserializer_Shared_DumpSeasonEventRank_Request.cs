@@ -41,13 +41,13 @@ namespace Shared
 		}
 
 		/// <summary>
-		/// Returns false with an empty Request when the object has no keys; a non-object payload
-		/// makes the cast yield null and Count throws.
+		/// Returns false with an empty Request when the object has no keys or the payload is not
+		/// an object.
 		/// </summary>
 		public static bool ParseJsonObject(string jsonString, out DumpSeasonEventRank.Request deserializedObject, bool isShorten = true)
 		{
 			IDictionary jsonDictionary = MiniJSON.Json.Deserialize(jsonString) as IDictionary;
-			if(jsonDictionary.Count == 0)
+			if(jsonDictionary == null || jsonDictionary.Count == 0)
 			{
 				deserializedObject = new DumpSeasonEventRank.Request();
 				return false;
