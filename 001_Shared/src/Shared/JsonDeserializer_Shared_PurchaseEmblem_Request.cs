@@ -42,9 +42,9 @@ namespace Shared
         public static bool ParseJsonObject(string jsonString, out Shared.PurchaseEmblem.Request deserializedObject, bool isShorten = true)
         {
             System.Collections.IDictionary d = MiniJSON.Json.Deserialize(jsonString) as System.Collections.IDictionary;
-            // A null result from unparseable JSON throws here instead of returning false, as in
+            // A null result from unparseable JSON returns false here, as in
             // the response converters.
-            if (d.Count == 0) {
+            if (d == null || d.Count == 0) {
                 deserializedObject = new Shared.PurchaseEmblem.Request();
                 return false;
             }
