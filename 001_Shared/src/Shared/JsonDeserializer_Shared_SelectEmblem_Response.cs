@@ -56,9 +56,9 @@ namespace Shared
         {
             System.Collections.IDictionary d = MiniJSON.Json.Deserialize(jsonString) as System.Collections.IDictionary;
             // MiniJSON returns null for input it cannot parse, and a non-object root fails the
-            // cast, so d is null then and Count throws before this check. Only an empty object
+            // cast, so d is null then. A null d or an empty object
             // "{}" takes the false path.
-            if (d.Count == 0) {
+            if (d == null || d.Count == 0) {
                 deserializedObject = new Shared.SelectEmblem.Response();
                 return false;
             }
