@@ -53,14 +53,14 @@ namespace Shared
         }
 
         /// <summary>
-        /// Returns false and a default Request when the text parses to an empty object; text that
-        /// is not an object makes the cast null and throws at Count.
+        /// Returns false and a default Request when the text parses to an empty object or to
+        /// anything that is not an object.
         /// </summary>
         public static bool ParseJsonObject(string jsonString, out Shared.TestLongPoll.Request deserializedObject, bool isShorten = true)
         {
             var jsonObject = MiniJSON.Json.Deserialize(jsonString) as IDictionary;
 
-            if (jsonObject.Count == 0)
+            if (jsonObject == null || jsonObject.Count == 0)
             {
                 deserializedObject = new Shared.TestLongPoll.Request();
                 return false;
