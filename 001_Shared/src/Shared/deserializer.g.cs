@@ -39,7 +39,7 @@ namespace Shared
 		{
 
 			IDictionary jsonDictionary = Json.Deserialize(jsonString) as IDictionary;
-			if (jsonDictionary.Count == 0)
+			if (jsonDictionary == null || jsonDictionary.Count == 0)
 			{
 				deserializedObject = new OptionData();
 				return false;
