@@ -484,7 +484,8 @@ public static class SoundHelper
         {
             //set to always full interpolation, don't allow users adjust it for now
             int keyIndex = 0;
-            // These curves are shared statics, so MoveKey changes them for every later caller too.
+            // The shared static curves are copied first, so MoveKey changes only this caller's curve.
+            curve = new AnimationCurve(curve.keys);
             var keyframe = curve.keys[keyIndex];
             curve.MoveKey(keyIndex, new Keyframe(0, fromValue, keyframe.inTangent, keyframe.outTangent));
             keyIndex = curve.length - 1;
