@@ -814,7 +814,15 @@ public class SpeakProcessorManager : MonoBehaviour
         }
 
         if (_manualRenderTexture != null)
+        {
+            var capturedTexture = _manualRenderTexture.mainTexture as RenderTexture;
+            if (capturedTexture != null)
+            {
+                capturedTexture.Release();
+                Destroy(capturedTexture);
+            }
             Destroy(_manualRenderTexture.gameObject);
+        }
         if (_manualRenderBackground != null)
             Destroy(_manualRenderBackground.gameObject);
     }
@@ -835,7 +843,7 @@ public class SpeakProcessorManager : MonoBehaviour
 
     private IEnumerator RenderManualContentsCameraCoroutine()
     {
-        // A new RenderTexture is made on every capture and is not released here.
+        // A new RenderTexture is made on every capture, and the one it replaces is released.
         var renderTexture = new RenderTexture(PersistentScene.Static.ScreenResolutionWidth, PersistentScene.Static.ScreenResolutionHeight, 16);
         ManualContentsCamera.targetTexture = renderTexture;
 
@@ -845,7 +853,13 @@ public class SpeakProcessorManager : MonoBehaviour
         // the live content cameras are turned off, and the scene does not flicker for a frame.
         yield return new WaitForEndOfFrame();
 
+        var previousTexture = _manualRenderTexture.mainTexture as RenderTexture;
         _manualRenderTexture.mainTexture = renderTexture;
+        if (previousTexture != null && previousTexture != renderTexture)
+        {
+            previousTexture.Release();
+            Destroy(previousTexture);
+        }
         UIHelper.EnableGameObject(ManualContentsCamera, false);
 
         var originalCameras = GetContentsCameras();
