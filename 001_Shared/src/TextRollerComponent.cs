@@ -80,8 +80,8 @@ public class TextRollerComponent : MonoBehaviour
 
         Vector3 firstLabelLocalPosition = FirstLabel.transform.localPosition;
 
-        // 시간당 이동 시킬 수치 계산. 프레임은 변동될 수 있으므로 deltaTime 을 나눠서 고르게 이동 시킨다.
-        float movePxPerFrame = MovePxPerSec / deltaTime;
+        // 시간당 이동 시킬 수치 계산. 프레임은 변동될 수 있으므로 deltaTime 을 곱해서 고르게 이동 시킨다.
+        float movePxPerFrame = MovePxPerSec * deltaTime;
 
         var firstLabelNewPosition=firstLabelLocalPosition;
         var lastLabelNewPosition=firstLabelLocalPosition;
@@ -109,6 +109,13 @@ public class TextRollerComponent : MonoBehaviour
                 firstLabelNewPosition = new Vector3(firstLabelLocalPosition.x, firstLabelLocalPosition.y - movePxPerFrame, firstLabelLocalPosition.z);
                 lastLabelNewPosition = new Vector3(firstLabelNewPosition.x, firstLabelLocalPosition.y + GetOffset(), firstLabelLocalPosition.z);
                 break;
+        }
+
+        // Once FirstLabel has travelled a full offset, LastLabel sits at the start, so both jump back to loop.
+        if (Vector3.Distance(firstLabelNewPosition, _initialPosition) >= GetOffset())
+        {
+            PositionLabels(_initialPosition, GetOffset());
+            return;
         }
 
         FirstLabel.transform.localPosition = firstLabelNewPosition;
