@@ -467,7 +467,7 @@ public class TextSpeakData : CustomSpeakData
                 }
 
                 var spineObject = assetBundle.Load(resourceId, typeof(GameObject)) as GameObject;
-                var spineCharacter = UnityEngine.Object.Instantiate(spineObject) as GameObject;
+                var spineCharacter = spineObject != null ? UnityEngine.Object.Instantiate(spineObject) as GameObject : null;
                 // Bundle unloaded right after instantiation; the instance is already a copy.
                 PersistentScene.Static.AssetbundleManager.UnloadAssetbundle(assetbundlePath, false, false);
 
