@@ -35,7 +35,7 @@ public class TutorialComponent : MonoBehaviour
     public UILabel PopupMessage;
 
     /// <summary>
-    /// Single-use: OnSpeakEnd clears it after it runs, so it fires once for each speak batch.
+    /// Single-use: OnSpeakEnd clears it before running it, so it fires once for each speak batch.
     /// </summary>
     public Action OnComplete { get; set; }
     public Func<bool> OnHoldFocusArea { get; set; }
@@ -137,10 +137,11 @@ public class TutorialComponent : MonoBehaviour
     {
         if (OnComplete != null)
         {
-            // OnComplete may start a new sequence and set a new callback, but it is cleared after
-            // the call, so a callback set during the call is lost.
-            OnComplete();
+            // OnComplete may start a new sequence and set a new callback, so it is cleared before
+            // the call, and a callback set during the call is kept.
+            var onComplete = OnComplete;
             OnComplete = null;
+            onComplete();
         }
     }
 
