@@ -97,12 +97,14 @@ public class TutorialSequenceManager : TableManager, System.Collections.IEnumera
     /// </summary>
     public int GetNextSequenceId(int tutorialSequenceId, bool sameGroup) {
         Shared.DataClass.TutorialSequence[] candidates;
-        if (sameGroup) {
-            int groupId = Shared.DataClass.TutorialSequence.GetGroupIndex(tutorialSequenceId);
-            // Reads the dictionary without the lock, unlike the other accessors.
-            candidates = _dataStorage.Values.Where(e => e.SeqGroupIndex == groupId).ToArray();
-        } else {
-            candidates = _dataStorage.Values.ToArray();
+        lock (_dataStorage) {
+            if (sameGroup) {
+                int groupId = Shared.DataClass.TutorialSequence.GetGroupIndex(tutorialSequenceId);
+                // Reads the dictionary under the lock, like the other accessors.
+                candidates = _dataStorage.Values.Where(e => e.SeqGroupIndex == groupId).ToArray();
+            } else {
+                candidates = _dataStorage.Values.ToArray();
+            }
         }
         if (!candidates.Any()) {
             return -1;
@@ -142,15 +144,17 @@ public class TutorialSequenceManager : TableManager, System.Collections.IEnumera
     public void GetNoticeUIList(SceneType sceneType, ref System.Collections.Generic.List<string> outList) {
         int? lowestGroupIndex = null;
         string sceneName = sceneType.ToString();
-        // Reads without the lock. Only a step whose group is lower than every earlier match is
+        // Reads under the lock. Only a step whose group is lower than every earlier match is
         // added, so the result depends on dictionary order and may hold several entries.
-        foreach (var pair in _dataStorage) {
-            if (Shared.DataClass.TutorialSequence.GetOrderNumber(pair.Key) != 1 || pair.Value.SceneType != sceneName) {
-                continue;
-            }
-            if ((!lowestGroupIndex.HasValue || pair.Value.SeqGroupIndex < lowestGroupIndex.Value) && pair.Value.NoticeUI != string.Empty) {
-                lowestGroupIndex = pair.Value.SeqGroupIndex;
-                outList.Add(pair.Value.NoticeUI);
+        lock (_dataStorage) {
+            foreach (var pair in _dataStorage) {
+                if (Shared.DataClass.TutorialSequence.GetOrderNumber(pair.Key) != 1 || pair.Value.SceneType != sceneName) {
+                    continue;
+                }
+                if ((!lowestGroupIndex.HasValue || pair.Value.SeqGroupIndex < lowestGroupIndex.Value) && pair.Value.NoticeUI != string.Empty) {
+                    lowestGroupIndex = pair.Value.SeqGroupIndex;
+                    outList.Add(pair.Value.NoticeUI);
+                }
             }
         }
     }
