@@ -106,7 +106,7 @@ public class UIDirectionalGrid : UIGrid
 	
 	private void RepositionToAlignCenter(IEnumerable children, int horizontalMultiplier)
 	{
-		List<Transform> transforms = children.Cast<Transform>().ToList();
+		List<Transform> transforms = children.Cast<Transform>().Where(t => !hideInactive || NGUITools.GetActive(t.gameObject)).ToList();
 		// When maxPerLine is zero or less, all children form one line and the loop stops after
 		// that line.
 		int lineLength = maxPerLine > 0 ? maxPerLine : transforms.Count;
