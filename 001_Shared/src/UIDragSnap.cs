@@ -38,7 +38,7 @@ public class UIDragSnap : MonoBehaviour {
 		    float pos = trans.localPosition.x;
 			if (areaSize > 0){
 				//in area
-				if (pos <= endPoint.x){
+				if (pos >= startPoint.x && pos <= endPoint.x){
 					// currentSnap changes once the position passes halfway to a neighbouring snap
 					// point, so the spring always aims at the nearest point.
 					if (pos > cellSize*(currentSnap + 0.5f) + startPoint.x){
@@ -51,7 +51,8 @@ public class UIDragSnap : MonoBehaviour {
 				else {
 					// Outside the area, momentum is divided by 1.5 every frame, which damps it
 					// rather than stopping it.
-					panel.currentMomentum /= 1.5f;
+					if (panel != null)
+						panel.currentMomentum /= 1.5f;
 				}
 				SpringSnap(delta);
 			}
@@ -69,7 +70,8 @@ public class UIDragSnap : MonoBehaviour {
 					}
 				}
 				else {
-					panel.currentMomentum /= 1.5f;
+					if (panel != null)
+						panel.currentMomentum /= 1.5f;
 				}
 				SpringSnap(delta);
 			}
@@ -100,7 +102,9 @@ public class UIDragSnap : MonoBehaviour {
 		else{
 			cellSize = 0;
 		}
-		clipPanel = panel.GetComponent<UIPanel>();
+		if (panel != null){
+			clipPanel = panel.GetComponent<UIPanel>();
+		}
 	}
 	
 	private void SetTrans(){
@@ -131,6 +135,8 @@ public class UIDragSnap : MonoBehaviour {
 		trans.localPosition = NGUIMath.SpringLerp(pos, targetPos, 5f, deltaTime);
 		
 		Vector3 diffPos = trans.localPosition - pos;
+		if (clipPanel == null)
+			return;
 		Vector4 clip = clipPanel.clipRange;
 			// The clip range shifts opposite to the panel's move, so the visible window stays put
 			// while the content slides.
