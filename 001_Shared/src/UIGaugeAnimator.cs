@@ -197,7 +197,7 @@ public class UIGaugeAnimator : UISlider
 			"easetype",decreaseEaseType,
 			"onupdate","UpdateGauge",
 			"ignoretimescale",true,
-			"oncomplete","SetEffect",
+			"oncomplete","CompleteGauge",
 			"oncompleteparams",_decreaseEffectIndex));
 
             if (DecayGauge != null)
