@@ -256,10 +256,10 @@ public class UIParallelogramSprite : UISprite
         Vector2[] uv = new Vector2[4];
 
         // Generate the quad
-        v[0] = new Vector2(cx1 + _skew, cy0);
-        v[1] = new Vector2(cx1,         cy1);
-        v[2] = new Vector2(cx0,         cy1);
-        v[3] = new Vector2(cx0 + _skew, cy0);
+        v[0] = new Vector2(cx1 + _skew * (1f + cy0), cy0);
+        v[1] = new Vector2(cx1 + _skew * (1f + cy1), cy1);
+        v[2] = new Vector2(cx0 + _skew * (1f + cy1), cy1);
+        v[3] = new Vector2(cx0 + _skew * (1f + cy0), cy0);
 
         uv[0] = new Vector2(uvUr, uvUt);
         uv[1] = new Vector2(uvUr, uvUb);
@@ -291,6 +291,7 @@ public class UIParallelogramSprite : UISprite
             rect = NGUIMath.ConvertToPixels(rect, tex.width, tex.height, true);
 
         Vector2 scale = (Vector2)cachedTransform.localScale;
+        this._skew = Mathf.Approximately(scale.x, 0) ? 0 : SkewAmount / scale.x;
 
         // Tile size as a fraction of the sprite. For example, a 32 px tile on scale 128 with
         // pixelSize 1 is 0.25, four tiles across.
@@ -345,10 +346,10 @@ public class UIParallelogramSprite : UISprite
                 }
 
                 // Draw each tiled group (but keep the coordinates from becoming messed up)
-                verts.Add(new Vector3(fellow2x, -fy, 0f));
-                verts.Add(new Vector3(fellow2x, -fy2, 0f));
-                verts.Add(new Vector3(fellow1x, -fy2, 0f));
-                verts.Add(new Vector3(fellow1x, -fy, 0f));
+                verts.Add(new Vector3(fellow2x + _skew * (1f - fy), -fy, 0f));
+                verts.Add(new Vector3(fellow2x + _skew * (1f - fy2), -fy2, 0f));
+                verts.Add(new Vector3(fellow1x + _skew * (1f - fy2), -fy2, 0f));
+                verts.Add(new Vector3(fellow1x + _skew * (1f - fy), -fy, 0f));
 
                 // V is written as 1 minus the pixel fraction, turning a top-down row position into
                 // a bottom-up texture coordinate.
