@@ -131,8 +131,8 @@ public class UISlicedTiledSprite : UISlicedSprite
 		// stretched to about 33.3.
 		tx = Mathf.Round(sx / tx);
 		ty = Mathf.Round(sy / ty);
-		if(tx<1) tx=1;
-		if(ty<1) ty=1;
+		if(tx<1 || float.IsInfinity(tx)) tx=1;
+		if(ty<1 || float.IsInfinity(ty)) ty=1;
 
 		float inctx = ((v[2].x - v[1].x) / tx);					// increment of x per tile
 		float incty = ((v[2].y - v[1].y) / ty);					// increment of y per tile
