@@ -64,7 +64,7 @@ public class UISmartCollider : MonoBehaviour
     private Transform rTrans;
 
     /// <summary>
-    /// A camera must be found here; a missing camera throws an exception at this line.
+    /// A camera is looked up here; if none is found, the root transform is resolved later in Update.
     /// </summary>
     void OnEnable()
     {
@@ -81,7 +81,8 @@ public class UISmartCollider : MonoBehaviour
 
         // Takes the camera's root transform as the UI root; its local scale converts world
         // positions into virtual units.
-        rTrans = uiCamera.transform.root;
+        if (uiCamera != null)
+            rTrans = uiCamera.transform.root;
     }
 
     void Update()
@@ -89,6 +90,8 @@ public class UISmartCollider : MonoBehaviour
         if (uiCamera != null)
         {
             if(target == null) return;
+            if (rTrans == null)
+                rTrans = uiCamera.transform.root;
 
             BoxCollider mCollider = target.GetComponent<BoxCollider>();
 
