@@ -115,11 +115,11 @@ public class UISmartStretch : MonoBehaviour
                     float yCenter = position.y + mHeight / 2;
                     if (directionalStyle == BiasedStyle.Top)
                     {
-                        scale2.y = yCenter - marginTop;
+                        scale2.y = mHeight - yCenter - marginTop;
                     }
                     if (directionalStyle == BiasedStyle.Bottom)
                     {
-                        scale2.y = mHeight - yCenter - marginBottom;
+                        scale2.y = yCenter - marginBottom;
                     }
                 }
             }
