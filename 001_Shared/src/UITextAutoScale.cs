@@ -23,6 +23,7 @@ public class UITextAutoScale : MonoBehaviour {
 	public int originalWrapWidth {get; protected set;}
 
 	private Camera _camera;
+	private bool _wrapWidthCaptured = false;
 
 	#region mono
 
@@ -41,7 +42,10 @@ public class UITextAutoScale : MonoBehaviour {
 			originalScale = target.transform.localScale;
 		}
 
-		originalWrapWidth = target.lineWidth;
+		if(!_wrapWidthCaptured){
+			originalWrapWidth = target.lineWidth;
+			_wrapWidthCaptured = true;
+		}
 	}
 
 	void OnEnable() {
@@ -158,6 +162,11 @@ public class UITextAutoScale : MonoBehaviour {
 			if(newY < 1f)
 			{
 				newY = 1;
+			}
+
+			if(newX >= localScale.x && newY >= localScale.y)
+			{
+				break;
 			}
 
 			target.transform.localScale = new Vector3(
