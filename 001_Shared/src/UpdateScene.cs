@@ -1508,6 +1508,7 @@ public class UpdateScene : BaseScene
             catch (Exception error)
             {
                 DebugWrapper.LogError("Voice DownloadCoroutine [" + voiceUrl + " | " + Path.GetFileName(voiceUrl) + "] : " + error);
+                yield break;
             }
 
             // The finished entry gets the marker prefix in the progress list passed to onFunc, so
