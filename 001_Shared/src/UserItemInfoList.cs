@@ -18,8 +18,8 @@ public class UserItemInfoList : BaseInfoList<int, UserItemData>
         var list = new UserItemInfoList();
         foreach (UserItemData itemData in InfoList)
         {
-            // Goes through AddInfo, so currency items update stats again rather than being listed.
-            list.AddInfo(itemData);
+            // Copies each listed item directly, so no stats are touched.
+            list.InfoList.Add(new UserItemData(itemData));
         }
         return list;
     }
