@@ -160,7 +160,9 @@ public class VoiceEffectDataManager
         // bundle path.
         if(PersistentScene.IsWindows)
         {            
-            return Application.dataPath + "/AssetbundleSource/iPhone4/Sound/" + System.IO.Path.GetFileName(fileName);
+            // The editor loads .wav before .mp3 (AudioClipContainer), so either file counts.
+            string soundPath = Application.dataPath + "/AssetbundleSource/iPhone4/Sound/" + System.IO.Path.GetFileName(fileName);
+            return IsFileExists(soundPath + ".wav") ? soundPath + ".wav" : soundPath + ".mp3";
         }
 
         // Bundle files are stored under a mapped name with a ".qu" extension, so the probe must
