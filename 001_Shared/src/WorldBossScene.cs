@@ -221,18 +221,16 @@ public class WorldBossScene : BaseScene
     UIHelper.SetUiLabelText(BossInfoObjects.NameLabel, _monsterData.GetFullName() );
 
     Material portraitMaterial = PersistentScene.Static.CreateFullBodyPortraitMaterial(_monsterData.ImageIndex, (CardEvolutionLevel)_monsterData.ImageGrade, null);
-    // When no portrait material is made, the method returns here. HP labels and _battleLimitTime
-    // are then left unset, so the countdown stays at its default of now and shows zero.
-    if (portraitMaterial == null)
+    // When no portrait material is made, the portrait is left as it is. HP labels and
+    // _battleLimitTime are still set below.
+    if (portraitMaterial != null)
     {
-      return;
-    }
+      BossInfoObjects.Portrait.material = portraitMaterial;
 
-    BossInfoObjects.Portrait.material = portraitMaterial;
-
-    if (_monsterData.ImageWidth > 0 && _monsterData.ImageHeight > 0)
-    {
-      BossInfoObjects.Portrait.transform.localScale = new Vector3(_monsterData.ImageWidth, _monsterData.ImageHeight, 1f);
+      if (_monsterData.ImageWidth > 0 && _monsterData.ImageHeight > 0)
+      {
+        BossInfoObjects.Portrait.transform.localScale = new Vector3(_monsterData.ImageWidth, _monsterData.ImageHeight, 1f);
+      }
     }
 
     // hp
