@@ -32,6 +32,8 @@ public class SelectAvatarComponent : MonoBehaviour
 	private int _portraitAvatarIndex = 0;
 
 	private AvatarSkinData _avatarSkinData = null;
+
+	private int _portraitBuildId = 0;
 	
 	void Start()
 	{
@@ -66,6 +68,8 @@ public class SelectAvatarComponent : MonoBehaviour
 		if(avatarData == null)
 			yield break;
 		
+		int buildId = ++_portraitBuildId;
+		
 		// 이스터에그 끄기
 		foreach(GameObject button in EasterEggButton)
 		{
@@ -94,8 +98,15 @@ public class SelectAvatarComponent : MonoBehaviour
 				CustomSkeletonAnimation ca = (CustomSkeletonAnimation)spineAnimation;
 				if(ca != null)
 				{
-					ca.SetAnimation("EyeDown");
-					_spineObject = ca.gameObject;
+					if(buildId != _portraitBuildId)
+					{
+						Destroy(ca.gameObject);
+					}
+					else
+					{
+						ca.SetAnimation("EyeDown");
+						_spineObject = ca.gameObject;
+					}
 				}
 				
 				loaded = true;    
@@ -105,6 +116,9 @@ public class SelectAvatarComponent : MonoBehaviour
 			// _portraitAvatarIndex and AvatarSkinData only change once the skeleton exists.
 			while(loaded == false)
 				yield return null;
+
+			if(buildId != _portraitBuildId)
+				yield break;
 
 			_portraitAvatarIndex = avatarData.Index;
 			
