@@ -717,8 +717,8 @@ public class DimensionScene : BaseScene
 
                             if (userRewardInfo != null)
                             {
-                                if (userRewardInfo.AddedCardInfos.Length > 0 ||
-                                    userRewardInfo.AddedItemDatas.Length > 0)
+                                if ((userRewardInfo.AddedCardInfos != null && userRewardInfo.AddedCardInfos.Length > 0) ||
+                                    (userRewardInfo.AddedItemDatas != null && userRewardInfo.AddedItemDatas.Length > 0))
                                 {
                                     PersistentScene.Static.ShowAccountLevelRewardPopup(levelUpInfo.Level, userRewardInfo,
                                         () =>
@@ -908,8 +908,8 @@ public class DimensionScene : BaseScene
 
                 if (userRewardInfo != null)
                 {
-                    if (userRewardInfo.AddedCardInfos.Length > 0 ||
-                        userRewardInfo.AddedItemDatas.Length > 0)
+                    if ((userRewardInfo.AddedCardInfos != null && userRewardInfo.AddedCardInfos.Length > 0) ||
+                        (userRewardInfo.AddedItemDatas != null && userRewardInfo.AddedItemDatas.Length > 0))
                     {
                         PersistentScene.Static.ShowAccountLevelRewardPopup(levelUpInfo.Level,
                             userRewardInfo,
