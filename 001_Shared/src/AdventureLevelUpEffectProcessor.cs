@@ -101,10 +101,10 @@ public class AdventureLevelUpEffectProcessor : AdventureProcessor
         {
             if (LevelUpInfo.UserRewardInfo != null )
             {
-                // The reward popup opens only with at least one card or item; the lengths are read
-                // without null checks.
-                if (LevelUpInfo.UserRewardInfo.AddedCardInfos.Length > 0 ||
-                    LevelUpInfo.UserRewardInfo.AddedItemDatas.Length > 0)
+                // The reward popup opens only with at least one card or item; a null array counts
+                // as empty.
+                if ((LevelUpInfo.UserRewardInfo.AddedCardInfos != null && LevelUpInfo.UserRewardInfo.AddedCardInfos.Length > 0) ||
+                    (LevelUpInfo.UserRewardInfo.AddedItemDatas != null && LevelUpInfo.UserRewardInfo.AddedItemDatas.Length > 0))
                 {
                     PersistentScene.Static.SceneMoveManager.SetAutoProcessEnabled(false);
                     PersistentScene.Static.ShowAccountLevelRewardPopup(LevelUpInfo.Level, LevelUpInfo.UserRewardInfo,
