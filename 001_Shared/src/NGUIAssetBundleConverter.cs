@@ -296,12 +296,12 @@ public class NGUIAssetBundleConverter : AssetbundleConverter
     }
 
 	/// <summary>
-	/// The "Default" check runs before the null or empty check, so a null BundleFilename reaches
-	/// StartsWith.
+	/// The "Default" check runs before the null or empty check, which a null BundleFilename
+	/// passes through to.
 	/// </summary>
 	protected override void Load()
     {
-		if(BundleFilename.StartsWith("Default"))
+		if(BundleFilename != null && BundleFilename.StartsWith("Default"))
 		{
 			_isLoadComplete = true;
 			return;
