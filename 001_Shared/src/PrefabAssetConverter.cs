@@ -69,7 +69,7 @@ public class PrefabAssetConverter : AssetbundleConverter
             return;
         }
 
-        if(BundleFilename.StartsWith("Default"))
+        if(BundleFilename != null && BundleFilename.StartsWith("Default"))
 		{
 			_isLoadComplete = true;
 			return;
