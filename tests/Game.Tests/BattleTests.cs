@@ -347,6 +347,29 @@ namespace Game.Tests
             Assert.Equal(BattleType.Challenge, Game.BattleDataManager.BattleData.Type);
         }
 
+        // The challenge mission's deck detail popup, closed by its exit button as a cancel.
+        [Fact]
+        public void ChallengeDeckPopupClosesOnItsExitButton()
+        {
+            Tap("AdventureButton");
+            Arrive<AreaListScene>(SceneType.LandscapeAreaList);
+            Tap("LandscapeAreaList/Button10ChallengeArea/ButtonEnter");
+            Tap("LandscapeAreaList/ChallengeButtonController/ButtonEnable");
+            Tap("LandscapeAreaList/Grid/TemplateButton(Clone)/ButtonEnter");
+            Tap("LandscapeAreaList/Grid/TemplateButton(Clone)/ButtonEnterController/ButtonEnable");
+            var scene = Arrive<ChallengeAreaScene>(SceneType.LandscapeChallengeArea);
+            BattlePopupComponent popup = scene.ChallengeLevelInfoObjects.BattlePopupComponent;
+            UICamera.Tap(scene.ChallengeLevelInfoObjects.DeckDetailInfoButton);
+            Start.Host.Wait(0.5f);
+            Assert.True(popup.UserDeckInfoPopup.Root.activeInHierarchy);
+            UICamera.Tap(popup.UserDeckInfoPopup.ExitButton);
+            Start.Host.Wait(0.5f);
+            Assert.False(popup.UserDeckInfoPopup.Root.activeInHierarchy);
+            Assert.Equal(BattlePopupComponent.ClickedState.Cancel, popup.PopClickedStateInfo());
+            Game.SceneMoveManager.MoveToHomeScene();
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic" && !Game.SceneMoveManager.IsSceneMoving, 10));
+        }
+
         private static BattleWebSocketLog Said(string hashId, int seq, string message)
         {
             return new BattleWebSocketLog
