@@ -187,5 +187,23 @@ namespace Game.Tests
             Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic" && !Game.SceneMoveManager.IsSceneMoving, 20f));
             Assert.Contains(Game.UserCardInfoList, c => c.CardNumber == GameServer.GachaHandlers.AuctionRewardCard() && c.SlotIndex == account.Cards.Last().SlotIndex);
         }
+
+        // A refresh that brings the same reward list reuses the reward's template and its card
+        // thumbnail instead of building another into it.
+        [Fact]
+        public void AuctionRefreshKeepsOneThumbnailPerRewardCard()
+        {
+            _game.ToGacha("50006");
+            Tap(UnityEngine.Object.FindObjectOfType<GachaScene>().GachaGameObjects.AuctionGachaButton.ButtonEnable);
+            Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<AuctionGachaScene>() != null && !Game.SceneMoveManager.IsSceneMoving, 20f));
+            var auction = UnityEngine.Object.FindObjectOfType<AuctionGachaScene>();
+            Start.Host.Wait(1);
+            int thumbnails = UnityEngine.Object.FindObjectsOfType<ThumbnailTemplateComponent>().Length;
+            Assert.NotEqual(0, thumbnails);
+            Tap(auction.GameObjects.RefreshButton.ButtonEnable, 2);
+            Assert.Equal(thumbnails, UnityEngine.Object.FindObjectsOfType<ThumbnailTemplateComponent>().Length);
+            Game.SceneMoveManager.MoveToHomeScene();
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeBasic" && !Game.SceneMoveManager.IsSceneMoving, 20f));
+        }
     }
 }
