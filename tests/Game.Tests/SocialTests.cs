@@ -329,6 +329,25 @@ namespace Game.Tests
             Assert.Equal("Player20002", Shown<RankingTemplateComponent>(r => r.LoginId == "20002").UserNameLabel.text);
         }
 
+        // A tab tapped while the last tab's list is still on its way gets its own list: the friend tab
+        // (no friends) shows the player alone, not the upper list tapped just before it.
+        [Fact]
+        public void RankingTabTappedDuringTheLastRequestShowsItsOwnList()
+        {
+            _server.Accounts["20001"].SeasonPoint = 20000;
+            _server.Accounts["20002"].SeasonPoint = 10;
+            Login("20001");
+            Open("RankButton", "LandscapeRankingSummary");
+            Tap(UnityEngine.Object.FindObjectOfType<RankSummaryScene>().PointRankObjects.ButtonRank);
+            Assert.True(RunUntil(() => Application.loadedLevelName == "LandscapeRanking" && !Game.SceneMoveManager.IsSceneMoving, 10f), Application.loadedLevelName);
+            Shown<RankingTemplateComponent>(r => r.LoginId == "20002");
+            RankScene.MenuGameObjectContainer[] menus = UnityEngine.Object.FindObjectOfType<RankScene>().ListGameObjects.MenuGameObjects;
+            UICamera.Tap(menus[1].MenuButton);
+            Tap(menus[2].MenuButton);
+            Assert.Equal("Player20001", Shown<RankingTemplateComponent>(r => r.LoginId == "20001").UserNameLabel.text);
+            Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<RankingTemplateComponent>(), r => r.gameObject.activeInHierarchy && r.LoginId == "20002");
+        }
+
         // Used by GachaTests until it drives its scenes: a request posted as
         // PersistentScene.RequestToServer builds it, the reply read with the client's deserializer.
         internal static TResponse Post<TRequest, TResponse>(int port, TRequest request, string loginId)
