@@ -42,11 +42,11 @@ namespace Shared
         public static bool ParseJsonObject(string jsonString, out BattleRevive.Request deserializedObject, bool isShorten = true)
         {
             // The result is cast with "as", so input that is not a JSON object yields null here
-            // and d.Count then throws rather than returning false.
+            // and returns false like an empty object.
             var d = MiniJSON.Json.Deserialize(jsonString) as IDictionary;
             // An empty object "{}" counts as a failed parse, yet the out value is still a new
             // default request so callers never receive null.
-            if (d.Count == 0)
+            if (d == null || d.Count == 0)
             {
                 deserializedObject = new BattleRevive.Request();
                 return false;
@@ -202,10 +202,10 @@ namespace Shared
         }
         public static bool ParseJsonObject(string jsonString, out BattleRevive.Response deserializedObject, bool isShorten = true)
         {
-            // As with the request, non-object JSON gives null and throws on Count, while "{}"
-            // returns false with a default response.
+            // As with the request, non-object JSON gives null and, like "{}", returns false with a
+            // default response.
             var d = MiniJSON.Json.Deserialize(jsonString) as IDictionary;
-            if (d.Count == 0)
+            if (d == null || d.Count == 0)
             {
                 deserializedObject = new BattleRevive.Response();
                 return false;
