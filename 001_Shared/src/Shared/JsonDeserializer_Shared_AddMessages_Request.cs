@@ -30,13 +30,13 @@ namespace Shared {
     }
 
     /// <summary>
-    /// If the text does not deserialize to a dictionary, d is null and the Count check throws. An
-    /// empty object returns false with a default Request.
+    /// If the text does not deserialize to a dictionary, d is null; that and an empty object
+    /// return false with a default Request.
     /// </summary>
     public static bool ParseJsonObject(string jsonString, out AddMessages.Request deserializedObject, bool isShorten = true) {
       System.Collections.IDictionary d = MiniJSON.Json.Deserialize(jsonString) as System.Collections.IDictionary;
 
-      if (d.Count == 0) {
+      if (d == null || d.Count == 0) {
         deserializedObject = new AddMessages.Request();
         return false;
       }
