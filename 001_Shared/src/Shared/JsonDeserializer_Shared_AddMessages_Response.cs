@@ -47,13 +47,13 @@ namespace Shared {
     }
 
     /// <summary>
-    /// A JSON text that is not an object leaves d null, and the Count check throws. An empty object
-    /// returns false with a default Response.
+    /// A JSON text that is not an object leaves d null; that and an empty object return false
+    /// with a default Response.
     /// </summary>
     public static bool ParseJsonObject(string jsonString, out AddMessages.Response deserializedObject, bool isShorten = true) {
       System.Collections.IDictionary d = MiniJSON.Json.Deserialize(jsonString) as System.Collections.IDictionary;
       
-      if (d.Count == 0) {
+      if (d == null || d.Count == 0) {
         deserializedObject = new AddMessages.Response();
         return false;
       }
