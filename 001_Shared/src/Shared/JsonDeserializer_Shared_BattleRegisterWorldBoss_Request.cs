@@ -40,13 +40,13 @@ namespace Shared
         }
 
         /// <summary>
-        /// Returns false with an empty Request when the JSON holds an empty object; text that is
-        /// not a JSON object leaves d null and d.Count throws.
+        /// Returns false with an empty Request when the JSON holds an empty object or the text is
+        /// not a JSON object.
         /// </summary>
         public static bool ParseJsonObject(string jsonString, out Request deserializedObject, bool isShorten = true)
         {
             System.Collections.IDictionary d = MiniJSON.Json.Deserialize(jsonString) as System.Collections.IDictionary;
-            if (d.Count == 0)
+            if (d == null || d.Count == 0)
             {
                 deserializedObject = new Request();
                 return false;
