@@ -57,10 +57,10 @@ public static class JsonDeserializer_Shared_BuyAvatarSkin_Request
 
     public static bool ParseJsonObject(string jsonString, out Shared.BuyAvatarSkin.Request deserializedObject, bool isShorten = true)
     {
-        // A non-object or invalid JSON string makes dict null, and the Count check then throws.
+        // A non-object or invalid JSON string makes dict null, handled as an empty object.
         var dict = MiniJSON.Json.Deserialize(jsonString) as IDictionary;
         // An empty object gives a default Request and false.
-        if (dict.Count <= 0)
+        if (dict == null || dict.Count <= 0)
         {
             deserializedObject = new Shared.BuyAvatarSkin.Request();
             return false;
