@@ -72,11 +72,11 @@ public static class JsonDeserializer_Shared_BuyAvatarSkin_Response
 
     public static bool ParseJsonObject(string jsonString, out Shared.BuyAvatarSkin.Response deserializedObject, bool isShorten = true)
     {
-        // The input must be a JSON object. A null result from the cast makes the Count check
-        // throw.
+        // The input must be a JSON object. A null result from the cast is handled the same way as
+        // an empty object.
         var dict = MiniJSON.Json.Deserialize(jsonString) as IDictionary;
         // An empty object such as "{}" gives a default Response and false.
-        if (dict.Count <= 0)
+        if (dict == null || dict.Count <= 0)
         {
             deserializedObject = new Shared.BuyAvatarSkin.Response();
             return false;
