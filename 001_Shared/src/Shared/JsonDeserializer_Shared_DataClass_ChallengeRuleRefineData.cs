@@ -40,7 +40,7 @@ namespace Shared
         public static bool ParseJsonObject(string jsonString, out Shared.DataClass.ChallengeRuleRefineData deserializedObject, bool isShorten = true)
         {
             var d = (Json.Deserialize(jsonString) as IDictionary);
-            if (d.Count == 0)
+            if (d == null || d.Count == 0)
             {
                 deserializedObject = new Shared.DataClass.ChallengeRuleRefineData();
                 return false;
