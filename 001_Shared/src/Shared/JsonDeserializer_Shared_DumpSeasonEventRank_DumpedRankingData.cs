@@ -32,13 +32,13 @@ namespace Shared
 		}
 
 		/// <summary>
-		/// Returns false with an empty entry for an object with no keys; a payload that is not an
-		/// object makes Count throw.
+		/// Returns false with an empty entry for an object with no keys or a payload that is not an
+		/// object.
 		/// </summary>
 		public static bool ParseJsonObject(string jsonString, out DumpSeasonEventRank.DumpedRankingData deserializedObject, bool isShorten = true)
 		{
 			IDictionary jsonDictionary = MiniJSON.Json.Deserialize(jsonString) as IDictionary;
-			if(jsonDictionary.Count == 0)
+			if(jsonDictionary == null || jsonDictionary.Count == 0)
 			{
 				deserializedObject = new DumpSeasonEventRank.DumpedRankingData();
 				return false;
