@@ -29,13 +29,13 @@ namespace Shared {
     }
 
     /// <summary>
-    /// A non-object JSON text leaves d null, and the Count check throws. An empty object returns
-    /// false with a default Request.
+    /// A non-object JSON text leaves d null; that and an empty object return false with a
+    /// default Request.
     /// </summary>
     public static bool ParseJsonObject(string jsonString, out GetMessage.Request deserializedObject, bool isShorten = true) {
       System.Collections.IDictionary d = MiniJSON.Json.Deserialize(jsonString) as System.Collections.IDictionary;
       
-      if (d.Count == 0) {
+      if (d == null || d.Count == 0) {
         deserializedObject = new GetMessage.Request();
         return false;
       }
