@@ -56,13 +56,13 @@ namespace Shared
 		}
 
 		/// <summary>
-		/// Returns false with an empty Response when the JSON object has no keys; a string that
-		/// does not parse to an object makes the cast yield null, and Count then throws.
+		/// Returns false with an empty Response when the JSON object has no keys or the string
+		/// does not parse to an object.
 		/// </summary>
 		public static bool ParseJsonObject(string jsonString, out GetSeasonEventRankList.Response deserializedObject, bool isShorten = true)
 		{
 			IDictionary jsonDictionary = MiniJSON.Json.Deserialize(jsonString) as IDictionary;
-			if(jsonDictionary.Count == 0)
+			if(jsonDictionary == null || jsonDictionary.Count == 0)
 			{
 				deserializedObject = new GetSeasonEventRankList.Response();
 				return false;
