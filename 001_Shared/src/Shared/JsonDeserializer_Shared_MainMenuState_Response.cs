@@ -72,11 +72,11 @@ namespace Shared
         /// </summary>
         public static bool ParseJsonObject(string jsonString, out Shared.MainMenuState.Response deserializedObject, bool isShorten = true)
         {
-            // If the text is not a JSON object, the cast gives null and the Count check below
-            // throws rather than returning false.
+            // If the text is not a JSON object, the cast gives null and the check below returns
+            // false, as for an empty object.
             var jsonObject = MiniJSON.Json.Deserialize(jsonString) as IDictionary;
 
-            if (jsonObject.Count == 0)
+            if (jsonObject == null || jsonObject.Count == 0)
             {
                 deserializedObject = new Shared.MainMenuState.Response();
                 return false;
