@@ -53,9 +53,9 @@ namespace Shared
         public static bool ParseJsonObject(string jsonString, out Shared.PurchaseEmblem.Response deserializedObject, bool isShorten = true)
         {
             System.Collections.IDictionary d = MiniJSON.Json.Deserialize(jsonString) as System.Collections.IDictionary;
-            // Null from MiniJSON, whether from malformed input or a non-object root, throws here.
-            // Only "{}" returns false.
-            if (d.Count == 0) {
+            // Null from MiniJSON, whether from malformed input or a non-object root, returns false
+            // here, as "{}" does.
+            if (d == null || d.Count == 0) {
                 deserializedObject = new Shared.PurchaseEmblem.Response();
                 return false;
             }
