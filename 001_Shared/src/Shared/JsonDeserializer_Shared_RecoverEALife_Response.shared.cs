@@ -59,7 +59,7 @@ namespace Shared
         public static bool ParseJsonObject(string jsonString, out Shared.RecoverEALife.Response deserializedObject, bool isShorten = true)
         {
             System.Collections.IDictionary parseDictionary = MiniJSON.Json.Deserialize(jsonString) as System.Collections.IDictionary;
-            if (parseDictionary.Count == 0)
+            if (parseDictionary == null || parseDictionary.Count == 0)
             {
                 deserializedObject = new Shared.RecoverEALife.Response();
                 return false;
