@@ -64,7 +64,7 @@ namespace Shared
         public static bool ParseJsonObject(string jsonString, out Shared.RecoverElitePoint.Response deserializedObject, bool isShorten = true)
         {
             System.Collections.IDictionary parseDictionary = MiniJSON.Json.Deserialize(jsonString) as System.Collections.IDictionary;
-            if (parseDictionary.Count == 0)
+            if (parseDictionary == null || parseDictionary.Count == 0)
             {
                 deserializedObject = new Shared.RecoverElitePoint.Response();
                 return false;
