@@ -1329,7 +1329,7 @@ public class CardTemplateComponent : MonoBehaviour
             }
 
             var spineMeshObject = assetbundle.Load(spineResourceName, typeof(GameObject)) as GameObject;
-            var spineObject = Instantiate(spineMeshObject) as GameObject;
+            var spineObject = spineMeshObject != null ? Instantiate(spineMeshObject) as GameObject : null;
 
             // The bundle is unloaded without unloading its assets, so the instance just created
             // keeps its resources.
