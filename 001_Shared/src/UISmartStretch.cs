@@ -43,8 +43,9 @@ public class UISmartStretch : MonoBehaviour
         if (mTrans == null)
             mTrans = transform;
         mRoot = NGUITools.FindInParents<UIRoot>(gameObject);
-        // This needs a camera; if none is assigned or found, this line throws an exception.
-        rTrans = uiCamera.transform.root;
+        // Without a camera the root transform is resolved later in Update.
+        if (uiCamera != null)
+            rTrans = uiCamera.transform.root;
     }
 
     void Update()
@@ -60,6 +61,9 @@ public class UISmartStretch : MonoBehaviour
                     return;
                 }
             }
+
+            if (rTrans == null)
+                rTrans = uiCamera.transform.root;
 
             //create rect from camera.pixelRect
             Rect cameraPixelRect = uiCamera.pixelRect;
