@@ -178,11 +178,11 @@ public class UISmartCollider : MonoBehaviour
             {
                 if (colliderSizeSettings.directionalStyle == BiasedStyle.Top)
                 {
-                    colliderSize.y = centerY - colliderSizeSettings.marginTop;
+                    colliderSize.y = screenHeight - centerY - colliderSizeSettings.marginTop;
                 }
                 if (colliderSizeSettings.directionalStyle == BiasedStyle.Bottom)
                 {
-                    colliderSize.y = screenHeight - centerY - colliderSizeSettings.marginBottom;
+                    colliderSize.y = centerY - colliderSizeSettings.marginBottom;
                 }
             }
         }
