@@ -88,8 +88,8 @@ public class CardListInfoEvolveBurn : CardListInfoSubBase
     }
 
     /// <summary>
-    /// 30 is the hard burn limit, also shown by the count label. Taps beyond it are ignored but
-    /// still report success.
+    /// 30 is the hard burn limit, also shown by the count label. Taps beyond it are ignored and
+    /// report failure.
     /// </summary>
     public override bool OnSelectCard(int cardSlotIndex, ICardListController cardListUIController, bool isInitial = false)
     {
@@ -97,9 +97,10 @@ public class CardListInfoEvolveBurn : CardListInfoSubBase
         {
             cardListUIController.AddUserCardSelected(cardSlotIndex);
             RefreshInfo(cardListUIController);
+            return true;
         }
 
-        return true;
+        return false;
     }
     
     public override bool OnDeSelectCard(int cardSlotIndex, ICardListController cardListUIController)
