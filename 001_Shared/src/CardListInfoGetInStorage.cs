@@ -23,9 +23,10 @@ public class CardListInfoGetInStorage : CardListInfoSubBase
         {
             cardListUIController.AddUserCardSelected(cardSlotIndex);
             RefreshInfo(cardListUIController);
+            return true;
         }
 
-        return true;
+        return false;
     }
     
     public override bool OnDeSelectCard(int cardSlotIndex, ICardListController cardListUIController)
