@@ -14,15 +14,15 @@ public class CardListInfoSell : CardListInfoSubBase
 
     public override bool OnSelectCard(int cardSlotIndex, ICardListController cardListUIController, bool isInitial = false)
     {
-        // At most 50 cards can be selected; a 51st is silently ignored, yet true is still
-        // returned.
+        // At most 50 cards can be selected; a 51st is ignored and false is returned.
         if (cardListUIController.GetSelectedUserCardCount() < 50)
         {
             cardListUIController.AddUserCardSelected(cardSlotIndex);
             RefreshInfo(cardListUIController);
+            return true;
         }
         
-        return true;
+        return false;
     }
  
     public override bool OnDeSelectCard(int cardSlotIndex, ICardListController cardListUIController)
