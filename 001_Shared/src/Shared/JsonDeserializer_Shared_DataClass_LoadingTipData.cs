@@ -10,7 +10,6 @@ using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Zip;
 using UnityEngine;
 
-using JsonKeyStream = MiniJSON.SerializeContext;
 
 namespace Shared
 {

@@ -9,7 +9,6 @@ using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Zip;
 using UnityEngine;
 
-using JsonKeyStream = MiniJSON.SerializeContext;
 
 namespace Shared
 {
