@@ -308,9 +308,9 @@ public class UIParallelogramSprite : UISprite
             y = 0.01f;
         }
 
-        Vector2 fellow2 = new Vector2(rect.xMin / tex.width, rect.yMin / tex.height);
-        Vector2 fellow3 = new Vector2(rect.xMax / tex.width, rect.yMax / tex.height);
-        Vector2 wifeUV = fellow3;
+        Vector2 min = new Vector2(rect.xMin / tex.width, rect.yMin / tex.height);
+        Vector2 max = new Vector2(rect.xMax / tex.width, rect.yMax / tex.height);
+        Vector2 clipped = max;
 
         Color alpha = color;
         alpha.a *= mPanel.alpha;
@@ -318,9 +318,9 @@ public class UIParallelogramSprite : UISprite
 
         for (float fy = 0f; fy < 1.0f;)
         {
-            float fellow1x = 0f;
+            float fx = 0f;
             // Reset because the previous row's last column trimmed it.
-            wifeUV.x = fellow3.x;
+            clipped.x = max.x;
             float fy2 = fy + y;
 
             // Don't let the edge stretch out past the sprite's rect
@@ -328,42 +328,42 @@ public class UIParallelogramSprite : UISprite
             {
                 // A partial last row samples only the part of the tile that fits. For example, y
                 // 0.3 starting at 0.9 keeps a third of the tile height.
-                wifeUV.y = fellow2.y + (fellow3.y - fellow2.y) * (1f - fy) / (fy2 - fy);
+                clipped.y = min.y + (max.y - min.y) * (1f - fy) / (fy2 - fy);
                 fy2 = 1f;
             }
 
             // Draw repeated parts and parts which stretch beyond the edge of the sprite's rectangle
-            while (fellow1x < 1.0f)
+            while (fx < 1.0f)
             {
-                float fellow2x = fellow1x + x;
+                float fx2 = fx + x;
 
                 // Don't let the sprite stretch out past the quad it was designed to be placed in
-                if (fellow2x > 1f)
+                if (fx2 > 1f)
                 {
                     // A partial last column trims u the same way.
-                    wifeUV.x = fellow2.x + (fellow3.x - fellow2.x) * (1f - fellow1x) / (fellow2x - fellow1x);
-                    fellow2x = 1f;
+                    clipped.x = min.x + (max.x - min.x) * (1f - fx) / (fx2 - fx);
+                    fx2 = 1f;
                 }
 
                 // Draw each tiled group (but keep the coordinates from becoming messed up)
-                verts.Add(new Vector3(fellow2x + _skew * (1f - fy), -fy, 0f));
-                verts.Add(new Vector3(fellow2x + _skew * (1f - fy2), -fy2, 0f));
-                verts.Add(new Vector3(fellow1x + _skew * (1f - fy2), -fy2, 0f));
-                verts.Add(new Vector3(fellow1x + _skew * (1f - fy), -fy, 0f));
+                verts.Add(new Vector3(fx2 + _skew * (1f - fy), -fy, 0f));
+                verts.Add(new Vector3(fx2 + _skew * (1f - fy2), -fy2, 0f));
+                verts.Add(new Vector3(fx + _skew * (1f - fy2), -fy2, 0f));
+                verts.Add(new Vector3(fx + _skew * (1f - fy), -fy, 0f));
 
                 // V is written as 1 minus the pixel fraction, turning a top-down row position into
                 // a bottom-up texture coordinate.
-                uvs.Add(new Vector2(wifeUV.x, 1f - fellow2.y));
-                uvs.Add(new Vector2(wifeUV.x, 1f - wifeUV.y));
-                uvs.Add(new Vector2(fellow2.x, 1f - wifeUV.y));
-                uvs.Add(new Vector2(fellow2.x, 1f - fellow2.y));
+                uvs.Add(new Vector2(clipped.x, 1f - min.y));
+                uvs.Add(new Vector2(clipped.x, 1f - clipped.y));
+                uvs.Add(new Vector2(min.x, 1f - clipped.y));
+                uvs.Add(new Vector2(min.x, 1f - min.y));
 
                 cols.Add(col);
                 cols.Add(col);
                 cols.Add(col);
                 cols.Add(col);
 
-                fellow1x += x;
+                fx += x;
             }
 
             fy += y;
