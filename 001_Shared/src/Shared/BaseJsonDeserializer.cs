@@ -232,8 +232,7 @@ namespace Shared
 
             foreach (object value in sub_list)
             {
-                T T1 = To<T>(value);
-                list.Add(T1);
+                list.Add(To<T>(value));
             }
 
             return list.ToArray();
