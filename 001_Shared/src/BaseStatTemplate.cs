@@ -1,6 +1,6 @@
 using UnityEngine;
 
-#if false // a second StatGameObjectContainer; StatViewer.cs's is the one built (gaps/dups.md)
+#if false // a second StatGameObjectContainer; StatViewer.cs's is the one built
 /// <summary>
 /// Every reference is optional; a scene assigns only the labels and bars it actually shows.
 /// </summary>

@@ -1,4 +1,4 @@
-// Names the client's files use for Shared namespaces without importing them (gaps/scope_issues.tsv).
+// Names the client's files use for Shared namespaces without importing them.
 global using ClientTextKey = Shared.ClientTextKey;
 global using BaseSocketItem = Shared.BaseSocketItem;
 global using FriendRequestList = Shared.FriendRequestList;
