@@ -7,7 +7,7 @@ using static Game.Tests.StartedGame;
 
 namespace Game.Tests
 {
-    // The Nortator SDK bridge (002_part) and NortatorManager on a device reported as Android, through
+    // The Nortator SDK bridge (NortatorController, NortatorSDK) and NortatorManager on a device reported as Android, through
     // the program as the start joins it; the SDK's Java plugin is its stand-in, which answers by
     // SendMessage to the controller's GameObject by name, as on a device, and pays only when told to.
     public class ThirdPartyTests : IDisposable

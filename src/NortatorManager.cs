@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The game's side of the Nortator SDK (002_part): creates the controller that receives the
+/// The game's side of the Nortator SDK (NortatorController, NortatorSDK): creates the controller that receives the
 /// plugin's replies, registers the listeners and keeps the result of the SDK login, which
 /// LoginScene's login coroutine waits for (LoginSuccess) before it sends ProcessLogin; hands a
 /// paid purchase's order id to the one who asked for the purchase (the shop).
