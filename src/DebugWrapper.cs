@@ -16,7 +16,7 @@ public sealed class DebugWrapper
     {
     }
 
-    public static void Log(object workId, object message, object who, UnityEngine.Object contenx = null)
+    public static void Log(object workId, object message, object who, UnityEngine.Object context = null)
     {
     }
 

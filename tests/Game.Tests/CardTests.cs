@@ -92,7 +92,7 @@ namespace Game.Tests
             {
                 // The list shows the rows around its focus; a row off the screen is reached by tapping the shown row
                 // nearest it, tapped again to let it go where the tap chose it.
-                for (int far = 0; far < 3 && list.GetCardComponent(slot) == null; far++)
+                for (int tries = 0; tries < 3 && list.GetCardComponent(slot) == null; tries++)
                 {
                     List<int> sorted = list.GetSortedUserCardList().Select(c => c.UserCardInfo.SlotIndex).ToList();
                     int near = sorted.Where(s => list.GetCardComponent(s) != null).OrderBy(s => Math.Abs(sorted.IndexOf(s) - sorted.IndexOf(slot))).First();
