@@ -178,15 +178,8 @@ public class CardListInfoGetOutStorage : CardListInfoSubBase
 
     private UserCardInfo GetStoredUserCardInfo(int slotIndex)
     {
-        foreach (var userCardStorageInfo in PersistentScene.Static.UserCardStorageInfoList)
-        {
-            if (userCardStorageInfo.UserCardInfo != null && userCardStorageInfo.UserCardInfo.SlotIndex == slotIndex)
-            {
-                return userCardStorageInfo.UserCardInfo;
-            }
-        }
-
-        return null;
+        UserCardStorageInfo userCardStorageInfo = PersistentScene.Static.UserCardStorageInfoList.GetInfo(slotIndex);
+        return (userCardStorageInfo != null) ? userCardStorageInfo.UserCardInfo : null;
     }
 
     private int GetMaxSelectableCardCount()
