@@ -479,9 +479,7 @@ public class DressRoomScene : BaseScene
         }
 
         CameraObjects.UiCamera3D.transform.localPosition = cameraPosition;
-        // A Quaternion of all zeros is passed here; Unity's normalization is relied on to make it
-        // act as the identity rotation.
-        CameraObjects.UiCamera3D.transform.rotation = new Quaternion(0, 0, 0, 0);
+        CameraObjects.UiCamera3D.transform.rotation = Quaternion.identity;
         CameraObjects.UiCamera3D.camera.fieldOfView = _baseFOV;
     }
 
