@@ -241,7 +241,8 @@ public class BattleBuffTemplateComponent : MonoBehaviour
         }
 
         // IsPassive and _skillData are set after SetBuffDisplay. On the very first call, the grade
-        // shown therefore comes from whatever _skillData was before.
+        // computed there therefore comes from whatever _skillData was before; the caller that
+        // renews the skill (UpdateBuffTime, for a new icon) calls SetBuffDisplay again right after.
         if (renewSkill)
         {
             IsPassive = userBuffData.IsPassive;
