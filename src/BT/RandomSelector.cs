@@ -9,9 +9,13 @@ public class RandomSelector       : Selector
 	{
 	}
 
+	/// <summary>
+	/// Draws the order again on each call, but while a child runs and is still eligible it alone is
+	/// returned, so Selector.Run's check each frame does not stop it for another draw.
+	/// </summary>
 	public override Behavior[] SelectChildren(BehaviorContext context)
 	{
-		return Shuffle(base.SelectChildren(context));
+		return RunningChild != null && RunningChild.Predicate(context) ? new Behavior[] { RunningChild } : Shuffle(base.SelectChildren(context));
 	}
 
 	/// <summary>

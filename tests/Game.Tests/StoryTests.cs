@@ -70,6 +70,29 @@ namespace Game.Tests
             }
         }
 
+        // A random selector's pick, both children still eligible, runs to its end: the draw its
+        // selector makes again each frame does not stop it (it draws from the booted game's Random).
+        [Fact]
+        public void RandomSelectorRunsItsPickToItsEnd()
+        {
+            using (new StartedGame(firstInstall: false))
+            {
+                var document = new XmlDocument();
+                document.LoadXml("<Root><Sequence><RandomSelector><Wait Duration=\"1\" /><Wait Duration=\"1\" /></RandomSelector><SetPhase Phase=\"Picked\" /></Sequence></Root>");
+                var root = (Root)CharacterComponent.CreateBehavior(document.DocumentElement);
+                GameObject owner = GameObject.Find("Persistent");
+                var context = new BehaviorContext { Component = owner.AddComponent<TreeHost>(), OwnerObject = owner };
+                float start = Time.time;
+                for (int frame = 0; frame < 30 && context.Phase != "Picked"; frame++)
+                {
+                    root.Update(context);
+                    EngineLoop.RunFrame(0.1f);
+                }
+                Assert.Equal("Picked", context.Phase);
+                Assert.True(Time.time >= start + 1f, "picked after " + (Time.time - start));
+            }
+        }
+
         // The game as the start joins it (as StartTests does), against a server of its own.
         static void Play(Action<GameServer.Server> job)
         {
