@@ -69,9 +69,9 @@ public class CardSynthesizeData : CustomSpeakData
                 };
         }
 
-        // Both slot indexes are taken before the list is cleared and before any card is added.
+        // The material's slot index is taken before the list is cleared; the target's once the
+        // material is in the list, so the two differ.
         int fromCardSlotIndex = AddCardData.GetEmptyCardSlotIndex();
-        int targetCardSlotIndex = AddCardData.GetEmptyCardSlotIndex();
 
         PersistentScene.Static.UserCardDeckManager.Clear();
         PersistentScene.Static.UserCardInfoList.ClearInfoList();
@@ -86,6 +86,7 @@ public class CardSynthesizeData : CustomSpeakData
         };
 
         PersistentScene.Static.UserCardInfoList.AddInfo(fromCardInfo);
+        int targetCardSlotIndex = AddCardData.GetEmptyCardSlotIndex();
 
         UserCardInfo targetCardInfo = new UserCardInfo()
         {

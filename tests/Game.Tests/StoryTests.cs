@@ -216,5 +216,32 @@ namespace Game.Tests
                 Assert.Equal(102, account.AreaMap.ZoneNumber);
             });
         }
+
+        // A tutorial's synthesize step (CARDSYNTHESIZE: made card, material card, its level and evolve,
+        // no byproduct) run in the synthesize scene: the material and the made card each take a slot
+        // of their own, so the made card is found by its slot.
+        [Fact]
+        public void TutorialSynthesizeStepPutsItsTwoCardsInTwoSlots()
+        {
+            Play(server =>
+            {
+                LogInNewPlayer(server);
+                CloseNewPlayerBonusPopups();
+                Say("tap CardMenuButton");
+                Say("tap CardSynthesizeButton");
+                CardSynthesizeScene scene = null;
+                Assert.True(RunUntil(() => (scene = UnityEngine.Object.FindObjectOfType<CardSynthesizeScene>()) != null && !PersistentScene.Static.SceneMoveManager.IsSceneMoving, 10f));
+                var container = new SpeakDataContainer();
+                ClientZoneSpeakDataManager.InitSpeakDataCommand(container);
+                var step = Assert.IsType<CardSynthesizeData>(container.CreateZoneSpeakDataFromString("CARDSYNTHESIZE,7001,1001,1,0,0,0").Single());
+                scene.StartCoroutine(step.OnCustomAction(null));
+                Start.Host.Wait(1);
+
+                UserCardInfo material = PersistentScene.Static.UserCardInfoList.GetInfoByCardNumber(1001);
+                UserCardInfo made = PersistentScene.Static.UserCardInfoList.GetInfoByCardNumber(7001);
+                Assert.NotEqual(material.SlotIndex, made.SlotIndex);
+                Assert.Same(made, PersistentScene.Static.UserCardInfoList.GetInfo(made.SlotIndex));
+            });
+        }
     }
 }
