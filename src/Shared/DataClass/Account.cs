@@ -24,7 +24,7 @@ namespace Shared.DataClass
         None                  = 0x00000000,
         NickNameSet           = 0x00000001,
         AvatarSella           = 0x00000002,
-        AvatarDelphine        = 0x00000003,
+        AvatarDelphine        = 0x00000008,
         Collection_20150402   = 0x00000004,
     }
 }
