@@ -1,8 +1,8 @@
 /// <summary>
-/// The bits of AccountInfo.AccountFlag, by bit index (as Shared.DataClass.AccountFlagType numbers
-/// them): SetName is on once the player has chosen a nickname.
+/// The bits of AccountInfo.AccountFlag, by bit index (bit i is Shared.DataClass.AccountFlagType's
+/// value 1 << i): SetName is on once the player has chosen a nickname.
 /// </summary>
 public enum AccountFlag
 {
-	SetName = 1,
+	SetName = 0,
 }

@@ -69,7 +69,7 @@ namespace GameServer
 	public static class AccountFlags
 	{
 		/// <summary>The AccountFlag text with the name-set bit (AccountFlagType.NickNameSet) on.</summary>
-		public static readonly string NameSet = (1L << (int)AccountFlagType.NickNameSet).ToString();
+		public static readonly string NameSet = ((long)AccountFlagType.NickNameSet).ToString();
 	}
 
 	/// <summary>The shipped data the server reads: Resources/Config and the table files.</summary>

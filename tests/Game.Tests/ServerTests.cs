@@ -42,6 +42,24 @@ namespace Game.Tests
             }
         }
 
+        // A held account whose flag word has its nickname set (AccountFlagType.NickNameSet's value)
+        // logs in to Home, not to the nickname step.
+        [Fact]
+        public void HeldAccountWithItsNickNameFlagIsNotAskedForAName()
+        {
+            using (var game = new StartedGame())
+            {
+                Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeLogin", 30f));
+                GameServer.Account held = GameServer.Account.Create("10003");
+                held.Info.AccountFlag = ((long)Shared.DataClass.AccountFlagType.NickNameSet).ToString();
+                game.Server.Accounts.Add("10003", held);
+
+                LoginScene.ProcessLogin("10003", string.Empty, Shared.Login.Publisher.Nortator, null);
+                Assert.True(StartedGame.RunUntil(() => Application.loadedLevelName == "LandscapeBasic" || Application.loadedLevelName == "LandScapeNickName", 20f));
+                Assert.Equal("LandscapeBasic", Application.loadedLevelName);
+            }
+        }
+
         [Fact]
         public void CipherIsReversedWithTheKeyItCarries()
         {
