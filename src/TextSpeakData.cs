@@ -128,6 +128,7 @@ public class TextSpeakData : CustomSpeakData
 
         switch (Type)
         {
+            case TextType.PortraitOnly:
             case TextType.Normal:
                 {
                     // Labels are blanked only when there is new text, so a portrait-only step
